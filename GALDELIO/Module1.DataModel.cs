@@ -168,12 +168,12 @@ internal partial class Module1
 
 	internal static void InitConfusionTolerance4()
 	{
-		aii = CorePrecisionConfusion();
+		ConfusionTolerance4 = CorePrecisionConfusion();
 	}
 
 	internal static void InitSquareConfusionTolerance4()
 	{
-		ain = CorePrecisionConfusion() * CorePrecisionConfusion();
+		SquareConfusionTolerance4 = CorePrecisionConfusion() * CorePrecisionConfusion();
 	}
 
 	internal static unsafe int clq(PhGeom_Curve3D* i)
@@ -393,12 +393,12 @@ internal partial class Module1
 
 	internal static void InitConfusionTolerance5()
 	{
-		akj = CorePrecisionConfusion();
+		ConfusionTolerance5 = CorePrecisionConfusion();
 	}
 
 	internal static void InitSquareConfusionTolerance5()
 	{
-		ako = CorePrecisionConfusion() * CorePrecisionConfusion();
+		SquareConfusionTolerance5 = CorePrecisionConfusion() * CorePrecisionConfusion();
 	}
 
 	internal static unsafe double* MatValue(gp_Mat* i, int Row, int Col)
@@ -825,12 +825,12 @@ internal partial class Module1
 
 	internal static void InitConfusionTolerance6()
 	{
-		amn = CorePrecisionConfusion();
+		ConfusionTolerance6 = CorePrecisionConfusion();
 	}
 
 	internal static void InitSquareConfusionTolerance6()
 	{
-		amv = CorePrecisionConfusion() * CorePrecisionConfusion();
+		SquareConfusionTolerance6 = CorePrecisionConfusion() * CorePrecisionConfusion();
 	}
 
 	internal static unsafe void DestroyTypeAndType(TypeAndType* i)

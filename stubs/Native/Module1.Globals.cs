@@ -5,7 +5,7 @@ internal unsafe partial class Module1
 {
     internal static double ConfusionTolerance, ConfusionTolerance2, ConfusionTolerance3;
     internal static double SquareConfusionTolerance, SquareConfusionTolerance2, SquareConfusionTolerance3;
-    internal static double aii, ain, akj, ako, ali, amm, amn, ams, amv, aog, aoh, ark, arl, ats, att;
+    internal static double ConfusionTolerance4, SquareConfusionTolerance4, ConfusionTolerance5, SquareConfusionTolerance5, ali, amm, ConfusionTolerance6, ams, SquareConfusionTolerance6, aog, aoh, ark, arl, ats, att;
     internal static double auc, aud, aul, aum, auw, aux, avg, avi, kk, ku, nv, oc, vh, vi;
     internal static double SquareTolerance1, Tolerance4, SquareTolerance4, wi, wl, xp, xq, xw, xx, yf, yj, aaq, abp;
     internal static float ji, jq;
