@@ -428,7 +428,7 @@ internal partial class Module1
 	/// Offsets 0, 0x20 and 0x40 are the diagonal cells (1,1), (2,2) and (3,3). S = 1.0 gives the
 	/// identity.
 	/// </summary>
-	internal static unsafe void SetMatDiagonal(gp_Mat* i, double S)
+	internal static unsafe void SetMatScale(gp_Mat* i, double S)
 	{
 		*(double*)(0x40 + ((nint)i)) = S;
 		*(double*)(0x20 + ((nint)i)) = S;
@@ -677,7 +677,7 @@ internal partial class Module1
 		InitMatZero((gp_Mat*)i);
 		ConstructXYZ((gp_XYZ*)(72 + ((nint)i)));
 		*(int*)(96 + ((nint)i)) = 0;
-		SetMatDiagonal((gp_Mat*)i, 1.0);
+		SetMatScale((gp_Mat*)i, 1.0);
 		SetXYZCoord((gp_XYZ*)(72 + ((nint)i)), 0.0, 0.0, 0.0);
 		*(double*)(104 + ((nint)i)) = 1.0;
 		return i;
