@@ -239,7 +239,7 @@ namespace GALDELIO.Core.CAAManager
 			ICAADataPoint aCAADataPoint;
 			foreach (CAADataPoint aDataPoint in theData.DataPoints)
 			{
-				aCAADataPoint = (ICAADataPoint) m_AlgorithmData.GetClosestPoint(aDataPoint.X_mm, aDataPoint.Y_mm);
+				aCAADataPoint = m_AlgorithmData.GetClosestPoint(aDataPoint.X_mm, aDataPoint.Y_mm);
 
 
                 switch (this.m_FinetuneOperation)

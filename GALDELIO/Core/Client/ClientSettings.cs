@@ -205,7 +205,7 @@ namespace GALDELIO.Core.Client
             else
             {
                 //C
-                theValue = (int)0;
+                theValue = 0;
                 return Result.FUNCTION_CALL_FAILED;
             }   
         }

@@ -1059,7 +1059,7 @@ namespace GALDELIO.Core.FaultMonitor
             XmlDataDocument aDoc = new System.Xml.XmlDataDocument();
             aDoc.LoadXml(@"<Settings></Settings>");
 
-            XmlNode aNode = (XmlNode)aDoc.CreateNode(XmlNodeType.Element, @"DatabaseID", string.Empty);
+            XmlNode aNode = aDoc.CreateNode(XmlNodeType.Element, @"DatabaseID", string.Empty);
             aNode.InnerText = theDatabaseID;
             aDoc.DocumentElement.AppendChild(aNode);
             aDoc.Save(myInfoBaseName);

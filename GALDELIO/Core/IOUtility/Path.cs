@@ -79,7 +79,7 @@ namespace GALDELIO.Core.IOUtility
 				  {
 					  uint nLen;
 					  char *pwcBuf;
-					  nLen = (uint)( lenBuf );
+					  nLen = lenBuf;
 					  if ( nLen <= Int32.MaxValue)
 						  pwcBuf = (char *) Native.Allocate(nLen * (sizeof(char)));
 					  else

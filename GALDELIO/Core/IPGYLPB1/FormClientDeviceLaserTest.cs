@@ -92,7 +92,7 @@ namespace GALDELIO.Core.IPGYLPB1
       // The delegate field is null while nobody is subscribed, so it is only invoked after this
       // check.
       if (buttonSetBoosterState_Click_Event != null)
-        buttonSetBoosterState_Click_Event(sender, (EventArgs)e);
+        buttonSetBoosterState_Click_Event(sender, e);
     }
 
     /// <summary>
@@ -101,7 +101,7 @@ namespace GALDELIO.Core.IPGYLPB1
     private void buttonSetOpticalMasterOscillatorState_Click(object sender, EventArgs e)
     {
       if (buttonSetOpticalMasterOscillatorState_Click_Event != null)
-        buttonSetOpticalMasterOscillatorState_Click_Event(sender, (EventArgs)e);
+        buttonSetOpticalMasterOscillatorState_Click_Event(sender, e);
     }
 
     /// <summary>
@@ -110,7 +110,7 @@ namespace GALDELIO.Core.IPGYLPB1
     private void buttonSwitchToRS232_Click(object sender, EventArgs e)
     {
       if (buttonSwitchToRS232_Click_Event != null)
-        buttonSwitchToRS232_Click_Event(sender, (EventArgs)e);
+        buttonSwitchToRS232_Click_Event(sender, e);
     }
 
     /// <summary>
@@ -119,7 +119,7 @@ namespace GALDELIO.Core.IPGYLPB1
     private void buttonGetLatchedPower_Click(object sender, EventArgs e)
     {
       if (buttonGetLatchedPower_Click_Event != null)
-        buttonGetLatchedPower_Click_Event(sender, (EventArgs)e);
+        buttonGetLatchedPower_Click_Event(sender, e);
     }
 
     /// <summary>
@@ -128,7 +128,7 @@ namespace GALDELIO.Core.IPGYLPB1
     private void buttonSaveParameters_Click(object sender, EventArgs e)
     {
       if (buttonSaveParameters_Click_Event != null)
-        buttonSaveParameters_Click_Event(sender, (EventArgs)e);
+        buttonSaveParameters_Click_Event(sender, e);
     }
 
     #endregion

@@ -43,7 +43,7 @@ namespace GALDELIO.Core.IPGYLPB1
       {
         // m_Parent is cast to IpgYlpB1Laser on every call, so any other parent type throws
         // InvalidCastException here.
-        Client.IContracts.Enumerations.Result laserparresult = ((IpgYlpB1Laser)m_Parent).GetLatchedPower(out laserPower);
+        Client.IContracts.Enumerations.Result laserparresult = m_Parent.GetLatchedPower(out laserPower);
         // laserPower is always assigned by the out parameter, so its value is logged even when the
         // result reports a failure.
         strOutput = string.Format(ControlDeviceTest.STRING_GET_LASER_POWER, laserparresult.ToString(), laserPower.ToString());
@@ -65,7 +65,7 @@ namespace GALDELIO.Core.IPGYLPB1
       // connected.
       if (m_Device != null)
       {
-        result = ((IpgYlpB1Laser)m_Parent).SaveParameters();
+        result = m_Parent.SaveParameters();
         statusText = string.Format(ControlDeviceTest.STRING_STORE_LASER_PARAMTERS, result.ToString());
         m_ControlStatusLog.AddStatusText(statusText);
       }
@@ -88,7 +88,7 @@ namespace GALDELIO.Core.IPGYLPB1
         theState = m_FormClientDeviceLaserTest.LaserBoosterState;
         theState2 = m_FormClientDeviceLaserTest.VerifySetLaserBoosterState;
         // Only LaserBoosterState.ON turns the gate on; every other booster state is sent as off.
-        result = ((IpgYlpB1Laser)m_Parent).SetGateState(theState == LaserBoosterState.ON, theState2);
+        result = m_Parent.SetGateState(theState == LaserBoosterState.ON, theState2);
         // Only the result code is logged, not the state that was requested.
         statusText = string.Format(ControlDeviceTest.STRING_SET_LASER_BOOSTER__CHANGED,
             result.ToString());
@@ -114,7 +114,7 @@ namespace GALDELIO.Core.IPGYLPB1
         // verify mode the user picked.
         bIsEnabled = m_FormClientDeviceLaserTest.LaserOscillatorState;
         theState = m_FormClientDeviceLaserTest.VerifySetLaserOscillatorState;
-        result = ((IpgYlpB1Laser)m_Parent).EnableLaser(bIsEnabled, theState);
+        result = m_Parent.EnableLaser(bIsEnabled, theState);
         statusText = string.Format(ControlDeviceTest.STRING_SET_LASER_OSC_CHANGED,
             result.ToString());
         m_ControlStatusLog.AddStatusText(statusText);
@@ -128,7 +128,7 @@ namespace GALDELIO.Core.IPGYLPB1
     /// <param name="e">event arguments</param>
     void m_FormClientDeviceLaserTest_OnButtonSwitchToRS232_Click(object sender, EventArgs e)
     {
-      ((IpgYlpB1Laser)m_Parent).SwitchToRS232();
+      m_Parent.SwitchToRS232();
     }
 
     /// <summary>

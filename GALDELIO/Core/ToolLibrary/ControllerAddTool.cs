@@ -125,7 +125,7 @@ namespace GALDELIO.Core.ToolLibrary
 				myPossibleMaterial.AddRange(myFilterController.Materials);
 			}
 			else {
-				ReviewMaterialsOfTool((ToolClass)myFormAddTool.SelectedTool, out myPossibleMaterial,
+				ReviewMaterialsOfTool(myFormAddTool.SelectedTool, out myPossibleMaterial,
 																			out myAlreadyAddedMaterial);
 			}
 
@@ -204,7 +204,7 @@ namespace GALDELIO.Core.ToolLibrary
 			if (myFormAddTool == null)
 				return;
 
-			myToolClass = (ToolClass)myFormAddTool.SelectedTool;
+			myToolClass = myFormAddTool.SelectedTool;
 			mySelectedMaterials = myFormAddTool.SelectedMaterials;
 
 			if (myFormAddTool.Mode == ToolTypeToAdd.CUSTOM)
@@ -229,7 +229,7 @@ namespace GALDELIO.Core.ToolLibrary
 					}
 				}
 
-				myToolClass = AddCustomTool((ToolClass)myFormAddTool.CustomBaseTool, myToolName, myFormAddTool.CustomToolDiameter, myFormAddTool.CustomToolDescription);
+				myToolClass = AddCustomTool(myFormAddTool.CustomBaseTool, myToolName, myFormAddTool.CustomToolDiameter, myFormAddTool.CustomToolDescription);
 
 				if (!ToolClass.IsValid(myToolClass))
 				{
@@ -255,7 +255,7 @@ namespace GALDELIO.Core.ToolLibrary
 
 			// Update the combo-box
 			if (anAddedTask != null)
-				initForm((ToolClass)anAddedTask.ToolClass);
+				initForm(anAddedTask.ToolClass);
 		}
 
 		public ToolTask AddMaterialToTool(ToolClass theTool, Material theMaterial, Control theControl)

@@ -33,10 +33,10 @@ namespace GALDELIO.Core.ToolLibrary
             if (MainForm == null)
             {
                 MainForm = new FormFusion(this);
-                ((FormMain)MainForm).OkBtnRequested += this.onOkBtnRequested;
+                MainForm.OkBtnRequested += this.onOkBtnRequested;
             }
 
-            ((FormMain)MainForm).UpdateTreeView();
+            MainForm.UpdateTreeView();
             // The tree is refreshed before each showing so that changes made since the last
             // opening are displayed.
             return MainForm.ShowDialog();

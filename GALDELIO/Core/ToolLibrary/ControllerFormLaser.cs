@@ -55,7 +55,7 @@ namespace GALDELIO.Core.ToolLibrary
 
                 // The cast assumes the task's tool is a ToolClass; any other type throws
                 // InvalidCastException.
-                ToolClass c = (ToolClass)theTaskToUpdate.ToolClass;
+                ToolClass c = theTaskToUpdate.ToolClass;
                 // The tool's default diameter follows the current parameter set of the edited
                 // task, keeping new tasks in line with the existing ones.
                 if (c.DefaultParameterSet.Diameter != theTaskToUpdate.CurrentParameterSet.Diameter)

@@ -409,7 +409,7 @@ namespace GALDELIO.Core.ToolLibrary
             ToolStripMenuItem aMenu = sender as ToolStripMenuItem;
             if (aMenu != null && aMenu.Tag is Material)
             {
-                ToolTask aTask = this.myControllerAddTool.AddMaterialToTool((ToolClass)this.myMainForm.SelectedToolClass, aMenu.Tag as Material, this.myMainForm);
+                ToolTask aTask = this.myControllerAddTool.AddMaterialToTool(this.myMainForm.SelectedToolClass, aMenu.Tag as Material, this.myMainForm);
                 this.myMainForm.UpdateTreeView(aTask);
             }
         }
@@ -441,7 +441,7 @@ namespace GALDELIO.Core.ToolLibrary
                 // Only valid custom tools can be renamed. An empty or unchanged name leaves the
                 // tool untouched.
                 case ContextMenuItem.RenameItemId:
-                    aTool = (ToolClass)this.myMainForm.SelectedToolClass;
+                    aTool = this.myMainForm.SelectedToolClass;
 
                     if (ToolClass.IsValid(aTool) && aTool.Custom)
                     {
@@ -534,8 +534,8 @@ namespace GALDELIO.Core.ToolLibrary
             myContextMenu.Items.Add(new ToolStripSeparator());
 
             if (aIsToolSelected
-                && ToolClass.IsValid((ToolClass)this.myMainForm.SelectedToolClass)
-                && ((ToolClass)this.myMainForm.SelectedToolClass).Custom)
+                && ToolClass.IsValid(this.myMainForm.SelectedToolClass)
+                && this.myMainForm.SelectedToolClass.Custom)
             {
                 myContextMenu.Items.Add(myContextMenuItems[ContextMenuItem.RenameItemId]);
                 myContextMenu.Items.Add(new ToolStripSeparator());
@@ -568,12 +568,12 @@ namespace GALDELIO.Core.ToolLibrary
 
             // The material submenu appears only when a tool, not a task, is selected and that tool
             // lacks some available material. Materials are compared by ID.
-            if (aIsToolSelected && ToolClass.IsValid((ToolClass)this.myMainForm.SelectedToolClass))
+            if (aIsToolSelected && ToolClass.IsValid(this.myMainForm.SelectedToolClass))
             {
                 List<Material> aAvailableMaterials = null;
                 List<Material> aToolMaterials = null;
 
-                myControllerAddTool.ReviewMaterialsOfTool((ToolClass)this.myMainForm.SelectedToolClass, out aAvailableMaterials, out aToolMaterials);
+                myControllerAddTool.ReviewMaterialsOfTool(this.myMainForm.SelectedToolClass, out aAvailableMaterials, out aToolMaterials);
 
                 if (aAvailableMaterials.Count > aToolMaterials.Count)
                 {
@@ -662,8 +662,8 @@ namespace GALDELIO.Core.ToolLibrary
                 return;
             }
 
-            ToolTask aTask = (ToolTask)this.myMainForm.SelectedToolTask;
-            ToolClass aToolClass = (ToolClass)this.myMainForm.SelectedToolClass;
+            ToolTask aTask = this.myMainForm.SelectedToolTask;
+            ToolClass aToolClass = this.myMainForm.SelectedToolClass;
 
             // A selected task is copied in preference to its tool, replacing whatever the
             // clipboard held. With nothing selected, the clipboard stays as it was.
@@ -735,7 +735,7 @@ namespace GALDELIO.Core.ToolLibrary
             // selected, a new custom tool is created as the target.
             if (isToolSelected || isTaskSelected)
             {
-                selectedTool = (ToolClass)this.myMainForm.SelectedToolClass;
+                selectedTool = this.myMainForm.SelectedToolClass;
             }
             else
             {

@@ -143,7 +143,7 @@ namespace GALDELIO.Core.ToolLibrary
         {
             // Delete is enabled only while a valid tool class is selected, and the task list
             // follows each tree selection change.
-            ToolClass selectedTool = this.SelectedToolClass as ToolClass;
+            ToolClass selectedTool = this.SelectedToolClass;
             this.myBtnDeleteTool.Enabled = ToolClass.IsValid(selectedTool);
             this.UpdateTaskView();
             base.onTreeSelectedChanged(theSender, theEvent);

@@ -92,7 +92,7 @@ namespace GALDELIO.Core.ToolLibrary
 
       // update all available tool classes
       using (IEnumerator<ToolClass> lenToolClasses =
-        (this.Controller as ControllerFormMain).ToolDataHandler.GetFilteredToolClasses(locFiter).GetEnumerator())
+        this.Controller.ToolDataHandler.GetFilteredToolClasses(locFiter).GetEnumerator())
       {
         // clear tool list and clear variables regarding selected tool class
         // disabling visual updates by BeginUpdate and EndUpdate
@@ -172,7 +172,7 @@ namespace GALDELIO.Core.ToolLibrary
         lcName = loAddTool.GetNewToolName(lcName);
         if (string.IsNullOrEmpty(lcName))
           return false;
-        locClass = (ToolClass)((ControllerFormMain)Controller).AddTool(lcName);
+        locClass = Controller.AddTool(lcName);
         if (null == locClass)
         {
           CProMessageBox.ShowErrorOn(this, TranslationController.tr("Message02InternalToolDarken", this), TranslationController.tr("MessageBoxTitleNMB", this));
@@ -183,7 +183,7 @@ namespace GALDELIO.Core.ToolLibrary
       loTool.ToolClass = locClass;
 
       // select material
-      IEnumerator<Material> locEnumMaterials = ((ControllerFormMain)Controller).ToolDataHandler.GetAvailableMaterials().GetEnumerator();
+      IEnumerator<Material> locEnumMaterials = Controller.ToolDataHandler.GetAvailableMaterials().GetEnumerator();
       // The first available material is taken; with none, the class added above stays in the
       // library and the method returns false without a task.
       if (locEnumMaterials.MoveNext())
@@ -200,7 +200,7 @@ namespace GALDELIO.Core.ToolLibrary
       loTool.Name = lcName;
 
       // add the default tool to the tool library
-      ((ControllerFormMain)Controller).ToolDataHandler.AddToolByTask(loTool);
+      Controller.ToolDataHandler.AddToolByTask(loTool);
       this.UpdateTreeView();
       // Selecting the task also selects its class node in the rebuilt tree and refreshes the task
       // panel, so the tree must be updated first or the new class is not found.
@@ -213,10 +213,10 @@ namespace GALDELIO.Core.ToolLibrary
       // Counts all tasks of the class, available or not, enabled or not, so a count of one means
       // the task just added is the class's only task; only then is its parameter set copied as the
       // class default.
-      if (1 == ((ControllerFormMain)Controller).ToolDataHandler.GetFilteredToolTasks(loTaskFilter).Count()) // first task of a brand new class
+      if (1 == Controller.ToolDataHandler.GetFilteredToolTasks(loTaskFilter).Count()) // first task of a brand new class
       {
-        locClass.DefaultParameterSet = new DefaultParameterSet((ParameterSet)loTool.CurrentParameterSet);
-        ((ControllerFormMain)Controller).ToolDataHandler.UpdateToolParameters(locClass);
+        locClass.DefaultParameterSet = new DefaultParameterSet(loTool.CurrentParameterSet);
+        Controller.ToolDataHandler.UpdateToolParameters(locClass);
       }
       theNewToolTask = loTool;
 
@@ -229,7 +229,7 @@ namespace GALDELIO.Core.ToolLibrary
     ///</summary>
     public override void OnDeleteToolRequested()
     {
-      ToolClass lcTool = (ToolClass)SelectedToolClass;
+      ToolClass lcTool = SelectedToolClass;
       if (!ToolClass.IsValid(lcTool))
         return;
       
@@ -244,7 +244,7 @@ namespace GALDELIO.Core.ToolLibrary
       if (locDialogResult != DialogResult.Yes)
         return;
       
-      ((ControllerFormMain)Controller).DeleteTool(lcTool);
+      Controller.DeleteTool(lcTool);
       
       // Clears the selection before rebuilding so the deleted class is not searched for among the
       // new nodes.
@@ -269,7 +269,7 @@ namespace GALDELIO.Core.ToolLibrary
     {
       get
       {
-        return (ToolTask)((this.ToolPanel as LaserToolPanel).CurrentTask);
+        return (this.ToolPanel as LaserToolPanel).CurrentTask;
       }
       set
       {
@@ -283,7 +283,7 @@ namespace GALDELIO.Core.ToolLibrary
           // Uses value.ToolClass without a null check, so value must not be null here.
           if (loToolNode.ToolClass.IsEqual(value.ToolClass))
           {
-            loClassToSelect = (ToolClass)loToolNode.ToolClass;
+            loClassToSelect = loToolNode.ToolClass;
             break;
           }
         }
@@ -306,7 +306,7 @@ namespace GALDELIO.Core.ToolLibrary
         ToolNode loToolNode = this.myToolsTreeView.SelectedNode as ToolNode;
         if (null == loToolNode)
           return null;
-        return (ToolClass)loToolNode.ToolClass;
+        return loToolNode.ToolClass;
       }
       set 
       {
@@ -342,11 +342,11 @@ namespace GALDELIO.Core.ToolLibrary
       LaserToolPanel loPanel = (this.ToolPanel as LaserToolPanel);
       if (loPanel == null)
         return;
-      ToolTask loOldTask = (ToolTask)loPanel.CurrentTask;
+      ToolTask loOldTask = loPanel.CurrentTask;
       // A new task is added only next to a valid current task, whose class it joins.
       if (!ToolTask.IsValid(loOldTask))
         return;
-      ToolTask loNewTask = (ToolTask)this.LaserController.AddNewLaserToolTask(loOldTask.ToolClass);
+      ToolTask loNewTask = this.LaserController.AddNewLaserToolTask(loOldTask.ToolClass);
       if (!ToolTask.IsValid(loNewTask))
       {
         CProMessageBox.ShowErrorOn(this, TranslationController.tr("MessageBoxNewTaskFailed", this), TranslationController.tr("MessageBoxTitleNMB", this));
@@ -371,7 +371,7 @@ namespace GALDELIO.Core.ToolLibrary
         return;
 
       // Nothing is deleted without a valid current task and a Yes answer.
-      ToolTask loTask = (ToolTask)loPanel.CurrentTask;
+      ToolTask loTask = loPanel.CurrentTask;
       if (!ToolTask.IsValid(loTask))
         return;
 
@@ -387,7 +387,7 @@ namespace GALDELIO.Core.ToolLibrary
       if (locDialogResult != DialogResult.Yes)
         return;
 
-      ((ControllerFormMain)this.Controller).DeleteTask(loTask);
+      this.Controller.DeleteTask(loTask);
 
       this.UpdateTaskView();
     }

@@ -360,7 +360,7 @@ namespace GALDELIO.Core.ToolLibrary
         protected virtual void onTreeSelectedChanged(object theSender, TreeViewEventArgs theEvent)
         {
             // This records only the latest AfterSelect node. GetLastSelectedTool relies on it.
-            myLastSelectedNode = (TreeNode)theEvent.Node;
+            myLastSelectedNode = theEvent.Node;
         }
 
         /// <summary>Executes the tools tree view mouse down action.</summary>

@@ -118,7 +118,7 @@ namespace GALDELIO.Core.ToolLibrary
             // 
             // myBtnInstalledTools
             // 
-            this.myBtnInstalledTools.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.myBtnInstalledTools.Anchor = ((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
             this.myBtnInstalledTools.AutoSize = true;
             this.myBtnInstalledTools.BackColor = System.Drawing.Color.Transparent;
             this.myBtnInstalledTools.DisableForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
@@ -335,7 +335,7 @@ namespace GALDELIO.Core.ToolLibrary
 
             // Without a controller and its tool data handler nothing below can load, so the form
             // stays empty after reporting the error.
-            if ((Controller == null) || (null == ((ControllerFormMain)Controller).ToolDataHandler))
+            if ((Controller == null) || (null == Controller.ToolDataHandler))
             {
                 CProMessageBox.ShowError(TranslationController.tr("System error", this), TranslationController.tr("Unable to get controller for GALDELIO.Core.ToolLibrary.FormPritalio", this));
                 return;
@@ -495,7 +495,7 @@ namespace GALDELIO.Core.ToolLibrary
                 ToolTask toolTask = null;
 
                 if ((myToolsTreeView.SelectedNode != null) && (myToolsTreeView.SelectedNode is TaskNode))
-                    toolTask = (ToolTask)((myToolsTreeView.SelectedNode as TaskNode).Task);
+                    toolTask = (myToolsTreeView.SelectedNode as TaskNode).Task;
                 return toolTask;
             }
         }
@@ -506,9 +506,9 @@ namespace GALDELIO.Core.ToolLibrary
             {
                 ToolClass aToolClass = null;
                 if (myToolsTreeView.SelectedNode is TaskNode)
-                    aToolClass = (ToolClass)((myToolsTreeView.SelectedNode as TaskNode).Task.ToolClass);
+                    aToolClass = (myToolsTreeView.SelectedNode as TaskNode).Task.ToolClass;
                 else if (myToolsTreeView.SelectedNode is ToolNode)
-                    aToolClass = (ToolClass)(myToolsTreeView.SelectedNode as ToolNode).ToolClass;
+                    aToolClass = (myToolsTreeView.SelectedNode as ToolNode).ToolClass;
                 return aToolClass;
             }
             set
@@ -826,7 +826,7 @@ namespace GALDELIO.Core.ToolLibrary
         {
             if ((null != theToolNode) && (null != theTaskObject))
             {
-                TaskNode foundNode = theToolNode.SearchTaskNode(theTaskObject) as TaskNode;
+                TaskNode foundNode = theToolNode.SearchTaskNode(theTaskObject);
                 if (null != foundNode)
                 {
                     theToolNode.RemoveTaskNode(foundNode);
@@ -842,7 +842,7 @@ namespace GALDELIO.Core.ToolLibrary
         #region Functions for events of the main form elements
         private void InstalledTools_Click(object sender, EventArgs e)
         {
-            ((ControllerFormMain)Controller).ToolDataHandler.StartEditToolLibrary();
+            Controller.ToolDataHandler.StartEditToolLibrary();
 
             GALDELIO.Core.ToolLibrary.GUIs.FormInstallPritalioTool aFormInstallPritalioTool;
             aFormInstallPritalioTool = new GALDELIO.Core.ToolLibrary.GUIs.FormInstallPritalioTool(Controller, SelectedToolClass);
@@ -851,7 +851,7 @@ namespace GALDELIO.Core.ToolLibrary
             // library edit open for the dialog's own handling.
             if (aFormInstallPritalioTool.ShowDialog() == DialogResult.Cancel)
             {
-                ((ControllerFormMain)Controller).ToolDataHandler.AbortEditToolLibrary();
+                Controller.ToolDataHandler.AbortEditToolLibrary();
             }
         }
 
@@ -901,7 +901,7 @@ namespace GALDELIO.Core.ToolLibrary
             TaskNode aOldToolTask = this.myLastSelectedNode as TaskNode;
 
             if (aOldToolTask != null)
-                aToolTask = (ToolTask)(aOldToolTask.Task);
+                aToolTask = aOldToolTask.Task;
 
             return aToolTask;
 
@@ -956,7 +956,7 @@ namespace GALDELIO.Core.ToolLibrary
 
                 if ((p != null) && (y1 != null))
                 {
-                    theResult = CompareTools((ToolClass)(p.ToolClass), (ToolClass)(y1.ToolClass));
+                    theResult = CompareTools(p.ToolClass, y1.ToolClass);
                 }
                 else
                 {
@@ -964,7 +964,7 @@ namespace GALDELIO.Core.ToolLibrary
                     TaskNode y2 = y as TaskNode;
                     if ((x1 != null) && (y2 != null))
                     {
-                        theResult = CompareTasks((ToolTask)(x1.Task), (ToolTask)(y2.Task));
+                        theResult = CompareTasks(x1.Task, y2.Task);
                     }
                     else
                     {

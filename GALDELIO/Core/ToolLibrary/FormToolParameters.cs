@@ -247,7 +247,7 @@ namespace GALDELIO.Core.ToolLibrary
             {
                 // Only a reference to the source row is kept, not a snapshot. Edits made to the
                 // source before pasting are copied in their edited form.
-                m_CopyListViewItem = curSelectedItem[0] as ListViewItem;
+                m_CopyListViewItem = curSelectedItem[0];
                 this.m_btnPaste.Enabled = true;
             }
         }
@@ -267,9 +267,9 @@ namespace GALDELIO.Core.ToolLibrary
             foreach (ListViewItem item in curSelectedItem)
             {
                 // for setting tool read only property
-                ToolParameters toolParaCopy = (m_CopyListViewItem as ToolMaterialMachine).ToolParameters as ToolParameters;
+                ToolParameters toolParaCopy = (m_CopyListViewItem as ToolMaterialMachine).ToolParameters;
 
-                ToolParameters toolPara = (item as ToolMaterialMachine).ToolParameters as ToolParameters;
+                ToolParameters toolPara = (item as ToolMaterialMachine).ToolParameters;
 
                 // Only these seven numeric fields are transferred. Any other ToolParameters
                 // members of the target stay unchanged.

@@ -138,8 +138,8 @@ namespace GALDELIO.Core.ToolLibrary {
             //
             // myTaskInfoGB
             //
-            this.myTaskInfoGB.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left)
-            | AnchorStyles.Right));
+            this.myTaskInfoGB.Anchor = ((AnchorStyles.Top | AnchorStyles.Left)
+            | AnchorStyles.Right);
             this.myTaskInfoGB.AutoSize = true;
             this.myTaskInfoGB.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.myTaskInfoGB.BackColor = Color.Transparent;

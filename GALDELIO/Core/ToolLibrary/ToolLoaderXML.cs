@@ -101,7 +101,7 @@ namespace GALDELIO.Core.ToolLibrary
 				// InnerException is assumed non-null here; XmlSerializer wraps parse and mapping
 				// errors from Deserialize in InvalidOperationException, and the root-element
 				// mismatch text is matched below by id.
-				string lExceptionMessage = (string)ex.InnerException.Message;				
+				string lExceptionMessage = ex.InnerException.Message;				
 				
 				if (lExceptionMessage.Contains(CoreErrorIds.ToolLibraryLaserNoToolLibraryId))
 				{
@@ -221,13 +221,13 @@ namespace GALDELIO.Core.ToolLibrary
 				{
 					if (lXmlAttribute.Name == "toolType")
 					{
-						lXmlAttribute.InnerText = ((Type.ToolType)Type.ToolType.Mill).ToString();
+						lXmlAttribute.InnerText = Type.ToolType.Mill.ToString();
 						break;
 					}
 				}
 
 				XmlAttribute lXmlAttributeToolType = lXmlOld.CreateAttribute("ToolType");
-				lXmlAttributeToolType.InnerText = ((Type.ToolType)Type.ToolType.Mill).ToString();
+				lXmlAttributeToolType.InnerText = Type.ToolType.Mill.ToString();
 
 				// Every child node gets a new ToolType attribute set to Mill; appending to a node
 				// whose Attributes is null, such as a text or comment node, would throw.

@@ -1966,8 +1966,8 @@ namespace GALDELIO.Core.ToolLibrary
     /// </summary>
     public void Copy(Deprecated.ToolTask theOldToolTask, ToolXmlModel theModel)
     {
-      this.ToolClass = (ToolClass)theModel.FindToolByClassId (theOldToolTask.ToolClassId);
-      this.Material = (Material)theModel.FindMaterialByGUID (theOldToolTask.GUID);
+      this.ToolClass = theModel.FindToolByClassId (theOldToolTask.ToolClassId);
+      this.Material = theModel.FindMaterialByGUID (theOldToolTask.GUID);
       // Copies into the existing parameter set. This runs before CopyLaserTask, whose BeamDiameter
       // write would otherwise be overwritten by the default.
       this.CurrentParameterSet.Copy(this.ToolClass.DefaultParameterSet);
@@ -1982,7 +1982,7 @@ namespace GALDELIO.Core.ToolLibrary
       if (ToolClass.IsValid(this.ToolClass) && theOldToolTask.BeamDiameter > 0)
       {
         double newDiameter = theOldToolTask.BeamDiameter/1000.0;
-        ParameterSet newParameterSet = (ParameterSet)this.ToolClass.FindParameterSet (newDiameter);
+        ParameterSet newParameterSet = this.ToolClass.FindParameterSet (newDiameter);
 
         if (newParameterSet != null)
         {

@@ -105,7 +105,7 @@ namespace GALDELIO.Core.UI
       if (Initialized)
       {
         FaultMonitorView fmView;
-        fmView = (FaultMonitorView) theFMViewPanel.FaultMonitor;
+        fmView = theFMViewPanel.FaultMonitor;
 
         const int Columns     = 100;
         const int ModuleID    = 40600;

@@ -301,7 +301,7 @@ namespace GALDELIO.Core.UI
             this.myOperationsList.BackColor = System.Drawing.Color.White;
             this.tableLayoutPanel1.SetColumnSpan(this.myOperationsList, 2);
             this.myOperationsList.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.myOperationsList.Font = new System.Drawing.Font("Consolas", 14F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Regular | System.Drawing.FontStyle.Bold))), System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.myOperationsList.Font = new System.Drawing.Font("Consolas", 14F, ((System.Drawing.FontStyle.Regular | System.Drawing.FontStyle.Bold)), System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.myOperationsList.ForeColor = System.Drawing.SystemColors.ControlText;
             this.myOperationsList.FormattingEnabled = true;
             this.myOperationsList.HorizontalScrollbar = true;

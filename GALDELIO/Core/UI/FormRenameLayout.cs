@@ -91,7 +91,7 @@ namespace GALDELIO.Core.UI
             // 
             // myNameEdt
             // 
-            this.myNameEdt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.myNameEdt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.myNameEdt.Location = new System.Drawing.Point(72, 28);
             this.myNameEdt.Name = "myNameEdt";
             this.tableLayoutPanel1.SetRowSpan(this.myNameEdt, 2);

@@ -527,7 +527,7 @@ namespace GALDELIO.Core.UI
 			{
 				// create new listview item
 				theItem = new TemplateListViewItem(
-				  (string)Path.GetFileName(theRecentInfo.Value.ToString()), theRecentInfo.Key.ToString(), 0);
+				  Path.GetFileName(theRecentInfo.Value.ToString()), theRecentInfo.Key.ToString(), 0);
 				// Recent items are created with group index 0, which is the only group of
 				// myProjectsListView (listViewGroup1).
 				theRecentGroup = this.myProjectsListView.Groups[theItem.myListViewGroup];

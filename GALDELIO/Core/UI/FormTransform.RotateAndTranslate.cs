@@ -191,7 +191,7 @@ namespace GALDELIO.Core.UI
       {
         // The angle comes from the user-axis field only for user-axis rotation; every other action
         // reads the automatic-axis field.
-        if (CurrentAction == (TransformAction)(TransformAction.RotateUserAxis))
+        if (CurrentAction == TransformAction.RotateUserAxis)
           return (double)(my3DRotateUserAngle.Value);
         return (double)(my3DRotateAutoAngle.Value);
       }
@@ -200,7 +200,7 @@ namespace GALDELIO.Core.UI
       {
         // The user-axis field is written only for user-axis rotation, but the automatic-axis field
         // is always written.
-        if (CurrentAction == (TransformAction)(TransformAction.RotateUserAxis))
+        if (CurrentAction == TransformAction.RotateUserAxis)
           my3DRotateUserAngle.Value = value;
         my3DRotateAutoAngle.Value = value;
       }

@@ -40,7 +40,7 @@ namespace GALDELIO.Core.UI
 			// Grid rows may only be touched on the thread that owns the control, so calls from
 			// other threads are marshalled through Invoke and run the same code there.
 			if (myLayerView.InvokeRequired)
-				myLayerView.Invoke((RedisplayDelegate)myRedisplayDelegate, new object[] { theLayerID });
+				myLayerView.Invoke(myRedisplayDelegate, new object[] { theLayerID });
 			else
 			{
 				redisplayImpl(theLayerID,true);

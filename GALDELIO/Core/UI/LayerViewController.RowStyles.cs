@@ -65,7 +65,7 @@ namespace GALDELIO.Core.UI
         /// <param name="theNObjs">the number of objects in this layer</param>
         private void updateCellStyle(DataGridViewRow theRow, int theNObjs)
         {
-            DataGridViewCell myColotCell = (DataGridViewCell) (theRow.Cells[0]);
+            DataGridViewCell myColotCell = theRow.Cells[0];
 
             if (theNObjs == 0)
             {                

@@ -224,7 +224,7 @@ namespace GALDELIO.Core.UI
 
 				ToolStripMenuItem aLayoutMenuItem =
 					UILogicController.MenuCustomizer.GetMenuItem(
-						"ToolStripMenuItemViewDesignsLayout") as ToolStripMenuItem;
+						"ToolStripMenuItemViewDesignsLayout");
 
 				if (aLayoutMenuItem != null)
 				{

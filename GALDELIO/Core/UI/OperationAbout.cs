@@ -149,7 +149,7 @@ namespace GALDELIO.Core.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void AddVersionInfo(String theComponent, String theVersion)
         {
-            (myViewOperation as FormAbout).AddAssemblyInfo(theComponent, theVersion);
+            myViewOperation.AddAssemblyInfo(theComponent, theVersion);
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace GALDELIO.Core.UI
         {
             // The view is cast to FormAbout, so this works only while the operation's view is an
             // About form.
-            FormAbout myView = myViewOperation as FormAbout;
+            FormAbout myView = myViewOperation;
             myView.UpdateAssemblyInfo(theName, theVersion);
         }
 

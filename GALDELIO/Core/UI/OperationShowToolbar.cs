@@ -47,7 +47,7 @@ namespace GALDELIO.Core.UI
 				// toolstrip name.
 				if (((string)toolbarKey).Equals(PreferenceKeys.SHOW_STATUSBAR))
 				{
-					((FormMainFrame)UILogicController.MainFrame).ToggleStatusBarVisibility(ref ok);
+					UILogicController.MainFrame.ToggleStatusBarVisibility(ref ok);
 					// The new visibility state is stored in the layout-specific preference layer,
 					// so it follows the current layout.
 					UILogicController.PreferencesController.SetValue(null, (int)UILogicController.Parameter.SHOW_STATUSBAR, ok);

@@ -124,7 +124,7 @@ namespace GALDELIO.Core.UI
             // The cast to FormMainFrame throws InvalidCastException if the main frame is any other
             // form type; the mode number is converted to ViewType without a range check, so an
             // undefined value still reaches GetView.
-            Control myView = (Control) ((FormMainFrame) UILogicController.MainFrame).GetView(myType);
+            Control myView = (Control) UILogicController.MainFrame.GetView(myType);
 
             // Views that are not DockControl yield null, so callers treat them like a missing
             // view.

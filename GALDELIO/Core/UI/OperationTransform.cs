@@ -185,7 +185,7 @@ namespace GALDELIO.Core.UI
     /// <returns>The <see cref="ViewController"/></returns>
     protected ViewController getGraphicView()
     {
-      DisplayController displayController = UILogicController.DisplayController as DisplayController;
+      DisplayController displayController = UILogicController.DisplayController;
 
       ViewType viewType = ViewType.View3D;
       // The 2D tab works in the transform view and the 3D tabs in the 3D view. The first view of

@@ -50,10 +50,10 @@ namespace GALDELIO.Core.UI
             IList<int> modifiedObjects;
             IList<int> removedObjects;
 
-            IDocument document = (IDocument)UILogicController.Document;
+            IDocument document = UILogicController.Document;
             // The selection is taken before the document changes so that it can be restored
             // afterwards, once listeners have reacted to the changes.
-            IList<int> selectedObjects = ((SelectionController)UILogicController.SelectionController).Selected();
+            IList<int> selectedObjects = UILogicController.SelectionController.Selected();
 
             if (ID == UndoOperationId && document.HasUndos())
             {
@@ -99,7 +99,7 @@ namespace GALDELIO.Core.UI
                 modifiedObjects = document.ModifiedObjects();
                 addedObjects = document.AddedObjects();
 
-                ((DisplayController)UILogicController.DisplayController).EraseObjects(removedObjects);
+                UILogicController.DisplayController.EraseObjects(removedObjects);
 
                 // Listeners are told about deletions only when something was removed, so an empty
                 // list raises no event.
@@ -122,7 +122,7 @@ namespace GALDELIO.Core.UI
                 // ObjectsModified below.
                 if (dictObject.ContainsKey(ObjectType.Path))
                 {
-                    ((DisplayController)UILogicController.DisplayController).EraseObjects(dictObject[ObjectType.Path]);
+                    UILogicController.DisplayController.EraseObjects(dictObject[ObjectType.Path]);
                     if (this.NewObjectsCreated != null)
                     {
                         this.NewObjectsCreated.Invoke(this, new GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs(dictObject[ObjectType.Path]));
@@ -138,7 +138,7 @@ namespace GALDELIO.Core.UI
                 // The message is posted before the saved selection is reapplied on the next line.
                 outputMessage(aStepName, addedObjects, modifiedObjects, removedObjects);
 
-                ((SelectionController)UILogicController.SelectionController).SetSelected(selectedObjects);
+                UILogicController.SelectionController.SetSelected(selectedObjects);
 
                 // In local mode, one undo moves one step from the undo count to the redo count,
                 // and redo moves it back. For example, with undo 2 and redo 0, an undo gives undo
@@ -313,7 +313,7 @@ namespace GALDELIO.Core.UI
         /// </summary>
         public static void SetLocalTransactionMode()
         {
-            IOperationController operationController = (IOperationController)UILogicController.OperationStack.CurrentOperation;
+            IOperationController operationController = UILogicController.OperationStack.CurrentOperation;
 
             if (operationController is OperationTransaction)
             {
@@ -334,7 +334,7 @@ namespace GALDELIO.Core.UI
         /// </summary>
         public static void ResetLocalTransactionMode()
         {
-            IOperationController operationController = (IOperationController)UILogicController.OperationStack.CurrentOperation;
+            IOperationController operationController = UILogicController.OperationStack.CurrentOperation;
 
             if (operationController is OperationTransaction)
             {
@@ -371,7 +371,7 @@ namespace GALDELIO.Core.UI
             {
                 return OperationUndoRedo.myUndoCounter > 0;
             }
-            return ((IDocument)UILogicController.Document).HasUndos();
+            return UILogicController.Document.HasUndos();
         }
 
         private static bool hasAvailableRedos()
@@ -380,7 +380,7 @@ namespace GALDELIO.Core.UI
             {
                 return OperationUndoRedo.myRedoCounter > 0;
             }
-            return ((IDocument)UILogicController.Document).HasRedos();
+            return UILogicController.Document.HasRedos();
         }
         static OperationUndoRedo()
         {

@@ -266,9 +266,9 @@ namespace GALDELIO.Core.UI
                 // it. Flipping it makes user level, decimal separator and language read-only while
                 // the OS culture is used.
                 m_UseOSCulture = value;
-                PropertyAttributes theUserLevelAttribute = (PropertyAttributes)GetPropertyAttribute(DataIdRefs.PR_USER_LEVEL_NAME);
-                PropertyAttributes theDecimalSeparatorAttributes = (PropertyAttributes)GetPropertyAttribute(DataIdRefs.PR_DECIMAL_SEPARATOR_NAME);
-                PropertyAttributes theLanguageAttributes = (PropertyAttributes)GetPropertyAttribute(DataIdRefs.PR_LANGUAGE_NAME);
+                PropertyAttributes theUserLevelAttribute = GetPropertyAttribute(DataIdRefs.PR_USER_LEVEL_NAME);
+                PropertyAttributes theDecimalSeparatorAttributes = GetPropertyAttribute(DataIdRefs.PR_DECIMAL_SEPARATOR_NAME);
+                PropertyAttributes theLanguageAttributes = GetPropertyAttribute(DataIdRefs.PR_LANGUAGE_NAME);
 
                 theUserLevelAttribute.IsReadOnly = m_UseOSCulture;
                 theDecimalSeparatorAttributes.IsReadOnly = m_UseOSCulture;
@@ -562,19 +562,19 @@ namespace GALDELIO.Core.UI
                     m_NonOSLanguage = TranslationController.GetValidLanguage(thePreferencesController.GetStringValue(null, PREF_LANGUAGE));
 
                 if (thePreferencesController.IsValueFound(null, PREF_USER_NAME))
-                    UserName = (string)thePreferencesController.GetStringValue(null, PREF_USER_NAME);
+                    UserName = thePreferencesController.GetStringValue(null, PREF_USER_NAME);
 
                 if (thePreferencesController.IsValueFound(null, PREF_ORGANIZATION))
-                    Organization = (string)thePreferencesController.GetStringValue(null, PREF_ORGANIZATION);
+                    Organization = thePreferencesController.GetStringValue(null, PREF_ORGANIZATION);
 
                 if (thePreferencesController.IsValueFound(null, PREF_LOCATION))
-                    Location = (string)thePreferencesController.GetStringValue(null, PREF_LOCATION);
+                    Location = thePreferencesController.GetStringValue(null, PREF_LOCATION);
 
                 if (thePreferencesController.IsValueFound(null, PREF_SERIAL_NUMBER))
-                    SerialNumber = (string)thePreferencesController.GetStringValue(null, PREF_SERIAL_NUMBER);
+                    SerialNumber = thePreferencesController.GetStringValue(null, PREF_SERIAL_NUMBER);
 
                 if (thePreferencesController.IsValueFound(null, PREF_ENABLING_NUMBER))
-                    EnablingNumber = (string)thePreferencesController.GetStringValue(null, PREF_ENABLING_NUMBER);
+                    EnablingNumber = thePreferencesController.GetStringValue(null, PREF_ENABLING_NUMBER);
 
                 if (thePreferencesController.IsValueFound(null, PREF_UNDO_REDO_LEVEL))
                     UndoRedoLevel = thePreferencesController.GetIntegerValue(null, PREF_UNDO_REDO_LEVEL);
@@ -599,7 +599,7 @@ namespace GALDELIO.Core.UI
                 else
                 {
                     if (thePreferencesController.IsValueFound(null, PREF_DECIMAL_SEPARATOR))
-                        DecimalSeparator = (string)thePreferencesController.GetStringValue(null, PREF_DECIMAL_SEPARATOR);
+                        DecimalSeparator = thePreferencesController.GetStringValue(null, PREF_DECIMAL_SEPARATOR);
 
                     if (thePreferencesController.IsValueFound(null, PREF_UNITS))
                         Units = (LengthUnits)thePreferencesController.GetIntegerValue(null, PREF_UNITS);

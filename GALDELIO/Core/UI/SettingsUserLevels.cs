@@ -45,9 +45,9 @@ namespace GALDELIO.Core.UI
                 myViewsAvailability[ViewType.ViewSimulationResults] = myViewsAvailability[ViewType.View3D];
                 // The three validation operations are tied to the 3D view and take the same value;
                 // they cannot be set on their own from this page.
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_PROCESS_VALIDATION] = myViewsAvailability[ViewType.View3D];
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_RESTORE_VALIDATION] = myViewsAvailability[ViewType.View3D];
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_CLEAR_VALIDATION] = myViewsAvailability[ViewType.View3D];
+                myOperationsAvailability[OperationIDs.OPERATION_PROCESS_VALIDATION] = myViewsAvailability[ViewType.View3D];
+                myOperationsAvailability[OperationIDs.OPERATION_RESTORE_VALIDATION] = myViewsAvailability[ViewType.View3D];
+                myOperationsAvailability[OperationIDs.OPERATION_CLEAR_VALIDATION] = myViewsAvailability[ViewType.View3D];
             }
         }
         #endregion available 3d view
@@ -69,8 +69,8 @@ namespace GALDELIO.Core.UI
                 myViewsAvailability[ViewType.MessageView] = AvailabilityConverter.IsAvailable(value);
                 // Both event log filtering operations follow the message view and cannot be set
                 // separately.
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_EVENTLOGFILTERINGNORMAL] = myViewsAvailability[ViewType.MessageView];
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_EVENTLOGFILTERINGHIGH] = myViewsAvailability[ViewType.MessageView];
+                myOperationsAvailability[OperationIDs.OPERATION_EVENTLOGFILTERINGNORMAL] = myViewsAvailability[ViewType.MessageView];
+                myOperationsAvailability[OperationIDs.OPERATION_EVENTLOGFILTERINGHIGH] = myViewsAvailability[ViewType.MessageView];
             }
         }
         #endregion available message view
@@ -105,12 +105,12 @@ namespace GALDELIO.Core.UI
         {
             get
             {
-                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(Int32)OperationIDs.OPERATION_IMPORT]);
+                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[OperationIDs.OPERATION_IMPORT]);
             }
             set
             {
                 // Each operation property maps one to one to a single operation ID.
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_IMPORT] = AvailabilityConverter.IsAvailable(value);
+                myOperationsAvailability[OperationIDs.OPERATION_IMPORT] = AvailabilityConverter.IsAvailable(value);
             }
         }
         #endregion available import operation
@@ -125,11 +125,11 @@ namespace GALDELIO.Core.UI
         {
             get
             {
-                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(Int32)OperationIDs.OPERATION_EXPORT]);
+                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[OperationIDs.OPERATION_EXPORT]);
             }
             set
             {
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_EXPORT] = AvailabilityConverter.IsAvailable(value);
+                myOperationsAvailability[OperationIDs.OPERATION_EXPORT] = AvailabilityConverter.IsAvailable(value);
             }
         }
         #endregion available export operation
@@ -144,11 +144,11 @@ namespace GALDELIO.Core.UI
         {
             get
             {
-                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(Int32)OperationIDs.OPERATION_DELETE]);
+                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[OperationIDs.OPERATION_DELETE]);
             }
             set
             {
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_DELETE] = AvailabilityConverter.IsAvailable(value);
+                myOperationsAvailability[OperationIDs.OPERATION_DELETE] = AvailabilityConverter.IsAvailable(value);
             }
         }
         #endregion available delete operation
@@ -163,11 +163,11 @@ namespace GALDELIO.Core.UI
         {
             get
             {
-                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(Int32)OperationIDs.OPERATION_TOOLLIBEDITOR]);
+                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[OperationIDs.OPERATION_TOOLLIBEDITOR]);
             }
             set
             {
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_TOOLLIBEDITOR] = AvailabilityConverter.IsAvailable(value);
+                myOperationsAvailability[OperationIDs.OPERATION_TOOLLIBEDITOR] = AvailabilityConverter.IsAvailable(value);
             }
         }
         #endregion available tool libary operation
@@ -182,11 +182,11 @@ namespace GALDELIO.Core.UI
         {
             get
             {
-                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(Int32)OperationIDs.OPERATION_LAUNCHPROFILER]);
+                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[OperationIDs.OPERATION_LAUNCHPROFILER]);
             }
             set
             {
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_LAUNCHPROFILER] = AvailabilityConverter.IsAvailable(value);
+                myOperationsAvailability[OperationIDs.OPERATION_LAUNCHPROFILER] = AvailabilityConverter.IsAvailable(value);
             }
         }
         #endregion available profiler view
@@ -201,14 +201,14 @@ namespace GALDELIO.Core.UI
         {
             get
             {
-                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(Int32)OperationIDs.OPERATION_UNDO]);
+                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[OperationIDs.OPERATION_UNDO]);
             }
             set
             {
                 // Undo is shown as the value of the pair; redo is overwritten with the same value,
                 // so they are always stored together after an edit.
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_UNDO] = AvailabilityConverter.IsAvailable(value);
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_REDO] = myOperationsAvailability[(Int32)OperationIDs.OPERATION_UNDO];
+                myOperationsAvailability[OperationIDs.OPERATION_UNDO] = AvailabilityConverter.IsAvailable(value);
+                myOperationsAvailability[OperationIDs.OPERATION_REDO] = myOperationsAvailability[OperationIDs.OPERATION_UNDO];
             }
         }
         #endregion available undo redo operation
@@ -223,15 +223,15 @@ namespace GALDELIO.Core.UI
         {
             get
             {
-                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(Int32)OperationIDs.OPERATION_PRINT]);
+                return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[OperationIDs.OPERATION_PRINT]);
             }
             set
             {
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_PRINT] = AvailabilityConverter.IsAvailable(value);
+                myOperationsAvailability[OperationIDs.OPERATION_PRINT] = AvailabilityConverter.IsAvailable(value);
                 // Print preview and print setup follow print; the getter shows only the print
                 // entry.
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_PRINT_PREVIEW] = myOperationsAvailability[(Int32)OperationIDs.OPERATION_PRINT];
-                myOperationsAvailability[(Int32)OperationIDs.OPERATION_PRINT_SETUP] = myOperationsAvailability[(Int32)OperationIDs.OPERATION_PRINT];
+                myOperationsAvailability[OperationIDs.OPERATION_PRINT_PREVIEW] = myOperationsAvailability[OperationIDs.OPERATION_PRINT];
+                myOperationsAvailability[OperationIDs.OPERATION_PRINT_SETUP] = myOperationsAvailability[OperationIDs.OPERATION_PRINT];
             }
         }
         #endregion available printing
@@ -277,21 +277,21 @@ namespace GALDELIO.Core.UI
             myViewsAvailability[ViewType.MessageView] = false;
             myViewsAvailability[ViewType.PropertyView] = false;
             //List of availbale operations
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_IMPORT] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_EXPORT] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_DELETE] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_TOOLLIBEDITOR] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_LAUNCHPROFILER] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_UNDO] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_REDO] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_PROCESS_VALIDATION] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_RESTORE_VALIDATION] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_CLEAR_VALIDATION] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_EVENTLOGFILTERINGNORMAL] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_EVENTLOGFILTERINGHIGH] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_PRINT] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_PRINT_PREVIEW] = false;
-            myOperationsAvailability[(Int32)OperationIDs.OPERATION_PRINT_SETUP] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_IMPORT] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_EXPORT] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_DELETE] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_TOOLLIBEDITOR] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_LAUNCHPROFILER] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_UNDO] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_REDO] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_PROCESS_VALIDATION] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_RESTORE_VALIDATION] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_CLEAR_VALIDATION] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_EVENTLOGFILTERINGNORMAL] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_EVENTLOGFILTERINGHIGH] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_PRINT] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_PRINT_PREVIEW] = false;
+            myOperationsAvailability[OperationIDs.OPERATION_PRINT_SETUP] = false;
 
             // Saving the layout is off by default and is reset on each read, so it must be chosen
             // explicitly each time.

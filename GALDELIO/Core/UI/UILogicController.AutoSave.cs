@@ -55,11 +55,11 @@ namespace GALDELIO.Core.UI
                 return;
             }
             // Hooks the stop handler only for a controller already in the Completed state.
-            if (((IOperationController)myMainFrame.CurrentOperationController).State != OperationState.Completed)
+            if (myMainFrame.CurrentOperationController.State != OperationState.Completed)
             {
                 return;
             }
-            ((IOperationController)myMainFrame.CurrentOperationController).Stopped += autoSave;
+            myMainFrame.CurrentOperationController.Stopped += autoSave;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -189,7 +189,7 @@ namespace GALDELIO.Core.UI
          // A null view gives a null result, and nothing is registered or subscribed.
          if (theView != null)
          {
-            aResult = new DataViewController((CProTreeView)theView.GetContainedDataTreeView(), theViewType);
+            aResult = new DataViewController(theView.GetContainedDataTreeView(), theViewType);
             myDisplayController.InstallDisplayView(aResult);
             mySelectionController.InstallSelectionView(aResult);
             aResult.PopupRequested += myPopupHandlerMethod;
@@ -223,7 +223,7 @@ namespace GALDELIO.Core.UI
       {
          // The cast fails if an override of createGraphicViewControllerInternal returns a type
          // that is not a ViewController.
-         ViewController aResult = (ViewController)createGraphicViewControllerInternal(theView,
+         ViewController aResult = createGraphicViewControllerInternal(theView,
                                                                                       theViewType, isNIS, isPritalio);
 
          aResult.SupportPolygonSelection(theView.View, isSupportPolygonalSelection);

@@ -196,7 +196,7 @@ namespace GALDELIO.Core.UI
 		{
 			if (theArgs != null)
 			{
-				IOperationController aController = (IOperationController)myOperationStack.GetOperation(theArgs.ID);
+				IOperationController aController = myOperationStack.GetOperation(theArgs.ID);
 
 				// Only a running or executed operation is cancelled. Progress is ended and the
 				// active operation is cleared only in that case.
@@ -231,7 +231,7 @@ namespace GALDELIO.Core.UI
 		{
 			if (theArgs != null)
 			{
-				IOperationController aController = (IOperationController)myOperationStack.GetOperation(theArgs.ID);
+				IOperationController aController = myOperationStack.GetOperation(theArgs.ID);
 
 				if (aController != null)
 				{
@@ -260,7 +260,7 @@ namespace GALDELIO.Core.UI
 		{
 			if (theArgs != null)
 			{
-				IOperationController aController = (IOperationController)myOperationStack.GetOperation(theArgs.ID);
+				IOperationController aController = myOperationStack.GetOperation(theArgs.ID);
 
 				if (aController != null)
 				{
@@ -408,7 +408,7 @@ namespace GALDELIO.Core.UI
 
 			// The assign-tool operation is cast to OperationAssignTool. Its cursor is reset and the document
 			// state is updated before IsToolAssigned is read.
-			IOperationController aController = (IOperationController)myOperationStack.GetOperation((int)OperationID.AssignTool, false);
+			IOperationController aController = myOperationStack.GetOperation((int)OperationID.AssignTool, false);
 			((OperationAssignTool)aController).AutoAssignResult = false;
 			onPreferencesChanged(true);
 

@@ -112,7 +112,7 @@ namespace GALDELIO.Core.UI
             myMainFrame.InitializeComponents();
             myMainFrame.InitializeViews();
 
-            myProgressable = (IProgressable)myMainFrame.Progressable;
+            myProgressable = myMainFrame.Progressable;
 
             myCurrentObjects = new Dictionary<ObjectType, int>(Enum.GetValues(typeof(ObjectType)).Length);
 

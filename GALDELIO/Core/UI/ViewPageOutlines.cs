@@ -107,7 +107,7 @@ namespace GALDELIO.Core.UI
       // Margins that use up the paper give an all-zero bounds list.
       if (aWidth <= 0 || aHeight <= 0)
         {
-        (aRes as List<double>).AddRange(new double[] { 0.0, 0.0, 0.0, 0.0 });
+        aRes.AddRange(new double[] { 0.0, 0.0, 0.0, 0.0 });
         return aRes;
         }
 
@@ -139,7 +139,7 @@ namespace GALDELIO.Core.UI
       // An all-zero box is returned as it is, without scaling or page steps.
       if(aLeft == 0.0 && aRight == 0.0 && aBottom == 0.0 && aTop == 0.0)
         {
-        (aRes as List<double>).AddRange(new double[] { aLeft, aRight, aBottom, aTop });
+        aRes.AddRange(new double[] { aLeft, aRight, aBottom, aTop });
         return aRes;
         }
 
@@ -218,7 +218,7 @@ namespace GALDELIO.Core.UI
           // Pages no larger than the overlap also give an all-zero list.
           if (aWidth / aIncr <= theOverlap || aHeight / aIncr <= theOverlap)
             {
-            (aRes as List<double>).AddRange(new double[] { 0.0, 0.0, 0.0, 0.0 });
+            aRes.AddRange(new double[] { 0.0, 0.0, 0.0, 0.0 });
             return aRes;
             }
           }
@@ -253,7 +253,7 @@ namespace GALDELIO.Core.UI
         theHeightStep = aHeight;
         }
 
-      (aRes as List<double>).AddRange(new double[] { aLeft, aRight, aBottom, aTop });
+      aRes.AddRange(new double[] { aLeft, aRight, aBottom, aTop });
       return aRes;
       }
 

@@ -28,7 +28,7 @@ namespace GALDELIO.Core.Client.Runtime
                     System.Reflection.MethodInfo method = (System.Reflection.MethodInfo)module.ResolveMethod(field.MetadataToken + 100663296);
                     // Fields are set with a null target, so only static fields can hold the
                     // delegate.
-                    field.SetValue(null, (Delegate) Delegate.CreateDelegate(type, method));
+                    field.SetValue(null, Delegate.CreateDelegate(type, method));
                 }
             }
         }

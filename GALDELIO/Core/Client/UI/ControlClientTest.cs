@@ -723,7 +723,7 @@ namespace GALDELIO.Core.Client.UI
             // This reads the init row's text box, while save and load read the other one. All
             // three write the same field, so ConfigFile reports whichever button last ran with a
             // subscriber.
-            m_ConfigFile = (string)textBoxConfigFile.Text;
+            m_ConfigFile = textBoxConfigFile.Text;
 
             // Both fields are assigned before the event is raised, so a handler reading UserLevel
             // or ConfigFile sees this click's values.
@@ -787,7 +787,7 @@ namespace GALDELIO.Core.Client.UI
          {
             // This overwrites any file name captured by InitClient. A blank box stores an empty
             // string, not null.
-            m_ConfigFile = (string)textBox2ConfigFile.Text;
+            m_ConfigFile = textBox2ConfigFile.Text;
             OnButtonSaveClientSettings_Click(sender, e);
          }
       }
@@ -803,7 +803,7 @@ namespace GALDELIO.Core.Client.UI
          {
             // This is the same text box as for saving, so load and save always use one shared
             // name.
-            m_ConfigFile = (string)textBox2ConfigFile.Text;
+            m_ConfigFile = textBox2ConfigFile.Text;
             OnButtonLoadClientSettings_Click(sender, e);
          }
       }

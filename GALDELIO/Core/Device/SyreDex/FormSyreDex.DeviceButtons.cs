@@ -68,7 +68,7 @@ namespace GALDELIO.Core.Device.SyreDex
                 return;
             }
 
-            ListChangedEventArgs args = (ListChangedEventArgs)e;
+            ListChangedEventArgs args = e;
              
                     MeasuredDataItem item = myOnlineRecord[args.NewIndex];
 
@@ -86,7 +86,7 @@ namespace GALDELIO.Core.Device.SyreDex
             myOnlineChart.DataSource = this.ChartData;
             myOnlineChart.DataBind();
 
-            MessageContainer messages = (MessageContainer)GetRecordMessages(myOnlineRecord);
+            MessageContainer messages = GetRecordMessages(myOnlineRecord);
 
             // Each list shows one line per limit message; when the count reported for an axis
             // grows past the lines shown, only the newest message is added, so one new limit

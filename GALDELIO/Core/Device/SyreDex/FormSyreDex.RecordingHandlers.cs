@@ -141,7 +141,7 @@ namespace GALDELIO.Core.Device.SyreDex
             // Settings are taken from the selected machine entry only when the option is checked
             // and an entry is selected, as in cbDefaultSetingForMachine_SelectedValueChanged.
             if (rBtnDefault != null && rBtnDefault.Checked && cbDefaultSetingForMachine.SelectedValue != null)
-                this.Settings = (Setting)myDefaultSettings[(int)cbDefaultSetingForMachine.SelectedValue];
+                this.Settings = myDefaultSettings[(int)cbDefaultSetingForMachine.SelectedValue];
 
             if (rBtnDefault != null)
             {
@@ -193,7 +193,7 @@ namespace GALDELIO.Core.Device.SyreDex
         {
             if (myOperator != null)
             {
-                string fn = (string)mySfDialog.FileName;
+                string fn = mySfDialog.FileName;
 
                 // One save dialog serves both buttons; its Title is set just before showing and
                 // tells which record to write, so the title strings here must match those set in
@@ -230,7 +230,7 @@ namespace GALDELIO.Core.Device.SyreDex
             {
                 if (myOpenFileDialog.FileName != null)
                 {
-                    string path = (string)myOpenFileDialog.FileName;
+                    string path = myOpenFileDialog.FileName;
 
                     InvokeDeserializeRecord(myOperator, path);
                 }
@@ -260,7 +260,7 @@ namespace GALDELIO.Core.Device.SyreDex
         private void cbDefaultSetingForMachine_SelectedValueChanged(object sender, EventArgs e)
         {
             if (cbDefaultSetingForMachine.SelectedValue != null)
-                this.Settings = (GALDELIO.Core.Device.SyreDex.Settings.Setting)myDefaultSettings[(int)cbDefaultSetingForMachine.SelectedValue];
+                this.Settings = myDefaultSettings[(int)cbDefaultSetingForMachine.SelectedValue];
         }
 
         private void rbStartAt_CheckedChanged(object sender, EventArgs e)

@@ -194,7 +194,7 @@ namespace GALDELIO.Core.OCC.Common
 		{
 			// Installs the native collector returned by MAllocCollector as the allocation hook;
 			// MAllocHookUnset passes null to remove it.
-			Module1.SetMAllocCallback((OSD_MAllocHook.Callback*)Module1.MAllocCollector());
+			Module1.SetMAllocCallback(Module1.MAllocCollector());
 		}
 
 		public unsafe static void MAllocHookUnset()

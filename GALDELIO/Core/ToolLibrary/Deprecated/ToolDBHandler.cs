@@ -893,7 +893,7 @@ namespace GALDELIO.Core.ToolLibrary.Deprecated
 				DataTableAdapter defaultsDataTblAd = GetTable("SELECT * FROM ToolProperties");
 				if (defaultsDataTblAd != null)
 				{
-					DataTable dTable = (DataTable)defaultsDataTblAd.DataTable;
+					DataTable dTable = defaultsDataTblAd.DataTable;
 					foreach (DataRow dRow in m_ToolsMaterialViewDataTblAd.DataTable.Rows)
 					{
 						if (dRow.RowState == DataRowState.Modified)
@@ -914,7 +914,7 @@ namespace GALDELIO.Core.ToolLibrary.Deprecated
 								// Find returns null when no ToolProperties row has this key; the
 								// assignment below then throws, and the catch shows the error and
 								// moves on to the next row.
-								DataRow myRow = (DataRow)(dTable.Rows.Find(objMyArr));
+								DataRow myRow = dTable.Rows.Find(objMyArr);
 								myRow[ToolPropertyNames.SQLMaxlifecycle] = (double)dRow[SQLMtblColumns.SQLMaxLifeCycle_mm];
 								myRow[ToolPropertyNames.SQLZspeed_mm_s] = (double)dRow[SQLMtblColumns.SQLZSpeed_mm_s];
 								myRow[ToolPropertyNames.SQLRotationspeed_rpm] = (int)dRow[SQLMtblColumns.SQLRotationSpeed_rpm];

@@ -505,7 +505,7 @@ namespace GALDELIO.Core.ToolLibrary.GUIs
       // 
       // myBtnCancel
       // 
-      this.myBtnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+      this.myBtnCancel.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
       this.myBtnCancel.AutoSize = true;
       this.myBtnCancel.BackColor = System.Drawing.Color.Transparent;
       this.myBtnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;

@@ -422,9 +422,9 @@ namespace GALDELIO.Core.UI.Common
 					if (theAttributes != null)
 					{
 						if (theOrderMap.ContainsKey(theAttributes.FirstObjectID) &&
-							theOrderMap[(int)theAttributes.FirstObjectID] >= 0)
+							theOrderMap[theAttributes.FirstObjectID] >= 0)
 						{
-							theAttributes.OrderKey = (int)theOrderMap[(int)theAttributes.FirstObjectID];
+							theAttributes.OrderKey = theOrderMap[theAttributes.FirstObjectID];
 
 							if (theDoSort)
 							{
@@ -913,9 +913,9 @@ namespace GALDELIO.Core.UI.Common
 											nodesToRemove.Add(node.Parent, new SortedDictionary<int, TreeNode>());
 										}
 
-										if (!nodesToRemove[node.Parent].ContainsKey(-(int)node.Index))
+										if (!nodesToRemove[node.Parent].ContainsKey(-node.Index))
 										{
-											nodesToRemove[node.Parent].Add(-(int)node.Index, node);
+											nodesToRemove[node.Parent].Add(-node.Index, node);
 										}
 									}
 								}
@@ -933,7 +933,7 @@ namespace GALDELIO.Core.UI.Common
 				{
 					foreach (TreeNode node in sortedNodesToRemove.Values)
 					{
-						int id = (int)((NodeAttributes)node.Tag).FirstObjectID;
+						int id = ((NodeAttributes)node.Tag).FirstObjectID;
 						myKeyToNodeMap[id].Remove(node);
 						// The id leaves the map only when its last node goes, so IsDisplayed stays
 						// true while any copy remains.
@@ -957,7 +957,7 @@ namespace GALDELIO.Core.UI.Common
 
 			// Walks up through every ancestor, not just the direct parent. A tagged ancestor must
 			// carry NodeAttributes.
-			TreeNode theParentNode = (TreeNode)theNode.Parent;
+			TreeNode theParentNode = theNode.Parent;
 
 			if (theParentNode != null)
 			{
@@ -1196,7 +1196,7 @@ namespace GALDELIO.Core.UI.Common
 			{
 				theItem = theNode.Tag as NodeAttributes;
 
-				if (theItem != null && myNodeDragDropProvider.GetIsAllowToDrag((int)theItem.FirstObjectID, getParentObjectID(theNode)))
+				if (theItem != null && myNodeDragDropProvider.GetIsAllowToDrag(theItem.FirstObjectID, getParentObjectID(theNode)))
 				{
 					myTreeView.DoDragDrop(theItem, DragDropEffects.Move);
 				}
@@ -1208,7 +1208,7 @@ namespace GALDELIO.Core.UI.Common
 		{
 			if (myNodeDragDropProvider != null)
 			{
-				var theDestinationNode = (TreeNode)myTreeView.GetNodeAt(myTreeView.PointToClient(new Point(e.X, e.Y)));
+				var theDestinationNode = myTreeView.GetNodeAt(myTreeView.PointToClient(new Point(e.X, e.Y)));
 				if (theDestinationNode == null)
 				{
 					return;
@@ -1216,7 +1216,7 @@ namespace GALDELIO.Core.UI.Common
 
 				NodeAttributes theTarget = theDestinationNode.Tag as NodeAttributes;
 
-				if (theTarget != null && myNodeDragDropProvider.GetIsAllowToDrop((int)theTarget.FirstObjectID, getParentObjectID(theDestinationNode)))
+				if (theTarget != null && myNodeDragDropProvider.GetIsAllowToDrop(theTarget.FirstObjectID, getParentObjectID(theDestinationNode)))
 				{
 					e.Effect = DragDropEffects.Move;
 				}
@@ -1232,7 +1232,7 @@ namespace GALDELIO.Core.UI.Common
 		{
 			if (myNodeDragDropProvider != null)
 			{
-				TreeNode theDestinationNode = (TreeNode)myTreeView.GetNodeAt(myTreeView.PointToClient(new Point(e.X, e.Y)));
+				TreeNode theDestinationNode = myTreeView.GetNodeAt(myTreeView.PointToClient(new Point(e.X, e.Y)));
 				if (theDestinationNode == null)
 				{
 					return;
@@ -1246,7 +1246,7 @@ namespace GALDELIO.Core.UI.Common
 
 				// After the provider acts, the target is expanded so that children it now has are
 				// visible.
-				myNodeDragDropProvider.DoDropAction((int)theTarget.FirstObjectID, getParentObjectID(theDestinationNode));
+				myNodeDragDropProvider.DoDropAction(theTarget.FirstObjectID, getParentObjectID(theDestinationNode));
 
 				if (theDestinationNode.Nodes != null && theDestinationNode.Nodes.Count > 0 && theDestinationNode.IsExpanded != true)
 				{
@@ -1269,7 +1269,7 @@ namespace GALDELIO.Core.UI.Common
 
 				if (theAttributes != null)
 				{
-					theObjectID = (int)theAttributes.FirstObjectID;
+					theObjectID = theAttributes.FirstObjectID;
 				}
 			}
 
@@ -1350,7 +1350,7 @@ namespace GALDELIO.Core.UI.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public virtual string GetNodeText(int theObjectID)
 			{
-				return (string)Document.GetObjectName((int)theObjectID);
+				return Document.GetObjectName(theObjectID);
 			}
 
 			/// <summary>

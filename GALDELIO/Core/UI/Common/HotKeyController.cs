@@ -60,7 +60,7 @@ namespace GALDELIO.Core.UI.Common
       {
          if (this.myHotKeysMap.ContainsKey(theKeys))
          {
-            Control focusedControl = (Control)Control.FromHandle(msg.HWnd);
+            Control focusedControl = Control.FromHandle(msg.HWnd);
             // A handle that maps to no Windows Forms control still fires the hotkey.
             if (focusedControl == null)
             {

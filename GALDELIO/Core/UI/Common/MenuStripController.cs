@@ -465,11 +465,11 @@ namespace GALDELIO.Core.UI.Common
         }
 
         aMovedItem = aObj as ToolStripItem;
-        aParent = (ToolStrip)aMovedItem.GetCurrentParent();
+        aParent = aMovedItem.GetCurrentParent();
         aOldIndex = aParent.Items.IndexOf( aMovedItem );
 
         aNewParent = (ToolStripItem)theSender;
-        aNewParentItem = (ToolStrip)aNewParent.GetCurrentParent();
+        aNewParentItem = aNewParent.GetCurrentParent();
         aNewIndex = aNewParentItem.Items.IndexOf( aNewParent );
 
         // Dropping an item onto its own position is ignored, so no modification is reported.
@@ -549,7 +549,7 @@ namespace GALDELIO.Core.UI.Common
         return;
       }
 
-      var aParent = (ToolStrip)aMovedItem.GetCurrentParent();
+      var aParent = aMovedItem.GetCurrentParent();
       if( aParent == null )
       {
         return;
@@ -581,7 +581,7 @@ namespace GALDELIO.Core.UI.Common
         }
 
         aMovedItem = (ToolStripItem)aObj;
-        aNewParentItem = (ToolStrip)aMovedItem.GetCurrentParent();
+        aNewParentItem = aMovedItem.GetCurrentParent();
 
         if( aNewParentItem == null )
         {
@@ -696,7 +696,7 @@ namespace GALDELIO.Core.UI.Common
         return aSeparator;
       }
 
-      MenuItemGaldelio aMenuItemGaldelio = (MenuItemGaldelio)theStructure.Item;
+      MenuItemGaldelio aMenuItemGaldelio = theStructure.Item;
 
       bool aIsCheckable;
       // A missing or unparsable value leaves the flag false.
@@ -717,7 +717,7 @@ namespace GALDELIO.Core.UI.Common
 
       myMenuItems[theStructure.Name].Add( aItem );
 
-      var aCommand = (CommandGaldelio)aMenuItemGaldelio.CommandValue;
+      var aCommand = aMenuItemGaldelio.CommandValue;
 
       if( aCommand != null )
       {
@@ -917,7 +917,7 @@ namespace GALDELIO.Core.UI.Common
       {
         // Structures are rebuilt from the live strip, so drag-and-drop changes are included. Items
         // that yield null are dropped.
-        MenuItemStructure aNewStruct = (MenuItemStructure)myUICustCtrl.createMenuStructure( i );
+        MenuItemStructure aNewStruct = myUICustCtrl.createMenuStructure( i );
         if( aNewStruct != null )
         {
           mainMenu.Add( aNewStruct );

@@ -379,7 +379,7 @@ namespace GALDELIO.Core.UI.Common
                 }
             } else if(isShowMessageView(theType))
             {
-                DockControl anActiveMessageLogControl = FormUtilities.GetParentDockControl(myListView) as DockControl;
+                DockControl anActiveMessageLogControl = FormUtilities.GetParentDockControl(myListView);
                 if(anActiveMessageLogControl != null)
                 {
                     anActiveMessageLogControl.Activate();

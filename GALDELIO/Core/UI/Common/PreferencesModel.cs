@@ -732,7 +732,7 @@ namespace GALDELIO.Core.UI.Common {
 			if (SettingsExist(theSettingsName)) {
 				settingsData = myData[theSettingsName];
 
-				theVersion = (String)settingsData.Version;
+				theVersion = settingsData.Version;
 
 			} else {
 				theVersion = String.Empty;

@@ -859,13 +859,13 @@ namespace GALDELIO.Core.UI.Common
 				return;
 
 			// Set the current document in this selection controller
-			myDocument = (IDocument)theArgs.Document;
+			myDocument = theArgs.Document;
 
 			// Set the next document in all views
 			foreach (var tempView in mySelectionViews)
 			{
 				// Every installed view gets the same document as the controller.
-				tempView.Document = (IDocument)theArgs.Document;
+				tempView.Document = theArgs.Document;
 			}
 
 			// Set the document in the current selection

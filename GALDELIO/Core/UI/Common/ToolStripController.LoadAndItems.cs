@@ -93,8 +93,8 @@ namespace GALDELIO.Core.UI.Common
                 foreach (ToolStripItem aToolStripItem in aToolStrip.Items)
                 {
                     if (String.IsNullOrEmpty(aToolStripItem.Name)) continue;
-                    if (!myUICustCtrl.MenuItems.ContainsKey(aToolStripItem.Name as string)) continue;
-                    MenuItemGaldelio theCurrentMenuItem = myUICustCtrl.MenuItems[aToolStripItem.Name as string];
+                    if (!myUICustCtrl.MenuItems.ContainsKey(aToolStripItem.Name)) continue;
+                    MenuItemGaldelio theCurrentMenuItem = myUICustCtrl.MenuItems[aToolStripItem.Name];
                     if (!isConnectedToOperation(theCurrentMenuItem, theOperationID)) continue;
                     return aToolStripItem;
                 }

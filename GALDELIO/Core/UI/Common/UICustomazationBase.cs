@@ -81,7 +81,7 @@ namespace GALDELIO.Core.UI.Common
          if (!PrefController.IsValueFound(null, 56))
             return aChangedFlag;
 
-         string aSettings = (string)PrefController.GetStringValue(null, 56);
+         string aSettings = PrefController.GetStringValue(null, 56);
          int aNumOfItems = aSettings.Split(MainDelimeter).Length;
 
          if (aNumOfItems <= theIndex)
@@ -125,7 +125,7 @@ namespace GALDELIO.Core.UI.Common
          
          if (!PrefController.IsValueFound(null, 56))
             return -1;
-         string myPref = (string)PrefController.GetStringValue(null, 56);
+         string myPref = PrefController.GetStringValue(null, 56);
 
          string[] myPreferencesArray = myPref.Split(UICustomazationBase.MainDelimeter);
 

@@ -81,7 +81,7 @@ namespace GALDELIO.Core.UI.Common
 					// Indexer assignment, so a later duplicate name replaces the earlier entry
 					// instead of throwing, and items already in the pool are kept unless the file
 					// overrides them.
-					myMenuItemsPool[aItem.Attributes[XML_ATT_NAME].Value] = (MenuItemGaldelio)createMenuItemGaldelio(aItem);
+					myMenuItemsPool[aItem.Attributes[XML_ATT_NAME].Value] = createMenuItemGaldelio(aItem);
 				}
 			}
 			aCommandsNode = aCustomizationNode.SelectSingleNode(XML_COMMANDS);
@@ -93,7 +93,7 @@ namespace GALDELIO.Core.UI.Common
 					{
 						continue;
 					}
-					myCommands[aItem.Attributes[XML_ATT_NAME].Value] = (CommandGaldelio)createCommand(aItem);
+					myCommands[aItem.Attributes[XML_ATT_NAME].Value] = createCommand(aItem);
 				}
 			}
 			aLayoutsNode = aCustomizationNode.SelectSingleNode(XML_LAYOUTS);
@@ -146,23 +146,23 @@ namespace GALDELIO.Core.UI.Common
 				}
 				if (aChild.Name == XML_TEXT)
 				{
-					aText = (string)aParameter.Value;
+					aText = aParameter.Value;
 				}
 				else if (aChild.Name == XML_TOOLTIP)
 				{
-					aTooltip = (string)aParameter.Value;
+					aTooltip = aParameter.Value;
 				}
 				else if (aChild.Name == XML_CHECKABLE)
 				{
-					aCheckable = (string)aParameter.Value;
+					aCheckable = aParameter.Value;
 				}
 				else if (aChild.Name == XML_CHECKED)
 				{
-					aChecked = (string)aParameter.Value;
+					aChecked = aParameter.Value;
 				}
 				else if (aChild.Name == XML_EXCLUSIVEGROUP)
 				{
-					aExclusiveGroup = (string)aParameter.Value;
+					aExclusiveGroup = aParameter.Value;
 				}
 				else if (aChild.Name == XML_ICON)
 				{
@@ -206,7 +206,7 @@ namespace GALDELIO.Core.UI.Common
 					aNode = aChild.FirstChild;
 					if (aNode != null)
 					{
-						aCommandName = (string)aNode.Value;
+						aCommandName = aNode.Value;
 					}
 				}
 				else if (aChild.Name == XML_TEXT)
@@ -214,7 +214,7 @@ namespace GALDELIO.Core.UI.Common
 					aNode = aChild.FirstChild;
 					if (aNode != null)
 					{
-						aText = (string)aNode.Value;
+						aText = aNode.Value;
 					}
 				}
 				else if (aChild.Name == XML_CATEGORY)
@@ -222,7 +222,7 @@ namespace GALDELIO.Core.UI.Common
 					aNode = aChild.FirstChild;
 					if (aNode != null)
 					{
-						aCategory = (string)aNode.Value;
+						aCategory = aNode.Value;
 					}
 				}
 				else if (aChild.Name == XML_DESCRIPTION)
@@ -230,7 +230,7 @@ namespace GALDELIO.Core.UI.Common
 					aNode = aChild.FirstChild;
 					if (aNode != null)
 					{
-						aDescritpion = (string)aNode.Value;
+						aDescritpion = aNode.Value;
 					}
 				}
 			}
@@ -307,7 +307,7 @@ namespace GALDELIO.Core.UI.Common
 				{
 					if (aChild != null)
 					{
-						aVisible = (string)aChild.Value;
+						aVisible = aChild.Value;
 						// An unparsable value such as "yes" leaves the toolbar visible, matching
 						// the default when the element is missing.
 						if (!bool.TryParse(aVisible, out aBVisible))
@@ -320,14 +320,14 @@ namespace GALDELIO.Core.UI.Common
 				{
 					if (aChild != null)
 					{
-						aDock = (string)aChild.Value;
+						aDock = aChild.Value;
 					}
 				}
 				else if (aToolbarChild.Name == XML_ROW)
 				{
 					if (aChild != null)
 					{
-						aRow = (string)aChild.Value;
+						aRow = aChild.Value;
 					}
 				}
 			}
@@ -343,22 +343,22 @@ namespace GALDELIO.Core.UI.Common
 			string aText = string.Empty;
 			string aGroup = string.Empty;
 			Dictionary<string, ToolstripGaldelio> aToolbars = null;
-			foreach (XmlNode aChild in ((XmlNode)anItemNode).ChildNodes)
+			foreach (XmlNode aChild in anItemNode.ChildNodes)
 			{
-				XmlNode aKid = (XmlNode)aChild.FirstChild;
+				XmlNode aKid = aChild.FirstChild;
 				// Children with no first child are skipped, so an empty Menu or Toolbars element
 				// leaves Menu or Toolbars null instead of an empty collection.
 				if (aKid != null)
 					if (aChild.Name == XML_DEFAULT)
-						aDefault = (string)aKid.Value;
+						aDefault = aKid.Value;
 					else if (aChild.Name == XML_TEXT)
-						aText = (string)aKid.Value;
+						aText = aKid.Value;
 					else if (aChild.Name == XML_GROUP)
-						aGroup = (string)aKid.Value;
+						aGroup = aKid.Value;
 					else if (aChild.Name == XML_MENU)
 						aMenu = createMenuStructure(aChild);
 					else if (aChild.Name == XML_LAYOUT)
-						aLayoutString = (string)aKid.Value;
+						aLayoutString = aKid.Value;
 					else if (aChild.Name == XML_TOOLBARS)
 					{
 						aToolbars = new Dictionary<string, ToolstripGaldelio>();

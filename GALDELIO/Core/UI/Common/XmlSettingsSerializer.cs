@@ -78,7 +78,7 @@ namespace GALDELIO.Core.UI.Common
         /// <returns>XmlElemnt</returns>
         protected XmlElement CreateElement(XmlElement theParent, string theName, string theInnerText)
         {
-            XmlElement aRetVal = (XmlElement) myDoc.CreateElement(theName);
+            XmlElement aRetVal = myDoc.CreateElement(theName);
             if (theInnerText != null)
             {
                 aRetVal.InnerText = theInnerText;
@@ -112,7 +112,7 @@ namespace GALDELIO.Core.UI.Common
         /// <returns>XmlAttribute</returns>
         protected XmlAttribute CreateAttribute(XmlElement theElement, string theName, string theValue)
         {
-            XmlAttribute aRetVal = (XmlAttribute)myDoc.CreateAttribute(theName);
+            XmlAttribute aRetVal = myDoc.CreateAttribute(theName);
             aRetVal.Value = theValue;
 
             if (theElement != null)
@@ -234,7 +234,7 @@ namespace GALDELIO.Core.UI.Common
                     // DOM (Document Object Model) for Xml file preparation
                     myDoc = new XmlDocument();
                     // The xml data node
-                    var aSettingsNode = (XmlElement)myDoc.CreateElement("Settings");
+                    var aSettingsNode = myDoc.CreateElement("Settings");
                     myDoc.AppendChild(aSettingsNode);
 
                     // Serialize all settings
@@ -255,16 +255,16 @@ namespace GALDELIO.Core.UI.Common
                             aSettingsNode.AppendChild(aSetting);
                             if (aSettings == "Application" && theModel.MenuNode != null)
                             {
-                                var aMenuNode = (XmlNode)myDoc.ImportNode(theModel.MenuNode, true);
+                                var aMenuNode = myDoc.ImportNode(theModel.MenuNode, true);
                                 aSettingsNode.AppendChild(aMenuNode);
                             }
                             continue;
                         }
 
                         XmlDocument aTmpDoc = new XmlDocument();
-                        var aTmpSettingsNode = (XmlElement)aTmpDoc.CreateElement("Settings");
+                        var aTmpSettingsNode = aTmpDoc.CreateElement("Settings");
                         aTmpDoc.AppendChild(aTmpSettingsNode);
-                        var aResultNode = (XmlNode)aTmpDoc.ImportNode(aSetting, true);
+                        var aResultNode = aTmpDoc.ImportNode(aSetting, true);
                         aTmpSettingsNode.AppendChild(aResultNode);
 
                         // Construct a string, that identifies a user or machine setting file.

@@ -194,7 +194,7 @@ namespace GALDELIO.Core.UI.Print {
 
                 myPageSettings.Margins = margins;
                 // convert the unit from hundredths of a mm to 1000th of an inch
-                margins = (Margins)PrinterUnitConvert.Convert(margins,
+                margins = PrinterUnitConvert.Convert(margins,
                     PrinterUnit.HundredthsOfAMillimeter, PrinterUnit.ThousandthsOfAnInch);
                 // The panel gets a tenth of the converted margin. For example, 100 becomes 10.
                 myDrawPanel.PageMarginsLeft = (int)Math.Round(0.1 * margins.Left);
@@ -256,7 +256,7 @@ namespace GALDELIO.Core.UI.Print {
             myPageSettings.Margins = margins;
 
             // convert the unit from hundredths of a mm to 1000th of an inch
-            margins = (Margins)PrinterUnitConvert.Convert(margins,
+            margins = PrinterUnitConvert.Convert(margins,
                 PrinterUnit.HundredthsOfAMillimeter, PrinterUnit.ThousandthsOfAnInch);
 
             myDrawPanel.PageMarginsLeft = (int)Math.Round(0.1 * margins.Left);

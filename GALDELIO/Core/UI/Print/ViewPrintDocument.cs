@@ -1748,7 +1748,7 @@ namespace GALDELIO.Core.UI.Print
             RectangleF aPS, aRect;
             Pen      aPen;
 
-            aGraphics = (Graphics)e.Graphics;
+            aGraphics = e.Graphics;
 
             aRect = RectangleF.Empty;
 

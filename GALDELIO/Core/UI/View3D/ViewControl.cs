@@ -70,7 +70,7 @@ namespace GALDELIO.Core.UI.View3D
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)myAllowPan;
+                return myAllowPan;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
@@ -88,7 +88,7 @@ namespace GALDELIO.Core.UI.View3D
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)myAllowZoom;
+                return myAllowZoom;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
@@ -107,7 +107,7 @@ namespace GALDELIO.Core.UI.View3D
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)myAllowRotate;
+                return myAllowRotate;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
@@ -124,7 +124,7 @@ namespace GALDELIO.Core.UI.View3D
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)myCenterMouse;
+                return myCenterMouse;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
@@ -141,7 +141,7 @@ namespace GALDELIO.Core.UI.View3D
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)myHilightOnTop;
+                return myHilightOnTop;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
@@ -173,7 +173,7 @@ namespace GALDELIO.Core.UI.View3D
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)myIsUnderMouseCursor;
+                return myIsUnderMouseCursor;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
@@ -192,7 +192,7 @@ namespace GALDELIO.Core.UI.View3D
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)myRestictedViewMode;
+                return myRestictedViewMode;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
@@ -219,7 +219,7 @@ namespace GALDELIO.Core.UI.View3D
                 // Values of 0.0001 or less mean 3D mode, so the plane size is left alone.
                 if (ZSize > 0.0001)
                 {
-                    Module1.SetZSize((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), ZSize);
+                    Module1.SetZSize(Module1.GetViewPtr(myView.op_MemberSelection()), ZSize);
                 }
             }
 			raise_ViewInitialized(this, new EventArgs());
@@ -240,7 +240,7 @@ namespace GALDELIO.Core.UI.View3D
         {
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
             {
-                Module1.Redraw((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()));
+                Module1.Redraw(Module1.GetViewPtr(myView.op_MemberSelection()));
             }
         }
 
@@ -257,7 +257,7 @@ namespace GALDELIO.Core.UI.View3D
                 // Immediate update is switched to the caller's choice only for this one move, then
                 // the previous flag is put back so later calls behave as before.
                 uint aFlag = Module1.SetImmediateUpdate((Viewer_View*)Module1.GetViewPtr(myView.op_MemberSelection()), Util.ToStandardBoolean(ToUpdate));
-                Module1.SetCenter((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theXc, theYc);
+                Module1.SetCenter(Module1.GetViewPtr(myView.op_MemberSelection()), theXc, theYc);
                 Module1.SetImmediateUpdate((Viewer_View*)Module1.GetViewPtr(myView.op_MemberSelection()), aFlag);
             }
 	    }
@@ -272,7 +272,7 @@ namespace GALDELIO.Core.UI.View3D
             // an overview scene following this view stays in step.
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u && AllowPan)
             {
-                Module1.SetCenter((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theCenter.X, theCenter.Y);
+                Module1.SetCenter(Module1.GetViewPtr(myView.op_MemberSelection()), theCenter.X, theCenter.Y);
                 raise_ViewCenterChanged(this, new EventArgs());
             }
 
@@ -329,7 +329,7 @@ namespace GALDELIO.Core.UI.View3D
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u && AllowPan)
             {
                 // The scale is read before FitAll3d below, because that fit replaces it.
-                myScaleBeforeGPan = Module1.GetScale((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()));
+                myScaleBeforeGPan = Module1.GetScale(Module1.GetViewPtr(myView.op_MemberSelection()));
                 Module1.FitAll3d(Module1.GetViewPtr(myView.op_MemberSelection()), 0.01);
             }
         }
@@ -345,7 +345,7 @@ namespace GALDELIO.Core.UI.View3D
                 // or ResetView would be lost.
                 if (ZSize < 0.0001)
                 {
-                    Module1.ZFitAll((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), 1.0);
+                    Module1.ZFitAll(Module1.GetViewPtr(myView.op_MemberSelection()), 1.0);
                 }
 				raise_ViewProjectionChanged(this, new EventArgs());
             }
@@ -370,7 +370,7 @@ namespace GALDELIO.Core.UI.View3D
         {
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u && AllowZoom)
             {
-                Module1.FitAll((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), getDefaultFitAllCoeficient(), 0u, 1u);
+                Module1.FitAll(Module1.GetViewPtr(myView.op_MemberSelection()), getDefaultFitAllCoeficient(), 0u, 1u);
                 raise_ViewScaleChanged(this, new EventArgs());
             }
         }
@@ -382,7 +382,7 @@ namespace GALDELIO.Core.UI.View3D
         {
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u && AllowRotate)
             {
-                Module1.ZFitAll((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), 1.0);
+                Module1.ZFitAll(Module1.GetViewPtr(myView.op_MemberSelection()), 1.0);
             }
         }
 
@@ -396,10 +396,10 @@ namespace GALDELIO.Core.UI.View3D
             {
                 // Reset drops the 2D plane size, so it is set again afterwards while ZSize marks
                 // 2D mode.
-                Module1.Reset((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), 1u);
+                Module1.Reset(Module1.GetViewPtr(myView.op_MemberSelection()), 1u);
                 if (ZSize > 0.0001)
                 {
-					Module1.SetZSize((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), ZSize);
+					Module1.SetZSize(Module1.GetViewPtr(myView.op_MemberSelection()), ZSize);
                 }
 				raise_ViewProjectionChanged(this, new EventArgs());
             }
@@ -418,8 +418,8 @@ namespace GALDELIO.Core.UI.View3D
         {
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
             {
-                Module1.SetProj((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theViewDir_X, theViewDir_Y, theViewDir_Z);
-                Module1.SetUp((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theNewY_X, theNewY_Y, theNewY_Z);
+                Module1.SetProj(Module1.GetViewPtr(myView.op_MemberSelection()), theViewDir_X, theViewDir_Y, theViewDir_Z);
+                Module1.SetUp(Module1.GetViewPtr(myView.op_MemberSelection()), theNewY_X, theNewY_Y, theNewY_Z);
                 raise_ViewProjectionChanged(this, new EventArgs());
             }
         }
@@ -432,7 +432,7 @@ namespace GALDELIO.Core.UI.View3D
         {
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
             {
-                Module1.SetProj((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theProj);
+                Module1.SetProj(Module1.GetViewPtr(myView.op_MemberSelection()), theProj);
                 raise_ViewProjectionChanged(this, new EventArgs());
             }
         }
@@ -444,7 +444,7 @@ namespace GALDELIO.Core.UI.View3D
         public unsafe double Scale()
         {
             // Returns 0.0 when no view is attached, so callers must not divide by the result.
-            return Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u ? Module1.GetScale((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection())) : 0.0;
+            return Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u ? Module1.GetScale(Module1.GetViewPtr(myView.op_MemberSelection())) : 0.0;
         }
 
         /// <summary>
@@ -466,7 +466,7 @@ namespace GALDELIO.Core.UI.View3D
         {
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
             {
-                Module1.SetAt((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theX, theY, theZ);
+                Module1.SetAt(Module1.GetViewPtr(myView.op_MemberSelection()), theX, theY, theZ);
             }
         }
 
@@ -480,7 +480,7 @@ namespace GALDELIO.Core.UI.View3D
         {
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
             {
-                Module1.SetEye((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theX, theY, theZ);
+                Module1.SetEye(Module1.GetViewPtr(myView.op_MemberSelection()), theX, theY, theZ);
             }
         }
 
@@ -492,7 +492,7 @@ namespace GALDELIO.Core.UI.View3D
         {
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
             {
-                Module1.SetScale((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theFactor);
+                Module1.SetScale(Module1.GetViewPtr(myView.op_MemberSelection()), theFactor);
             }
         }
 
@@ -579,7 +579,7 @@ namespace GALDELIO.Core.UI.View3D
         {
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
             {
-                Module1.SetUp((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theVx, theVy, theVz);
+                Module1.SetUp(Module1.GetViewPtr(myView.op_MemberSelection()), theVx, theVy, theVz);
             }
         }
 		
@@ -682,13 +682,13 @@ namespace GALDELIO.Core.UI.View3D
                     // redrawn instead of a sub-rectangle.
                     if (theArgs.Graphics.Clip.IsInfinite(theArgs.Graphics))
                     {
-                        Module1.Redraw((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()));
+                        Module1.Redraw(Module1.GetViewPtr(myView.op_MemberSelection()));
                     }
                     else
                     {
                         Rectangle aRect = theArgs.ClipRectangle;
 
-                        Module1.Redraw((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), aRect.X,
+                        Module1.Redraw(Module1.GetViewPtr(myView.op_MemberSelection()), aRect.X,
                             aRect.Y,
                             aRect.Width,
                             aRect.Height);
@@ -716,7 +716,7 @@ namespace GALDELIO.Core.UI.View3D
             {
                 // The engine must be told about the new window size or it keeps drawing with the
                 // old dimensions.
-                Module1.MustBeResized((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()));
+                Module1.MustBeResized(Module1.GetViewPtr(myView.op_MemberSelection()));
             }
 
             base.OnResize( theArgs );

@@ -950,7 +950,7 @@ namespace GALDELIO.Core.UI.View3D
 			if (state) {
 				mySelector.LocalizeObject (mySelector);
 				// The selector's tool strip items are inserted directly after the Reset action.
-				view.InsertToolStripItems ((int)view.GetActionPosition (ViewWindow.ViewWindowAction.Reset) + 1, mySelector.GetToolStripItems (), false);
+				view.InsertToolStripItems (view.GetActionPosition (ViewWindow.ViewWindowAction.Reset) + 1, mySelector.GetToolStripItems (), false);
 			} else {
 				view.RemoveToolStripItems (mySelector.GetToolStripItems ());
 				// Disabling support while a polygon is active falls back to point mode so the

@@ -59,7 +59,7 @@ namespace GALDELIO.Core.Utility.Profiler
 			}
 			else
 			{
-				aListViewItem = (ListViewItem)listViewProfilingResults.Items[anIndex];
+				aListViewItem = listViewProfilingResults.Items[anIndex];
 				updateProfilerListViewItem(theProfiler, ref aListViewItem);
 			}
 		}
@@ -315,7 +315,7 @@ namespace GALDELIO.Core.Utility.Profiler
 		{
 			if (theArgs.IsSelected)
 			{
-				m_SelectedListViewItem = (ListViewItem)theArgs.Item;
+				m_SelectedListViewItem = theArgs.Item;
 				m_SelectedListViewItem.BackColor = Color.FromKnownColor(KnownColor.Highlight);
 				m_SelectedListViewItem.ForeColor = Color.FromKnownColor(KnownColor.HighlightText);
 			}

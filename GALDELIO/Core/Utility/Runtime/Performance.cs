@@ -39,7 +39,7 @@ namespace GALDELIO.Core.Utility.Runtime
         // Counts per millisecond, so a counter difference divided by this gives milliseconds. For
         // example, 10,000,000 Hz becomes 10,000. Integer division truncates, so a frequency below
         // 1000 becomes 0 and selects the wall clock.
-        m_Frequency = (long)(m_Frequency / 1000);
+        m_Frequency = m_Frequency / 1000;
       }
       else
       {

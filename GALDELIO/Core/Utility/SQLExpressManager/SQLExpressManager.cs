@@ -422,7 +422,7 @@ namespace GALDELIO.Core.Utility.SQLExpressManager
                     sqlCmd = new SqlCommand(sqlCmdString, l_Connection);
                     // With CloseConnection, closing the reader also closes the connection. The
                     // finally block disposes the connection in any case.
-                    dataReader = (SqlDataReader)sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    dataReader = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
 
                     while (dataReader.Read() == true)
                     {
@@ -873,7 +873,7 @@ namespace GALDELIO.Core.Utility.SQLExpressManager
                     sqlCmdString = string.Format(Strings.SelectNameFromSysObjects, escapeSqlLiteral(theTable));    // check if table exists ...
 
                     sqlCmd = new SqlCommand(sqlCmdString, l_Connection);
-                    dataReader = (SqlDataReader)sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    dataReader = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
 
                     // HasRows is true when at least one matching entry was found.
                     if (dataReader.HasRows == true)
@@ -927,7 +927,7 @@ namespace GALDELIO.Core.Utility.SQLExpressManager
                     sqlCmdString = string.Format(Strings.SelectNameFromSysColumns, escapeSqlLiteral(theField), escapeSqlLiteral(theTable));       // ... for table
 
                     sqlCmd = new SqlCommand(sqlCmdString, l_Connection);
-                    dataReader = (SqlDataReader)sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    dataReader = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
 
                     if (dataReader.HasRows == true)
                     {

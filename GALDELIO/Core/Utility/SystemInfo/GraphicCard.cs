@@ -29,7 +29,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
         {
             get
             {
-                return (string)ObjectCollector.getProperty(myCollectionGPU, "Caption");
+                return ObjectCollector.getProperty(myCollectionGPU, "Caption");
             }
         }
 
@@ -43,7 +43,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
         {
             get
             {
-                return (string)ObjectCollector.getProperty(myCollectionGPU, "Description");
+                return ObjectCollector.getProperty(myCollectionGPU, "Description");
             }
         }
         
@@ -60,7 +60,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
                 Int64 Value = 0;
                 // A missing or unparsable AdapterRAM value is reported as 0 rather than raising an
                 // error.
-                if (!Int64.TryParse((string)ObjectCollector.getProperty(myCollectionGPU, "AdapterRAM"), out Value))
+                if (!Int64.TryParse(ObjectCollector.getProperty(myCollectionGPU, "AdapterRAM"), out Value))
                 {
                     Value = 0;
                 }
@@ -78,7 +78,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
             get
             {
                 // Despite the property name, this returns the refresh rate reported by WMI.
-                return (string)ObjectCollector.getProperty(myCollectionGPU, "CurrentRefreshRate");
+                return ObjectCollector.getProperty(myCollectionGPU, "CurrentRefreshRate");
             }
         }
 
@@ -92,7 +92,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
         {
             get
             {
-                return (string)ObjectCollector.getProperty(myCollectionGPU, "VideoProcessor");
+                return ObjectCollector.getProperty(myCollectionGPU, "VideoProcessor");
             }
         }
         
@@ -105,7 +105,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
             {
                 // Matches only an exact, case-sensitive "Intel" name. Any other name counts as
                 // external.
-                if (((string)ObjectCollector.getProperty(myCollectionGPU, "Name")) == "Intel") return true;
+                if (ObjectCollector.getProperty(myCollectionGPU, "Name") == "Intel") return true;
                 return false;
             }
         }

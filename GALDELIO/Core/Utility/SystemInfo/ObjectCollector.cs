@@ -42,11 +42,11 @@ namespace GALDELIO.Core.Utility.SystemInfo
 
             if (theCollection != null)
             {
-                ManagementObjectCollection.ManagementObjectEnumerator oEnum = (ManagementObjectCollection.ManagementObjectEnumerator)((ManagementObjectCollection)theCollection).GetEnumerator();
+                ManagementObjectCollection.ManagementObjectEnumerator oEnum = ((ManagementObjectCollection)theCollection).GetEnumerator();
 
                 try
                 {
-                    while (((ManagementObjectCollection.ManagementObjectEnumerator)oEnum).MoveNext())
+                    while (oEnum.MoveNext())
                     {
                         ManagementObject objManObj = (ManagementObject)oEnum.Current;
 
@@ -87,11 +87,11 @@ namespace GALDELIO.Core.Utility.SystemInfo
 
             if (theCollection != null)
             {
-                ManagementObjectCollection.ManagementObjectEnumerator oEnum = (ManagementObjectCollection.ManagementObjectEnumerator)((ManagementObjectCollection)theCollection).GetEnumerator();
+                ManagementObjectCollection.ManagementObjectEnumerator oEnum = ((ManagementObjectCollection)theCollection).GetEnumerator();
 
                 try
                 {
-                    while (((ManagementObjectCollection.ManagementObjectEnumerator)oEnum).MoveNext())
+                    while (oEnum.MoveNext())
                     {
                         ManagementObject ManObj = (ManagementObject)oEnum.Current;
 
@@ -147,11 +147,11 @@ namespace GALDELIO.Core.Utility.SystemInfo
 
             if (theCollection != null)
             {
-                ManagementObjectCollection.ManagementObjectEnumerator oEnum = (ManagementObjectCollection.ManagementObjectEnumerator)((ManagementObjectCollection)theCollection).GetEnumerator();
+                ManagementObjectCollection.ManagementObjectEnumerator oEnum = ((ManagementObjectCollection)theCollection).GetEnumerator();
 
                 try
                 {
-                    while (((ManagementObjectCollection.ManagementObjectEnumerator)oEnum).MoveNext())
+                    while (oEnum.MoveNext())
                     {
                         ManagementObject oMngtObj = (ManagementObject)oEnum.Current;
                         // Widening both sides to long keeps the comparison exact for every uint

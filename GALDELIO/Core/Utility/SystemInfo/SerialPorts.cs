@@ -21,7 +21,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
             // The argument is a zero-based position in the WMI collection, not the COM number; any
             // position past the end gives an empty string.
             if (theCOMNumber < myCollectionCOM.Count)
-                return (string)ObjectCollector.getCOMPortProperty(myCollectionCOM, theCOMNumber, "Name");
+                return ObjectCollector.getCOMPortProperty(myCollectionCOM, theCOMNumber, "Name");
             else
                 return string.Empty;
         }
@@ -30,7 +30,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
         public string GetDescription(uint theCOMNumber)
         {
             if (theCOMNumber < myCollectionCOM.Count)
-                return (string)ObjectCollector.getCOMPortProperty(myCollectionCOM, theCOMNumber, "Description");
+                return ObjectCollector.getCOMPortProperty(myCollectionCOM, theCOMNumber, "Description");
             else
                 return string.Empty;
         }
@@ -39,7 +39,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
         public string GetProviderType(uint theCOMNumber)
         {
             if (theCOMNumber < myCollectionCOM.Count)
-                return (string)ObjectCollector.getCOMPortProperty(myCollectionCOM, theCOMNumber, "ProviderType");
+                return ObjectCollector.getCOMPortProperty(myCollectionCOM, theCOMNumber, "ProviderType");
             else
                 return string.Empty;
         }
@@ -82,7 +82,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
         public static void ClearBlockedComPorts()
         {
             // CreateSubKey opens the key for writing, and creates it if it does not exist.
-            RegistryKey registryKey = (RegistryKey)Registry.LocalMachine.CreateSubKey("SYSTEM\\CurrentControlSet\\Services\\usbser\\Parameters");
+            RegistryKey registryKey = Registry.LocalMachine.CreateSubKey("SYSTEM\\CurrentControlSet\\Services\\usbser\\Parameters");
             byte[] originalRawValue = (byte[])registryKey.GetValue("VendorIDs");
             if (originalRawValue == null)
             {

@@ -29,7 +29,7 @@ namespace GALDELIO.Core.Utility.UI
             try
             {
                 var propertyDescriptor =
-                    (PropertyDescriptor) TypeDescriptor.GetProperties(theObject.GetType())[thePropertyName];
+                    TypeDescriptor.GetProperties(theObject.GetType())[thePropertyName];
                 var attrCollection = propertyDescriptor.Attributes;
                 var attr = (BrowsableAttribute) attrCollection[typeof(BrowsableAttribute)];
                 if (ReferenceEquals(attr, BrowsableAttribute.Default))
@@ -62,7 +62,7 @@ namespace GALDELIO.Core.Utility.UI
             // No try/catch here: an unknown property name, a null object or a missing field throws
             // to the caller.
             var propertyDescriptor =
-                (PropertyDescriptor) TypeDescriptor.GetProperties(theObject.GetType())[thePropertyName];
+                TypeDescriptor.GetProperties(theObject.GetType())[thePropertyName];
             var attrCollection = propertyDescriptor.Attributes;
             var attr = (ReadOnlyAttribute) attrCollection[typeof(ReadOnlyAttribute)];
             if (ReferenceEquals(attr, ReadOnlyAttribute.Default))

@@ -174,7 +174,7 @@ namespace GALDELIO.Core.Utility.Xml
                 {
                     // The driver must return an XmlSerializableObject. Any other type throws here
                     // and ends up in ErrorMsg.
-                    anObject = (XmlSerializableObject)aDriver.CreateObjectInstance();
+                    anObject = aDriver.CreateObjectInstance();
                 }
                 Dictionary<string, string> theValues = ParseAttributes(theNode);
                 // Attribute values are applied before the child is installed, so the parent

@@ -297,7 +297,7 @@ namespace GALDELIO.Core.Utility.ZipContainer
                 // before a bad entry is found.
                 checkArchiveEntries(theZipContainerFile, aType, theDestinationPath);
 
-                using (FileStream aFileStream = (FileStream)File.OpenRead(theZipContainerFile))
+                using (FileStream aFileStream = File.OpenRead(theZipContainerFile))
                 {
                     System.IO.Stream aInStream = null;
 
