@@ -176,7 +176,7 @@ using System.ComponentModel;
             if (theTemplate != null)
             {
                 // The cast expects Parameters to hold a TemplateParameters instance.
-                TemplateObject.TemplateParameters parms = (TemplateObject.TemplateParameters)theTemplate.Parameters;
+                TemplateObject.TemplateParameters parms = theTemplate.Parameters;
                 //Vorhandene Symbole
                 IList<TemplateObject.TemplateApertureFormat> formats = theTemplate.Formats;
                 myTemplateName.Text = theTemplate.Name;

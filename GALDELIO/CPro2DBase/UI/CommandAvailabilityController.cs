@@ -163,7 +163,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             base.updateCommandAvailability();
 
-			ISelectionData aSelectionData = ((SelectionController) UILogicController.SelectionController).SelectedData();
+			ISelectionData aSelectionData = UILogicController.SelectionController.SelectedData();
 			IDictionary<ObjectType, IList<int>> aSelectedObjectsMap = aSelectionData.GetSelectedByType();
             // Both maps stay empty while the 2D view is closed, so every geometry and toolpath
             // test on them returns false. Negated tests return true, so each rule that uses them

@@ -29,7 +29,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			if (mySourceTable.Rows != null)
 			{
-				DataGridViewRow myNewRow = (DataGridViewRow)mySourceTable.Rows[theTableIndex];
+				DataGridViewRow myNewRow = mySourceTable.Rows[theTableIndex];
 
 				string myType = null;
 
@@ -85,7 +85,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 		private void updateSourceColumn(int theRowIndex)
 		{
-			DataGridViewRow myRow = (DataGridViewRow)mySourceTable.Rows[theRowIndex];
+			DataGridViewRow myRow = mySourceTable.Rows[theRowIndex];
 
 			object mySource = myRow.Cells["Type"].Value;
 
@@ -278,7 +278,7 @@ namespace GALDELIO.CPro2DBase.UI
 			{
 				if (myCurrentConfigRow >= 0)
 				{
-					DataGridViewRow myRow = (DataGridViewRow)myConfigTable.Rows[myCurrentConfigRow];
+					DataGridViewRow myRow = myConfigTable.Rows[myCurrentConfigRow];
 
 					ExportConfigurationDescriptor myConfig = myRow.Tag as ExportConfigurationDescriptor;
 

@@ -54,7 +54,7 @@ namespace GALDELIO.CPro2DBase.UI
 		/// </summary>
 		public string ExportConfigFile
 		{
-			get { return (string) myConfigFileEdt.Text; }
+			get { return myConfigFileEdt.Text; }
 			set { myConfigFileEdt.Text = value; }
 		}
 
@@ -225,7 +225,7 @@ namespace GALDELIO.CPro2DBase.UI
 			}
 
 			theData.Format = myFormatCombo.SelectedItem as string;
-			theData.FileName = (string) myFileNameEdt.Text;
+			theData.FileName = myFileNameEdt.Text;
 
 			bool hasSelection = false;
 			IList<ExportConfigurationDescriptor.Source> sources = new List<ExportConfigurationDescriptor.Source>(mySourceTable.Rows.Count);

@@ -572,12 +572,12 @@ namespace GALDELIO.CPro2DBase.UI
             // key and do not use the translated caption as a new key.
             if (LocKey.Equals(String.Empty))
             {
-                LocKey = (string)this.Text;
+                LocKey = this.Text;
             }
             // An empty caption with no key leaves the caption untouched.
             if (!LocKey.Equals(String.Empty))
             {
-                this.Text = (string)GALDELIO.Core.Utility.TranslationController.tr(LocKey, theContext);
+                this.Text = GALDELIO.Core.Utility.TranslationController.tr(LocKey, theContext);
             }
 
             if (LocKeyToolTip.Equals(String.Empty))
@@ -589,12 +589,12 @@ namespace GALDELIO.CPro2DBase.UI
             // prefix. For example, the key "Start" gives the tooltip key "ttStart".
             if (myLocKeyToolTip.Equals(String.Empty) && !LocKey.Equals(String.Empty))
             {
-                myLocKeyToolTip = (string)string.Format("tt{0}", LocKey);
+                myLocKeyToolTip = string.Format("tt{0}", LocKey);
             }
 
             if (!myLocKeyToolTip.Equals(String.Empty))
             {
-                string myTranslation = (string)GALDELIO.Core.Utility.TranslationController.tr(myLocKeyToolTip, theContext);
+                string myTranslation = GALDELIO.Core.Utility.TranslationController.tr(myLocKeyToolTip, theContext);
                 // A translation is used only when the controller reports it as translated. This
                 // keeps a missing entry from replacing existing tooltip text.
                 if (GALDELIO.Core.Utility.TranslationController.IsTranslated(myLocKeyToolTip, myTranslation))
@@ -603,7 +603,7 @@ namespace GALDELIO.CPro2DBase.UI
                 }
                 else if (String.IsNullOrEmpty(ToolTipText))
                 {
-                    ToolTipText = (string)this.Text;
+                    ToolTipText = this.Text;
                 }
             }
 

@@ -43,7 +43,7 @@ namespace GALDELIO.CPro2DBase.UI
     public string InfoText
     {
       set { this.myInfoText.Text = value; }
-      get { return (string)this.myInfoText.Text; }
+      get { return this.myInfoText.Text; }
     }
 
     /// <summary>

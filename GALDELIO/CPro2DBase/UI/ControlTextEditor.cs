@@ -43,7 +43,7 @@ namespace GALDELIO.CPro2DBase.UI
             {
                 FontParameters t = null;
                 t = new FontParameters(myBaseFont.FontName);
-                t.Style = (FontStyle)myBaseFont.Style;
+                t.Style = myBaseFont.Style;
                 t.Charset = myBaseFont.Charset;
                 t.Size = myBaseFont.Size;
                 return t;
@@ -61,7 +61,7 @@ namespace GALDELIO.CPro2DBase.UI
                     myBaseFont.FontName = value.FontName;
                     myBaseFont.Size = value.Size;
                     myBaseFont.Charset = value.Charset;
-                    myBaseFont.Style = (FontStyle)value.Style;
+                    myBaseFont.Style = value.Style;
                     myBaseFont.Font = myDefFont;
                     // Scale factor between the control's default font height and the requested
                     // size; generateFont multiplies every later size by it. A zero Size gives an

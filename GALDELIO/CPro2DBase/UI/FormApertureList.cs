@@ -304,9 +304,9 @@ namespace GALDELIO.CPro2DBase.UI
             InitializeComponent();
             System.Drawing.Size iconSize = new System.Drawing.Size(16, 16);
             // The stock icons are scaled to 16x16 before being turned into button bitmaps.
-            System.Drawing.Icon removeIcon = new System.Drawing.Icon((System.Drawing.Icon)Core.UI.Common.CoreResources.Icons.Edit_Delete, iconSize);
+            System.Drawing.Icon removeIcon = new System.Drawing.Icon(Core.UI.Common.CoreResources.Icons.Edit_Delete, iconSize);
             myRemListBtn.Image = removeIcon.ToBitmap();
-            System.Drawing.Icon copyIcon = new System.Drawing.Icon((System.Drawing.Icon)Core.UI.Common.CoreResources.Icons.Edit_Copy, iconSize);
+            System.Drawing.Icon copyIcon = new System.Drawing.Icon(Core.UI.Common.CoreResources.Icons.Edit_Copy, iconSize);
             myCopyBtn.Image = copyIcon.ToBitmap();
 
             CloseIconVisible = false;

@@ -141,7 +141,7 @@ namespace GALDELIO.CPro2DBase.UI
     public ToolClass Tool
     {
       // The control's value is cast, so it is expected to hold a ToolClass or null.
-      get { return (ToolClass)myGeomControl.Tool; }
+      get { return myGeomControl.Tool; }
       set { myGeomControl.Tool = value;}
     }
 
@@ -162,19 +162,19 @@ namespace GALDELIO.CPro2DBase.UI
 
     public Point2D StartPoint
     {
-      get { return (Point2D) myGeomControl.StartPoint; }
+      get { return myGeomControl.StartPoint; }
       set { myGeomControl.StartPoint = value;}
     }
 
     public Point2D EndPoint
     {
-      get { return (Point2D)myGeomControl.EndPoint; }
+      get { return myGeomControl.EndPoint; }
       set { myGeomControl.EndPoint = value;}
     }
 
     public Point2D CenterPoint
     {
-      get { return (Point2D)myGeomControl.CenterPoint; }
+      get { return myGeomControl.CenterPoint; }
       set { myGeomControl.CenterPoint = value;}
     }
 

@@ -705,7 +705,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             get
             {
-                FontParameters aFontParameter = (FontParameters)myTextEditor.BaseFont;
+                FontParameters aFontParameter = myTextEditor.BaseFont;
                 aFontParameter.Alignment = Alignment;
                 aFontParameter.Angle = RotationAngle;
                 aFontParameter.CharSpacing = CharSpacing;

@@ -377,7 +377,7 @@ namespace GALDELIO.CPro2DBase.UI {
 			// 
 			// myConfigCombo
 			// 
-			this.myConfigCombo.Anchor = ((AnchorStyles)((AnchorStyles.Left | AnchorStyles.Right)));
+			this.myConfigCombo.Anchor = ((AnchorStyles.Left | AnchorStyles.Right));
 			this.myConfigCombo.BackColor = Color.White;
 			this.tableLayoutPanel2.SetColumnSpan(this.myConfigCombo, 2);
 			this.myConfigCombo.DrawMode = DrawMode.OwnerDrawVariable;
@@ -393,7 +393,7 @@ namespace GALDELIO.CPro2DBase.UI {
 			// 
 			// mySaveName
 			// 
-			this.mySaveName.Anchor = ((AnchorStyles)((AnchorStyles.Left | AnchorStyles.Right)));
+			this.mySaveName.Anchor = ((AnchorStyles.Left | AnchorStyles.Right));
 			this.mySaveName.BackColor = Color.White;
 			this.mySaveName.Font = new Font("", 14F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
 			this.mySaveName.ForeColor = Color.Black;
@@ -491,7 +491,7 @@ namespace GALDELIO.CPro2DBase.UI {
 			// 
 			// myFileNameEdt
 			// 
-			this.myFileNameEdt.Anchor = ((AnchorStyles)((AnchorStyles.Left | AnchorStyles.Right)));
+			this.myFileNameEdt.Anchor = ((AnchorStyles.Left | AnchorStyles.Right));
 			this.myFileNameEdt.BackColor = Color.White;
 			this.myFileNameEdt.Font = new Font("", 14F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
 			this.myFileNameEdt.ForeColor = Color.Black;
@@ -502,7 +502,7 @@ namespace GALDELIO.CPro2DBase.UI {
 			// 
 			// myFormatCombo
 			// 
-			this.myFormatCombo.Anchor = ((AnchorStyles)((AnchorStyles.Left | AnchorStyles.Right)));
+			this.myFormatCombo.Anchor = ((AnchorStyles.Left | AnchorStyles.Right));
 			this.myFormatCombo.BackColor = Color.White;
 			this.myFormatCombo.DrawMode = DrawMode.OwnerDrawVariable;
 			this.myFormatCombo.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -544,7 +544,7 @@ namespace GALDELIO.CPro2DBase.UI {
 			// 
 			// myStatusLbl
 			// 
-			this.myStatusLbl.Anchor = ((AnchorStyles)((AnchorStyles.Left | AnchorStyles.Right)));
+			this.myStatusLbl.Anchor = ((AnchorStyles.Left | AnchorStyles.Right));
 			this.myStatusLbl.AutoSize = true;
 			this.myStatusLbl.BackColor = Color.Transparent;
 			this.myStatusLbl.Font = new Font("", 14F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));

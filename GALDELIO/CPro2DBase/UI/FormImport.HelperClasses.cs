@@ -212,7 +212,7 @@ namespace GALDELIO.CPro2DBase.UI {
       /// <returns>progress title</returns>
       public string GetTitle() {
         // Returns the label text as shown, including the "..." that reset appends.
-        return (string)myLabel.Text;
+        return myLabel.Text;
       }
       #endregion
     }

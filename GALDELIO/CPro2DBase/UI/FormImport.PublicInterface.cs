@@ -86,7 +86,7 @@ namespace GALDELIO.CPro2DBase.UI
       {
         if (myCurrentFormat == null) return null;
 
-        string[] aParMessage = (string[]) myParametersPage.Parameters;
+        string[] aParMessage = myParametersPage.Parameters;
 
         // Without the Gerber format this is exactly the parameters page's array, which may be
         // null.
@@ -96,7 +96,7 @@ namespace GALDELIO.CPro2DBase.UI
         // parameters, the options array is returned on its own.
         if (myCurrentFormat.Format != null && myCurrentFormat.Format.Contains(Strings.FMT_GERBER))
         {
-          string[] aOffMessage = (string[]) myOptionsPage.Parameters;
+          string[] aOffMessage = myOptionsPage.Parameters;
           if (aOffMessage != null) {
             if (aParMessage != null) {
               aParameters = new string[aParMessage.Length + aOffMessage.Length];
@@ -135,7 +135,7 @@ namespace GALDELIO.CPro2DBase.UI
 
     public string[] GerberOptions
     {
-      get { return (string[]) myOptionsPage.Parameters; }
+      get { return myOptionsPage.Parameters; }
       set { myOptionsPage.Parameters = value; }
     }
 

@@ -704,7 +704,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (!string.IsNullOrEmpty(key))
                 {
-                    Component component = (Component)GALDELIO.Core.UI.UILogicController.ToolStripCustomizer.GetComponentForShortcut(key);
+                    Component component = GALDELIO.Core.UI.UILogicController.ToolStripCustomizer.GetComponentForShortcut(key);
 
                     // Only toolbar buttons are clicked. Other components mapped to the shortcut
                     // are ignored.

@@ -122,7 +122,7 @@ namespace GALDELIO.CPro2DBase.UI
               // -----------------
               // myLayerName1Edt
               // -----------------
-              this.myLayerName1Edt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+              this.myLayerName1Edt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
               this.myLayerName1Edt.BackColor = System.Drawing.Color.White;
               this.myLayerName1Edt.Font = new System.Drawing.Font("Tahoma", 9F);
               this.myLayerName1Edt.ForeColor = System.Drawing.Color.Black;
@@ -135,7 +135,7 @@ namespace GALDELIO.CPro2DBase.UI
               // -----------------
               // myX1Edt
               // -----------------
-              this.myX1Edt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+              this.myX1Edt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
               this.myX1Edt.BackColor = System.Drawing.Color.White;
               this.myX1Edt.Font = new System.Drawing.Font("Tahoma", 9F);
               this.myX1Edt.ForeColor = System.Drawing.Color.Black;
@@ -148,7 +148,7 @@ namespace GALDELIO.CPro2DBase.UI
               // -----------------
               // myY1Edt
               // -----------------
-              this.myY1Edt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+              this.myY1Edt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
               this.myY1Edt.BackColor = System.Drawing.Color.White;
               this.myY1Edt.Font = new System.Drawing.Font("Tahoma", 9F);
               this.myY1Edt.ForeColor = System.Drawing.Color.Black;
@@ -161,7 +161,7 @@ namespace GALDELIO.CPro2DBase.UI
               // -----------------
               // myY2Edt
               // -----------------
-              this.myY2Edt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+              this.myY2Edt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
               this.myY2Edt.BackColor = System.Drawing.Color.White;
               this.myY2Edt.Font = new System.Drawing.Font("Tahoma", 9F);
               this.myY2Edt.ForeColor = System.Drawing.Color.Black;
@@ -174,7 +174,7 @@ namespace GALDELIO.CPro2DBase.UI
               // -----------------
               // myX2Edt
               // -----------------
-              this.myX2Edt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+              this.myX2Edt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
               this.myX2Edt.BackColor = System.Drawing.Color.White;
               this.myX2Edt.Font = new System.Drawing.Font("Tahoma", 9F);
               this.myX2Edt.ForeColor = System.Drawing.Color.Black;
@@ -187,7 +187,7 @@ namespace GALDELIO.CPro2DBase.UI
               // -----------------
               // myLayerName2Edt
               // -----------------
-              this.myLayerName2Edt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+              this.myLayerName2Edt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
               this.myLayerName2Edt.BackColor = System.Drawing.Color.White;
               this.myLayerName2Edt.Font = new System.Drawing.Font("Tahoma", 9F);
               this.myLayerName2Edt.ForeColor = System.Drawing.Color.Black;
@@ -203,7 +203,7 @@ namespace GALDELIO.CPro2DBase.UI
               this.myLayer1Btn.Checked = true;
               this.myLayer1Btn.Font = new System.Drawing.Font("Tahoma", 9F);
               this.myLayer1Btn.ForeColor = System.Drawing.Color.Black;
-              this.myLayer1Btn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+              this.myLayer1Btn.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
               this.myLayer1Btn.AutoSize = true;
               this.myLayer1Btn.BackColor = System.Drawing.Color.Transparent;
               this.myLayer1Btn.DisableForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
@@ -224,7 +224,7 @@ namespace GALDELIO.CPro2DBase.UI
               // -----------------
               this.myLayer2Btn.Font = new System.Drawing.Font("Tahoma", 9F);
               this.myLayer2Btn.ForeColor = System.Drawing.Color.Black;
-              this.myLayer2Btn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+              this.myLayer2Btn.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
               this.myLayer2Btn.AutoSize = true;
               this.myLayer2Btn.BackColor = System.Drawing.Color.Transparent;
               this.myLayer2Btn.DisableForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));

@@ -208,7 +208,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// 
 			// myObjectName2Edt
 			// 
-			this.myObjectName2Edt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.myObjectName2Edt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
 			this.myObjectName2Edt.BackColor = System.Drawing.Color.White;
 			this.myObjectName2Edt.Font = new System.Drawing.Font("Arial", 9F);
 			this.myObjectName2Edt.ForeColor = System.Drawing.Color.Black;
@@ -221,7 +221,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// 
 			// myObjectName1Edt
 			// 
-			this.myObjectName1Edt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.myObjectName1Edt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
 			this.myObjectName1Edt.BackColor = System.Drawing.Color.White;
 			this.myObjectName1Edt.Font = new System.Drawing.Font("Arial", 9F);
 			this.myObjectName1Edt.ForeColor = System.Drawing.Color.Black;
@@ -252,7 +252,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// 
 			// myX1Edt
 			// 
-			this.myX1Edt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.myX1Edt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
 			this.myX1Edt.BackColor = System.Drawing.Color.White;
 			this.myX1Edt.Font = new System.Drawing.Font("Arial", 9F);
 			this.myX1Edt.ForeColor = System.Drawing.Color.Black;
@@ -265,7 +265,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// 
 			// myY1Edt
 			// 
-			this.myY1Edt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.myY1Edt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
 			this.myY1Edt.BackColor = System.Drawing.Color.White;
 			this.myY1Edt.Font = new System.Drawing.Font("Arial", 9F);
 			this.myY1Edt.ForeColor = System.Drawing.Color.Black;
@@ -278,7 +278,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// 
 			// myObject2Btn
 			// 
-			this.myObject2Btn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.myObject2Btn.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
 			this.myObject2Btn.AutoSize = true;
 			this.myObject2Btn.BackColor = System.Drawing.Color.Transparent;
 			this.myObject2Btn.DisableForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
@@ -297,7 +297,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// 
 			// myX2Edt
 			// 
-			this.myX2Edt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.myX2Edt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
 			this.myX2Edt.BackColor = System.Drawing.Color.White;
 			this.myX2Edt.Font = new System.Drawing.Font("Arial", 9F);
 			this.myX2Edt.ForeColor = System.Drawing.Color.Black;
@@ -310,7 +310,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// 
 			// myY2Edt
 			// 
-			this.myY2Edt.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.myY2Edt.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
 			this.myY2Edt.BackColor = System.Drawing.Color.White;
 			this.myY2Edt.Font = new System.Drawing.Font("Arial", 9F);
 			this.myY2Edt.ForeColor = System.Drawing.Color.Black;

@@ -656,7 +656,7 @@ namespace GALDELIO.CPro2DBase.UI
             // 
             // myUnderlayPlateSpn
             // 
-            this.myUnderlayPlateSpn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.myUnderlayPlateSpn.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.myUnderlayPlateSpn.BackColor = System.Drawing.Color.White;
             this.myUnderlayPlateSpn.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.myUnderlayPlateSpn.ForeColor = System.Drawing.Color.Black;
@@ -712,7 +712,7 @@ namespace GALDELIO.CPro2DBase.UI
             // 
             // myMaterialThicknessSpn
             // 
-            this.myMaterialThicknessSpn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.myMaterialThicknessSpn.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.myMaterialThicknessSpn.BackColor = System.Drawing.Color.White;
             this.myMaterialThicknessSpn.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.myMaterialThicknessSpn.ForeColor = System.Drawing.Color.Black;
@@ -750,7 +750,7 @@ namespace GALDELIO.CPro2DBase.UI
             // 
             // myMaterialTypeComboBox
             // 
-            this.myMaterialTypeComboBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.myMaterialTypeComboBox.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.myMaterialTypeComboBox.BackColor = System.Drawing.Color.White;
             this.myMaterialTypeComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
             this.myMaterialTypeComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -766,7 +766,7 @@ namespace GALDELIO.CPro2DBase.UI
             // 
             // mySurfaceThicknessSpn
             // 
-            this.mySurfaceThicknessSpn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.mySurfaceThicknessSpn.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.mySurfaceThicknessSpn.BackColor = System.Drawing.Color.White;
             this.mySurfaceThicknessSpn.DecimalPlaces = 1;
             this.mySurfaceThicknessSpn.Font = new System.Drawing.Font("Segoe UI", 9F);
@@ -853,7 +853,7 @@ namespace GALDELIO.CPro2DBase.UI
             // 
             // mySurfaceLevelLbl
             // 
-            this.mySurfaceLevelLbl.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.mySurfaceLevelLbl.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.mySurfaceLevelLbl.AutoSize = true;
             this.mySurfaceLevelLbl.BackColor = System.Drawing.Color.Transparent;
             this.mySurfaceLevelLbl.Font = new System.Drawing.Font("Segoe UI", 9F);
@@ -892,7 +892,7 @@ namespace GALDELIO.CPro2DBase.UI
             // 
             // mySizeY
             // 
-            this.mySizeY.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.mySizeY.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.mySizeY.BackColor = System.Drawing.Color.White;
             this.mySizeY.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.mySizeY.ForeColor = System.Drawing.Color.Black;
@@ -913,7 +913,7 @@ namespace GALDELIO.CPro2DBase.UI
             // 
             // mySizeX
             // 
-            this.mySizeX.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.mySizeX.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.mySizeX.BackColor = System.Drawing.Color.White;
             this.mySizeX.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.mySizeX.ForeColor = System.Drawing.Color.Black;
@@ -934,7 +934,7 @@ namespace GALDELIO.CPro2DBase.UI
             // 
             // myCorners
             // 
-            this.myCorners.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.myCorners.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
             this.myCorners.AutoSize = true;
             this.myCorners.BackColor = System.Drawing.Color.Transparent;
             this.myCorners.Font = new System.Drawing.Font("Segoe UI", 9F);

@@ -119,7 +119,7 @@ namespace GALDELIO.CPro2DBase.UI {
 			
 			// myListCombo
 			
-			this.myListCombo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.myListCombo.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
 			this.myListCombo.BackColor = System.Drawing.Color.White;
 			this.myListCombo.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
 			this.myListCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -164,7 +164,7 @@ namespace GALDELIO.CPro2DBase.UI {
 		// Properties ------------------------------------------------------------------
 		public string ApertureName
 		{
-			get { return (string)this.myNameEdt.Text; }
+			get { return this.myNameEdt.Text; }
 			set { this.myNameEdt.Text = value; }
 		}
 		  

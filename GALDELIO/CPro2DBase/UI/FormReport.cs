@@ -667,8 +667,8 @@ namespace GALDELIO.CPro2DBase.UI
             // The print operation is fetched from the operation stack by its id and its document
             // is configured before it starts.
             OperationPrint aPrintOp = UILogicController.OperationStack.GetOperation((int)OperationID.Print) as OperationPrint;
-            ((ViewPrintDocument)aPrintOp.PrintDocument).PrintMode = ViewPrintDocument.Mode.Automatic;
-            ((ViewPrintDocument)aPrintOp.PrintDocument).TextToPrint = getPrintLinesList();
+            aPrintOp.PrintDocument.PrintMode = ViewPrintDocument.Mode.Automatic;
+            aPrintOp.PrintDocument.TextToPrint = getPrintLinesList();
             aPrintOp.Start();
         }
 
@@ -728,7 +728,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             if (myView.Nodes.Count > 0)
             {
-                ((TreeNode)myView.Nodes[0]).EnsureVisible();
+                myView.Nodes[0].EnsureVisible();
             }
         }
         /// <summary>

@@ -65,7 +65,7 @@ namespace GALDELIO.CPro2DBase.UI
                 ourParameters = new string[6];
 
                 PreferencesController ourController =
-                    (PreferencesController)UILogicController.PreferencesController;
+                    UILogicController.PreferencesController;
 
                 bool ourValue;
 

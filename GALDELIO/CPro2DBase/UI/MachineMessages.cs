@@ -80,7 +80,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			// The warm-up dialog is created once and reused. The abort and skip handlers are
 			// virtual no-ops here, so the buttons do nothing unless a subclass overrides them.
-			myWarmUpDialog = (CProMachineMessages)CProMachineMessages.CreateCProForm( null );
+			myWarmUpDialog = CProMachineMessages.CreateCProForm( null );
 			myWarmUpDialog.PrimaryButtonClicked += onAbortWarmUpClicked;
 			myWarmUpDialog.SecondaryButtonClicked += onSkipWarmUpClicked;
 			myWarmUpDialog.IsLocalizable = false;
@@ -283,8 +283,8 @@ namespace GALDELIO.CPro2DBase.UI
             // This is false when the 2D base controller or its MachineController is not yet
             // available, so early calls get the non-welding texts.
             return (UILogicController.Instance2DBase != null) &&
-                   (((UILogicController)UILogicController.Instance2DBase).MachineController != null) &&
-                   (((UILogicController)UILogicController.Instance2DBase).MachineController.IsWeldingScenario);
+                   (UILogicController.Instance2DBase.MachineController != null) &&
+                   (UILogicController.Instance2DBase.MachineController.IsWeldingScenario);
         }
 
         protected virtual bool getIsVacuum()
@@ -1099,9 +1099,9 @@ namespace GALDELIO.CPro2DBase.UI
 				}
 
 				myCoverMessage.HeaderText = TranslationController.tr("T1063",
-				                                                     ((UILogicController)UILogicController.Instance2DBase).MachineController);
+				                                                     UILogicController.Instance2DBase.MachineController);
 				myCoverMessage.InfoText = TranslationController.tr("T1065",
-				                                                   ((UILogicController)UILogicController.Instance2DBase).MachineController);
+				                                                   UILogicController.Instance2DBase.MachineController);
 
 				// Owning the box by the main frame keeps it above that window without making it
 				// modal.
@@ -1141,9 +1141,9 @@ namespace GALDELIO.CPro2DBase.UI
 				}
 
 				myPressureLowMessage.HeaderText = TranslationController.tr( "T1049",
-				                                                            ((UILogicController)UILogicController.Instance2DBase).MachineController );
+				                                                            UILogicController.Instance2DBase.MachineController );
 				myPressureLowMessage.InfoText = TranslationController.tr( "W0043",
-																		  ((UILogicController)UILogicController.Instance2DBase).MachineController );
+																		  UILogicController.Instance2DBase.MachineController );
 
 				myPressureLowMessage.Owner = (Form)UILogicController.MainFrame;
 
@@ -1164,9 +1164,9 @@ namespace GALDELIO.CPro2DBase.UI
 			
 			// this object is created in main thread and therefore the MessageBox has to be send safely
 			string infotext = TranslationController.tr("W0043",
-			                                           ((UILogicController)UILogicController.Instance2DBase).MachineController); 
+			                                           UILogicController.Instance2DBase.MachineController); 
 			string headerText = TranslationController.tr("T1049",
-			                                             ((UILogicController)UILogicController.Instance2DBase).MachineController);
+			                                             UILogicController.Instance2DBase.MachineController);
 			// This uses a separate top-most dialog and not the shared myMessageForm, so it is not
 			// serialized with showModal calls.
 			dr = CProMessageBox.ShowDialogOnTopMost(UILogicController.MainFrame, infotext, headerText, MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning);
@@ -1180,9 +1180,9 @@ namespace GALDELIO.CPro2DBase.UI
 
 			// this object is created in main thread and therefore the MessageBox has to be send safely
 			string infotext = TranslationController.tr("T1572",
-			                                           ((UILogicController)UILogicController.Instance2DBase).MachineController); // "Mechanical microswitch E-stop triggered. Please acknowledge the machine cover if it is open. ";
+			                                           UILogicController.Instance2DBase.MachineController); // "Mechanical microswitch E-stop triggered. Please acknowledge the machine cover if it is open. ";
 			string headerText = TranslationController.tr("T1049",
-			                                             ((UILogicController)UILogicController.Instance2DBase).MachineController);
+			                                             UILogicController.Instance2DBase.MachineController);
 			dr = CProMessageBox.ShowDialogOnTopMost(UILogicController.MainFrame, infotext, headerText, MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning);
 
 			return dr;

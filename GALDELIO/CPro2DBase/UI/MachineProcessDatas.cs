@@ -113,7 +113,7 @@ namespace GALDELIO.CPro2DBase.UI
             get 
             {
                 PreferencesController propertyPage = UILogicController.PreferencesController;
-                return !String.IsNullOrEmpty((String)propertyPage.GetStringValue(null, CjobStatusKey_AbortInfo));
+                return !String.IsNullOrEmpty(propertyPage.GetStringValue(null, CjobStatusKey_AbortInfo));
             }
         }
 
@@ -122,7 +122,7 @@ namespace GALDELIO.CPro2DBase.UI
             get 
             {
                 PreferencesController propertyPage = UILogicController.PreferencesController;
-                return (String)propertyPage.GetStringValue(null, CjobStatusKey_AbortInfo);
+                return propertyPage.GetStringValue(null, CjobStatusKey_AbortInfo);
             }
         }
 
@@ -194,7 +194,7 @@ namespace GALDELIO.CPro2DBase.UI
             // Each value is stored under its own preference key and read back by GetAbortValues
             // and the Aborted properties. The document is marked modified so the abort data gets
             // saved with the project.
-            propertyPage.SetValue(null, CjobStatusKey_AbortedPhase, (int)thePhase.Technology);
+            propertyPage.SetValue(null, CjobStatusKey_AbortedPhase, thePhase.Technology);
             propertyPage.SetValue(null, CjobStatusKey_AbortedTask, theTask.ToString());
             propertyPage.SetValue(null, CjobStatusKey_AbortedToolpath, theToolpath);
             propertyPage.SetValue(null, CjobStatusKey_AbortedToolpathElement, theElement);
@@ -269,7 +269,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             if (UILogicController.OperationStack.StartOperation((int)OperationID.Save))
             {
-                IOperationController operation = (IOperationController)UILogicController.OperationStack.GetOperation((int)OperationID.Save);
+                IOperationController operation = UILogicController.OperationStack.GetOperation((int)OperationID.Save);
                 result = operation.ExecutionStatus == ExecutionStatus.Success;
             }
 
@@ -586,7 +586,7 @@ namespace GALDELIO.CPro2DBase.UI
             // whose mirroring differs from the phase before it, other than a repeat of the top
             // phase, advances the layer count. Returns -1 for no phases or an unknown phase.
             Boolean isMirrored = phases[0].IsMirrored;
-            int topLayer = (int)phases[0].Technology;
+            int topLayer = phases[0].Technology;
             int layer = 0;
 
             foreach (PhaseDescriptorObject phase in phases)
@@ -596,7 +596,7 @@ namespace GALDELIO.CPro2DBase.UI
                     return layer;
                 }
 
-                if ((int)phase.Technology == topLayer)
+                if (phase.Technology == topLayer)
                 {
                     continue;
                 }
@@ -870,7 +870,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             Rect2D bbox = new Rect2D(Double.MaxValue, Double.MinValue, Double.MaxValue, Double.MinValue);
             
-            IList<BaseDescriptorObject> boxes = ((PlacementController)UILogicController.Instance2DBase.PlacementController).GetToolpathProjects();
+            IList<BaseDescriptorObject> boxes = UILogicController.Instance2DBase.PlacementController.GetToolpathProjects();
             if (boxes != null && boxes.Count > 0)
             {
                 foreach (BaseDescriptorObject phase in boxes)
@@ -881,7 +881,7 @@ namespace GALDELIO.CPro2DBase.UI
                     }
 
                     int id = phase.ID;
-                    IList<double> dbounding = ((PlacementController)UILogicController.Instance2DBase.PlacementController).GetBoundingBox(id);
+                    IList<double> dbounding = UILogicController.Instance2DBase.PlacementController.GetBoundingBox(id);
                     // A fifth value is taken as a rotation angle. The two corners are rotated
                     // about the box centre before the min/max below. A null list is skipped here
                     // and by the check below.

@@ -892,7 +892,7 @@ namespace GALDELIO.CPro2DBase.UI
             get
             {
                 // Returns false when no machine controller exists.
-                return UILogicController.Instance2DBase.MachineController != null && ((MachineLogicController)UILogicController.Instance2DBase.MachineController).IsWeldingScenario;
+                return UILogicController.Instance2DBase.MachineController != null && UILogicController.Instance2DBase.MachineController.IsWeldingScenario;
             }
         }
 
@@ -910,7 +910,7 @@ namespace GALDELIO.CPro2DBase.UI
                 }
                 // The NT search counts as active whenever its controller is anything other than
                 // Imaging_None.
-                return UILogicController.Instance2DBase.MachineController != null && !(((CameraController)((Machine2D)((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine).Camera).SearchControllerNT is Imaging_None);
+                return UILogicController.Instance2DBase.MachineController != null && !(UILogicController.Instance2DBase.MachineController.Machine.Camera.SearchControllerNT is Imaging_None);
             }
         }
 
@@ -923,7 +923,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             isFiducialFound = false;
             FiducialSearchResult searchResult = default(FiducialSearchResult);
-            Result retResult = ((Imaging_Base)((CameraController)((Machine2D)((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine).Camera).SearchControllerNT)
+            Result retResult = UILogicController.Instance2DBase.MachineController.Machine.Camera.SearchControllerNT
                 .FindCircle(Imaging_Base.CircleType.Fiducial, Imaging_Base.AlgoType.Manual, out isFiducialFound, out searchResult);
             // A failed search returns its error, and "not found" returns OK with isFiducialFound
             // false, so callers must check both.
@@ -937,20 +937,20 @@ namespace GALDELIO.CPro2DBase.UI
             }
             // The two relative moves together add up to exactly the found offset, (x+1, y+1)
             // followed by (-1, -1).
-            retResult = ((Movement2DMachines)((Machine2D)((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine).Movement).
+            retResult = UILogicController.Instance2DBase.MachineController.Machine.Movement.
                 MoveRel(new Point2D(searchResult.PosX, searchResult.PosY) + new Point2D(1.0, 1.0));
             if (retResult == Result.OK)
             {
-                retResult = ((Movement2DMachines)((Machine2D)((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine).Movement).MoveRel(new Point2D(-1.0, -1.0));
+                retResult = UILogicController.Instance2DBase.MachineController.Machine.Movement.MoveRel(new Point2D(-1.0, -1.0));
                 if (retResult == Result.OK)
                 {
-                    retResult = ((Machine2D)((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine).SynchronizeMachine();
+                    retResult = UILogicController.Instance2DBase.MachineController.Machine.SynchronizeMachine();
                     if (retResult == Result.OK)
                     {
                         // After synchronising, the machine waits 150 ms before a second search.
                         // isFiducialFound then reflects that second search only.
                         Thread.Sleep(150);
-                        retResult = ((Imaging_Base)((CameraController)((Machine2D)((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine).Camera).SearchControllerNT)
+                        retResult = UILogicController.Instance2DBase.MachineController.Machine.Camera.SearchControllerNT
                             .FindCircle(Imaging_Base.CircleType.Fiducial, Imaging_Base.AlgoType.Manual, out isFiducialFound, out searchResult);
                     }
                 }
@@ -981,12 +981,12 @@ namespace GALDELIO.CPro2DBase.UI
                 case 1:
                     {
                         bool isFiducialFound = false;
-                        CameraController camera = (CameraController)((Machine2D)((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine).Camera;
+                        CameraController camera = UILogicController.Instance2DBase.MachineController.Machine.Camera;
                         // Without an NT search the older FiducialSearch controller does the
                         // centring.
                         if (camera.SearchControllerNT is Imaging_None)
                         {
-                            ((FiducialSearch)camera.SearchController).FindFiducialAndCenter(ref isFiducialFound);
+                            camera.SearchController.FindFiducialAndCenter(ref isFiducialFound);
                         }
                         else
                         {
@@ -996,7 +996,7 @@ namespace GALDELIO.CPro2DBase.UI
                         // manual centering data and the dialog stays open.
                         if (!isFiducialFound)
                         {
-                            ((CommunicationController)((Machine2D)((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine).BaseCommunicationController)
+                            UILogicController.Instance2DBase.MachineController.Machine.BaseCommunicationController
                                 .ExecuteMessageWithDataNeeded(this, OperationView as FormAlignment, Type.InfoType.FiducialNotFound, MessageWithDataType.ManualCentering, null);
                         }
                         return;

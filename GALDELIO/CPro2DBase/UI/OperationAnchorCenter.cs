@@ -61,7 +61,7 @@ namespace GALDELIO.CPro2DBase.UI
 			string aMessage;
 			OperationAnchorPointProvider aOperation = null;
 
-			aSelection = ((GALDELIO.Core.UI.Common.SelectionController)UILogicController.SelectionController).Selected();
+			aSelection = UILogicController.SelectionController.Selected();
 
 			// Only acts for the move-anchor-to-center operation; any other ID aborts without touching the anchor.
 			if (this.ID != (int)OperationID2DBase.MoveAnchorToCenterPoint)
@@ -78,7 +78,7 @@ namespace GALDELIO.CPro2DBase.UI
 			}
 			// GetBox returns false when no box can be determined; the out values are then not
 			// used.
-			bFoundMaxMin = ((TransformModel)myTransformModel).GetBox(aSelection, out aMinX, out aMinY, out aMinZ, out aMaxX, out aMaxY, out aMaxZ);
+			bFoundMaxMin = myTransformModel.GetBox(aSelection, out aMinX, out aMinY, out aMinZ, out aMaxX, out aMaxY, out aMaxZ);
 
 
 			if (false == bFoundMaxMin)

@@ -94,7 +94,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			if (null != document)
 			{
-				PreferencesController ctrl = (PreferencesController) UILogicController.PreferencesController;
+				PreferencesController ctrl = UILogicController.PreferencesController;
 
 				// If either coordinate is missing, both are set to zero. GetAnchorPoint only
 				// checks 1031 before reading 1032, so the two must always be present together.
@@ -135,11 +135,11 @@ namespace GALDELIO.CPro2DBase.UI
 			if (null != myView)
 			{
 				IOperationController operation =
-					(IOperationController) UILogicController.OperationStack.GetOperation((int)OperationID2DBase.EditGeometry);
+					UILogicController.OperationStack.GetOperation((int)OperationID2DBase.EditGeometry);
 
 				if (null == operation)
 				{
-					operation = (IOperationController) UILogicController.OperationStack.GetOperation((int)OperationID2DBase.EditGeometry);
+					operation = UILogicController.OperationStack.GetOperation((int)OperationID2DBase.EditGeometry);
 				}
 
 				if (operation is OperationGeomEditor)
@@ -645,7 +645,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// position from the editor is then treated as a click, so the nearest point is chosen.
 			if (myEditOperation.ActionResult != ExecutionStatus.Successful)
 			{
-				this.myClickedPoint = (Point2D) myEditOperation.LastMousePosition;
+				this.myClickedPoint = myEditOperation.LastMousePosition;
 				updateClosestPoint();
 				return;
 			}
@@ -798,7 +798,7 @@ namespace GALDELIO.CPro2DBase.UI
 			if (!OperationUtilities.AreEqual(point.X, theX) || !OperationUtilities.AreEqual(point.Y, theY))
 			{
 				// Update The system
-				PreferencesController ctrl = (PreferencesController) UILogicController.PreferencesController;
+				PreferencesController ctrl = UILogicController.PreferencesController;
 
 				ctrl.SetValue(null, 1031, theX);
 				ctrl.SetValue(null, 1032, theY);
@@ -816,7 +816,7 @@ namespace GALDELIO.CPro2DBase.UI
 		public static Point2D GetAnchorPoint()
 		{
 			Point2D result = Point2D.Zero;
-			PreferencesController ctrl = (PreferencesController) UILogicController.PreferencesController;
+			PreferencesController ctrl = UILogicController.PreferencesController;
 
 			// If no anchor has been stored, the origin is returned.
 			if (ctrl.IsValueFound(null, 1031))

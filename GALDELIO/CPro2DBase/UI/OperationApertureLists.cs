@@ -376,7 +376,7 @@ namespace GALDELIO.CPro2DBase.UI {
 							UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFO, TranslationController.tr(Strings.IdAperturesNotRemoved, this), apertures);
 						}
 
-						((DisplayController)UILogicController.DisplayController).EraseObjects(deleted, ViewType.LAYOUT);
+						UILogicController.DisplayController.EraseObjects(deleted, ViewType.LAYOUT);
 					} else {
 						abortTransaction();
 					}
@@ -415,7 +415,7 @@ namespace GALDELIO.CPro2DBase.UI {
 				// list stays in the view.
 				if (apertures.Count > 0) {
 					commitTransaction();
-					((DisplayController)UILogicController.DisplayController).EraseObjects(apertures, ViewType.LAYOUT);
+					UILogicController.DisplayController.EraseObjects(apertures, ViewType.LAYOUT);
 					// The list id appears in the result only when the list itself was removed;
 					// otherwise only some of its apertures went and the list stays shown.
 					if (apertures.Contains(apertureList.ID)) {

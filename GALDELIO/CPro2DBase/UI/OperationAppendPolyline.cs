@@ -54,7 +54,7 @@ namespace GALDELIO.CPro2DBase.UI {
 		}
 
 		protected override void resumeOperation() {
-			ViewController view3d = (ViewController)OperationUtilities.GetView2D();
+			ViewController view3d = OperationUtilities.GetView2D();
 			if (view3d != null) {
 				view3d.ActivateExternalPointClickedHandler(true);
 				view3d.PointClicked += myPointClickedHandler;
@@ -71,7 +71,7 @@ namespace GALDELIO.CPro2DBase.UI {
 		}
 
 		protected override void suspendOperation() {
-			ViewController view3d = (ViewController)OperationUtilities.GetView2D();
+			ViewController view3d = OperationUtilities.GetView2D();
 			if (view3d != null) {
 				view3d.ActivateExternalPointClickedHandler(false);
 				view3d.PointClicked -= myPointClickedHandler;
@@ -96,8 +96,8 @@ namespace GALDELIO.CPro2DBase.UI {
 			}
 			base.appendCurrentElement();
 
-			ViewController view3D = (ViewController)OperationUtilities.GetView2D();
-			PrimitiveDisplayer aDisp = (PrimitiveDisplayer)view3D.DisplayerPrimitives;
+			ViewController view3D = OperationUtilities.GetView2D();
+			PrimitiveDisplayer aDisp = view3D.DisplayerPrimitives;
 			// Only the two newest temporaries stay on screen; older previews are removed from the
 			// front so they don't pile up.
 			while (myTempObjList.Count > 2) {

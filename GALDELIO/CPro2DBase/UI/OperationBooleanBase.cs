@@ -157,7 +157,7 @@ namespace GALDELIO.CPro2DBase.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void resumeOperation()
         {
-            myView = (ViewController)OperationUtilities.GetView2D();
+            myView = OperationUtilities.GetView2D();
 
             // context menu popup
             (OperationView as FormBooleanBase).PopupRequested += myPopupHandler;

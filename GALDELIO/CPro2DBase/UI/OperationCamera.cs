@@ -169,7 +169,7 @@ namespace GALDELIO.CPro2DBase.UI
 					return;
 				}
 
-				Machine2D aMachine2D = (Machine2D)UILogicController.Instance2DBase.MachineController.Machine;
+				Machine2D aMachine2D = UILogicController.Instance2DBase.MachineController.Machine;
 				// The flag is only added if absent, so ActiveOperations never holds it twice. It
 				// stays set only while ExecuteOperation runs, because the finally block removes it
 				// again.
@@ -178,7 +178,7 @@ namespace GALDELIO.CPro2DBase.UI
 					aMachine2D.ActiveOperations.Add(ActiveOperation.CamDialogOpen);
 				}
 
-				CameraOperationController2DBase aCameraOperationController = (CameraOperationController2DBase)((Machine2D)UILogicController.Instance2DBase.MachineController.Machine).Camera.CameraOperationController;
+				CameraOperationController2DBase aCameraOperationController = UILogicController.Instance2DBase.MachineController.Machine.Camera.CameraOperationController;
 
 				// Only AutoFocus and MoveToFocusHeight set this flag below.
 				bool closeCamWindow = false;
@@ -298,7 +298,7 @@ namespace GALDELIO.CPro2DBase.UI
 				// controller executes the action.
 				if (closeCamWindow)
 				{
-					((Machine2D)UILogicController.Instance2DBase.MachineController.Machine).ZAxis.MoveAbsZ(0);
+					UILogicController.Instance2DBase.MachineController.Machine.ZAxis.MoveAbsZ(0);
 				}
 
 				aCameraOperationController.ExecuteOperation(aOperation);
@@ -309,7 +309,7 @@ namespace GALDELIO.CPro2DBase.UI
 			}
 			finally
 			{
-				Machine2D aMachine2D = (Machine2D)UILogicController.Instance2DBase.MachineController.Machine;
+				Machine2D aMachine2D = UILogicController.Instance2DBase.MachineController.Machine;
 				if (aMachine2D != null)
 				{
 					if (aMachine2D.ActiveOperations.Contains(ActiveOperation.CamDialogOpen))

@@ -58,7 +58,7 @@ namespace GALDELIO.CPro2DBase.UI
         /// </summary>
         protected override void startOperation()
         {
-            IMessageController messageController = UILogicController.MessageController as IMessageController;
+            IMessageController messageController = UILogicController.MessageController;
             IList<int> selected = UILogicController.SelectionController.Selected(ViewType.OccView3d);
             // Non-polyline selections are dropped here, so a selection with no polylines ends with
             // a warning before any transaction is opened.

@@ -39,9 +39,9 @@ public sealed partial class OperationCombinePolylines : OperationTransaction, IO
     /// </summary>
     protected override void startOperation()
     {
-        var msg = (IMessageController)UILogicController.MessageController;
+        var msg = UILogicController.MessageController;
 
-        var selectedObjects = ((SelectionController) UILogicController.SelectionController).Selected(ViewType.DocumentView_OCC);
+        var selectedObjects = UILogicController.SelectionController.Selected(ViewType.DocumentView_OCC);
         var polyLineObj = filterSelected(selectedObjects);
 
         // Only Path objects take part, so a selection with no paths aborts here before any

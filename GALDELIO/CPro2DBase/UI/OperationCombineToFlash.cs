@@ -87,7 +87,7 @@ namespace GALDELIO.CPro2DBase.UI
       // Proposes a free aperture name for the list that was just selected.
       onApertureListChanged(this, null);
 
-      ((IOperationView)OperationView).ShowView(UILogicController.MainFrame);
+      OperationView.ShowView(UILogicController.MainFrame);
     }
 
     /// <summary>
@@ -117,7 +117,7 @@ namespace GALDELIO.CPro2DBase.UI
       }
       // apertureNames can not be empty
 
-      string	apertureName = (string)newAperture.ApertureName;
+      string	apertureName = newAperture.ApertureName;
       if (string.IsNullOrEmpty(apertureName))
       {
         controller.AddMessage(MSG_TYPE.MT_WARNING, TranslationController.tr("tr.cpro2dbase.com.message.no.new aperture.name", this));
@@ -136,7 +136,7 @@ namespace GALDELIO.CPro2DBase.UI
       // here, inside the transaction, where an abort also undoes it.
       if (newApertureListId == AddNewApertureListID)
       {
-        newApertureListId = ((ApertureListModel)myApertureModel).CreateNewApertureList(DefaultApertureListName);
+        newApertureListId = myApertureModel.CreateNewApertureList(DefaultApertureListName);
         theCreatedObjects.Add(newApertureListId);
         // Rebuilds the view's list so it holds the new aperture list and selects it instead of the
         // "add new list" entry.
@@ -144,12 +144,12 @@ namespace GALDELIO.CPro2DBase.UI
       }
 
       // Create the new aperture and give it the chosen name.
-      int newApertureId = ((ApertureListModel)myApertureModel).CreateNewAperture(newApertureListId, string.Empty);
+      int newApertureId = myApertureModel.CreateNewAperture(newApertureListId, string.Empty);
       myApertureModel.Document.SetObjectName(newApertureId, apertureName);
 
       int combinedId = -1;
       IList<int> deleteApertures = null;
-      bool result = ((FlashModel)myAlgoModel).CombineToFlash(theApertures, newApertureId, out combinedId, out deleteApertures);
+      bool result = myAlgoModel.CombineToFlash(theApertures, newApertureId, out combinedId, out deleteApertures);
 
       if (!result)
       {
@@ -163,7 +163,7 @@ namespace GALDELIO.CPro2DBase.UI
         }
 
         // Show the algorithm's last message
-        controller.AddMessage(MSG_TYPE.MT_ERROR, (string)myAlgoModel.ErrorMessage);
+        controller.AddMessage(MSG_TYPE.MT_ERROR, myAlgoModel.ErrorMessage);
         return;
       }
       // The apertures the algorithm reports as replaced are deleted before the commit, so creation
@@ -183,7 +183,7 @@ namespace GALDELIO.CPro2DBase.UI
 
       // Pre-select the combined result to allow the user selecting
       // flashes of the same shape again.
-      ((SelectionController)UILogicController.SelectionController).SetSelected(new List<int>(new int[] { combinedId }));
+      UILogicController.SelectionController.SetSelected(new List<int>(new int[] { combinedId }));
 
       // The new aperture now uses the proposed name, so the next free name is computed again. With
       // prefix + "10" and prefix + "11" in the list, prefix + "12" is proposed.
@@ -231,7 +231,7 @@ namespace GALDELIO.CPro2DBase.UI
     {
       FormNewAperture newAperture = OperationView as FormNewAperture;
 
-      IList<ApertureListDescriptorObject> dsc = ((ApertureListModel)myApertureModel).GetApertureLists();
+      IList<ApertureListDescriptorObject> dsc = myApertureModel.GetApertureLists();
 
       // Init the list-of-apertureLists array.
       int nItems = 1;
@@ -291,7 +291,7 @@ namespace GALDELIO.CPro2DBase.UI
       // A list that does not exist yet has no apertures, so prefix + "10" is kept.
       if (listID != AddNewApertureListID)
       {
-        IList<BaseDescriptorObject> apertures = ((ApertureListModel)myApertureModel).GetApertures(listID);
+        IList<BaseDescriptorObject> apertures = myApertureModel.GetApertures(listID);
         // Tries indices from 10 upward, stopping at the first name not used in the list, and never
         // goes past 999.
         int number = 10;

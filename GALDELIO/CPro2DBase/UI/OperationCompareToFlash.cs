@@ -82,7 +82,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             mySelectedObjID = theList[0];
 
-            IList<int> theObjects = ((IDocument)UILogicController.Document).GetObjects(ObjectType.FLASH);
+            IList<int> theObjects = UILogicController.Document.GetObjects(ObjectType.FLASH);
 
             // With no flash objects in the document there is nothing to compare against, so the
             // operation stops before the form is shown.

@@ -84,7 +84,7 @@ namespace GALDELIO.CPro2DBase.UI
                 {
                     // Convert fills three lists: created objects, modified (result) objects and
                     // objects to erase. They are read only after commit.
-                    aConverted = ((ConvertGeomObjectModel) myAlgo).Convert(actSelectedContours, tol, intoPolygon,
+                    aConverted = myAlgo.Convert(actSelectedContours, tol, intoPolygon,
                         acreatedContours, resultCont, aErasedObjs);
                 }
                 catch (Exception ex)
@@ -104,7 +104,7 @@ namespace GALDELIO.CPro2DBase.UI
                 {
                     abortTransaction();
                     UILogicController.SelectionController.SetSelected(aPrevSelectedObjs);
-                    aMessageController.AddMessage(MSG_TYPE.MT_ERROR, ((ConvertGeomObjectModel) myAlgo).ErrorMessage);
+                    aMessageController.AddMessage(MSG_TYPE.MT_ERROR, myAlgo.ErrorMessage);
                     Abort();
                 }
                 else
@@ -175,7 +175,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             var aMessageController = UILogicController.MessageController;
             IList<int> aInvalidObj = new List<int>();
-            ((ConvertGeomObjectModel) myAlgo).CheckObjects(theSourceIDs, theTolerance, theIntoPolygon,
+            myAlgo.CheckObjects(theSourceIDs, theTolerance, theIntoPolygon,
                 aInvalidObj);
             if (aInvalidObj != null && aInvalidObj.Count > 0)
             {

@@ -234,7 +234,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             if (ops != null && ops.Contains(theOtherOperationID))
             {
-                IOperationController newOp = (IOperationController)UILogicController.OperationStack.GetOperation(theOtherOperationID);
+                IOperationController newOp = UILogicController.OperationStack.GetOperation(theOtherOperationID);
                 if (newOp == null)
                 {
                     // Without a controller instance there is nothing to watch, so the base rules

@@ -120,9 +120,9 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			switch (ID) {
 				case (int)OperationID2DBase.CreateCirclePath:
-					return TranslationController.tr((string)GlobalStrings.MaskCircle, this);
+					return TranslationController.tr(GlobalStrings.MaskCircle, this);
 				case (int)OperationID2DBase.CreateCircle:
-					return TranslationController.tr((string)GlobalStrings.CopperCircle, this);
+					return TranslationController.tr(GlobalStrings.CopperCircle, this);
 				default:
 					return base.getObjectName(theObjectID);
 			}

@@ -116,7 +116,7 @@ namespace GALDELIO.CPro2DBase.UI {
             int aDefineTextObjectsID = -1;
 
             // get the selected text object
-            IDictionary<ObjectType, IList<int>> aSelectedObjects = ((SelectionController) UILogicController.SelectionController).SelectedByTypes();
+            IDictionary<ObjectType, IList<int>> aSelectedObjects = UILogicController.SelectionController.SelectedByTypes();
 
             // Only a single selected text object is taken over; with none or several selected, the
             // form opens on "New Text" (ID -1).
@@ -132,7 +132,7 @@ namespace GALDELIO.CPro2DBase.UI {
             resumeOperation();
 
             // Remember initial view-mode and set view-mode :
-            ViewWindow aWin = (ViewWindow)(UILogicController.MainFrame.GetView(ViewType.VIEWTYPE_2D) as TabWindow).View;
+            ViewWindow aWin = (UILogicController.MainFrame.GetView(ViewType.VIEWTYPE_2D) as TabWindow).View;
 
             // The view mode is captured before switching to 2D so stopOperation can restore
             // exactly this mode.
@@ -165,7 +165,7 @@ namespace GALDELIO.CPro2DBase.UI {
             // no drag or click handler fires against the restored view.
             suspendOperation();
 
-            ViewWindow aWin = ((UILogicController.MainFrame.GetView(ViewType.VIEWTYPE_2D) as TabWindow)).View as ViewWindow;
+            ViewWindow aWin = ((UILogicController.MainFrame.GetView(ViewType.VIEWTYPE_2D) as TabWindow)).View;
 
             aWin.ChangeViewMode(myInitialViewMode);
         }
@@ -293,7 +293,7 @@ namespace GALDELIO.CPro2DBase.UI {
             if (aCount > 0) {
                 int anIndex = 1;
                 foreach (int anId in aObjs) {
-                    anItems[anIndex++] = new BaseDescriptorObject(anId, (string)aDoc.GetObjectName(anId));
+                    anItems[anIndex++] = new BaseDescriptorObject(anId, aDoc.GetObjectName(anId));
                 }
             }
 
@@ -396,10 +396,10 @@ namespace GALDELIO.CPro2DBase.UI {
             // The document selection is synced to myObjectID after a cancel too, so it reverts to
             // the still active object.
             if (myObjectID != -1) {
-                ((SelectionController)UILogicController.SelectionController).SetSelected(new int[] { myObjectID });
+                UILogicController.SelectionController.SetSelected(new int[] { myObjectID });
             }
             else {
-                ((SelectionController)UILogicController.SelectionController).ClearSelected();
+                UILogicController.SelectionController.ClearSelected();
             }
 
             return aSelected;
@@ -409,7 +409,7 @@ namespace GALDELIO.CPro2DBase.UI {
         /// Is called when the selection in the document has been changed.
         /// </summary>
         public override void SelectionChanged() {
-            IDictionary<ObjectType, IList<int>> aSelectedObjects = ((SelectionController)UILogicController.SelectionController).SelectedByTypes();
+            IDictionary<ObjectType, IList<int>> aSelectedObjects = UILogicController.SelectionController.SelectedByTypes();
 
             // Mouse Mode: Pick stuff
             if (aSelectedObjects.ContainsKey(ObjectType.OBJECT_DEFTEXT)) {
@@ -637,7 +637,7 @@ namespace GALDELIO.CPro2DBase.UI {
                 // When real metrics cannot be computed, the box is estimated as five times as wide
                 // as high; e.g. base size 2.0 gives a 10.0 by 2.0 box.
                 if (!myModel.ComputeTextMetrics(aFormProgram.DisplayedText,
-                                    (FontParameters)aFormProgram.BaseFont, out aWidth, out aHeight, out aTextBox)) {
+                                    aFormProgram.BaseFont, out aWidth, out aHeight, out aTextBox)) {
                     // estimate the text metrics from the base size
                     aHeight = aFormProgram.BaseSize;
                     aWidth = aHeight * 5.0;
@@ -720,7 +720,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
             // display anchor point of text
             if (myPointPrsID != -1) {
-                ((PrimitiveDisplayer)myView.DisplayerPrimitives).DisplayTemporaryPoint(myPointPrsID,
+                myView.DisplayerPrimitives.DisplayTemporaryPoint(myPointPrsID,
                                                                                           aPointCoords,
                                                                                           myPointColor,
                                                                                           8.0,
@@ -729,7 +729,7 @@ namespace GALDELIO.CPro2DBase.UI {
             }
 
             if (myBoxPrsID != -1) {
-                ((PrimitiveDisplayer)myView.DisplayerPrimitives).DisplayTemporary(myBoxPrsID, aCoordsList, myBoxColor);
+                myView.DisplayerPrimitives.DisplayTemporary(myBoxPrsID, aCoordsList, myBoxColor);
             }
 
             myView.DisplayerPrimitives.UpdateTemporaryContext();
@@ -822,7 +822,7 @@ namespace GALDELIO.CPro2DBase.UI {
                 return;
             }
 
-            FontParameters aFont = (FontParameters)aFormDefineText.BaseFont;
+            FontParameters aFont = aFormDefineText.BaseFont;
             Point2D aPosition = aFormDefineText.TextPosition;
             // The -3 entry creates a layer here, before the transaction is opened, so that layer
             // stays even if the text write later fails.
@@ -867,7 +867,7 @@ namespace GALDELIO.CPro2DBase.UI {
                         aLayerChanged = true;
 
                         // update the object counts of both layers
-                        foreach (IDisplayView aDisplayView in ((DisplayController)UILogicController.DisplayController).DisplayViews(ViewType.VIEWTYPE_LAYER)) {
+                        foreach (IDisplayView aDisplayView in UILogicController.DisplayController.DisplayViews(ViewType.VIEWTYPE_LAYER)) {
                             LayerViewController aLayerView = aDisplayView as LayerViewController;
                             aLayerView.UpdateNumberOfObjects(anOldLayerId);
                             aLayerView.UpdateNumberOfObjects(aLayerId);
@@ -876,7 +876,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
                     commitTransaction();
 
-                    IDocument aDoc = UILogicController.Document as IDocument;
+                    IDocument aDoc = UILogicController.Document;
                     string aMsg = TranslationController.format("{0} {1} modified", "Edit Text",
                         new object[] { TranslationController.tr("Text", "Edit Text"), aDoc.GetObjectName(myObjectID) });
                     UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFO, aMsg, myObjectID);
@@ -911,7 +911,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
                     commitTransaction();
 
-                    IDocument aDoc = UILogicController.Document as IDocument;
+                    IDocument aDoc = UILogicController.Document;
                     string aMsg = TranslationController.format("{0} {1} created on layer {2}", this,
                         new object[] { TranslationController.tr("Text", "Edit Text"), aDoc.GetObjectName(myObjectID), aDoc.GetObjectName(aLayerId) });
                     UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFO, aMsg, myObjectID);
@@ -936,7 +936,7 @@ namespace GALDELIO.CPro2DBase.UI {
             myModified = false;
 
             if (myObjectID != -1) {
-                ((SelectionController)UILogicController.SelectionController).SetSelected(new int[] { myObjectID });
+                UILogicController.SelectionController.SetSelected(new int[] { myObjectID });
             }
         }
 
@@ -1039,7 +1039,7 @@ namespace GALDELIO.CPro2DBase.UI {
             // its data and its name in the list.
             if (e.ObjectIDs.Contains(myObjectID) && aFormProgram != null && aFormProgram.Visible) {
                 displayObjectData(myObjectID);
-                aFormProgram.UpdateTextObjects(new BaseDescriptorObject(myObjectID, (string)theOCCDocument.GetObjectName(myObjectID)));
+                aFormProgram.UpdateTextObjects(new BaseDescriptorObject(myObjectID, theOCCDocument.GetObjectName(myObjectID)));
             }
         }
     }

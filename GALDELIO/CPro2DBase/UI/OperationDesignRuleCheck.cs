@@ -166,12 +166,12 @@ namespace GALDELIO.CPro2DBase.UI
 				// The model returns whether any result was written; false means nothing worth
 				// keeping and leads to an abort.
 				hasResultLayers =
-					((DesignRuleCheckModel)myRuleCheckModel).DesignRuleCheck(mySourceObjectList, myAdditionalSourceObjectList, aLayerResultID, aMinSpacing,
+					myRuleCheckModel.DesignRuleCheck(mySourceObjectList, myAdditionalSourceObjectList, aLayerResultID, aMinSpacing,
 					out newObjectsCreated, out oldObjectsRemoved);
 				// This line is skipped when the check throws; the catch path resets the running
 				// state in that case.
 				aFormRuleCheck.IsRunning(false);
-				aProtocolMsg = (string)myRuleCheckModel.ErrorMessage;
+				aProtocolMsg = myRuleCheckModel.ErrorMessage;
 			}
 			catch (Exception ex)
 			{

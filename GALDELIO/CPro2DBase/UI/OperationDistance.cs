@@ -76,7 +76,7 @@ namespace GALDELIO.CPro2DBase.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void resumeOperation()
         {
-            ViewController view = OperationUtilities.GetView2D() as ViewController;
+            ViewController view = OperationUtilities.GetView2D();
             if (view != null)
             {
                 // Both ids are -1 only when no primitives exist yet. This guard keeps a second
@@ -97,7 +97,7 @@ namespace GALDELIO.CPro2DBase.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void suspendOperation()
         {
-            ViewController view = OperationUtilities.GetView2D() as ViewController;
+            ViewController view = OperationUtilities.GetView2D();
             if (view != null)
             {
                 // Removes the two temporary lines only when at least one was created, and sets the
@@ -319,7 +319,7 @@ namespace GALDELIO.CPro2DBase.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void DisplayEdge(Point2D[] thePnt, Color theColor, int theTmpObjID)
         {
-            ViewController view = OperationUtilities.GetView2D() as ViewController;
+            ViewController view = OperationUtilities.GetView2D();
             if (view != null)
             {
                 // The polyline takes a flat coordinate list x0, y0, x1, y1. For example, the

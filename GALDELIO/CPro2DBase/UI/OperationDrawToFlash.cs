@@ -90,7 +90,7 @@ namespace GALDELIO.CPro2DBase.UI
 			IList<int> curLayer = null;
 			IList<int> layeredObj = null;
 
-			selected = ((SelectionController)UILogicController.SelectionController).Selected(ViewType.Planar);
+			selected = UILogicController.SelectionController.Selected(ViewType.Planar);
 
 			// Non-surface objects are dropped; a selection holding none aborts with an error
 			// message.
@@ -107,7 +107,7 @@ namespace GALDELIO.CPro2DBase.UI
 			curLayer = layerModel.GetObjectLayer(selected);
 			
 			// Tolerance read from preference 1037 and passed unchanged to the conversion.
-			double epsilon = ((PreferencesController)UILogicController.PreferencesController).GetDoubleValue(null, 1037);
+			double epsilon = UILogicController.PreferencesController.GetDoubleValue(null, 1037);
 
 			// get the id of the currently active aperture list, otherwise an existing or a new list
 			int placementInApertureListID = UILogicController.Instance.GetCurrentObject(ObjectType.ApertureList);
@@ -173,7 +173,7 @@ namespace GALDELIO.CPro2DBase.UI
 			commitTransaction();
 			MsgCtr.AddMessage(MSG_TYPE.INFO, TranslationController.tr("DrawToFlash.Finished", this));
 
-			((DisplayController)UILogicController.DisplayController).EraseObjects(layeredObj);
+			UILogicController.DisplayController.EraseObjects(layeredObj);
 			if (objectsModified != null)
 			{
 				objectsModified(this, new ObjectModifiedEventArgs(ViewType.Tree, flashLayerObjs));
@@ -189,7 +189,7 @@ namespace GALDELIO.CPro2DBase.UI
 			}
 			modifiedFlash = UILogicController.Document.AddedObjects();
 
-			IList<IDisplayView> layerViews = ((DisplayController)UILogicController.DisplayController).DisplayViews(ViewType.Layer);
+			IList<IDisplayView> layerViews = UILogicController.DisplayController.DisplayViews(ViewType.Layer);
 
 			// update the layer view
 			foreach (IDisplayView view in layerViews)
@@ -201,7 +201,7 @@ namespace GALDELIO.CPro2DBase.UI
 			if (modifiedFlash != null && modifiedFlash.Count > 0)
 				addTo.AddRange(modifiedFlash);
 
-			((SelectionController)UILogicController.SelectionController).SetSelected(filterSelected(addTo));
+			UILogicController.SelectionController.SetSelected(filterSelected(addTo));
 
 			Commit();
 		}

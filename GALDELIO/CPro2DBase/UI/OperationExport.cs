@@ -903,7 +903,7 @@ namespace GALDELIO.CPro2DBase.UI
           if (aSources != null && aSources.Length > 0)
           {
             // Document object types and names are looked up only when there are sources to store.
-            IDocument aDocument = UILogicController.Document as IDocument;
+            IDocument aDocument = UILogicController.Document;
             aDesc.Sources = new ExportConfigurationDescriptor.Source[aSources.Length];
             for (int anIndex = 0; anIndex < aSources.Length; anIndex++)
             {

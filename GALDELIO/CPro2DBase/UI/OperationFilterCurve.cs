@@ -71,7 +71,7 @@ namespace GALDELIO.CPro2DBase.UI
         /// </summary>
         protected override void startOperation()
         {
-            IMessageController messageController = (IMessageController)UILogicController.MessageController;
+            IMessageController messageController = UILogicController.MessageController;
 
             // Get us all the selected edit path items
             IList<int> filter = filterSelected();

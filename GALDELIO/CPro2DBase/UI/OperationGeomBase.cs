@@ -411,7 +411,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			// The selection is read before InitTools replaces the list, and it is restored
 			// afterwards, so the user's choice survives a refill.
-			aSelectedTool = (ToolClass)aForm.Tool;
+			aSelectedTool = aForm.Tool;
 
 			if (ListTools != null)
 			{
@@ -681,7 +681,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			myCreatedGeomIDs.AddRange(aList);
 
-			aDocument = (IDocument)UILogicController.Document;
+			aDocument = UILogicController.Document;
 
 			// The message names only the last object and the layer from the form. With -2, that
 			// layer name refers to the placeholder ID.
@@ -761,7 +761,7 @@ namespace GALDELIO.CPro2DBase.UI
 				}
 			}
 
-			aDocument = (IDocument)UILogicController.Document;
+			aDocument = UILogicController.Document;
 
 			bAllOk = false;
 
@@ -860,7 +860,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			anOpName = OperationUtilities.CurrentOperationName;
 			aForm = OperationView as FormCreateGeomBase;
-			aUIDocument = (GALDELIO.Core.IContracts.IDocument)UILogicController.Document;
+			aUIDocument = UILogicController.Document;
 			aMessageController = UILogicController.MessageController;
 			isOkay = false;
 
@@ -969,7 +969,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			aMessageController.AddMessage(MSG_TYPE.MSG_GOOD, aText, aToolpathList);
 
-			((ViewController)OperationUtilities.GetView2D()).UpdateView();
+			OperationUtilities.GetView2D().UpdateView();
 
 			return true;
 		}
@@ -1050,7 +1050,7 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			ViewController	aViewCt;
 
-			aViewCt = (ViewController)OperationUtilities.GetView2D();
+			aViewCt = OperationUtilities.GetView2D();
 
 			if (myTempObjList.Count > 0)
 			{
@@ -1071,7 +1071,7 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			ViewController	aViewCt;
 
-			aViewCt = (ViewController)OperationUtilities.GetView2D();
+			aViewCt = OperationUtilities.GetView2D();
 
 			if (myTempObjList.Count > 0)
 			{
@@ -1118,7 +1118,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			// The anchor-point provider is looked up by its operation ID on the operation
 			// stack. If it is not found, null is returned.
-			anOperation = UILogicController.OperationStack.GetOperation((int)OperationID2DBase.AnchorPointProvider) as IOperationController;
+			anOperation = UILogicController.OperationStack.GetOperation((int)OperationID2DBase.AnchorPointProvider);
 
 			return anOperation as OperationAnchorPointProvider;
 		}
@@ -1136,7 +1136,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			// The view mode is saved after resumeOperation and restored in stopOperation. The view
 			// is then forced to Plan for 2D input.
-			aView = (ViewWindow)(UILogicController.MainFrame.GetView(ViewType.Primitives) as TabWindow).View;
+			aView = (UILogicController.MainFrame.GetView(ViewType.Primitives) as TabWindow).View;
 			myInitialViewMode = aView.GetViewPort().ViewMode;
 			aView.ChangeViewMode(enViewMode.Plan);
 		}
@@ -1168,7 +1168,7 @@ namespace GALDELIO.CPro2DBase.UI
 				}
 			}
 
-			aView = (ViewWindow)(UILogicController.MainFrame.GetView(ViewType.Primitives) as TabWindow).View;
+			aView = (UILogicController.MainFrame.GetView(ViewType.Primitives) as TabWindow).View;
 
 			aView.ChangeViewMode(myInitialViewMode);
 		}
@@ -1206,7 +1206,7 @@ namespace GALDELIO.CPro2DBase.UI
 			FormCreateGeomBase	aForm;
 			OperationAnchorPointProvider anAnchorPointProvider;
 
-			aViewCt = (ViewController)OperationUtilities.GetView2D();
+			aViewCt = OperationUtilities.GetView2D();
 
 			if (aViewCt != null)
 			{
@@ -1260,7 +1260,7 @@ namespace GALDELIO.CPro2DBase.UI
 			OperationAnchorPointProvider	anAnchorPointProvider;
 			FormCreateGeomBase	aForm;
 
-			aViewCt = (ViewController)OperationUtilities.GetView2D();
+			aViewCt = OperationUtilities.GetView2D();
 
 			if (aViewCt != null)
 			{
@@ -1296,7 +1296,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// list, and the toolpath branch below is never reached.
 			if (myCreatedGeomIDs != null)
 			{
-				((GALDELIO.Core.UI.Common.SelectionController)UILogicController.SelectionController).SetSelected(myCreatedGeomIDs);
+				UILogicController.SelectionController.SetSelected(myCreatedGeomIDs);
 			}
 			else if (myToolpaths.Count > 0)
 			{
@@ -1309,11 +1309,11 @@ namespace GALDELIO.CPro2DBase.UI
 					aToolpathIDList.Add(aToolpathEntry.ID);
 				}
 
-				((GALDELIO.Core.UI.Common.SelectionController)UILogicController.SelectionController).SetSelected(aToolpathIDList);
+				UILogicController.SelectionController.SetSelected(aToolpathIDList);
 			}
 			else
 			{
-				((GALDELIO.Core.UI.Common.SelectionController)UILogicController.SelectionController).ClearSelected();
+				UILogicController.SelectionController.ClearSelected();
 			}
 
 			UILogicController.MainFrame.KeyDown -= myKeyDownHandler;

@@ -182,7 +182,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // at once.
                 updateSelectablePoints();
 
-                ((PreferencesController)UILogicController.PreferencesController).SetValue(PREFERENCES_GROUP, 1033, (int)myAction);
+                UILogicController.PreferencesController.SetValue(PREFERENCES_GROUP, 1033, (int)myAction);
             }
         }
 
@@ -307,11 +307,11 @@ namespace GALDELIO.CPro2DBase.UI
                 return;
             }
 			
-			myModel.Precision = ((PreferencesController)UILogicController.PreferencesController).GetDoubleValue(PREFERENCES_GROUP, 1037);
+			myModel.Precision = UILogicController.PreferencesController.GetDoubleValue(PREFERENCES_GROUP, 1037);
 
 			// Register property viewer
 			var mainframe = UILogicController.MainFrame as FormMainFrame;
-			((PropertyGrid)mainframe.PropertyViewFrame.PropertyGrid).SelectedObjectsChanged += myPropertyViewHandler;
+			mainframe.PropertyViewFrame.PropertyGrid.SelectedObjectsChanged += myPropertyViewHandler;
 
 			myDisplayer = new HotPointDisplayer(myView);
 
@@ -332,7 +332,7 @@ namespace GALDELIO.CPro2DBase.UI
 			
 			//Unregister property viewer		
 			var mainframe = UILogicController.MainFrame as FormMainFrame;
-			((PropertyGrid)mainframe.PropertyViewFrame.PropertyGrid).SelectedObjectsChanged -= myPropertyViewHandler;
+			mainframe.PropertyViewFrame.PropertyGrid.SelectedObjectsChanged -= myPropertyViewHandler;
 
 			if(myConnectedObject != null)
 			{
@@ -392,7 +392,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             List<int> allObjects = null;
 			
-			var selectionController = (SelectionController)UILogicController.SelectionController;
+			var selectionController = UILogicController.SelectionController;
 
             var objs = selectionController.SelectedByTypes();
             if(objs != null && objs.Count > 0)
@@ -432,7 +432,7 @@ namespace GALDELIO.CPro2DBase.UI
                 return;
             }
 
-            var objectType = ((IDocument)UILogicController.Document).GetObjectType(myObjects[0]);
+            var objectType = UILogicController.Document.GetObjectType(myObjects[0]);
 
             if(objectType == ObjectType.Curve)
             {
@@ -529,7 +529,7 @@ namespace GALDELIO.CPro2DBase.UI
                     {
                         clearHotPoints(true, false);
                         displayHotPoints(false, false);
-                        ((PropertyViewController)UILogicController.PropertyViewController).Refresh();
+                        UILogicController.PropertyViewController.Refresh();
                     }
                 }
 			}
@@ -974,11 +974,11 @@ namespace GALDELIO.CPro2DBase.UI
 				else
 				{
 					// Append a poly line 
-					var operationStack = (GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack;
-					var operation = (IOperationController)operationStack.GetOperation((int)OperationID2DBase.AppendOpenPath);
+					var operationStack = UILogicController.OperationStack;
+					var operation = operationStack.GetOperation((int)OperationID2DBase.AppendOpenPath);
 					if (operation == null)
 					{
-						operation = (IOperationController)operationStack.GetOperation((int)OperationID2DBase.AppendOpenPath, true);
+						operation = operationStack.GetOperation((int)OperationID2DBase.AppendOpenPath, true);
 					}
 
 					if (!(operation is OperationAppendPolyline))
@@ -1000,8 +1000,8 @@ namespace GALDELIO.CPro2DBase.UI
 			else if (myAction == EditAction.MoveObject)
 			{
                 var activeViews = new List<IDisplayView>();
-                activeViews.AddRange(((DisplayController)UILogicController.DisplayController).DisplayViews(ViewType.BaseView));
-                activeViews.AddRange(((DisplayController)UILogicController.DisplayController).DisplayViews(ViewType.BaseView3D));
+                activeViews.AddRange(UILogicController.DisplayController.DisplayViews(ViewType.BaseView));
+                activeViews.AddRange(UILogicController.DisplayController.DisplayViews(ViewType.BaseView3D));
 
                 foreach (var item in activeViews)
                 {
@@ -1185,7 +1185,7 @@ namespace GALDELIO.CPro2DBase.UI
 			if(myChildOperationStarted == true)
 			{
 				// This stops the append operation
-				var appendOP = (IOperationController)((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID2DBase.AppendOpenPath);
+				var appendOP = UILogicController.OperationStack.GetOperation((int)OperationID2DBase.AppendOpenPath);
 				if(appendOP != null)
 				{
 					appendOP.Abort();
@@ -1213,7 +1213,7 @@ namespace GALDELIO.CPro2DBase.UI
 				string errorMessage = myModel.ErrorMessage;
 				if (!string.IsNullOrEmpty(errorMessage))
 				{
-					((IMessageController)UILogicController.MessageController).AddMessage(MSG_TYPE.ERR, errorMessage);
+					UILogicController.MessageController.AddMessage(MSG_TYPE.ERR, errorMessage);
 				}
 				abortTransaction();
 				ActionResult = ExecutionStatus.Aborted;
@@ -1228,8 +1228,8 @@ namespace GALDELIO.CPro2DBase.UI
 			myActivePointID = -1;
 
 			var activeViews = new List<IDisplayView>();
-			activeViews.AddRange(((DisplayController)UILogicController.DisplayController).DisplayViews(ViewType.BaseView));
-			activeViews.AddRange(((DisplayController)UILogicController.DisplayController).DisplayViews(ViewType.BaseView3D));
+			activeViews.AddRange(UILogicController.DisplayController.DisplayViews(ViewType.BaseView));
+			activeViews.AddRange(UILogicController.DisplayController.DisplayViews(ViewType.BaseView3D));
 			foreach (var item in activeViews)
 			{
 				ViewController active = (ViewController) item;
@@ -1242,7 +1242,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// Some reinit
 			redisplayObject(true);
 
-			var selectionController = (SelectionController)UILogicController.SelectionController;
+			var selectionController = UILogicController.SelectionController;
 			selectionController.SyncSelected(ViewType.BaseView);
 			selectionController.SyncSelected(ViewType.BaseView3D);
 
@@ -1295,11 +1295,11 @@ namespace GALDELIO.CPro2DBase.UI
                     // Remove the rectangle
                     if(myBoxPrsID != -1)
                     {
-                        ((PrimitiveDisplayer)myView.DisplayerPrimitives).RemoveTemporary(myBoxPrsID);
+                        myView.DisplayerPrimitives.RemoveTemporary(myBoxPrsID);
                         myBoxPrsID = -1;
                     }
 
-                    progress = (IProgressable)UILogicController.Progressable;
+                    progress = UILogicController.Progressable;
                 }
                 else
                 {
@@ -1308,7 +1308,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                     if(myBoxPrsID == -1)
                     {
-                        myBoxPrsID = ((PrimitiveDisplayer)myView.DisplayerPrimitives).CreateTemporary(PrimitiveType.Box);
+                        myBoxPrsID = myView.DisplayerPrimitives.CreateTemporary(PrimitiveType.Box);
 
                         if(!myBoxValid)
                         {
@@ -1346,7 +1346,7 @@ namespace GALDELIO.CPro2DBase.UI
                         box.Add(myBoundBox[2] + mySavedDX);
                         box.Add(myBoundBox[3] + mySavedDY);
 
-                        ((PrimitiveDisplayer)myView.DisplayerPrimitives).DisplayTemporary(myBoxPrsID, box, myRectColor);
+                        myView.DisplayerPrimitives.DisplayTemporary(myBoxPrsID, box, myRectColor);
                         myView.UpdateView();
                     }
                 }
@@ -1354,8 +1354,8 @@ namespace GALDELIO.CPro2DBase.UI
 
             // Do the update
             List<IDisplayView> activeViews = new List<IDisplayView>();
-            activeViews.AddRange(((DisplayController)UILogicController.DisplayController).DisplayViews(ViewType.BaseView));
-            activeViews.AddRange(((DisplayController)UILogicController.DisplayController).DisplayViews(ViewType.BaseView3D));
+            activeViews.AddRange(UILogicController.DisplayController.DisplayViews(ViewType.BaseView));
+            activeViews.AddRange(UILogicController.DisplayController.DisplayViews(ViewType.BaseView3D));
 
             foreach(var item in activeViews)
             {
@@ -1379,7 +1379,7 @@ namespace GALDELIO.CPro2DBase.UI
                 }
             }
 
-            ((PropertyViewController)UILogicController.PropertyViewController).Refresh();
+            UILogicController.PropertyViewController.Refresh();
 
             if(updatePoints)
             {
@@ -1400,7 +1400,7 @@ namespace GALDELIO.CPro2DBase.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void clearSelection()
         {
-            ((SelectionController)UILogicController.SelectionController).ClearSelected();
+            UILogicController.SelectionController.ClearSelected();
         }
 
         #endregion

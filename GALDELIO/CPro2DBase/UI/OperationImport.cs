@@ -115,9 +115,9 @@ namespace GALDELIO.CPro2DBase.UI
         return (false);
       }
 
-      var aMsgCtrl = (IMessageController)UILogicController.MessageController;
+      var aMsgCtrl = UILogicController.MessageController;
 
-      var aDoc = (IDocument)UILogicController.Document;
+      var aDoc = UILogicController.Document;
 
       Application.UseWaitCursor = true;
       Application.DoEvents();
@@ -200,7 +200,7 @@ namespace GALDELIO.CPro2DBase.UI
                                           : aNewCompList.Except(aCmpList).ToList();
                 var aCreatedComponents = new Dictionary<ObjectType, IList<int>>();
                 aCreatedComponents.Add(ObjectType.MTGroup, aCreated);
-                ((GALDELIO.Core.UI.UILogicController)UILogicController.Instance).SetObjectsNames(aCreated, aCreatedComponents);
+                UILogicController.Instance.SetObjectsNames(aCreated, aCreatedComponents);
               }
               // Updated even when no groups were added, so the next file compares against the
               // current document state.
@@ -214,8 +214,8 @@ namespace GALDELIO.CPro2DBase.UI
 
               // Read right after the commit, so these lists describe the transaction just
               // committed for this file.
-              IList<int> aAddedList     = ((IDocument)UILogicController.Document).AddedObjects();
-              IList<int> aModifiedList  = ((IDocument)UILogicController.Document).ModifiedObjects();
+              IList<int> aAddedList     = UILogicController.Document.AddedObjects();
+              IList<int> aModifiedList  = UILogicController.Document.ModifiedObjects();
               string aInfo = TranslationController.format("{0}.Info.Import.Ok", this, new object[] { IOUtilities.GetShortFilePath(aFile.FileName), aLogMsg });
               // Only shapes and machining groups are attached to the log message; the list is null
               // when nothing was added.
@@ -253,7 +253,7 @@ namespace GALDELIO.CPro2DBase.UI
 
           displayCreatedObjects(aNewObjects);
 
-          ((GALDELIO.Core.UI.Common.SelectionController)UILogicController.SelectionController).ClearSelected();
+          UILogicController.SelectionController.ClearSelected();
 
           #region handle tool replacement
           // Reports the layers with unknown technology gathered by setupCreatedLayers from every
@@ -494,7 +494,7 @@ namespace GALDELIO.CPro2DBase.UI
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void onFormDisplayed(Object sender, EventArgs e)
     {
-      var aMessageView = ((IMessageController)UILogicController.MessageController) as MessageViewController;
+      var aMessageView = UILogicController.MessageController as MessageViewController;
       FormImport aForm = (this.OperationView as FormImport);
 
       // The form's message view receives messages only while the form is visible; hiding it sends
@@ -541,12 +541,12 @@ namespace GALDELIO.CPro2DBase.UI
       if (this.ID == (int)OperationID.Reimport)
       {
         // Get the selected groups, else all groups of the document
-        IDictionary<ObjectType, IList<int>> aData = ((GALDELIO.Core.UI.Common.SelectionController)UILogicController.SelectionController).SelectedByTypes();
+        IDictionary<ObjectType, IList<int>> aData = UILogicController.SelectionController.SelectedByTypes();
         IList<int> aGroups = null;
 
         if (aData == null || !aData.TryGetValue(ObjectType.AssignmentList, out aGroups) || aGroups.Count == 0)
         {
-          aGroups = ((IDocument)UILogicController.Document).GetObjects(ObjectType.AssignmentList);
+          aGroups = UILogicController.Document.GetObjects(ObjectType.AssignmentList);
         }
 
         Application.UseWaitCursor = true;
@@ -571,7 +571,7 @@ namespace GALDELIO.CPro2DBase.UI
       {
         bool aFailed = false;
 
-        foreach (QuietModeParams.ImportFileDefinition aDefinition in ((QuietModeParams)myParam).FilesDefinitions)
+        foreach (QuietModeParams.ImportFileDefinition aDefinition in myParam.FilesDefinitions)
         {
           string aFileName = aDefinition.FileName;
           string aFormatName = aDefinition.FormatName;

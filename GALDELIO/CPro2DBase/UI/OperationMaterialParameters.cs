@@ -244,12 +244,12 @@ namespace GALDELIO.CPro2DBase.UI
             }
             else
             {
-                myTempMaterialArea = (Rect2D)myMachine.MaterialRectangle.DeepCopy();
+                myTempMaterialArea = myMachine.MaterialRectangle.DeepCopy();
             }
 
             // The corners are shown in actual (possibly mirrored) coordinates, while MaterialSize
             // comes from the unmirrored temp area.
-            Rect2D anActualArea = (Rect2D)myHelper.GetActualArea(myTempMaterialArea);
+            Rect2D anActualArea = myHelper.GetActualArea(myTempMaterialArea);
 
             Dialog.MaterialSize = new Point2D(myTempMaterialArea.Width, myTempMaterialArea.Height);
             Dialog.MaterialLowerCorner = new Point3D(anActualArea.XMin, anActualArea.YMin, zPosition);
@@ -270,7 +270,7 @@ namespace GALDELIO.CPro2DBase.UI
             double aDefaultLength = 305.0;
             double aDefaultWidth = 229.0;
             aDefaultMaterialArea = new Rect2D();
-            MachineLogicController aMachineLogicController = (MachineLogicController)UILogicController.Instance2DBase.MachineController;
+            MachineLogicController aMachineLogicController = UILogicController.Instance2DBase.MachineController;
 
             if (aMachineLogicController == null)
             {
@@ -301,7 +301,7 @@ namespace GALDELIO.CPro2DBase.UI
                 && !hasValidReferenceHoles(aMachineLogicController))
             {
                 OperationMaterialParametersHelper aHelper =
-                    (OperationMaterialParametersHelper)aMachineLogicController.OperationMaterialParametersHelperObject(null);
+                    aMachineLogicController.OperationMaterialParametersHelperObject(null);
                 Rect2D aMachineArea = new Rect2D();
 
                 if (aHelper == null)
@@ -418,9 +418,9 @@ namespace GALDELIO.CPro2DBase.UI
             object aLastParameter;
             TabWindow aTabWindow;
 
-            myMachine = (MachineLogicController)UILogicController.Instance2DBase.MachineController;
-            myMachineController = (Machine2D)myMachine.Machine;
-            myHelper = (OperationMaterialParametersHelper)myMachine.OperationMaterialParametersHelperObject(this);
+            myMachine = UILogicController.Instance2DBase.MachineController;
+            myMachineController = myMachine.Machine;
+            myHelper = myMachine.OperationMaterialParametersHelperObject(this);
             Dialog.IsWeldingMode = myHelper.IsWeldingScenario();
 
             if (myMachineController == null || !myMachineController.IsConnected)
@@ -454,9 +454,9 @@ namespace GALDELIO.CPro2DBase.UI
             if (aLastParameter != null)
             {
                 if (myMachineController != null &&
-                    ((HeadController)myMachineController.BaseHeadController).ActiveHead == HeadTypes.Tooling)
+                    myMachineController.BaseHeadController.ActiveHead == HeadTypes.Tooling)
                 {
-                    ((HeadController)myMachineController.BaseHeadController).SetActiveHead(HeadTypes.UVLaser, false);
+                    myMachineController.BaseHeadController.SetActiveHead(HeadTypes.UVLaser, false);
                 }
                 Dialog.ProductionViewMode = true;
             }
@@ -467,7 +467,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             checkValuesDefined();
 
-            aTabWindow = (TabWindow)((FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine;
+            aTabWindow = ((FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine;
 
             if (aTabWindow.IsOpen)
                 aTabWindow.Activate();
@@ -480,7 +480,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             // The current rectangle is saved before updateView replaces it with the temp area, so
             // it can be restored on cancel or close.
-            myBackUpArea = (Rect2D)myMachine.MaterialRectangle;
+            myBackUpArea = myMachine.MaterialRectangle;
 
             myIs25DPrepared = false;
 
@@ -633,7 +633,7 @@ namespace GALDELIO.CPro2DBase.UI
             Point3D aLowerCorner = Dialog.MaterialLowerCorner;
             Point3D anUpperCorner = Dialog.MaterialUpperCorner;
 
-            myMachine.MaterialRectangle = (Rect2D)myHelper.GetActualArea(new Rect2D(
+            myMachine.MaterialRectangle = myHelper.GetActualArea(new Rect2D(
                 aLowerCorner.X, anUpperCorner.X,
                 aLowerCorner.Y, anUpperCorner.Y));
 
@@ -757,7 +757,7 @@ namespace GALDELIO.CPro2DBase.UI
         private void initHeadPosition(CurrentPosition thePosition)
         {
             Point3D aPosition;
-            if (((HeadController)myMachineController.BaseHeadController).GetHeadPosition(thePosition, out aPosition) == Result.Success)
+            if (myMachineController.BaseHeadController.GetHeadPosition(thePosition, out aPosition) == Result.Success)
             {
                 Dialog.ActualPosition = new Point4D(aPosition.X, aPosition.Y, aPosition.Z);
             }
@@ -833,7 +833,7 @@ namespace GALDELIO.CPro2DBase.UI
             Rect2D aNewLowerLeftArea;
             double aZPosition;
 
-            aNewLowerLeftArea = (Rect2D)myHelper.GetActualArea(myTempMaterialArea);
+            aNewLowerLeftArea = myHelper.GetActualArea(myTempMaterialArea);
 
             // A lower-left corner beyond the current upper-right corner is refused before any
             // checks against the machine.
@@ -908,7 +908,7 @@ namespace GALDELIO.CPro2DBase.UI
             Rect2D aNewUpperLeftArea;
             double aZPosition;
 
-            aNewUpperLeftArea = (Rect2D)myHelper.GetActualArea(myTempMaterialArea);
+            aNewUpperLeftArea = myHelper.GetActualArea(myTempMaterialArea);
 
             // An upper-right corner below the current lower-left corner is refused.
             if (theArgs.X < aNewUpperLeftArea.XMin || theArgs.Y < aNewUpperLeftArea.YMin)
@@ -980,8 +980,8 @@ namespace GALDELIO.CPro2DBase.UI
             // This can run before startOperation, so the machine and helper are fetched on demand.
             if (myHelper == null)
             {
-                myMachine = (MachineLogicController)UILogicController.Instance2DBase.MachineController;
-                myHelper = (OperationMaterialParametersHelper)myMachine.OperationMaterialParametersHelperObject(this);
+                myMachine = UILogicController.Instance2DBase.MachineController;
+                myHelper = myMachine.OperationMaterialParametersHelperObject(this);
             }
             isPrepared = myHelper.Prepare25DMode();
 

@@ -97,8 +97,8 @@ namespace GALDELIO.CPro2DBase.UI
         myActiveView.PointMoved += myPointMovedHandler;
         // Keep the displayer's update mode so suspendOperation can put it back; it is restored
         // only when a segment was created.
-        mySavedMode = ((PrimitiveDisplayer)myActiveView.DisplayerPrimitives).UpdateMode;
-        ((PrimitiveDisplayer)myActiveView.DisplayerPrimitives).UpdateMode = ViewUpdateMode.Draw;
+        mySavedMode = myActiveView.DisplayerPrimitives.UpdateMode;
+        myActiveView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.Draw;
         myActiveView.VPort.Render();
       }
 
@@ -132,7 +132,7 @@ namespace GALDELIO.CPro2DBase.UI
           myActiveView.DisplayerPrimitives.RemoveTemporary(myCurrentSegId);
           myActiveView.DisplayerPrimitives.UpdateTemporaryContext();
           myCurrentSegId = -1;
-          ((PrimitiveDisplayer)myActiveView.DisplayerPrimitives).UpdateMode = mySavedMode;
+          myActiveView.DisplayerPrimitives.UpdateMode = mySavedMode;
         }
       }
 
@@ -164,7 +164,7 @@ namespace GALDELIO.CPro2DBase.UI
         values.Add(Properties.CurrentPoint.X);
         values.Add(Properties.CurrentPoint.Y);
 
-        ((PrimitiveDisplayer)myActiveView.DisplayerPrimitives).DisplayTemporary(myCurrentSegId, values, System.Drawing.Color.YellowGreen);
+        myActiveView.DisplayerPrimitives.DisplayTemporary(myCurrentSegId, values, System.Drawing.Color.YellowGreen);
         myActiveView.DisplayerPrimitives.UpdateTemporaryContext();
       }
 
@@ -181,7 +181,7 @@ namespace GALDELIO.CPro2DBase.UI
 
       // new point
       if (myCurrentSegId == -1)
-        myCurrentSegId = ((PrimitiveDisplayer)myActiveView.DisplayerPrimitives).CreateTemporary(PrimitiveType.Ellipse);
+        myCurrentSegId = myActiveView.DisplayerPrimitives.CreateTemporary(PrimitiveType.Ellipse);
 
       // Fall back to the event's own coordinates when there is no active view to convert the
       // pixels.

@@ -125,7 +125,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
 		protected static ToolClass findToolByClassID(string theClassID) {
 			ToolClass tool = null;
-			OperationTools o = OperationTools.GetInstance() as OperationTools;
+			OperationTools o = OperationTools.GetInstance();
 			if(o != null) {
 				tool = o.FindToolClass(theClassID);
 			}

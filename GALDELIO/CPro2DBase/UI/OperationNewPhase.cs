@@ -88,7 +88,7 @@ namespace GALDELIO.CPro2DBase.UI
             myEditID = -1;
 
             //--- Get the selected objects.
-            IList<int> selected = ((SelectionController)UILogicController.SelectionController).Selected(ViewType.DataModel);
+            IList<int> selected = UILogicController.SelectionController.Selected(ViewType.DataModel);
 
             /* edit an existing phase if exactly one phase is selected */
             if (selected != null && selected.Count == 1 &&
@@ -141,7 +141,7 @@ namespace GALDELIO.CPro2DBase.UI
             }
             else                            //attributes from existing phase
             {
-                phaseInfo = (PhaseDescriptorObject)myPhaseModel.GetPhaseInfo(theEditID);
+                phaseInfo = myPhaseModel.GetPhaseInfo(theEditID);
                 phaseDialog.Text = TranslationController.format("edit_phase_properties", this, new object[] { phaseInfo.Name });
 
                 phaseDialog.NewName = phaseInfo.Name;
@@ -167,7 +167,7 @@ namespace GALDELIO.CPro2DBase.UI
             //--- All available phases
             if (phaseDialog != null)
             {
-                phases = ((PhaseModel)myPhaseModel).GetPhases(true);
+                phases = myPhaseModel.GetPhases(true);
 
                 // Slot 0 holds the "parameterized" entry with ID -1, so the list is one longer
                 // than the phase count and real phases start at index 1.
@@ -287,7 +287,7 @@ namespace GALDELIO.CPro2DBase.UI
                     // ID; every other phase's stored order is still the old one.
                     myPhaseModel.SetOrder(theEditID, theParams.Order);     /* Set new order in the database to see the effects on the other phase sets. */
 
-                    phases = ((PhaseModel)myPhaseModel).GetPhases(false);
+                    phases = myPhaseModel.GetPhases(false);
 
                     foreach (PhaseDescriptorObject currentPhase in phases)
                     {
@@ -327,7 +327,7 @@ namespace GALDELIO.CPro2DBase.UI
                 /* Error creating new phase. Mostly caused by non-unique values in the database. */
                 abortTransaction();
 
-                String errorMessage = (String)myPhaseModel.ErrorMessage;
+                String errorMessage = myPhaseModel.ErrorMessage;
 
                 // Falls back to a generic translated text when the model supplies no reason.
                 if (string.IsNullOrEmpty(errorMessage))
@@ -350,7 +350,7 @@ namespace GALDELIO.CPro2DBase.UI
                         NewObjectsCreated(this, new ObjectCollectionEventArgs(new[] { theEditID }));
                     }
 
-                    msg = (String)TranslationController.format("phase_created", this, new object[]
+                    msg = TranslationController.format("phase_created", this, new object[]
                     {
                         UILogicController.Document.GetObjectName(theEditID)
                     });
@@ -371,7 +371,7 @@ namespace GALDELIO.CPro2DBase.UI
                                     new[] { theEditID }));
                     }
 
-                    msg = (String)TranslationController.format("phase_modified", this, new object[]
+                    msg = TranslationController.format("phase_modified", this, new object[]
                     {
                         UILogicController.Document.GetObjectName(theEditID)
                     });
@@ -398,9 +398,9 @@ namespace GALDELIO.CPro2DBase.UI
                             ViewType.DataModel,
                             ObjectModifiedEventArgs.ViewUpdateType.Layer,
                             list,
-                            (string)myPhaseModel.ErrorMessage));
+                            myPhaseModel.ErrorMessage));
 
-                ((SelectionController)UILogicController.SelectionController).SetSelected(selection);
+                UILogicController.SelectionController.SetSelected(selection);
             }
         }
 

@@ -22,10 +22,10 @@ namespace GALDELIO.CPro2DBase.UI
         protected override void startOperation()
 
         {
-            SelectionController sel = (SelectionController)UILogicController.SelectionController;
+            SelectionController sel = UILogicController.SelectionController;
             IList<ViewType> selTypes = new List<ViewType>(new ViewType[] {ViewType.SCENE_VIEW, ViewType.BOARD_VIEW, ViewType.OUTLINE_VIEW});
 
-            foreach (ISelectionView sv in ((SelectionController)UILogicController.SelectionController).SelectionViews())
+            foreach (ISelectionView sv in UILogicController.SelectionController.SelectionViews())
                 if (selTypes.Contains(sv.Type()))
                     sv.SelectAll();
             // Runs after every matching view has selected all, and only for these three view

@@ -494,7 +494,7 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			FormStepRepeat fStepRepeat = OperationView as FormStepRepeat;
 
-			IDocument doc = GALDELIO.Core.UI.UILogicController.Document as IDocument;
+			IDocument doc = GALDELIO.Core.UI.UILogicController.Document;
 
 			string message = string.Empty;
 

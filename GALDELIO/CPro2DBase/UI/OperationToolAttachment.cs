@@ -122,7 +122,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             // *************** get the geometry objects *******************
 
-            IList<ObjectWithComponents> aSelectList = ((SelectionController)UILogicController.SelectionController).SelectedExtended();
+            IList<ObjectWithComponents> aSelectList = UILogicController.SelectionController.SelectedExtended();
 
             // *********** remove all objects but the tool paths from the selection ************
 	        IEnumerator<ObjectWithComponents> myEnum = new List<ObjectWithComponents>(aSelectList).GetEnumerator();
@@ -195,7 +195,7 @@ namespace GALDELIO.CPro2DBase.UI
             if ( NewObjectsCreated != null )
                 NewObjectsCreated(this, new ObjectModifiedEventArgs(ViewType.UndefinedView, aCreatedList));
 
-            ((SelectionController)UILogicController.SelectionController).SetSelected(aSelectionList);
+            UILogicController.SelectionController.SetSelected(aSelectionList);
             // Hook for derived operations; the base does nothing with the tool class, which stays
             // null for an int starter.
             showInfoMsg(aToolClass);

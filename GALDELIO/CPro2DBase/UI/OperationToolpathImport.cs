@@ -75,7 +75,7 @@ namespace GALDELIO.CPro2DBase.UI
             IList<int> tpGroupIds = UILogicController.Document.GetObjects(ObjectType.ToolpathGroup);
             IList<int> applications = UILogicController.Document.GetObjects(ObjectType.Application);
 
-            IProgressable progressBar = (IProgressable)UILogicController.Progressable;
+            IProgressable progressBar = UILogicController.Progressable;
             progressBar.Reset(TranslationController.tr(Strings.Loading3, this), 2);
             progressBar.SetValue(1);
 
@@ -118,7 +118,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (newApplications != null && newApplications.Count > 0)
                 {
-                    ToolModel toolModel = new ToolModel((OccDocument)myImportModel.Document);
+                    ToolModel toolModel = new ToolModel(myImportModel.Document);
 
                     string toolInfo = string.Empty;
                     IList<int> toolsAlreadyAssigned = new List<int>();
@@ -173,7 +173,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // along with the new ids; with no new ids nothing is appended.
                 if (myImportedTPs.Count > 0)
                 {
-                    ToolpathModel tpModel = new ToolpathModel((OccDocument)myImportModel.Document);
+                    ToolpathModel tpModel = new ToolpathModel(myImportModel.Document);
                     int firstGroup = tpModel.GetGroup(myImportedTPs[0]);
                     myImportedTPs.Add(firstGroup);
                 }

@@ -35,7 +35,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             TypeOfTransformDialog trsnDialogType = TypeOfTransformDialog.OnlyFor2DObjects;
 
-            IList<int> all = ((SelectionController)UILogicController.SelectionController).Selected();
+            IList<int> all = UILogicController.SelectionController.Selected();
             IList<int> threeDObjects = get3DSelectedOnly(false);
             // Selected IDs not in the 3D subset are treated as flat items, so one flat item in a
             // mixed selection is enough to pick the Surface page.

@@ -193,7 +193,7 @@ namespace GALDELIO.CPro2DBase.UI
     {
       // The cast throws if the main frame is not a FormMainFrame, and the lookup throws if no dock
       // control is registered for the view type.
-      DockControl aFormMainView = ((GALDELIO.Core.UI.FormMainFrame)UILogicController.MainFrame).Views[theViewType];
+      DockControl aFormMainView = UILogicController.MainFrame.Views[theViewType];
       if (!aFormMainView.IsOpen)
       {
         // A closed dock control is opened before Activate so the request also works after the user

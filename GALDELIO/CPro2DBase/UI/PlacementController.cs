@@ -192,7 +192,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			data = new PlacementData();
 
-			pm = (PlacementModel)UILogicController.Instance2DBase.ProcessDatas.PlacementConverter;
+			pm = UILogicController.Instance2DBase.ProcessDatas.PlacementConverter;
 			if (pm == null)
 				return data;
 
@@ -217,7 +217,7 @@ namespace GALDELIO.CPro2DBase.UI
 		public bool SetCurrentPlacement (int theProjectID, PlacementData theData)
 		{
 			bool aRetVal = false;
-			PlacementModel pm = (PlacementModel)UILogicController.Instance2DBase.ProcessDatas.PlacementConverter;
+			PlacementModel pm = UILogicController.Instance2DBase.ProcessDatas.PlacementConverter;
 			Rect2D aPlacementBox = null;
 			double x, y;
 
@@ -279,7 +279,7 @@ namespace GALDELIO.CPro2DBase.UI
 			theModified = false;
 			thePrevSpacing = new Point2D(0.0, 0.0);
 
-			aPrefController = (PreferencesController)UILogicController.PreferencesController;
+			aPrefController = UILogicController.PreferencesController;
 			group = getPrefGroupName(theProjectID);
 
 			if (aPrefController.IsValueFound(group, (int)Parameter2DBase.PlacementBaseTranslationVectorX))
@@ -392,7 +392,7 @@ namespace GALDELIO.CPro2DBase.UI
 		private bool updatePlacementPreference (string theGroup, Parameter2DBase theParameter, double theValue)
 		{
 			bool aNeedUpdating;
-			PreferencesController aPrefController = (PreferencesController)UILogicController.PreferencesController;
+			PreferencesController aPrefController = UILogicController.PreferencesController;
 
 			if (aPrefController.IsValueFound(theGroup, (int)theParameter))
 			{
@@ -411,7 +411,7 @@ namespace GALDELIO.CPro2DBase.UI
 		private bool updatePlacementPreference (string theGroup, Parameter2DBase theParameter, int theValue)
 		{
 			bool aNeedUpdating;
-			PreferencesController aPrefController = (PreferencesController)UILogicController.PreferencesController;
+			PreferencesController aPrefController = UILogicController.PreferencesController;
 
 			if (aPrefController.IsValueFound(theGroup, (int)theParameter))
 			{
@@ -437,7 +437,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			aRetVal = new Point2D();
 			theWorkingArea = false;
-			machineController = (MachineLogicController)UILogicController.Instance2DBase.MachineController;
+			machineController = UILogicController.Instance2DBase.MachineController;
 
 			if (machineController == null || !machineController.IsMachineConnected)
 				return aRetVal;
@@ -510,7 +510,7 @@ namespace GALDELIO.CPro2DBase.UI
 			bool aEmpty;
 
 			if (myProjectGeomBox.ContainsKey(theProjectID))
-				return (Rect2D)myProjectGeomBox[theProjectID].DeepCopy();
+				return myProjectGeomBox[theProjectID].DeepCopy();
 
 			aBox = computeProjectGeomBox(theProjectID);
 
@@ -530,7 +530,7 @@ namespace GALDELIO.CPro2DBase.UI
 				aBox.YMin -= 0.0001;
 			}
 
-			myProjectGeomBox[theProjectID] = (Rect2D)aBox.DeepCopy();
+			myProjectGeomBox[theProjectID] = aBox.DeepCopy();
 
 			myProjectEmpties[theProjectID] = aEmpty;
 
@@ -591,7 +591,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			aRetVal = 0.0;
 
-			pm = (PlacementModel)UILogicController.Instance2DBase.ProcessDatas.PlacementConverter;
+			pm = UILogicController.Instance2DBase.ProcessDatas.PlacementConverter;
 			if (pm == null)
 				return aRetVal;
 

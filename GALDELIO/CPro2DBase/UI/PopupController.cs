@@ -52,7 +52,7 @@ namespace GALDELIO.CPro2DBase.UI
             myPhaseModel = new PhaseModel(null);
             myToolpathModel = new ToolpathModel(null);
             // -----------------
-            ((GALDELIO.Core.UI.UILogicController)GALDELIO.Core.UI.UILogicController.Instance).DocumentSet += new EventHandler<DocumentEventArgs>(onDocumentSet);
+            GALDELIO.Core.UI.UILogicController.Instance.DocumentSet += new EventHandler<DocumentEventArgs>(onDocumentSet);
             // -----------------
             createMenuItem(14, "@IDS_UNREADABLE", null, theTracker, false);
             createMenuItem(16, "@IDS_UNREADABLE", null, theTracker, false);
@@ -344,7 +344,7 @@ namespace GALDELIO.CPro2DBase.UI
             {
                 // The list under DataView is indexed directly. This method runs only when exactly
                 // one object is selected, so the list holds one id.
-                currDataView = (int)theSelected[ObjectType.DataView][0];
+                currDataView = theSelected[ObjectType.DataView][0];
             }
             // The branch order matters. The data-view roots are checked first, then the object
             // types. Only the first match contributes entries, and each branch returns at once.
@@ -397,7 +397,7 @@ namespace GALDELIO.CPro2DBase.UI
             else if (theSelected.ContainsKey(ObjectType.Tool))
             {
                 // The single selected tool id is read from the first element of its list.
-                if (myToolModel.IsPureVirtualTool((int)theSelected[ObjectType.Tool][0]))
+                if (myToolModel.IsPureVirtualTool(theSelected[ObjectType.Tool][0]))
                 {
                     // Item 39 is relabelled on each popup depending on whether the selected tool
                     // is pure virtual. Because the text persists on the shared item, both branches
@@ -810,7 +810,7 @@ namespace GALDELIO.CPro2DBase.UI
             if (allowedTypesPresent && theSelected.Count == 1 && theSelected.ContainsKey(ObjectType.BRepGroup)
                     && theSelected[ObjectType.BRepGroup].Count == 1)
             {
-                return myBRepModel.GetType((int)theSelected[ObjectType.BRepGroup][0]) != BRepType.Additional;
+                return myBRepModel.GetType(theSelected[ObjectType.BRepGroup][0]) != BRepType.Additional;
             }
 
             return allowedTypesPresent;
@@ -910,7 +910,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             // The select-by-aperture operation is started once for each selected aperture. Selected ids of other
             // types are ignored.
-            foreach (int id in ((GALDELIO.Core.UI.Common.SelectionController)(GALDELIO.Core.UI.UILogicController.SelectionController)).Selected())
+            foreach (int id in GALDELIO.Core.UI.UILogicController.SelectionController.Selected())
             {
                 if (GALDELIO.Core.UI.UILogicController.Document.GetObjectType(id) == ObjectType.Aperture)
                 {

@@ -46,7 +46,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // Leaves the current font name unchanged when no stored value exists.
                 if (thePreferencesController.IsValueFound(Localizations.PR_DXF_FONT_NAME_NAME, 1060))
                 {
-                    DefaultFontName = (string)thePreferencesController.GetStringValue(Localizations.PR_DXF_FONT_NAME_NAME, 1060);
+                    DefaultFontName = thePreferencesController.GetStringValue(Localizations.PR_DXF_FONT_NAME_NAME, 1060);
                 }
             }
         }

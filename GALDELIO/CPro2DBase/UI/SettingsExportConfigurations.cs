@@ -40,7 +40,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// current value, which then goes to the panel and is used for reading.
 			if(thePreferencesController != null && thePreferencesController.IsValueFound(CPro2DBaseConstants.PREFERENCES_CONFIG_PATH, ((int)PreferenceKey.PrefGeneric1)) == true)
 			{
-				myConfigFile = (string)thePreferencesController.GetStringValue(CPro2DBaseConstants.PREFERENCES_CONFIG_PATH, ((int)PreferenceKey.PrefGeneric1));
+				myConfigFile = thePreferencesController.GetStringValue(CPro2DBaseConstants.PREFERENCES_CONFIG_PATH, ((int)PreferenceKey.PrefGeneric1));
 			}
 
 			// The as cast gives null if the custom panel is another type, and the next line would

@@ -43,11 +43,11 @@ namespace GALDELIO.CPro2DBase.UI
 			{
 				if (thePreferencesController.IsValueFound(Constants.PREFERENCES_IO, Constants.PARAM_ASSIGNMENT_FILE))
 				{
-					myAssignmentFile = (string)thePreferencesController.GetStringValue(Constants.PREFERENCES_IO, Constants.PARAM_ASSIGNMENT_FILE);
+					myAssignmentFile = thePreferencesController.GetStringValue(Constants.PREFERENCES_IO, Constants.PARAM_ASSIGNMENT_FILE);
 				}
 				if (thePreferencesController.IsValueFound(Constants.PREFERENCES_IO, Constants.PARAM_APERTURE_FILE))
 				{
-					myApertureFile = (string)thePreferencesController.GetStringValue(Constants.PREFERENCES_IO, Constants.PARAM_APERTURE_FILE);
+					myApertureFile = thePreferencesController.GetStringValue(Constants.PREFERENCES_IO, Constants.PARAM_APERTURE_FILE);
 				}
 				if (thePreferencesController.IsValueFound(Constants.PREFERENCES_IO, Constants.PARAM_ADJUST_LAYERS))
 				{

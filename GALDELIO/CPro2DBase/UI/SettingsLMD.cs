@@ -33,7 +33,7 @@ namespace GALDELIO.CPro2DBase.UI
             if (thePreferencesController != null)
             {
                 if (thePreferencesController.IsValueFound(Localizations.PR_LMD_READ_TOOL_FILE, 1046))
-                    myToolConversionFile = (string)thePreferencesController.GetStringValue(Localizations.PR_LMD_READ_TOOL_FILE, 1046);
+                    myToolConversionFile = thePreferencesController.GetStringValue(Localizations.PR_LMD_READ_TOOL_FILE, 1046);
             }
 
             // Assumes the custom panel is a ControlToolConversionPanel; otherwise the cast yields

@@ -36,7 +36,7 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			// Views are keyed by ViewType directly, while operations below are indexed by the
 			// integer value of OperationType.
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.PCBDiagramm]); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.PCBDiagramm]); }
 			// Setting the 2D view also sets the 2D view operation, the toolpath view and the
 			// toolpath operation to the same value. The four entries always move together through
 			// this setter, so the toolpath view has no property of its own in the grid.
@@ -44,7 +44,7 @@ namespace GALDELIO.CPro2DBase.UI
 			{
 				// The grid hands back the display string chosen through AvailabilityConverter;
 				// IsAvailable turns it back into the stored flag.
-				myViewsAvailability[ViewType.PCBDiagramm]=AvailabilityConverter.IsAvailable((string)value); 
+				myViewsAvailability[ViewType.PCBDiagramm]=AvailabilityConverter.IsAvailable(value); 
 				// The operation flag is copied from the view entry just written, so it must come
 				// after the assignment above; reordering would copy the previous value.
 				myOperationsAvailability[(int)OperationType.PCBDiagrammAvailability] = myViewsAvailability[ViewType.PCBDiagramm];
@@ -65,10 +65,10 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string GeometricalView
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.Geometry]); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.Geometry]); }
 			set
 			{
-				myViewsAvailability[ViewType.Geometry]=AvailabilityConverter.IsAvailable((string)value);
+				myViewsAvailability[ViewType.Geometry]=AvailabilityConverter.IsAvailable(value);
 			}		
 		}
 
@@ -78,10 +78,10 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string ToolpathView
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.Toolpath]); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.Toolpath]); }
 			set
 			{
-				myViewsAvailability[ViewType.Toolpath]=AvailabilityConverter.IsAvailable((string)value); 
+				myViewsAvailability[ViewType.Toolpath]=AvailabilityConverter.IsAvailable(value); 
 			}		
 		}
 
@@ -93,10 +93,10 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			// The property name and the ViewType differ here: PositioningView reads and writes
 			// ViewType.Mach2D.
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.Mach2D]); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.Mach2D]); }
 			set
 			{
-				myViewsAvailability[ViewType.Mach2D]=AvailabilityConverter.IsAvailable((string)value); 
+				myViewsAvailability[ViewType.Mach2D]=AvailabilityConverter.IsAvailable(value); 
 			}		
 		}
 
@@ -108,10 +108,10 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			// The property name and the ViewType differ here: Mach2DView reads and writes
 			// ViewType.Process.
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.Process]); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.Process]); }
 			set
 			{
-				myViewsAvailability[ViewType.Process]=AvailabilityConverter.IsAvailable((string)value); 
+				myViewsAvailability[ViewType.Process]=AvailabilityConverter.IsAvailable(value); 
 			}		
 		}
 
@@ -121,10 +121,10 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string FaultMonitor
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.FaultMonitor]); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.FaultMonitor]); }
 			set
 			{
-				myViewsAvailability[ViewType.FaultMonitor]=AvailabilityConverter.IsAvailable((string)value); 
+				myViewsAvailability[ViewType.FaultMonitor]=AvailabilityConverter.IsAvailable(value); 
 			}		
 		}
 
@@ -134,10 +134,10 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string LayerView
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.Layer]); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myViewsAvailability[ViewType.Layer]); }
 			set
 			{
-				myViewsAvailability[ViewType.Layer]=AvailabilityConverter.IsAvailable((string)value); 
+				myViewsAvailability[ViewType.Layer]=AvailabilityConverter.IsAvailable(value); 
 			}		
 		}
 
@@ -158,8 +158,8 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			// Operation flags are stored in myOperationsAvailability indexed by the integer value
 			// of OperationType, so each enum member must map to a valid index in that collection.
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.StackAvailablity]); }
-			set { myOperationsAvailability[(int)OperationType.StackAvailablity]=AvailabilityConverter.IsAvailable((string)value);}
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.StackAvailablity]); }
+			set { myOperationsAvailability[(int)OperationType.StackAvailablity]=AvailabilityConverter.IsAvailable(value);}
 		}
 
 		/// <summary>
@@ -171,8 +171,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string Macro
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.MacroAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.MacroAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.MacroAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.MacroAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 
@@ -185,8 +185,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string InsulateMillDrill
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.MillDrillAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.MillDrillAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.MillDrillAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.MillDrillAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		/// <summary>
@@ -198,8 +198,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string ContourRouting
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.InterpolatingAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.InterpolatingAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.InterpolatingAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.InterpolatingAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_APERTURE_LISTS_NAME","SettingsUserLevels")]
@@ -208,8 +208,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string ApertureLists
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ApertureListsAvailabilty]); }
-			set { myOperationsAvailability[(int)OperationType.ApertureListsAvailabilty]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ApertureListsAvailabilty]); }
+			set { myOperationsAvailability[(int)OperationType.ApertureListsAvailabilty]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_UI_CUSTOMIZATION_NAME","SettingsUserLevels")]
@@ -218,8 +218,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string UICustomization
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.UICustomizationAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.UICustomizationAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.UICustomizationAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.UICustomizationAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_SHOW_HIDE_VIEWS_NAME","SettingsUserLevels")]
@@ -228,8 +228,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string ShowHideViews
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ShowHideViewsAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.ShowHideViewsAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ShowHideViewsAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.ShowHideViewsAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_ASSIGN_TO_PHASE_NAME","SettingsUserLevels")]
@@ -238,8 +238,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string AssignToPhase
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.AssignPhaseAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.AssignPhaseAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.AssignPhaseAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.AssignPhaseAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_ATTACH_TOOL_NAME","SettingsUserLevels")]
@@ -248,8 +248,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string ToolAttachment
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ToolAttachmentAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.ToolAttachmentAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ToolAttachmentAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.ToolAttachmentAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_CREATE_NEW_PHASE_NAME","SettingsUserLevels")]
@@ -259,8 +259,8 @@ namespace GALDELIO.CPro2DBase.UI
 		public string CreateNewPhase
 		{
 			// CreateNewPhase is stored under OperationType.NewPhaseAvailability.
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.NewPhaseAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.NewPhaseAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.NewPhaseAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.NewPhaseAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_PROCESS_ALL_NAME","SettingsUserLevels")]
@@ -270,12 +270,12 @@ namespace GALDELIO.CPro2DBase.UI
 		public string ProcessAllToolpath
 		{
 			// The getter reports only the "process all" flag, even though the setter writes three.
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ProcessAllAvailability]); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ProcessAllAvailability]); }
 			// Changing "process all" also sets "process following" and "process current" to the
 			// same value. The three flags are one setting as far as this setter is concerned.
 			set 
 			{
-				bool helpBool = AvailabilityConverter.IsAvailable((string)value);
+				bool helpBool = AvailabilityConverter.IsAvailable(value);
 				myOperationsAvailability[(int)OperationType.ProcessFollowingAvailability] = helpBool;
 				myOperationsAvailability[(int)OperationType.ProcessCurrentAvailability] = helpBool;
 				myOperationsAvailability[(int)OperationType.ProcessAllAvailability]=helpBool;
@@ -291,13 +291,13 @@ namespace GALDELIO.CPro2DBase.UI
 			// Because both setters write all three flags, ProcessAllToolpath and
 			// ProcessFollowingPhases always show the same value after either is edited through the
 			// grid.
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ProcessFollowingAvailability]); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ProcessFollowingAvailability]); }
 			// Mirrors ProcessAllToolpath: the same three flags are written together, only in a
 			// different order. Since all get the same value, the order has no effect on the
 			// result.
 			set
 			{
-				bool helpBool = AvailabilityConverter.IsAvailable((string)value);
+				bool helpBool = AvailabilityConverter.IsAvailable(value);
 				myOperationsAvailability[(int)OperationType.ProcessCurrentAvailability] = helpBool;
 				myOperationsAvailability[(int)OperationType.ProcessAllAvailability] = helpBool;
 				myOperationsAvailability[(int)OperationType.ProcessFollowingAvailability] = helpBool;
@@ -310,8 +310,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string TeachToolHolderPosition
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.TeachToolHolderAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.TeachToolHolderAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.TeachToolHolderAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.TeachToolHolderAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_TOOL_MAGAZIN_ASSIGNMENT_NAME","SettingsUserLevels")]
@@ -320,8 +320,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string ToolMagazinAssignment
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ToolMagazinAssignmentAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.ToolMagazinAssignmentAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ToolMagazinAssignmentAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.ToolMagazinAssignmentAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_MEASURE_MILLING_WIDTH_NAME","SettingsUserLevels")]
@@ -330,10 +330,10 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string MeasureMillingWidth
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.MeasureMillingWidthAvailability]); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.MeasureMillingWidthAvailability]); }
 			set 
 			{ 
-				myOperationsAvailability[(int)OperationType.MeasureMillingWidthAvailability]=AvailabilityConverter.IsAvailable((string)value);
+				myOperationsAvailability[(int)OperationType.MeasureMillingWidthAvailability]=AvailabilityConverter.IsAvailable(value);
 			}
 		}
 
@@ -343,10 +343,10 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string Placement
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.PlacementAvaiability]); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.PlacementAvaiability]); }
 			set 
 			{ 
-				myOperationsAvailability[(int)OperationType.PlacementAvaiability]=AvailabilityConverter.IsAvailable((string)value);
+				myOperationsAvailability[(int)OperationType.PlacementAvaiability]=AvailabilityConverter.IsAvailable(value);
 			}
 		}
 
@@ -358,7 +358,7 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			// The getter reads only the anchor point flag; the other four are not checked when
 			// displaying.
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.AnchorPointAvailability]); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.AnchorPointAvailability]); }
 			// One grid entry controls five operations: anchor point, show/hide of the moving zero
 			// point, showing the anchor point, setting the zero point and setting the anchor
 			// point. They are all given the same parsed value.
@@ -366,11 +366,11 @@ namespace GALDELIO.CPro2DBase.UI
 			{
 				// The string is parsed once per flag, so each of the five assignments uses the
 				// same input value.
-				myOperationsAvailability[(int)OperationType.AnchorPointAvailability] = AvailabilityConverter.IsAvailable((string)value);
-				myOperationsAvailability[(int)OperationType.ShowHideMovingZeroPointAvailability] = AvailabilityConverter.IsAvailable((string)value);
-				myOperationsAvailability[(int)OperationType.ShowAnchorPointAvailability] = AvailabilityConverter.IsAvailable((string)value);
-				myOperationsAvailability[(int)OperationType.SetZeroPointAvailability] = AvailabilityConverter.IsAvailable((string)value);
-				myOperationsAvailability[(int)OperationType.SetAnchorPointAvailability] = AvailabilityConverter.IsAvailable((string)value);
+				myOperationsAvailability[(int)OperationType.AnchorPointAvailability] = AvailabilityConverter.IsAvailable(value);
+				myOperationsAvailability[(int)OperationType.ShowHideMovingZeroPointAvailability] = AvailabilityConverter.IsAvailable(value);
+				myOperationsAvailability[(int)OperationType.ShowAnchorPointAvailability] = AvailabilityConverter.IsAvailable(value);
+				myOperationsAvailability[(int)OperationType.SetZeroPointAvailability] = AvailabilityConverter.IsAvailable(value);
+				myOperationsAvailability[(int)OperationType.SetAnchorPointAvailability] = AvailabilityConverter.IsAvailable(value);
 			}
 		}
 
@@ -380,8 +380,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string MaterialParameters
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.MaterialParamsAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.MaterialParamsAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.MaterialParamsAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.MaterialParamsAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_DRILL_REFERENCE_HOLES_NAME","SettingsUserLevels")]
@@ -390,8 +390,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string DrillReferenceHole
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.DrillReferenceHoleAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.DrillReferenceHoleAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.DrillReferenceHoleAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.DrillReferenceHoleAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_ALIGNMENT_NAME","SettingsUserLevels")]
@@ -400,8 +400,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string Alignment
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.AlignmentAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.AlignmentAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.AlignmentAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.AlignmentAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_SERVICE_DIALOGS_NAME","SettingsUserLevels")]
@@ -410,8 +410,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string Service
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ServiceAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.ServiceAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ServiceAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.ServiceAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_CONNECT_TO_MACHINE_NAME","SettingsUserLevels")]
@@ -420,8 +420,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string MachineConnect
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.MachineConnectAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.MachineConnectAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.MachineConnectAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.MachineConnectAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		#endregion
@@ -438,8 +438,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string ReadTopography
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ReadTopographyAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.ReadTopographyAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.ReadTopographyAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.ReadTopographyAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		[LocalizedDisplayName("PR_SET_TOPOGRAPHY_NAME","SettingsUserLevels")]
@@ -448,8 +448,8 @@ namespace GALDELIO.CPro2DBase.UI
 		[TypeConverter(typeof(AvailabilityConverter))]
 		public string SetTopography
 		{
-			get{ return (string)AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.SetTopographyAvailability]); }
-			set { myOperationsAvailability[(int)OperationType.SetTopographyAvailability]=AvailabilityConverter.IsAvailable((string)value); }
+			get{ return AvailabilityConverter.GetAvailableValueString(myOperationsAvailability[(int)OperationType.SetTopographyAvailability]); }
+			set { myOperationsAvailability[(int)OperationType.SetTopographyAvailability]=AvailabilityConverter.IsAvailable(value); }
 		}
 
 		#endregion

@@ -19,7 +19,7 @@ namespace GALDELIO.CPro2DBase.UI {
     private CProStackedToggleButton myCamViewSelectionModeSwitcher;
 
     public ToolpathSelectionController() {
-      IControlWithToolstrip camView = (IControlWithToolstrip)((GALDELIO.Core.UI.View3D.TabWindow)((FormMainFrame)UILogicController.MainFrame).ViewFrame2D).View;
+      IControlWithToolstrip camView = (IControlWithToolstrip)((FormMainFrame)UILogicController.MainFrame).ViewFrame2D.View;
       CProStackedToggleButton camSwitcher = createModeSwitcherControl(Parameter2DBase.ToolpathSelectionModeCamView);
       camView.Toolstrip.Items.Add(camSwitcher);
       camSwitcher.NotifyDropDownItem += onModeChangedCamView;
@@ -29,7 +29,7 @@ namespace GALDELIO.CPro2DBase.UI {
       switchSelectionMode(ViewType.cam, (ToolpathSelectionMode)camSwitcher.FocusedItem.Tag, Parameter2DBase.ToolpathSelectionModeCamView);
       myCamViewSelectionModeSwitcher = camSwitcher;
 
-      IControlWithToolstrip machiningView = (IControlWithToolstrip)((GALDELIO.Core.UI.View3D.TabWindow)((FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine).View;
+      IControlWithToolstrip machiningView = (IControlWithToolstrip)((FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine.View;
       CProStackedToggleButton machiningSwitcher = createModeSwitcherControl(Parameter2DBase.ToolpathSelectionModeMachView);
       machiningView.Toolstrip.Items.Add(machiningSwitcher);
       machiningSwitcher.NotifyDropDownItem += onModeChangedMachView;

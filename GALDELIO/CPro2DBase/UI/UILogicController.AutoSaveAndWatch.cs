@@ -147,7 +147,7 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
         // Nothing is checked without a valid open project.
         if (this.CurrentProjectDocument != null && this.CurrentProjectDocument.IsValid)
         {
-            ImportModel vImportModel = new ImportModel((OccDocument) this.CurrentProjectDocument);
+            ImportModel vImportModel = new ImportModel(this.CurrentProjectDocument);
             IList<Int32> vObjects = this.CurrentProjectDocument.GetObjects(ObjectType.Importer);
             // Stays null when no file changed, which is how the prompt is skipped.
             String vFileNames = null;

@@ -102,12 +102,12 @@ namespace GALDELIO.CPro2DBase.UI
             updateMachView();
 
             // get machine2D
-            Machine2D machine2D = MachineController.Machine as Machine2D;
+            Machine2D machine2D = MachineController.Machine;
             // Only a Machine2D with a camera gets the new length unit for its camera parameters.
             if (machine2D != null && machine2D.Camera != null)
             {
                 // set length units to camera parameteres
-                CameraController camera = machine2D.Camera as CameraController;
+                CameraController camera = machine2D.Camera;
                 if (camera != null)
                     camera.SetCameraParametersLengthUnit(UnitSystem.UserUnits.LengthUnit);
             }

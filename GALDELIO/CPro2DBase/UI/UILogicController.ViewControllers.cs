@@ -108,11 +108,11 @@ namespace GALDELIO.CPro2DBase.UI
          myProcessDatas = this.createMachineProcessDatas();
 
          // eigenen PlacementController zur Verfuegung stellen
-         myPlacementController = (PlacementController)this.createPlacementController();
+         myPlacementController = this.createPlacementController();
 
          // The factory result is cast to MachineLogicController, so an override of
          // createMachineLogicController must return that type or this cast throws.
-         myMachineController = (MachineLogicController)this.createMachineLogicController();
+         myMachineController = this.createMachineLogicController();
       }
 
       protected virtual MachineProcessDatas createMachineProcessDatas()

@@ -308,15 +308,15 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
                             // placeholder, e.g. text "D12" with length 3 keeps "D" and appends
                             // D_CODE_FORMAT.
                             aSkipStrLength = aMark.Length;
-                            while ( aSkipStrLength > 0 && Char.IsDigit((aMark.Text as String)[aSkipStrLength - 1]) )
+                            while ( aSkipStrLength > 0 && Char.IsDigit(aMark.Text[aSkipStrLength - 1]) )
                                 aSkipStrLength--;
 
                             #endregion
 
-                            aFormatString += (aMark.Text as String).Substring(0, aSkipStrLength) + LocalizableStrings.D_CODE_FORMAT;
+                            aFormatString += aMark.Text.Substring(0, aSkipStrLength) + LocalizableStrings.D_CODE_FORMAT;
                             break;
                         }
-                    case ArgumentTypedToolStripButton.ArgumentType.Text: { aFormatString += aMark.Text as String; break; }
+                    case ArgumentTypedToolStripButton.ArgumentType.Text: { aFormatString += aMark.Text; break; }
                     case ArgumentTypedToolStripButton.ArgumentType.Skip:
                         {
                             // A word consisting only of a gap becomes the filler character; gaps

@@ -21,7 +21,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 			SetDrawType(myApertureTemplateFormat, ApertureType.None);
 			SetFlashType(myApertureTemplateFormat, ApertureType.None);
 			// Only Circle and Rectangle get a draw type. All other shapes are flash-only.
-			switch ((myCheckedToolBtn as ToolTypedToolStripButton).ToolType)
+			switch (myCheckedToolBtn.ToolType)
 			{
 				case (ApertureType.Circle):
 					SetDrawType(myApertureTemplateFormat, ApertureType.Circle);
@@ -150,7 +150,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 			int selectionLength = myTextBox.SelectedText.Length;
 			myDCodeBtn.Enabled = isDCode(selectionStart, selectionLength);
 			if (isNumericArgument(selectionStart, selectionLength))
-				enableNumericArgumentMenuBy((myCheckedToolBtn as ToolTypedToolStripButton).ToolType);
+				enableNumericArgumentMenuBy(myCheckedToolBtn.ToolType);
 			else
 				enableNumericArgumentMenu(false);
 		}

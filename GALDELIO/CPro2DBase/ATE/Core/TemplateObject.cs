@@ -141,7 +141,7 @@ namespace GALDELIO.CPro2DBase.ATE.Core
             /// \brief Specify digits for coordinate M,N
             public IList<int> Digits
             {
-                get { return (IList<int>)this.m_Digits; }
+                get { return this.m_Digits; }
                 set { this.m_Digits = value; }
             }
 
