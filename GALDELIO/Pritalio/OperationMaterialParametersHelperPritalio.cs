@@ -64,7 +64,7 @@ namespace GALDELIO.Pritalio
             {
                 if (GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio != null)
                 {
-                    myPritalio = (PritalioController)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+                    myPritalio = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
                 }
             }
         }
@@ -79,7 +79,7 @@ namespace GALDELIO.Pritalio
         {
             if (myPritalio.Pen.IsDepthLimiterMounted == TripleState.On)
             {
-                ((GALDELIO.CPro2DBase.UI.MachineProcessDatas)GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.ProcessDatas).IsSurfaceLevelDefined = true;
+                GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.ProcessDatas.IsSurfaceLevelDefined = true;
             }
         }
 
@@ -92,7 +92,7 @@ namespace GALDELIO.Pritalio
         {
             // myMachine must already be set by checkAndSetDepthLimiter or switchDepthProcessMode,
             // otherwise this call throws.
-            double surfaceHeight = ((PritalioController)myMachine.Pritalio).Pen.GetSurfaceHeight(myOperation.Dialog.MaterialThickness_mm);
+            double surfaceHeight = myMachine.Pritalio.Pen.GetSurfaceHeight(myOperation.Dialog.MaterialThickness_mm);
             if (surfaceHeight < 1.0)
             {
                 CProMessageBox.ShowErrorOn(myOperation.Dialog,
@@ -121,10 +121,10 @@ namespace GALDELIO.Pritalio
 
         public override void TransformIfMirrored(ref Rect2D myTempMaterialArea, Rect2D anActualRect)
         {
-            MachineViewDisplayer aViewDisplayer = (MachineViewDisplayer)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachiningDisplay;
+            MachineViewDisplayer aViewDisplayer = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachiningDisplay;
             if (aViewDisplayer.MirrorState == MirrorState.Mirrored)
             {
-                myTempMaterialArea = (Rect2D)aViewDisplayer.GetMirroredArea(anActualRect);
+                myTempMaterialArea = aViewDisplayer.GetMirroredArea(anActualRect);
                 return;
             }
             myTempMaterialArea = anActualRect;
@@ -135,17 +135,17 @@ namespace GALDELIO.Pritalio
         /// </summary>     
         public override void UpdateMachineSettings(Material theCurrentMaterial)
         {
-            GALDELIO.Pritalio.UI.MachineProcessTools aProcessTools = (GALDELIO.Pritalio.UI.MachineProcessTools)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.ProcessTools;
+            GALDELIO.Pritalio.UI.MachineProcessTools aProcessTools = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.ProcessTools;
             // Preferences are written and the document is marked modified only when the GUID
             // actually changes; the tool info is refreshed in every case.
-            if ((string)theCurrentMaterial.GUID != (string)aProcessTools.ActualMaterial.GUID)
+            if (theCurrentMaterial.GUID != aProcessTools.ActualMaterial.GUID)
             {
                 aProcessTools.ActualMaterial = theCurrentMaterial;
-                PreferencesController aPrefControll = (PreferencesController)GALDELIO.Core.UI.UILogicController.PreferencesController;
-                aPrefControll.SetValue(null, PrefKeyLastPCBMaterial, (string)theCurrentMaterial.GUID);
+                PreferencesController aPrefControll = GALDELIO.Core.UI.UILogicController.PreferencesController;
+                aPrefControll.SetValue(null, PrefKeyLastPCBMaterial, theCurrentMaterial.GUID);
                 GALDELIO.Core.UI.UILogicController.Document.SetModified(true);
             }
-            ((GALDELIO.Pritalio.UI.MachineLogicController)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio).UpdateToolInfo();
+            GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolInfo();
         }     
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace GALDELIO.Pritalio
         /// </summary>
         public override Rect2D GetActualArea(Rect2D rect2D)
         {
-            return (Rect2D)((MachineViewDisplayer)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachiningDisplay).GetActualArea(rect2D);
+            return GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachiningDisplay.GetActualArea(rect2D);
         }
 
         public override void UpdatePCBSettings(FormMaterialParameters theDialog)
@@ -214,8 +214,8 @@ namespace GALDELIO.Pritalio
             // are reloaded together when either is null.
             if (myMachine == null || myPritalio == null)
             {
-                myMachine = (GALDELIO.Pritalio.UI.MachineLogicController)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio;
-                myPritalio = (PritalioController)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+                myMachine = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio;
+                myPritalio = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
             }
 
             // Acts when the limiter state disagrees with the requested PCB flag, or is Undefined.
@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio
         private GALDELIO.Core.Client.IContracts.Enumerations.Result insert25DModeTool(int theSpot, bool theStartSpindle)
         {
             Result finalResult = OperationToolMagazin.PickTool(theSpot);
-            ToolInstance currentToolInstance = (ToolInstance)myPritalio.ToolController.CurrentlyLoadedTool;
+            ToolInstance currentToolInstance = myPritalio.ToolController.CurrentlyLoadedTool;
 
             if (finalResult != Result.Q_NO_ERROR || currentToolInstance == null || currentToolInstance.CurrentToolTask == null)
             {
@@ -298,11 +298,11 @@ namespace GALDELIO.Pritalio
         /// </summary>
         private GALDELIO.Core.Client.IContracts.Enumerations.Result getToolSpotFor25D(out int theSpot, bool isTeachingWithSpindleOn)
         {
-            GALDELIO.Pritalio.UI.MachineProcessTools aProcessTools = (GALDELIO.Pritalio.UI.MachineProcessTools)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.ProcessTools;
+            GALDELIO.Pritalio.UI.MachineProcessTools aProcessTools = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.ProcessTools;
             IList<ToolInstance> toolCompatibleByTool = null;
             ToolInstance tempBestToolSoFar = null;
             theSpot = -1;
-            IList<int> lTiIdAsList = ((GALDELIO.CPro2DBase.UI.MachineProcessDatas)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.ProcessDatas).Get3DToolpaths();
+            IList<int> lTiIdAsList = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.ProcessDatas.Get3DToolpaths();
             bool isCompatibleToToolpath = false;
             if (lTiIdAsList != null && lTiIdAsList.Count > 0)
             {
@@ -410,7 +410,7 @@ namespace GALDELIO.Pritalio
         /// </summary>
         private bool insertToolFor25DMode(bool theStartSpindle)
         {
-            ToolInstance currentTool = (ToolInstance)myPritalio.ToolController.CurrentlyLoadedTool;
+            ToolInstance currentTool = myPritalio.ToolController.CurrentlyLoadedTool;
             if (currentTool != null && ToolTypeExtensions.IsLongTool(currentTool.ToolClass.Type))
             {
                 // If the spindle is not requested, or there is no tool task, the loaded long tool
@@ -551,8 +551,8 @@ namespace GALDELIO.Pritalio
         {
             if (myMachine == null || myPritalio == null)
             {
-                myMachine = (GALDELIO.Pritalio.UI.MachineLogicController)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio;
-                myPritalio = (PritalioController)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+                myMachine = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio;
+                myPritalio = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
             }
 
             if (theProcessMode != myOperation.ProcessMode)
@@ -566,7 +566,7 @@ namespace GALDELIO.Pritalio
 
                 if (theProcessMode == DepthProcessMode.EngravingSingleDepth)
                 {
-                    if (((PritalioController)myMachine.Pritalio).Pen.IsDepthLimiterMounted != TripleState.Off)
+                    if (myMachine.Pritalio.Pen.IsDepthLimiterMounted != TripleState.Off)
                     {
                         if (myPritalio.ToolController != null && myPritalio.ToolController.CurrentlyLoadedTool != null)
                         {
@@ -579,7 +579,7 @@ namespace GALDELIO.Pritalio
                 }
                 else if (theProcessMode == DepthProcessMode.EngravingMultipleDepths25D)
                 {
-                    if (((PritalioController)myMachine.Pritalio).Pen.IsDepthLimiterMounted != TripleState.On)
+                    if (myMachine.Pritalio.Pen.IsDepthLimiterMounted != TripleState.On)
                     {
                         if (myPritalio.ToolController != null && myPritalio.ToolController.CurrentlyLoadedTool != null)
                         {
@@ -622,7 +622,7 @@ namespace GALDELIO.Pritalio
         {
             // Without removable-limiter support, machines with 2.5D support only record the state
             // as Off; machines without it return false.
-            PritalioController aPritalio = (PritalioController)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+            PritalioController aPritalio = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
             if (aPritalio != null && aPritalio.Pen.SupportsRemovingDepthLimiter)
             {
                 return MountDepthLimiter(isAllowAbort);
@@ -641,12 +641,12 @@ namespace GALDELIO.Pritalio
         /// <returns>True if the depth limiter state was changed.</returns>
         public static bool MountDepthLimiter(bool isAllowAbort)
         {
-            GALDELIO.Pritalio.UI.MachineLogicController aMachine = (GALDELIO.Pritalio.UI.MachineLogicController)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio;
+            GALDELIO.Pritalio.UI.MachineLogicController aMachine = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio;
             if (aMachine.Pritalio == null)
             {
                 return false;
             }
-            PritalioController aPritalio = (PritalioController)aMachine.Pritalio;
+            PritalioController aPritalio = aMachine.Pritalio;
             // Returns false if the limiter is already Off, so a false result does not always mean
             // failure.
             if (aPritalio.Pen.IsDepthLimiterMounted == TripleState.Off)
@@ -700,7 +700,7 @@ namespace GALDELIO.Pritalio
         /// <returns>False if there is no machine, the request was canceled or the state could not be set.</returns>
         public static bool DepthLimiterDismountOrZMove(bool isAllowAbort)
         {
-            PritalioController aPritalio = (PritalioController)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+            PritalioController aPritalio = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
             if (aPritalio != null && aPritalio.Pen.SupportsRemovingDepthLimiter)
             {
                 return DepthLimiterDismount(isAllowAbort);
@@ -719,12 +719,12 @@ namespace GALDELIO.Pritalio
         /// <returns>True if the depth limiter was dismounted.</returns>
         public static bool DepthLimiterDismount(bool isAllowAbort)
         {
-            GALDELIO.Pritalio.UI.MachineLogicController aMachine = (GALDELIO.Pritalio.UI.MachineLogicController)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio;
+            GALDELIO.Pritalio.UI.MachineLogicController aMachine = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio;
             if (aMachine.Pritalio == null)
             {
                 return false;
             }
-            PritalioController aPritalio = (PritalioController)aMachine.Pritalio;
+            PritalioController aPritalio = aMachine.Pritalio;
             if (aPritalio.Pen.IsDepthLimiterMounted == TripleState.On)
             {
                 return false;
@@ -768,7 +768,7 @@ namespace GALDELIO.Pritalio
 
         public override double GetMaterialThickness()
         {
-            PreferencesController aPrefControll = (PreferencesController)GALDELIO.Core.UI.UILogicController.PreferencesController;
+            PreferencesController aPrefControll = GALDELIO.Core.UI.UILogicController.PreferencesController;
             // A stored preference overrides the machine's material setting.
             double returnThickness = myPritalio.Settings2D.Material.MaterialThickness_mm;
             if (aPrefControll.IsValueFound(null, PrefKeyLastPCBMaterialThickness))
@@ -780,35 +780,35 @@ namespace GALDELIO.Pritalio
 
         public override void SetMaterialThickness(double theTickness)
         {
-            PreferencesController aPrefControll = (PreferencesController)GALDELIO.Core.UI.UILogicController.PreferencesController;
+            PreferencesController aPrefControll = GALDELIO.Core.UI.UILogicController.PreferencesController;
             aPrefControll.SetValue(null, PrefKeyLastPCBMaterialThickness, theTickness);
         }
 
         public override string GetCurrentMaterial()
         {
             string returnMaterial = string.Empty;
-            PritalioController aPritalio = (PritalioController)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+            PritalioController aPritalio = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
             if (aPritalio != null)
             {
-                returnMaterial = (string)aPritalio.PritalioSettings.Material.Material_InsertedType;
+                returnMaterial = aPritalio.PritalioSettings.Material.Material_InsertedType;
             }
-            PreferencesController aPrefControll = (PreferencesController)GALDELIO.Core.UI.UILogicController.PreferencesController;
+            PreferencesController aPrefControll = GALDELIO.Core.UI.UILogicController.PreferencesController;
             // The stored preference wins; when none is stored, the current material GUID is used,
             // so the inserted type read above is only an initial value and is always replaced.
             if (aPrefControll.IsValueFound(null, PrefKeyLastPCBMaterial))
             {
-                returnMaterial = (string)aPrefControll.GetStringValue(null, PrefKeyLastPCBMaterial);
+                returnMaterial = aPrefControll.GetStringValue(null, PrefKeyLastPCBMaterial);
             }
             else
             {
-                returnMaterial = (string)((GALDELIO.Pritalio.UI.MachineProcessTools)GALDELIO.Pritalio.UI.UILogicController.InstanceRP.ProcessTools).ActualMaterial.GUID;
+                returnMaterial = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.ProcessTools.ActualMaterial.GUID;
             }
             return returnMaterial;
         }
 
         public override double GetMaterialSurfaceThickness()
         {
-            PreferencesController aPrefControler = (PreferencesController)GALDELIO.Core.UI.UILogicController.PreferencesController;
+            PreferencesController aPrefControler = GALDELIO.Core.UI.UILogicController.PreferencesController;
             double returnThickness = myPritalio.Settings2D.Material.SurfaceThickness_mm;
             if (aPrefControler.IsValueFound(null, PrefKeyLastPCBMaterialSurfaceThickness))
             {
@@ -819,7 +819,7 @@ namespace GALDELIO.Pritalio
 
         public override void SetMaterialSurfaceThickness(double theThickness)
         {
-            PreferencesController aPrefControll = (PreferencesController)GALDELIO.Core.UI.UILogicController.PreferencesController;
+            PreferencesController aPrefControll = GALDELIO.Core.UI.UILogicController.PreferencesController;
             aPrefControll.SetValue(null, PrefKeyLastPCBMaterialSurfaceThickness, theThickness);
         }
 

@@ -69,7 +69,7 @@ namespace GALDELIO.Pritalio.UI {
 			// 
 			// mySelectFeatureLabel
 			// 
-			mySelectFeatureLabel.Anchor = ((AnchorStyles) ((AnchorStyles.Left | AnchorStyles.Right)));
+			mySelectFeatureLabel.Anchor = ((AnchorStyles.Left | AnchorStyles.Right));
 			mySelectFeatureLabel.AutoSize = true;
 			mySelectFeatureLabel.BackColor = Color.Transparent;
 			mySelectFeatureLabel.Font = new Font("Segoe UI", 9F);
@@ -108,7 +108,7 @@ namespace GALDELIO.Pritalio.UI {
 			// 
 			// myZValue
 			// 
-			myZValue.Anchor = ((AnchorStyles) ((AnchorStyles.Left | AnchorStyles.Right)));
+			myZValue.Anchor = ((AnchorStyles.Left | AnchorStyles.Right));
 			myZValue.BackColor = Color.White;
 			myZValue.Font = new Font("Segoe UI", 9F);
 			myZValue.ForeColor = Color.Black;

@@ -170,7 +170,7 @@ namespace GALDELIO.Pritalio.UI
             get
             {
                 // The value is read in document units and converted to mm through myUSInfo.
-                double mm = UnitSystem.ConvertBetween(((CProNumericUpDown)myMeasuredValue).Value,
+                double mm = UnitSystem.ConvertBetween(myMeasuredValue.Value,
                     GALDELIO.Core.Utility.MeasureType.Length, UnitSystem.DocumentUnits, myUSInfo);
                 return mm;
             }
@@ -206,7 +206,7 @@ namespace GALDELIO.Pritalio.UI
             }
             get
             {
-                double mm = UnitSystem.ConvertBetween(((CProNumericUpDown)myCorrectionValue).Value, GALDELIO.Core.Utility.MeasureType.Length, UnitSystem.DocumentUnits, myUSInfo);
+                double mm = UnitSystem.ConvertBetween(myCorrectionValue.Value, GALDELIO.Core.Utility.MeasureType.Length, UnitSystem.DocumentUnits, myUSInfo);
                 return mm;
             }
         }

@@ -697,7 +697,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // label2
             // 
-            this.label2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.label2.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.label2.AutoSize = true;
             this.label2.BackColor = System.Drawing.Color.Transparent;
             this.label2.Font = new System.Drawing.Font("", 9F);
@@ -716,7 +716,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // label3
             // 
-            this.label3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.label3.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.label3.AutoSize = true;
             this.label3.BackColor = System.Drawing.Color.Transparent;
             this.label3.Font = new System.Drawing.Font("", 9F);
@@ -735,7 +735,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // label4
             // 
-            this.label4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.label4.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.label4.AutoSize = true;
             this.label4.BackColor = System.Drawing.Color.Transparent;
             this.label4.Font = new System.Drawing.Font("", 9F);
@@ -754,7 +754,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // label5
             // 
-            this.label5.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.label5.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.label5.AutoSize = true;
             this.label5.BackColor = System.Drawing.Color.Transparent;
             this.label5.Font = new System.Drawing.Font("", 9F);
@@ -773,7 +773,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // label6
             // 
-            this.label6.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.label6.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.label6.AutoSize = true;
             this.label6.BackColor = System.Drawing.Color.Transparent;
             this.label6.Font = new System.Drawing.Font("", 9F);
@@ -792,7 +792,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // label7
             // 
-            this.label7.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.label7.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.label7.AutoSize = true;
             this.label7.BackColor = System.Drawing.Color.Transparent;
             this.label7.Font = new System.Drawing.Font("", 9F);
@@ -918,7 +918,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // myReplaceExistingToolpathChk
             // 
-            this.myReplaceExistingToolpathChk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.myReplaceExistingToolpathChk.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.myReplaceExistingToolpathChk.AutoSize = true;
             this.myReplaceExistingToolpathChk.BackColor = System.Drawing.Color.Transparent;
             this.myReplaceExistingToolpathChk.ButtonCheckedColor = System.Drawing.Color.FromArgb(222, 222, 222);
@@ -943,7 +943,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // myInsideBtn
             // 
-            this.myInsideBtn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.myInsideBtn.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.myInsideBtn.AutoSize = true;
             this.myInsideBtn.BackColor = System.Drawing.Color.Transparent;
             this.myInsideBtn.DisableForeColor = System.Drawing.Color.FromArgb(204, 204, 204);
@@ -965,7 +965,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // myOutsideBtn
             // 
-            this.myOutsideBtn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.myOutsideBtn.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.myOutsideBtn.AutoSize = true;
             this.myOutsideBtn.BackColor = System.Drawing.Color.Transparent;
             this.myOutsideBtn.DisableForeColor = System.Drawing.Color.FromArgb(204, 204, 204);
@@ -987,7 +987,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // myUseStartDrillsChk
             // 
-            this.myUseStartDrillsChk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.myUseStartDrillsChk.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.myUseStartDrillsChk.AutoSize = true;
             this.myUseStartDrillsChk.BackColor = System.Drawing.Color.Transparent;
             this.myUseStartDrillsChk.ButtonCheckedColor = System.Drawing.Color.FromArgb(222, 222, 222);

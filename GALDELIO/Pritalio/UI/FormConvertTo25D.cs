@@ -204,7 +204,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // myIsCreateCopy
             // 
-            this.myIsCreateCopy.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.myIsCreateCopy.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.myIsCreateCopy.AutoSize = true;
             this.myIsCreateCopy.BackColor = System.Drawing.Color.Transparent;
             this.myIsCreateCopy.ButtonCheckedColor = System.Drawing.Color.FromArgb(((int)(((byte)(222)))), ((int)(((byte)(222)))), ((int)(((byte)(222)))));
@@ -229,7 +229,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // label1
             // 
-            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.label1.AutoSize = true;
             this.label1.BackColor = System.Drawing.Color.Transparent;
             this.label1.Font = new System.Drawing.Font("Segoe UI", 9F);
@@ -248,7 +248,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // label2
             // 
-            this.label2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.label2.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.label2.AutoSize = true;
             this.label2.BackColor = System.Drawing.Color.Transparent;
             this.label2.Font = new System.Drawing.Font("Segoe UI", 9F);
@@ -267,7 +267,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // myDestLayers
             // 
-            this.myDestLayers.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.myDestLayers.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.myDestLayers.BackColor = System.Drawing.Color.White;
             this.myDestLayers.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
             this.myDestLayers.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -283,7 +283,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // myZValue
             // 
-            this.myZValue.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.myZValue.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.myZValue.BackColor = System.Drawing.Color.White;
             this.myZValue.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.myZValue.ForeColor = System.Drawing.Color.Black;

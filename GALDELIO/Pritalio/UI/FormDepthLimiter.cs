@@ -208,7 +208,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // cProButtonDone
             // 
-            this.cProButtonDone.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cProButtonDone.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.cProButtonDone.BackColor = System.Drawing.Color.Transparent;
             this.cProButtonDone.DisableForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.cProButtonDone.FillColor = System.Drawing.Color.White;
@@ -232,7 +232,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // cProButtonRemindMe
             // 
-            this.cProButtonRemindMe.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cProButtonRemindMe.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.cProButtonRemindMe.BackColor = System.Drawing.Color.Transparent;
             this.cProButtonRemindMe.DisableForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.cProButtonRemindMe.FillColor = System.Drawing.Color.White;
@@ -257,7 +257,7 @@ namespace GALDELIO.Pritalio.UI
             // cProImageSelectorDepthLimiter
             // 
             this.cProImageSelectorDepthLimiter.ActualImage = 0;
-            this.cProImageSelectorDepthLimiter.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cProImageSelectorDepthLimiter.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.cProImageSelectorDepthLimiter.AutoSize = true;
             this.cProImageSelectorDepthLimiter.BackColor = System.Drawing.Color.Transparent;
             this.tableLayoutPanelMain.SetColumnSpan(this.cProImageSelectorDepthLimiter, 5);

@@ -285,8 +285,8 @@ namespace GALDELIO.Pritalio.UI
 		{
 			// Direction and smoothing are enabled only for indices above 1, i.e. the third item,
 			// Auto, as the items are added in the order In, Out, Auto.
-			myProcessDirection.Enabled = ((int)myFillStrategy.SelectedIndex > 1);
-			myIsSmooth.Enabled = ((int)myFillStrategy.SelectedIndex > 1);
+			myProcessDirection.Enabled = (myFillStrategy.SelectedIndex > 1);
+			myIsSmooth.Enabled = (myFillStrategy.SelectedIndex > 1);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -34,7 +34,7 @@ namespace GALDELIO.Pritalio.UI
             if(myParamTable.SelectedRows.Count == 1)
             {
                 DataGridViewRow selectedRow = 
-                    (DataGridViewRow)myParamTable.SelectedRows[0];
+                    myParamTable.SelectedRows[0];
                 double value;
 
                 // The parse result is ignored, so if a cell cannot be parsed, the dialog gets
@@ -74,7 +74,7 @@ namespace GALDELIO.Pritalio.UI
             // to set the position the selected row to the 
             // specified format
             DataGridViewRow selectedRow = 
-                (DataGridViewRow)myParamTable.SelectedRows[0];
+                myParamTable.SelectedRows[0];
 
             object previousX = selectedRow.Cells[1].Value;
 

@@ -529,7 +529,7 @@ namespace GALDELIO.Pritalio.UI
       // 
       // myCoordX
       // 
-      this.myCoordX.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+      this.myCoordX.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
       this.myCoordX.BackColor = System.Drawing.Color.White;
       this.myCoordX.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
       this.myCoordX.ForeColor = System.Drawing.Color.Black;
@@ -547,7 +547,7 @@ namespace GALDELIO.Pritalio.UI
       // 
       // myCoordY
       // 
-      this.myCoordY.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+      this.myCoordY.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
       this.myCoordY.BackColor = System.Drawing.Color.White;
       this.myCoordY.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
       this.myCoordY.ForeColor = System.Drawing.Color.Black;
@@ -584,7 +584,7 @@ namespace GALDELIO.Pritalio.UI
       // 
       // myRemoveBtn
       // 
-      this.myRemoveBtn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+      this.myRemoveBtn.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
       this.myRemoveBtn.BackColor = System.Drawing.Color.Transparent;
       this.myRemoveBtn.DisableForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
       this.myRemoveBtn.FillColor = System.Drawing.Color.White;
@@ -716,7 +716,7 @@ namespace GALDELIO.Pritalio.UI
       // 
       // myPhaseCombo
       // 
-      this.myPhaseCombo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+      this.myPhaseCombo.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
       this.myPhaseCombo.BackColor = System.Drawing.Color.White;
       this.tableLayoutPanel1.SetColumnSpan(this.myPhaseCombo, 2);
       this.myPhaseCombo.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
@@ -733,7 +733,7 @@ namespace GALDELIO.Pritalio.UI
       // 
       // myToolCombo
       // 
-      this.myToolCombo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+      this.myToolCombo.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
       this.myToolCombo.BackColor = System.Drawing.Color.White;
       this.tableLayoutPanel1.SetColumnSpan(this.myToolCombo, 2);
       this.myToolCombo.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
@@ -751,7 +751,7 @@ namespace GALDELIO.Pritalio.UI
       // 
       // myInsertBtn
       // 
-      this.myInsertBtn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+      this.myInsertBtn.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
       this.myInsertBtn.AutoSize = true;
       this.myInsertBtn.BackColor = System.Drawing.Color.Transparent;
       this.myInsertBtn.DisableForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
@@ -774,7 +774,7 @@ namespace GALDELIO.Pritalio.UI
       // 
       // myEditBtn
       // 
-      this.myEditBtn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+      this.myEditBtn.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
       this.myEditBtn.AutoSize = true;
       this.myEditBtn.BackColor = System.Drawing.Color.Transparent;
       this.myEditBtn.DisableForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));

@@ -344,7 +344,7 @@ namespace GALDELIO.Pritalio.UI
 					{
 						for (int aInCounter = 0; aInCounter < value.Length; aInCounter++)
 						{
-							object aCheckTool   = value[aInCounter] as ToolClass;
+							object aCheckTool   = value[aInCounter];
 
 							// This is a reference comparison of ToolClass instances, so a
 							// requested tool is checked only if it is the same object that is in

@@ -27,7 +27,7 @@ namespace GALDELIO.Pritalio.UI
         /// The field initializer runs before the constructor body. The cast throws
         /// InvalidCastException if the controller is of another type.
         /// </summary>
-        private MachineLogicController myMachine = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+        private MachineLogicController myMachine = UILogicController.InstanceRP.MachineControllerPritalio;
         private static Regex digitsOnly;
         private int mySealAir;
         private int myAirCush;
@@ -238,8 +238,8 @@ namespace GALDELIO.Pritalio.UI
         {
             // Empty input is ignored, so pressing Enter on a blank box adds nothing to the
             // history.
-            if ((string)cProTextInput.Text != string.Empty)
-                SendCommand((string)cProTextInput.Text);
+            if (cProTextInput.Text != string.Empty)
+                SendCommand(cProTextInput.Text);
         }
 
         //#######################################################################

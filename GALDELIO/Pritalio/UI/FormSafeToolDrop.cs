@@ -51,7 +51,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // myInfoText
             // 
-            this.myInfoText.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)));
+            this.myInfoText.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom));
             this.myInfoText.BackColor = System.Drawing.Color.Transparent;
             this.myTableLayoutPanel.SetColumnSpan(this.myInfoText, 3);
             this.myInfoText.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
@@ -92,7 +92,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // myHolderBox
             // 
-            this.myHolderBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)));
+            this.myHolderBox.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom));
             this.myHolderBox.BackColor = System.Drawing.Color.White;
             this.myHolderBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
             this.myHolderBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -107,7 +107,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // myLocationBox
             // 
-            this.myLocationBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)));
+            this.myLocationBox.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom));
             this.myLocationBox.BackColor = System.Drawing.Color.White;
             this.myLocationBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
             this.myLocationBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -122,7 +122,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             // myToolHolderLabel
             // 
-            this.myToolHolderLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.myToolHolderLabel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right));
             this.myToolHolderLabel.AutoSize = true;
             this.myToolHolderLabel.BackColor = System.Drawing.Color.Transparent;
             this.myToolHolderLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
@@ -325,7 +325,7 @@ namespace GALDELIO.Pritalio.UI
                 // Values below 1 leave the current holder selection unchanged, so 0 cannot select
                 // the none entry through this setter.
                 if (value >= 1)
-                    myHolderBox.SelectedIndex = (int)value - 1;
+                    myHolderBox.SelectedIndex = value - 1;
             }
         }
         #endregion Properties...

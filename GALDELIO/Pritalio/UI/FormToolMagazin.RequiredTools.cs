@@ -306,7 +306,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 return String.Empty;
             }
-            return (String)((ToolInstanceItem)aTool).ToString();
+            return ((ToolInstanceItem)aTool).ToString();
         }
 
         /// <summary>

@@ -174,7 +174,7 @@ namespace GALDELIO.Pritalio.UI
                                     break;
                                 }
 
-                                ToolClass neededClass = (ToolClass)instance.ToolClass;
+                                ToolClass neededClass = instance.ToolClass;
                                 // All mounted tools of one class share one state, so it is
                                 // computed once per class and reused for later holders with the
                                 // same class.

@@ -51,7 +51,7 @@ namespace GALDELIO.Pritalio.UI
             // Every link must be present and the machine connected with a camera; otherwise the
             // check is skipped and Success is returned, since the wizard and the overlay cleanup
             // need the camera.
-            if ((myMachine = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio) != null && myMachine.Pritalio != null && (myPritalio = (Machines.Machine.PritalioController)myMachine.Pritalio) != null && myPritalio.IsConnected && myPritalio.Camera != null && myPritalio.Startup.FirstMachineStartup)
+            if ((myMachine = UILogicController.InstanceRP.MachineControllerPritalio) != null && myMachine.Pritalio != null && (myPritalio = myMachine.Pritalio) != null && myPritalio.IsConnected && myPritalio.Camera != null && myPritalio.Startup.FirstMachineStartup)
             {
                 if (teachToolHolderNeeded())
                 {

@@ -119,7 +119,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     if (this.Pritalio.RequiresCalibrationWithKey)
                     {
-                        lCaaResult = ((Movement2DMachines)this.Pritalio.Movement).IsCAACalibrationKeyAllowed(
+                        lCaaResult = this.Pritalio.Movement.IsCAACalibrationKeyAllowed(
                             this.Pritalio.PritalioSettings.SerialNumber, ref isCaaKeyAllowed);
                         // A failed check is treated like a refused key: CAA calibration is
                         // switched off and only a warning is logged, so connecting still
@@ -233,7 +233,7 @@ namespace GALDELIO.Pritalio.UI
                 // none is mounted, no head is switched.
                 if (this.Pritalio.Head.ActiveHead != HeadTypes.Undefined)
                 {
-                    ViewFramePositioning lHeadView = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+                    ViewFramePositioning lHeadView = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
                     lHeadView.SwitchActiveHead(this.Pritalio.Head.ActiveHead);
                 }
                 else if (this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Drilling))

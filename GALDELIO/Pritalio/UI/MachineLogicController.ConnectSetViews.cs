@@ -162,7 +162,7 @@ namespace GALDELIO.Pritalio.UI
             // library offers; if none is available the setting stays empty.
             if (lMaterialName == null || lMaterialName == string.Empty)
             {
-                ToolDataHandler lToolDataHandler = (ToolDataHandler)UILogicController.Instance.ToolLibrary.ToolDataHandler;
+                ToolDataHandler lToolDataHandler = UILogicController.Instance.ToolLibrary.ToolDataHandler;
 
                 foreach (Material lMaterial in lToolDataHandler.GetAvailableMaterials())
                 {

@@ -341,7 +341,7 @@ namespace GALDELIO.Pritalio.UI
                 return false;
             }
 
-            ToolController aController = (ToolController)Pritalio.ToolController;
+            ToolController aController = Pritalio.ToolController;
 
             // tool magazine ramp, only relevant with a mounted navigation adapter
             if (aController.ToolheadController != null &&

@@ -61,8 +61,8 @@ namespace GALDELIO.Pritalio.UI
                 myProcessingZPos = double.MaxValue;
             }
 
-            toolController = (Machines.ToolControlling.ToolController)Pritalio.ToolController;
-            toolClass = (ToolClass)theToolInstance.ToolClass;
+            toolController = Pritalio.ToolController;
+            toolClass = theToolInstance.ToolClass;
             adjustMillingDepth = GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsMillingTool(toolClass.Type);
             adjustWorkingHeight = GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsDrillingTool(toolClass.Type);
 

@@ -87,7 +87,7 @@ namespace GALDELIO.Pritalio.UI
 
           Application.DoEvents();
           Thread.Sleep(100);
-          pressureResult = ((Cover)Pritalio.Cover).GetPressureState(ref pressureOk, true);
+          pressureResult = Pritalio.Cover.GetPressureState(ref pressureOk, true);
           if (pressureResult != Result.Success)
           {
             m_SMCUFaststopCleanupActive = false;
@@ -161,7 +161,7 @@ namespace GALDELIO.Pritalio.UI
           }
           Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Succeeded);
 
-          pressureResult = ((Cover)Pritalio.Cover).GetPressureState(ref pressureOk, true);
+          pressureResult = Pritalio.Cover.GetPressureState(ref pressureOk, true);
           if (pressureResult != Result.Success)
           {
             return pressureResult;
@@ -173,7 +173,7 @@ namespace GALDELIO.Pritalio.UI
       // the last Retry still aborts. In simulation the value from the loop is used.
       if (!Pritalio.IsVirtual)
       {
-        pressureResult = ((Cover)Pritalio.Cover).GetPressureState(ref pressureOk, true);
+        pressureResult = Pritalio.Cover.GetPressureState(ref pressureOk, true);
       }
       if (!pressureOk)
       {

@@ -33,9 +33,9 @@ namespace GALDELIO.Pritalio.UI
             }
 
             // May be null. Phase selection in the positioning frame is then skipped.
-            ViewFramePositioning positioning = (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
+            ViewFramePositioning positioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 
-            foreach (PhaseDescriptorObject phase in ((PhaseModel)ProcessDatas.PhaseModel).GetPhases(false))
+            foreach (PhaseDescriptorObject phase in ProcessDatas.PhaseModel.GetPhases(false))
             {
                 ProcessDatas.PhaseModel.IsMirrored(phase.ID);
                 PhaseID phaseID = (PhaseID)ProcessDatas.PhaseModel.GetPhaseType(phase.ID);
@@ -99,7 +99,7 @@ namespace GALDELIO.Pritalio.UI
             // Sum of the durations of all phases listed before the resumed phase. Example:
             // durations of 120 s and 300 s ahead of it give 420 s of elapsed time.
             double elapsed = 0d;
-            GALDELIO.CPro2DBase.UI.MachineProcessDatas datas = (GALDELIO.CPro2DBase.UI.MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas;
+            GALDELIO.CPro2DBase.UI.MachineProcessDatas datas = UILogicController.InstanceRP.ProcessDatas;
 
             foreach (CPro2DBase.UI.PhaseInfo info in datas.PhaseInfos)
             {

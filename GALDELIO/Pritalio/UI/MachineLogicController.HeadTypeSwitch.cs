@@ -37,7 +37,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			Pritalio.Status.RefreshRequired = true;
 
-			ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+			ViewFramePositioning form = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
 
 			if (Pritalio.Pen.CurrentState == PenState.PEN_DOWN)
 			{
@@ -79,7 +79,7 @@ namespace GALDELIO.Pritalio.UI
 					&& !Pritalio.Laser.IsInitialized)
 			{
 				lockNonProcessingOperations(TripleState.False);
-				ViewFramePositioning positioningForm = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+				ViewFramePositioning positioningForm = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
 				positioningForm.IsOperating = true;
 				Pritalio.Laser.Initialize();
 				positioningForm.IsOperating = false;

@@ -121,7 +121,7 @@ namespace GALDELIO.Pritalio.UI
             Dictionary<ConnectionDescription.Immutable, PritalioTypes> myConnections;
             // Only the first device found is used: the loop returns on its first pass, and an
             // empty result falls through to MachineType None.
-            if (((Connection)Pritalio.Connection).TryConnectDevices(out myConnections, false) == Result.OK)
+            if (Pritalio.Connection.TryConnectDevices(out myConnections, false) == Result.OK)
             {
                 foreach (KeyValuePair<ConnectionDescription.Immutable, PritalioTypes> myConnection in myConnections)
                 {

@@ -140,7 +140,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // The cast assumes the parent form is a FormMainFrame; any other parent would throw here.
       // The checkbox is updated asynchronously because the event may arrive off the UI thread.
-      ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+      ViewFramePositioning form = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
         form.IsVacuumActive = this.vacuumState;
@@ -163,7 +163,7 @@ namespace GALDELIO.Pritalio.UI
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void onMachineInfo(object theSender, InfoEventArgs theArgs)
     {
-      ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+      ViewFramePositioning form = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
         GALDELIO.Core.IContracts.IProgressable reportObject;
@@ -188,7 +188,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // The setter updates the visible indicator before storing the flag, and it needs a
         // FormMainFrame parent.
-        ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+        ViewFramePositioning form = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
         form.WaitingForDispenserDismountingVisible = value;
         this.myIsWaitingForDispenserDismount = value;
       }

@@ -58,7 +58,7 @@ namespace GALDELIO.Pritalio.UI
             get
             {
                 GALDELIO.Core.UI.Common.PreferencesController prefsMgr = UILogicController.PreferencesController;
-                string systemId = (string)GetSystemNick();
+                string systemId = GetSystemNick();
                 // Preference 1072 is keyed by the system nick, so each system keeps its own
                 // configured machine type.
                 string id = prefsMgr.GetStringValue(systemId, 1072);
@@ -93,7 +93,7 @@ namespace GALDELIO.Pritalio.UI
             set
             {
                 GALDELIO.Core.UI.Common.PreferencesController prefsMgr = UILogicController.PreferencesController;
-                string systemNick = (string)GetSystemNick();
+                string systemNick = GetSystemNick();
 
                 // The enum name is stored as text, so the getter can parse it back with
                 // Enum.Parse; setting Null stores "Null", which reads back as Null.

@@ -125,7 +125,7 @@ namespace GALDELIO.Pritalio.UI
         double aX = 0;
         this.Pritalio.ZAxis.ReadMachinePosition(ref aX);
 
-        ToolController aToolController = (ToolController)this.Pritalio.ToolController;
+        ToolController aToolController = this.Pritalio.ToolController;
         aToolController.ReSyncToolParameters(aToolController.CurrentlyLoadedTool);
         // Passed on as the machine Z for readjustment; it is never assigned a measured value here.
         double aMachinenZ = Double.PositiveInfinity;

@@ -330,7 +330,7 @@ namespace GALDELIO.Pritalio.UI
             request.theArgs = theArgs;
             request.Controller = this;
             ViewFramePositioning positioningView =
-                (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+                (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
             // The request is shown on the positioning view's UI thread; it carries this controller
             // for its response handling.
             positioningView.Invoke(new Action(request.Show));
@@ -545,7 +545,7 @@ namespace GALDELIO.Pritalio.UI
         {
           // The cast requires MainFrame.Instance to be a FormMainFrame whose CameraView is a
           // ViewFrameCamera; otherwise it throws InvalidCastException.
-          var theFrame = (GALDELIO.Core.UI.ViewFrameCamera)((FormMainFrame)UILogicController.MainFrame).CameraViewFrame;
+          var theFrame = ((FormMainFrame)UILogicController.MainFrame).CameraViewFrame;
 
           // Open is called only if the frame is closed, and Activate is called in both cases.
           if (!theFrame.IsOpen)

@@ -288,7 +288,7 @@ namespace GALDELIO.Pritalio.UI
                     myOldMirroredSide = mirroringOfNextPhase;
 
                     ViewFramePositioning viewFramePosModul =
-                        (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
+                        ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 
                     if (viewFramePosModul != null)
                         viewFramePosModul.SetSelectedPhase(nextPhase.ID);

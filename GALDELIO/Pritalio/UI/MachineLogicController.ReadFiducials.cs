@@ -220,7 +220,7 @@ namespace GALDELIO.Pritalio.UI
                 // Layers are forced visible and move controls are disabled during centering. Both
                 // are restored afterwards, but that restore is not in the finally block, so an
                 // exception from startAlignment skips it.
-                ViewFramePositioning aViewForm = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+                ViewFramePositioning aViewForm = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
                 bool aLayersVisible = false;
                 if (aViewForm != null)
                 {
@@ -280,7 +280,7 @@ namespace GALDELIO.Pritalio.UI
                         SpiralSearchController aSpiralSearch = theSender as SpiralSearchController;
                         if (aSpiralSearch != null)
                         {
-                            aSpiralSearchParams = (SpiralSearchParameters)aSpiralSearch.Parameters;
+                            aSpiralSearchParams = aSpiralSearch.Parameters;
                         }
                     }
                     if (aSpiralSearchParams != null)

@@ -98,7 +98,7 @@ namespace GALDELIO.Pritalio.UI
       // uint.MaxValue means no pause is pending; any other value holds the spooler until it is
       // cleared.
       mySpoolerPauseID = uint.MaxValue;
-      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+      ViewFramePositioning viewFramePositioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       // Assumes at least one toolpath element; an empty list throws here.
       Point3D startPoint = new Point3D(myToolpathElements[0].Point1.X, myToolpathElements[0].Point1.Y, 0d);
       viewFramePositioning.LockPositioningView(true);
@@ -142,7 +142,7 @@ namespace GALDELIO.Pritalio.UI
       saveCurrentLifeCycle(true);
       lockNonProcessingOperations(TripleState.True);
       ProcessVisualizer.Instance.Clear();
-      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+      ViewFramePositioning viewFramePositioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       viewFramePositioning.SetErrorReading('X', Result.Ok);
       viewFramePositioning.SetErrorReading('Y', Result.Ok);
       viewFramePositioning.SetErrorReading('Z', Result.Ok);

@@ -275,7 +275,7 @@ namespace GALDELIO.Pritalio.UI
 			if (this.Pritalio == null)
                 return;
 			// The cast throws if the controller is of another type; only a null result is handled.
-			theController = (GALDELIO.Pritalio.Machines.ToolControlling.ToolController)this.Pritalio.ToolController;
+			theController = this.Pritalio.ToolController;
             if (theController != null)
             {
                 theController.LoadToolHolderMagazineSettings();

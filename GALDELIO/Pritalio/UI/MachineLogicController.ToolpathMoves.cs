@@ -303,7 +303,7 @@ namespace GALDELIO.Pritalio.UI
 			if (GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsMillingTool(toolType) && !isMillingPhase && isDepthAdjustmentAvailable)
 			{
 				double defaultDepth;
-				if (((GALDELIO.Pritalio.Machines.ToolControlling.ToolController)Pritalio.ToolController).GetDefaultAdjustingDepth(toolType, out defaultDepth) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Success
+				if (Pritalio.ToolController.GetDefaultAdjustingDepth(toolType, out defaultDepth) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Success
 					&& null != toolInstance
 					&& defaultDepth > toolInstance.CurrentToolTask.MaxPenetrationDepth)
 				{

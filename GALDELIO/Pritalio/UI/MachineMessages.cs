@@ -965,7 +965,7 @@ namespace GALDELIO.Pritalio.UI
         new object[] {theArgs.MessageType.ToString()});
       // The default case below replaces these buttons with Ok alone.
       var aButton = getCProStdButtons(theArgs.ButtonTypes);
-      var aParameters = (object[]) theArgs.Parameters;
+      var aParameters = theArgs.Parameters;
 
       switch (theArgs.MessageType)
       {
@@ -1252,7 +1252,7 @@ namespace GALDELIO.Pritalio.UI
         {
           // Instances are shown in list order, so the combo box index maps straight back to this
           // list.
-          var aToolInstances = ((MachineProcessTools) UILogicController.InstanceRP.ProcessTools).GetAllToolInstances(
+          var aToolInstances = UILogicController.InstanceRP.ProcessTools.GetAllToolInstances(
               ToolType.ProcessDelayTool);
           var aToolInstanceStrings = new string[aToolInstances.Count];
 
@@ -1281,7 +1281,7 @@ namespace GALDELIO.Pritalio.UI
         {
           // Every parameter is cast to string, and entry 0 is preselected and shown in the info
           // text, so at least one string is expected.
-          var aParameters = (object[]) theArgs.Parameters;
+          var aParameters = theArgs.Parameters;
           var aStrings = new string[aParameters.Length];
 
           for (var anInt = 0; anInt < aParameters.Length; anInt++)
@@ -1307,7 +1307,7 @@ namespace GALDELIO.Pritalio.UI
         {
           var aMessages = new List<ConnectionFailed_ProceedingOptions>();
           var aSelectedIndex = 0;
-          var aParameters = (object[]) theArgs.Parameters;
+          var aParameters = theArgs.Parameters;
 
           if (aParameters != null && aParameters.Length > 0)
           {
@@ -1396,7 +1396,7 @@ namespace GALDELIO.Pritalio.UI
         {
           theArgs.MessageResult = showModal(aCaption, aMessage, CProStdButton.Ok, MessageBoxIcon.Asterisk);
           // Unknown types return their input parameters unchanged as the return values.
-          theArgs.ReturnValues = (object[]) theArgs.Parameters;
+          theArgs.ReturnValues = theArgs.Parameters;
 
           break;
         }

@@ -171,7 +171,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // Throws if the main frame is not a FormMainFrame; returns if it has no positioning
             // view frame, leaving the phase list untouched.
-            ViewFramePositioning anAccessViewPos = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+            ViewFramePositioning anAccessViewPos = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
             if (anAccessViewPos == null)
             {
                 return;

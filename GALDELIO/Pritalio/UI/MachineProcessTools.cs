@@ -1031,7 +1031,7 @@ namespace GALDELIO.Pritalio.UI
 
          // The material here comes from the machine's inserted-material setting, not from
          // ActualMaterial, so it can differ from what the lifetime methods use.
-         Material theMaterial = (Material) toolDataHandler.FindMaterial(pritalioController.PritalioSettings.Material.Material_InsertedType);
+         Material theMaterial = toolDataHandler.FindMaterial(pritalioController.PritalioSettings.Material.Material_InsertedType);
          ToolTaskFilter theTaskFilter = new ToolTaskFilter(theToolClass, theMaterial);
          // The spindle motor filter is skipped for FSB_PCB dispenser tools.
          if (theToolClass.Type != ToolType.FSB_PCB)

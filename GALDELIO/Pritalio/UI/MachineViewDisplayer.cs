@@ -105,7 +105,7 @@ namespace GALDELIO.Pritalio.UI
     {
       if (myMainFrame.PositioningViewFrame != null)
       {
-        var theSelectedPhase = myMainFrame.PositioningViewFrame.GetSelectedPhase() as GALDELIO.Core.OCC.Common.PhaseDescriptorObject;
+        var theSelectedPhase = myMainFrame.PositioningViewFrame.GetSelectedPhase();
 
         // Film phases never get a processed presentation; for every other phase the placement is
         // recomputed.
@@ -373,7 +373,7 @@ namespace GALDELIO.Pritalio.UI
 
       if (this.MirrorState == GALDELIO.Pritalio.UI.MirrorState.Mirrored)
       {
-        MachineLogicController theMachineLogic = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+        MachineLogicController theMachineLogic = UILogicController.InstanceRP.MachineControllerPritalio;
 
         if ((theMachineLogic != null) && (theMachineLogic.Pritalio != null))
         {
@@ -432,7 +432,7 @@ namespace GALDELIO.Pritalio.UI
       // Mirroring can swap which corner is the minimum, so the extents are rebuilt with Min and
       // Max. Example: mirroring across x = 0 maps X 2..5 to -5..-2.
       GALDELIO.Core.Utility.Maths.Rect2D theMirroredArea = theMachineArea;
-      var theMachineLogic = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+      var theMachineLogic = UILogicController.InstanceRP.MachineControllerPritalio;
 
       if ((theMachineLogic != null) && (theMachineLogic.Pritalio != null))
       {

@@ -675,7 +675,7 @@ namespace GALDELIO.Pritalio.UI
             }
 
             //Make sure that operation is valid in current frame
-            TabWindow aTdiWindow = (TabWindow)((FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine;
+            TabWindow aTdiWindow = ((FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine;
 
             // The operation runs in the 2D machine view, so that view is brought to the front or
             // opened before the form is shown.
@@ -706,7 +706,7 @@ namespace GALDELIO.Pritalio.UI
                 // cleared and is reused until it is cleared again.
                 if (this.myControllerVariable == null)
                 {
-                    this.myControllerVariable = new TeachCameraSettingsController((PritalioController)this.myPritalio);
+                    this.myControllerVariable = new TeachCameraSettingsController(this.myPritalio);
                 }
 
                 return this.myControllerVariable as TeachCameraSettingsController;
@@ -1201,7 +1201,7 @@ namespace GALDELIO.Pritalio.UI
         protected void displayBndBox(bool isUpdateView)
         {
             TeachCameraSettingsController aController = this.myController;
-            ViewController aView = (ViewController)((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).MachiningView;
+            ViewController aView = (ViewController)UILogicController.InstanceRP.MachiningDisplay.MachiningView;
 
             if (aView == null)
             {
@@ -1251,11 +1251,11 @@ namespace GALDELIO.Pritalio.UI
 
             List<double> aArrayOutlineRestrictions = new List<double>(aArrayDrillArea);
             
-            ((PrimitiveDisplayer)aView.DisplayerPrimitives).DisplayTemporary(myRect2dId, aArrayOutlineRestrictions,
+            aView.DisplayerPrimitives.DisplayTemporary(myRect2dId, aArrayOutlineRestrictions,
                                                                                      this.myAreaColor, 2.0);
             if (isUpdateView)
             {
-                ((PrimitiveDisplayer)aView.DisplayerPrimitives).UpdateTemporaryContext();
+                aView.DisplayerPrimitives.UpdateTemporaryContext();
             }
         }
 
@@ -1312,7 +1312,7 @@ namespace GALDELIO.Pritalio.UI
             // with ToggleZButton(0) before the Z teach starts.
             if (this.myPritalio.ZAxis1.IsFullAxis)
             {
-                ((ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame).ToggleZButton(0);
+                (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame.ToggleZButton(0);
             }
 
             UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = true;
@@ -1328,7 +1328,7 @@ namespace GALDELIO.Pritalio.UI
             /// Prepare Z-axis for automatic mode
             Action aEnable = delegate()
             {
-                ViewFramePositioning aPosFrame = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+                ViewFramePositioning aPosFrame = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
                 if (aPosFrame != null)
                 {
                     // During the Z teach only Z positioning stays enabled. IsEnablingBlocked keeps
@@ -1354,7 +1354,7 @@ namespace GALDELIO.Pritalio.UI
             /// Enable always all sections again
             Action aDisable = delegate()
             {
-                ViewFramePositioning aPosFrame = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+                ViewFramePositioning aPosFrame = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
                 if (aPosFrame != null)
                 {
                     aPosFrame.IsEnablingBlocked = ViewFramePositioning.Sections.None;
@@ -1420,11 +1420,11 @@ namespace GALDELIO.Pritalio.UI
             /// remove drilling area
             if (this.myRect2dId != -1)
             {
-                ViewController aView = ((ViewController)(((MachineViewDisplayer)(((UILogicController)(UILogicController.InstanceRP)).MachiningDisplay)).MachiningView));
+                ViewController aView = ((ViewController)(UILogicController.InstanceRP.MachiningDisplay.MachiningView));
 
                 if (aView != null)
                 {
-                    ((PrimitiveDisplayer)aView.DisplayerPrimitives).EraseTemporary(myRect2dId);
+                    aView.DisplayerPrimitives.EraseTemporary(myRect2dId);
                 }
 
                 this.myRect2dId = -1;
@@ -1446,11 +1446,11 @@ namespace GALDELIO.Pritalio.UI
             /// remove drilling area
             if (this.myRect2dId != -1)
             {
-                ViewController aView = ((ViewController)(((MachineViewDisplayer)(((UILogicController)(UILogicController.InstanceRP)).MachiningDisplay)).MachiningView));
+                ViewController aView = ((ViewController)(UILogicController.InstanceRP.MachiningDisplay.MachiningView));
 
                 if (aView != null)
                 {
-                    ((PrimitiveDisplayer)aView.DisplayerPrimitives).EraseTemporary(myRect2dId);
+                    aView.DisplayerPrimitives.EraseTemporary(myRect2dId);
                 }
 
                 this.myRect2dId = -1;

@@ -109,7 +109,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         protected override void startOperation()
         {
-            Parameters myParameters = this.myParameters as Parameters;
+            Parameters myParameters = this.myParameters;
 
             int theMoveID = -1;
             int thePhase;

@@ -157,7 +157,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         protected override void onViewApply(object theSender, System.EventArgs theArgs)
         {
-            IMessageController msgController = (IMessageController)UILogicController.MessageController;
+            IMessageController msgController = UILogicController.MessageController;
 
             IList<int> theSelectedObjectList = UILogicController.SelectionController.Selected();
 

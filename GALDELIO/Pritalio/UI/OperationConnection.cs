@@ -157,7 +157,7 @@ namespace GALDELIO.Pritalio.UI {
             // only at the end, in both the success and the failure path.
             aLocalForm.AllowUserAction = false;
 
-            MachineLogicController aMachine = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+            MachineLogicController aMachine = UILogicController.InstanceRP.MachineControllerPritalio;
 
             // A machine of the same type that is already connected is not disconnected;
             // MachineConnectSetViews is still called for it.
@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.UI {
         /// The disconnect and reset views.
         /// </summary>
         private static void disconnectAndResetViews() {
-            ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).MachineDisconnect();
+            UILogicController.InstanceRP.MachineControllerPritalio.MachineDisconnect();
 
             // The operating flag, the positioning view and the tool info are reset only after the
             // machine has disconnected, so they show the disconnected state.
@@ -206,7 +206,7 @@ namespace GALDELIO.Pritalio.UI {
 
             (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame.IsConnected = false;
 
-            ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).UpdateToolInfo();
+            UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolInfo();
         }
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace GALDELIO.Pritalio.UI {
 
             // check if in quiet mode
             if (this.myQuietMode) {
-                aMachine = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+                aMachine = UILogicController.InstanceRP.MachineControllerPritalio;
 
                 aLocalForm.SelectedType = mySelectedType;
 
@@ -264,7 +264,7 @@ namespace GALDELIO.Pritalio.UI {
             }
 
             // prepare form
-            aMachine = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+            aMachine = UILogicController.InstanceRP.MachineControllerPritalio;
 
             // The attached machine's own type is preferred; when no machine object exists, the
             // controller's configured type is preselected.
@@ -286,7 +286,7 @@ namespace GALDELIO.Pritalio.UI {
         /// The update view.
         /// </summary>
         private void updateView() {
-            MachineLogicController aMachine = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+            MachineLogicController aMachine = UILogicController.InstanceRP.MachineControllerPritalio;
 
             // Update the view:
             // Display whether the machine is connected.

@@ -63,15 +63,15 @@ namespace GALDELIO.Pritalio.UI
       public FormContourRoutingBase ContourRoutingParametersPanel {
         set {
           if (myParametersPanel != null) {
-            ((FormContourRoutingBase)myParametersPanel).ContourRoutingModeChanged -= onContourRoutingModeChanged;
-            ((FormContourRoutingBase)myParametersPanel).ToolSelectedIndexChanged -= onToolSelectedIndexChanged;
+            myParametersPanel.ContourRoutingModeChanged -= onContourRoutingModeChanged;
+            myParametersPanel.ToolSelectedIndexChanged -= onToolSelectedIndexChanged;
           }
 
           myParametersPanel = value;
 
           if (myParametersPanel != null) {
-            ((FormContourRoutingBase)myParametersPanel).ContourRoutingModeChanged += onContourRoutingModeChanged;
-            ((FormContourRoutingBase)myParametersPanel).ToolSelectedIndexChanged += onToolSelectedIndexChanged;
+            myParametersPanel.ContourRoutingModeChanged += onContourRoutingModeChanged;
+            myParametersPanel.ToolSelectedIndexChanged += onToolSelectedIndexChanged;
             refillDataModelObjects();
           }
         }
@@ -101,7 +101,7 @@ namespace GALDELIO.Pritalio.UI
         // The start drill is looked up from the selected router, so it follows whichever cutter is
         // picked in the dialog.
         if (useStartDrill)
-          myDrillTool = (ToolClass)getDrillingTool(mySelectedTool);
+          myDrillTool = getDrillingTool(mySelectedTool);
 
         IList<int> mySourceObjectIDs = getSourceObjects(myDocument, theForm.SourceObjectID, LayerModel.TD_MECHANICAL);
 
@@ -186,15 +186,15 @@ namespace GALDELIO.Pritalio.UI
             }
           }
 
-          myResult = ((ContourRoutingAlgo)AlgoModel).PerformContourRouting(ref mySourceToolID, theParameters, out myNewObjects);
-          myErrorMessage = ((ContourRoutingAlgo)AlgoModel).ErrorMessage;
+          myResult = AlgoModel.PerformContourRouting(ref mySourceToolID, theParameters, out myNewObjects);
+          myErrorMessage = AlgoModel.ErrorMessage;
 
           // Algorithm warnings are appended to any warning already set in checkConditions, on a
           // new line, so the burr removal warning is kept.
-          if (!string.IsNullOrEmpty(((ContourRoutingAlgo)AlgoModel).WarningMessage)) {
+          if (!string.IsNullOrEmpty(AlgoModel.WarningMessage)) {
             if (!string.IsNullOrEmpty(myWarningMessage))
               myWarningMessage = string.Concat(myWarningMessage, Environment.NewLine);
-            myWarningMessage = string.Concat(myWarningMessage, ((ContourRoutingAlgo)AlgoModel).WarningMessage);
+            myWarningMessage = string.Concat(myWarningMessage, AlgoModel.WarningMessage);
           }
         }
         catch (Exception myException) {
@@ -209,7 +209,7 @@ namespace GALDELIO.Pritalio.UI
         if (myResult != AlgoResult.OK)
           return myResult;
 
-        myResultToolpaths.AddRange(((ContourRoutingAlgo)AlgoModel).GetToolpaths(mySourceToolID));
+        myResultToolpaths.AddRange(AlgoModel.GetToolpaths(mySourceToolID));
         // New objects are erased first, then displayed again through displayNewObjects after the
         // phase notification.
         if ((myNewObjects != null) && (myNewObjects.Count > 0))
@@ -237,7 +237,7 @@ namespace GALDELIO.Pritalio.UI
 
         Dictionary<ToolClass, bool> myMapRoutingTools = OperationPritalioTools.GetMapToolsToCurrentMaterial(getAvailableTools(), SelectedMaterial);
         if (theInit) {
-          ((FormContourRoutingBase)myParametersPanel).InitToolsObjects(myMapRoutingTools, getIndexSelectedTool(myMapRoutingTools));
+          myParametersPanel.InitToolsObjects(myMapRoutingTools, getIndexSelectedTool(myMapRoutingTools));
           return;
         }
 
@@ -252,7 +252,7 @@ namespace GALDELIO.Pritalio.UI
           else if (!mapRoutingToolsKeyValue.Key.Custom)
             myOtherTools.Add(mapRoutingToolsKeyValue.Key);
         }
-        ((FormContourRoutingBase)myParametersPanel).UpdateToolsObjects(myApplicableTools, myOtherTools);
+        myParametersPanel.UpdateToolsObjects(myApplicableTools, myOtherTools);
       }
 
       private List<ToolClass> getAvailableTools()
@@ -305,17 +305,17 @@ namespace GALDELIO.Pritalio.UI
         myLayers.CopyTo(myInitObjects, 3);
 
         if (myParametersPanel != null)
-          ((FormContourRoutingBase)myParametersPanel).InitSourceObjects(myInitObjects);
+          myParametersPanel.InitSourceObjects(myInitObjects);
 
         double myTolerance = UILogicController.PreferencesController.GetDoubleValue(null, (int)Parameter.ToolpathSmoothingLimit);
 
         // The smoothing limit from the preferences replaces the dialog tolerance only when it is
         // positive.
         if ((myTolerance > 0.0) && (myParametersPanel != null))
-          ((FormContourRoutingBase)myParametersPanel).Tolerance = myTolerance;
+          myParametersPanel.Tolerance = myTolerance;
 
-        ((FormContourRoutingBase)myParametersPanel).IsRemoveExisting = true;
-        ((FormContourRoutingBase)myParametersPanel).IsUseStartDrill = true;
+        myParametersPanel.IsRemoveExisting = true;
+        myParametersPanel.IsUseStartDrill = true;
       }
 
       protected override bool isSourceObjectType(ObjectType theType)
@@ -329,7 +329,7 @@ namespace GALDELIO.Pritalio.UI
       /// </summary>
       private int getDefaultPhase()
       {
-        var myModel = new PhaseModel(((OccDocument)((ContourRoutingAlgo)AlgoModel).Document));
+        var myModel = new PhaseModel(AlgoModel.Document);
         foreach (PhaseDescriptorObject aPhase in myModel.GetPhases(true)) {
           if ((int)PhaseID.ContourRouting == aPhase.Technology)
             return aPhase.ID;
@@ -348,19 +348,19 @@ namespace GALDELIO.Pritalio.UI
 
         myWarningMessage = string.Empty;
 
-        ((ContourRoutingAlgo)AlgoModel).ClearResults();
+        AlgoModel.ClearResults();
         theRemovedObjectIDs = null;
 
         ContourRoutingParameter myParameters;
-        AlgoResult myResult = checkConditions((FormContourRoutingBase)myParametersPanel, out myParameters);
+        AlgoResult myResult = checkConditions(myParametersPanel, out myParameters);
         if (myResult != AlgoResult.OK)
           return myResult;
 
-        ((FormContourRoutingBase)myParametersPanel).SetIsRunning(true);
+        myParametersPanel.SetIsRunning(true);
 
         myResult = perform(myParameters, out theRemovedObjectIDs);
 
-        ((FormContourRoutingBase)myParametersPanel).SetIsRunning(false);
+        myParametersPanel.SetIsRunning(false);
         return myResult;
       }
 
@@ -494,11 +494,11 @@ namespace GALDELIO.Pritalio.UI
         // locked. Other router types let the user choose.
         if ((mySelectedTool == null) || (mySelectedTool.Type == Type.ToolType.Router)) {
           myParametersPanel.IsUseStartDrill = true;
-          ((FormContourRoutingBase)myParametersPanel).IsUseStartDrillEnable = false;
+          myParametersPanel.IsUseStartDrillEnable = false;
           return;
         }
 
-        ((FormContourRoutingBase)myParametersPanel).IsUseStartDrillEnable = true;
+        myParametersPanel.IsUseStartDrillEnable = true;
       }
 
       protected override void onMaterialChanged()
@@ -521,7 +521,7 @@ namespace GALDELIO.Pritalio.UI
           tools.Add(t);
         }
 
-        ((FormContourRoutingBase)myParametersPanel).SetAvailableTools(mapTools);
+        myParametersPanel.SetAvailableTools(mapTools);
 
         ToolClass selectedTool = null;
         // The preferred default is ContourRouter_38mm_2mm or ContourRouter_38mm_1mm, depending on the material's default
@@ -537,7 +537,7 @@ namespace GALDELIO.Pritalio.UI
           selectedTool = null;
         }
 
-        ((FormContourRoutingBase)myParametersPanel).SelectApplicableTool(tools, selectedTool);
+        myParametersPanel.SelectApplicableTool(tools, selectedTool);
       }
 
       #endregion - Events -

@@ -75,7 +75,7 @@ namespace GALDELIO.Pritalio.UI
       myErrorMessage = string.Empty;
       myWarningMessage = string.Empty;
       myResultToolpaths.Clear();
-      (AlgoModel as ContourRoutingAlgo).ClearResults();
+      AlgoModel.ClearResults();
       theRemovedObjectIDs = null;
 
       ToolpathConversionParameter parameters;
@@ -93,7 +93,7 @@ namespace GALDELIO.Pritalio.UI
     {
       theParameters = new ToolpathConversionParameter();
 
-      IDocument occDocument = (IDocument)UILogicController.Document;
+      IDocument occDocument = UILogicController.Document;
       if (myParametersPanel == null || null == occDocument)
       {
         myErrorMessage = TranslationController.tr("Pritalio", "Unable to access document.");

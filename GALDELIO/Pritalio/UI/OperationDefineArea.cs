@@ -221,8 +221,8 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		protected override void startOperation()
 		{
-			MachineLogicController lMachineController = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
-			ViewController lMainView = (ViewController)((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).MachiningView;
+			MachineLogicController lMachineController = UILogicController.InstanceRP.MachineControllerPritalio;
+			ViewController lMainView = (ViewController)UILogicController.InstanceRP.MachiningDisplay.MachiningView;
 
 			if (lMachineController == null || !lMachineController.IsMachineConnected)
 			{
@@ -242,15 +242,15 @@ namespace GALDELIO.Pritalio.UI
 
 			if (lMainView != null)
 			{
-				myBoundaryRect2dId = ((PrimitiveDisplayer)lMainView.DisplayerPrimitives).CreateTemporary(PrimitiveType.Polyline);
+				myBoundaryRect2dId = lMainView.DisplayerPrimitives.CreateTemporary(PrimitiveType.Polyline);
 				double[] lCoordinates = new double[4];
 				lCoordinates[0] = BoundaryRectangle.XMin;
 				lCoordinates[1] = BoundaryRectangle.YMin;
 				lCoordinates[2] = BoundaryRectangle.XMax;
 				lCoordinates[3] = BoundaryRectangle.YMax;
 				List<double> lPrimitive = new List<double>(lCoordinates);
-				((PrimitiveDisplayer)lMainView.DisplayerPrimitives).DisplayTemporary(myBoundaryRect2dId, lPrimitive, Color.White, 3);
-				((PrimitiveDisplayer)lMainView.DisplayerPrimitives).UpdateTemporaryContext();
+				lMainView.DisplayerPrimitives.DisplayTemporary(myBoundaryRect2dId, lPrimitive, Color.White, 3);
+				lMainView.DisplayerPrimitives.UpdateTemporaryContext();
 			}
 
 			//Move the area rectangle into the boundary rectangle if it is not inside.
@@ -310,11 +310,11 @@ namespace GALDELIO.Pritalio.UI
 			// primitive IDs are still valid; they are removed and reset to -1 only afterwards.
 			suspendOperation();
 
-			ViewController lMainView = (ViewController)((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).MachiningView;
+			ViewController lMainView = (ViewController)UILogicController.InstanceRP.MachiningDisplay.MachiningView;
 			if (lMainView != null)
 			{
-				((PrimitiveDisplayer)lMainView.DisplayerPrimitives).RemoveTemporary(myBoundaryRect2dId);
-				((PrimitiveDisplayer)lMainView.DisplayerPrimitives).RemoveTemporary(myDragRect2dId);
+				lMainView.DisplayerPrimitives.RemoveTemporary(myBoundaryRect2dId);
+				lMainView.DisplayerPrimitives.RemoveTemporary(myDragRect2dId);
 				// A value of -1 makes displayBndBox create a new primitive the next time the area
 				// is drawn.
 				myBoundaryRect2dId = -1;
@@ -336,23 +336,23 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		protected override void resumeOperation()
 		{
-			ViewFramePositioning lViewFramePositioning = (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
+			ViewFramePositioning lViewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 			// The prior states are saved here so that suspendOperation can restore them exactly as
 			// they were.
 			myWasJoystickActive = lViewFramePositioning.IsManualMoveActive;
-			myWasMouseMoverActive = ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).MouseMoverActive;
+			myWasMouseMoverActive = UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive;
 			if (!myWasMouseMoverActive)
 			{
-				((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).MouseMoverActive = true;
+				UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = true;
 			}
-			((MachineLogicController)((UILogicController)UILogicController.InstanceRP).MachineControllerPritalio).MachiningPointClicked += onPositionChanged;
-			((EventsAndMessages)(((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio.EventsAndMessages)).PritalioControllerInfo += onMachineInfo;
+			UILogicController.InstanceRP.MachineControllerPritalio.MachiningPointClicked += onPositionChanged;
+			UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.EventsAndMessages.PritalioControllerInfo += onMachineInfo;
 			// Manual move is switched on while the operation runs, whatever its previous state
 			// was.
 			lViewFramePositioning.IsManualMoveActive = true;
 			UILogicController.InstanceRP.ShowServiceArea = false;
 
-			ViewController lMainView = (ViewController)((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).MachiningView;
+			ViewController lMainView = (ViewController)UILogicController.InstanceRP.MachiningDisplay.MachiningView;
 			if (lMainView != null)
 			{
 				lMainView.VPort.MouseDown += myMouseDownHandler;
@@ -367,21 +367,21 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		protected override void suspendOperation()
 		{
-			ViewController lMainView = (ViewController)((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).MachiningView;
+			ViewController lMainView = (ViewController)UILogicController.InstanceRP.MachiningDisplay.MachiningView;
 			if (lMainView != null)
 			{
-				((PrimitiveDisplayer)lMainView.DisplayerPrimitives).EraseTemporary(myBoundaryRect2dId);
-				((PrimitiveDisplayer)lMainView.DisplayerPrimitives).EraseTemporary(myDragRect2dId);
+				lMainView.DisplayerPrimitives.EraseTemporary(myBoundaryRect2dId);
+				lMainView.DisplayerPrimitives.EraseTemporary(myDragRect2dId);
 
-				((MachineLogicController)((UILogicController)UILogicController.InstanceRP).MachineControllerPritalio).MouseMoverActive = myWasMouseMoverActive;
-				((ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame).IsManualMoveActive = myWasJoystickActive;
+				UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = myWasMouseMoverActive;
+				((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.IsManualMoveActive = myWasJoystickActive;
 				lMainView.VPort.MouseDown -= myMouseDownHandler;
 				lMainView.VPort.MouseUp -= myMouseUpHandler;
 				lMainView.VPort.MouseMove -= myMouseMoveHandler;
 				lMainView.VPort.MouseLeave -= myMouseLeaveHandler;
 			}
-			((MachineLogicController)((UILogicController)UILogicController.InstanceRP).MachineControllerPritalio).MachiningPointClicked -= onPositionChanged;
-			((EventsAndMessages)(((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio.EventsAndMessages)).PritalioControllerInfo -= onMachineInfo;
+			UILogicController.InstanceRP.MachineControllerPritalio.MachiningPointClicked -= onPositionChanged;
+			UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.EventsAndMessages.PritalioControllerInfo -= onMachineInfo;
 		}
 
 		# region Event handler
@@ -394,7 +394,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				ViewController lMainView = (ViewController)((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).MachiningView;
+				ViewController lMainView = (ViewController)UILogicController.InstanceRP.MachiningDisplay.MachiningView;
 				if (lMainView != null)
 				{
 					double lX;
@@ -424,7 +424,7 @@ namespace GALDELIO.Pritalio.UI
 		/// <param name="e">Event arguments.</param>
 		private void onMouseMove(object sender, MouseEventArgs e)
 		{
-			ViewController lMainView = (ViewController)((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).MachiningView;
+			ViewController lMainView = (ViewController)UILogicController.InstanceRP.MachiningDisplay.MachiningView;
 			if ((lMainView != null))
 			{
 				double lX;
@@ -501,7 +501,7 @@ namespace GALDELIO.Pritalio.UI
 		/// <param name="e">Event arguments.</param>
 		private void onMouseUp(object sender, MouseEventArgs e)
 		{
-			ViewController lMainView = (ViewController)((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).MachiningView;
+			ViewController lMainView = (ViewController)UILogicController.InstanceRP.MachiningDisplay.MachiningView;
 			if (lMainView != null && (e.Button == MouseButtons.Left) && myIsDragProcess)
 			{
 				myIsDragProcess = false;
@@ -518,7 +518,7 @@ namespace GALDELIO.Pritalio.UI
 					return;
 				}
 
-				((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).UpdateProcessedPresentation(false);
+				UILogicController.InstanceRP.MachiningDisplay.UpdateProcessedPresentation(false);
 				displayBndBox(false, true);
 				lMainView.VPort.Cursor = Cursors.Default;
 			}
@@ -531,7 +531,7 @@ namespace GALDELIO.Pritalio.UI
 		/// <param name="e">Event arguments.</param>
 		private void onMouseLeave(object sender, EventArgs e)
 		{
-			ViewController lMainView = (ViewController)((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).MachiningView;
+			ViewController lMainView = (ViewController)UILogicController.InstanceRP.MachiningDisplay.MachiningView;
 			if (lMainView != null)
 			{
 				lMainView.VPort.Cursor = Cursors.Default;
@@ -546,13 +546,13 @@ namespace GALDELIO.Pritalio.UI
 		/// <param name="isUpdateView">If true, updates the main view after the display list has been adjusted.</param>
 		protected void displayBndBox(bool isHighlighted, bool isUpdateView)
 		{
-			ViewController lMainView = (ViewController)((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).MachiningView;
+			ViewController lMainView = (ViewController)UILogicController.InstanceRP.MachiningDisplay.MachiningView;
 			if (lMainView != null)
 			{
 				// Creates the area primitive only once and reuses its ID afterwards.
 				if (myDragRect2dId == -1)
 				{
-					myDragRect2dId = ((PrimitiveDisplayer)lMainView.DisplayerPrimitives).CreateTemporary(Core.UI.View3D.PrimitiveType.Polyline);
+					myDragRect2dId = lMainView.DisplayerPrimitives.CreateTemporary(Core.UI.View3D.PrimitiveType.Polyline);
 				}
 
 				double[] lCoordinates = new double[4];
@@ -573,12 +573,12 @@ namespace GALDELIO.Pritalio.UI
 					lWidth = 1;
 				}
 
-				((PrimitiveDisplayer)lMainView.DisplayerPrimitives).DisplayTemporary(myDragRect2dId, lPrimitive, AreaColor, lWidth);
+				lMainView.DisplayerPrimitives.DisplayTemporary(myDragRect2dId, lPrimitive, AreaColor, lWidth);
 				// Callers can pass false to adjust the display list without refreshing the view
 				// yet.
 				if (isUpdateView)
 				{
-					((PrimitiveDisplayer)lMainView.DisplayerPrimitives).UpdateTemporaryContext();
+					lMainView.DisplayerPrimitives.UpdateTemporaryContext();
 				}
 			}
 		}

@@ -159,7 +159,7 @@ namespace GALDELIO.Pritalio.UI
 
 			pars.Parameters = dlg.GetPadParameters();
 			pars.Tolerance = dlg.Tolerance;
-			pars.Strategy = (FillingStrategyEnum)dlg.FillingStrategy;
+			pars.Strategy = dlg.FillingStrategy;
 
 			pars.IsInside = dlg.IsInside;
 			pars.IsRemoveExisting = dlg.IsRemoveExisting;

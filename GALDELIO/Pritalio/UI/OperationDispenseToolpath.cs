@@ -32,7 +32,7 @@ namespace GALDELIO.Pritalio.UI
     {
       get
       {
-        return (OperationResult)myOperationResult;
+        return myOperationResult;
       }
     }
 
@@ -167,7 +167,7 @@ namespace GALDELIO.Pritalio.UI
 
       FormMainFrame formMainframe = UILogicController.MainFrame as FormMainFrame;
       // The cast throws if the main frame is not a FormMainFrame.
-      ViewFramePositioning m = (ViewFramePositioning)formMainframe.PositioningViewFrame;
+      ViewFramePositioning m = formMainframe.PositioningViewFrame;
 
       if (theFirstDispensePhase != null && m != null)
       {
@@ -184,7 +184,7 @@ namespace GALDELIO.Pritalio.UI
     {
       myOperationResult = new OperationResult ();
 
-      MachViewController ctrl = (MachViewController)UILogicController.InstanceRP.MachiningDisplay.MachiningView;
+      MachViewController ctrl = UILogicController.InstanceRP.MachiningDisplay.MachiningView;
       IDictionary<int, IList<Toolpath2DElement>> theSelectedElements = ctrl.GetSelectedElements (-1);
 
       // A result is built only when the selection covers exactly one entry; with none or several
@@ -197,11 +197,11 @@ namespace GALDELIO.Pritalio.UI
         // first point.
         if (t.SecondPoint != null)
         {
-          ((OperationResult)myOperationResult).ElementLocation = t.CenterPoint;
+          myOperationResult.ElementLocation = t.CenterPoint;
         }
         else
         {
-          ((OperationResult)myOperationResult).ElementLocation = t.FirstPoint;
+          myOperationResult.ElementLocation = t.FirstPoint;
         }
 
         ToolpathModel theToolpathModel = new ToolpathModel (UILogicController.Document as OccDocument);
@@ -212,7 +212,7 @@ namespace GALDELIO.Pritalio.UI
         if (theToolId != -1)
         {
           ToolModel theToolModel = new ToolModel (UILogicController.Document as OccDocument);
-          ((OperationResult)myOperationResult).Diameter = theToolModel.GetToolDiameter (theToolId);
+          myOperationResult.Diameter = theToolModel.GetToolDiameter (theToolId);
         }
       }
     }

@@ -188,7 +188,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // Connection state is checked on every start; the library and controller are fetched
             // again each time.
-            myPritalio = ((MachineLogicController) UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
+            myPritalio = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
             myToolLibrary = UILogicController.InstanceRP.ToolLibrary;
             myDrillingController = null;
 
@@ -611,7 +611,7 @@ namespace GALDELIO.Pritalio.UI
                 (myPritalio.ToolController.CurrentlyLoadedTool.ToolClass.Type == ToolType.RefHole))
             {
                 theClass = myPritalio.ToolController.CurrentlyLoadedTool.ToolClass;
-                return (ToolInstance) myPritalio.ToolController.CurrentlyLoadedTool;
+                return myPritalio.ToolController.CurrentlyLoadedTool;
             }
 
             //the filter of the tool class

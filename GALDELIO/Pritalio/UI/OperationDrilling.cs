@@ -173,7 +173,7 @@ namespace GALDELIO.Pritalio.UI
 			myErrorMessage = String.Empty;
 			myWarningMessage = String.Empty;
 			myResultToolpaths.Clear();
-			((ContourRoutingAlgo)AlgoModel).ClearResults();
+			AlgoModel.ClearResults();
 			theRemovedObjectIDs = null;
 
 			//check if Input and tools are set correct
@@ -211,7 +211,7 @@ namespace GALDELIO.Pritalio.UI
 			myErrorMessage = String.Empty;
 			myWarningMessage = String.Empty;
 			myResultToolpaths.Clear();
-			((ContourRoutingAlgo)AlgoModel).ClearResults();
+			AlgoModel.ClearResults();
 			theRemovedObjectIDs = null;
 			Int32 res_algo_ID = -1;
 			AlgoResult algos_result = perform(theAlgoType, theParams, out theRemovedObjectIDs, out res_algo_ID);
@@ -233,7 +233,7 @@ namespace GALDELIO.Pritalio.UI
 			// A fresh parameter object is returned even on failure, so the out value is never
 			// null, but it is only complete when the result is OK.
 			theParameters = new DrillingParameter();
-			var doc = (IDocument)UILogicController.Document;
+			var doc = UILogicController.Document;
 
 			if (theForm == null || doc == null)
 			{
@@ -385,7 +385,7 @@ namespace GALDELIO.Pritalio.UI
 				UILogicController.MessageController.AddMessage(MSG_TYPE.ErrorMessage, TranslationController.tr("Error while performing drilling algorithm.", this), exception);
 			}
 
-			((IProgressable)UILogicController.Progressable).Reset();
+			UILogicController.Progressable.Reset();
 			myResultToolpaths.Clear();
 
 			if (algo_res != AlgoResult.OK)
@@ -398,7 +398,7 @@ namespace GALDELIO.Pritalio.UI
 			// Objects the algorithm reports as obsolete are erased from the display before the new
 			// ones are shown.
 			if (obsoleteObjectIDs != null && obsoleteObjectIDs.Count > 0)
-				((DisplayController)UILogicController.DisplayController).EraseObjects(obsoleteObjectIDs);
+				UILogicController.DisplayController.EraseObjects(obsoleteObjectIDs);
 
 			base.displayNewObjects(theNewAlgoID, profiler, result);
 			return algo_res;
@@ -957,7 +957,7 @@ namespace GALDELIO.Pritalio.UI
 				if (markTool != null)
 					form.MarkTool = markTool;
 
-				PhaseModel phaseModel = new PhaseModel((OccDocument)((BaseModel)AlgoModel).Document);
+				PhaseModel phaseModel = new PhaseModel(((BaseModel)AlgoModel).Document);
 				// The first phase returned for this technology becomes the default marking phase;
 				// when there is none, the form keeps its current value.
 				IList<Int32> phases = phaseModel.GetPhasesByTech(56);
@@ -993,7 +993,7 @@ namespace GALDELIO.Pritalio.UI
 			if (theTool is ToolClass)
 			{
 				ToolClass objTool = theTool as ToolClass;
-				toolDiaInfo = (ToolDiameterInfo)getToolDiameterInfo(objTool);
+				toolDiaInfo = getToolDiameterInfo(objTool);
 				if (toolDiaInfo != null)
 					theBaseTools.Add(toolDiaInfo);
 				return;
@@ -1005,7 +1005,7 @@ namespace GALDELIO.Pritalio.UI
 				return;
 
 			var lstToolsFromDoc = OperationPritalioTools.ApplicableTools(SelectedMaterial);
-			var toolType = getDefaultContourRouterTool((Material)SelectedMaterial);
+			var toolType = getDefaultContourRouterTool(SelectedMaterial);
 
 			// initialize pair assignment
 			IDictionary<StandardTools, StandardTools> mapAssignment = new Dictionary<StandardTools, StandardTools>();
@@ -1054,7 +1054,7 @@ namespace GALDELIO.Pritalio.UI
 				if (lstDrillTools.Contains(tool))
 					continue;
 
-				toolDiaInfo = (ToolDiameterInfo)getToolDiameterInfo(tool);
+				toolDiaInfo = getToolDiameterInfo(tool);
 				if (toolDiaInfo == null)
 					continue;
 

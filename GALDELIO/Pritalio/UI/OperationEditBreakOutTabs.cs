@@ -177,11 +177,11 @@ namespace GALDELIO.Pritalio.UI
 
             if (myView != null)
             {
-                myDisplayer = new HotPointDisplayer((ViewController)myView);
+                myDisplayer = new HotPointDisplayer(myView);
                 if (refillDataModelObjects())
                 {
-                    IList<int> lList = ((SelectionController)UILogicController.SelectionController).Selected(ViewType.View2D);
-                    if (lList != null && lList.Count == 1 && ((ContourRoutingAlgo)myAlgoModel).IsContourRoutingAlgo(lList[0]))
+                    IList<int> lList = UILogicController.SelectionController.Selected(ViewType.View2D);
+                    if (lList != null && lList.Count == 1 && myAlgoModel.IsContourRoutingAlgo(lList[0]))
                     {
                         // Preinit dialog for breakout tabs algo
                         initDialogWithAlgoObject(lList[0]);
@@ -207,13 +207,13 @@ namespace GALDELIO.Pritalio.UI
             myView.VPort.MouseDown += myMouseDownHandler;
             myView.VPort.MouseMove += myMouseMoveHandler;
             myView.VPort.MouseUp += myMouseUpHandler;
-            ((ViewController)this.myView).PointDragged += myPointDraggedHandler;
+            this.myView.PointDragged += myPointDraggedHandler;
             this.myView.ActivateExternalPointClickedHandler(true);
         }
 
         protected override void suspendOperation()
         {
-            ((ViewController)this.myView).PointDragged -= myPointDraggedHandler;
+            this.myView.PointDragged -= myPointDraggedHandler;
             this.myView.VPort.MouseDown -= myMouseDownHandler;
             this.myView.VPort.MouseMove -= myMouseMoveHandler;
             this.myView.VPort.MouseUp -= myMouseUpHandler;
@@ -262,7 +262,7 @@ namespace GALDELIO.Pritalio.UI
             string lErrorMessage = String.Empty;
             // The toolpath IDs are captured before the change so the newly created ones can be
             // found afterwards as the difference (after minus before).
-            IList<int> lAllTools = ((ContourRoutingAlgo)this.myAlgoModel).GetToolpaths(this.myEditObjID);
+            IList<int> lAllTools = this.myAlgoModel.GetToolpaths(this.myEditObjID);
             IList<int> lRemovedIDs = new List<int>();
 
             // Create profiler
@@ -276,7 +276,7 @@ namespace GALDELIO.Pritalio.UI
                 List<HotPoint> lList = new List<HotPoint>(myTempObjMap.Values);
                 // A failure can come back as false with the model's ErrorMessage set, or as an
                 // exception; both paths leave lRet false, so the transaction is aborted.
-                lRet = ((ContourRoutingAlgo)this.myAlgoModel).SetBreakOutTabs(this.myEditObjID, lList, lToolView.IsRemoveExisting, out lRemovedIDs, lToolView.GapWidth);
+                lRet = this.myAlgoModel.SetBreakOutTabs(this.myEditObjID, lList, lToolView.IsRemoveExisting, out lRemovedIDs, lToolView.GapWidth);
                 lErrorMessage = ((BaseModel)this.myAlgoModel).ErrorMessage;
             }
             catch (Exception lEx)
@@ -301,9 +301,9 @@ namespace GALDELIO.Pritalio.UI
                         lPhaseModel.PerformDefaultSorting(lPhase.ID);
                 }
 
-                IList<int> lIDs = ((ContourRoutingAlgo)this.myAlgoModel).GetToolpaths(this.myEditObjID);
+                IList<int> lIDs = this.myAlgoModel.GetToolpaths(this.myEditObjID);
                 IList<int> lAdded = ObjectsUtilities.Subtract(lIDs, lAllTools);
-                ((DisplayController)UILogicController.DisplayController).EraseObjects(lRemovedIDs);
+                UILogicController.DisplayController.EraseObjects(lRemovedIDs);
 
                 // When no new toolpath comes out of a successful call, an error-level message is
                 // still shown, but the transaction is committed anyway.
@@ -345,7 +345,7 @@ namespace GALDELIO.Pritalio.UI
             if (theID == -1)
                 return;
 
-            if (!((ContourRoutingAlgo)this.myAlgoModel).IsContourRoutingAlgo(theID))
+            if (!this.myAlgoModel.IsContourRoutingAlgo(theID))
                 return;
 
             FormEditBreakOutTabs lToolView = this.OperationView as FormEditBreakOutTabs;
@@ -356,12 +356,12 @@ namespace GALDELIO.Pritalio.UI
         private double computeGapWidth(int theID)
         {
             IDocument lDoc = UILogicController.Document;
-            double lGapWidth = ((ContourRoutingAlgo)myAlgoModel).GetGapWidth(theID);
+            double lGapWidth = myAlgoModel.GetGapWidth(theID);
             // A stored gap width below 0.001 counts as unset, and half the tool diameter is used
             // instead; for example, a 2.0 mm tool gives a 1.0 mm gap.
             if (lGapWidth < 0.001)
             {
-                int lTool = ((ContourRoutingAlgo)myAlgoModel).GetTool(theID);
+                int lTool = myAlgoModel.GetTool(theID);
                 ToolModel lToolModel = new ToolModel(lDoc as OccDocument);
                 lGapWidth = lToolModel.GetToolDiameter(lTool) / 2.0;
             }
@@ -379,7 +379,7 @@ namespace GALDELIO.Pritalio.UI
 
             foreach (int lID in lDoc.GetObjects(ObjectType.Contour))
             {
-                if (((ContourRoutingAlgo)this.myAlgoModel).IsContourRoutingAlgo(lID))
+                if (this.myAlgoModel.IsContourRoutingAlgo(lID))
                     lList.Add(new BaseDescriptorObject(lID, lDoc.GetObjectName(lID)));
             }
             BaseDescriptorObject[] lResult;
@@ -413,7 +413,7 @@ namespace GALDELIO.Pritalio.UI
             if (lDescriptor != null)
             {
                 lNewID = lDescriptor.ID;
-                if (!((ContourRoutingAlgo)(myAlgoModel)).IsContourRoutingAlgo(lNewID))
+                if (!myAlgoModel.IsContourRoutingAlgo(lNewID))
                     lNewID = -1;
             }
             // Nothing is done when the selection is not a contour-routing object or is already the
@@ -454,9 +454,9 @@ namespace GALDELIO.Pritalio.UI
             // hideToolpaths runs before the outline is drawn so it can record whether the
             // toolpaths were visible, which clearBreakOutTabs later uses to show them again.
             this.hideToolpaths();
-            myOutlineIDs = ((ContourRoutingAlgo)myAlgoModel).DisplayOutline(myEditObjID, (ViewController)this.myView, OutlineColor, OutlineLineWidth);
+            myOutlineIDs = myAlgoModel.DisplayOutline(myEditObjID, this.myView, OutlineColor, OutlineLineWidth);
             int lLastMainID = -1;
-            IList<HotPoint> lPoints = ((ContourRoutingAlgo)myAlgoModel).GetBreakOutPoints(myEditObjID);
+            IList<HotPoint> lPoints = myAlgoModel.GetBreakOutPoints(myEditObjID);
             if (lPoints != null && lPoints.Count > 0)
             {
                 foreach (HotPoint lPoint in lPoints)
@@ -476,7 +476,7 @@ namespace GALDELIO.Pritalio.UI
 
         private void hideToolpaths()
         {
-            IList<int> lToolpaths = ((ContourRoutingAlgo)this.myAlgoModel).GetToolpaths(myEditObjID);
+            IList<int> lToolpaths = this.myAlgoModel.GetToolpaths(myEditObjID);
             myDisplayed = false;
             // myDisplayed becomes true if any one toolpath is shown; the whole list is erased in
             // either case.
@@ -486,7 +486,7 @@ namespace GALDELIO.Pritalio.UI
                     myDisplayed = true;
                     break;
                 }
-            ((ViewController)this.myView).EraseObjects(lToolpaths);
+            this.myView.EraseObjects(lToolpaths);
         }
 
         private int displayPoint(HotPoint thePoint, bool theHighlight)
@@ -504,7 +504,7 @@ namespace GALDELIO.Pritalio.UI
             myDisplayer.EraseAll();
             myTempObjMap.Clear();
 
-            ViewController lView = (ViewController)this.myView;
+            ViewController lView = this.myView;
             PrimitiveDisplayer lDisp = lView.DisplayerPrimitives;
             if (myOutlineIDs != null)
             {
@@ -518,7 +518,7 @@ namespace GALDELIO.Pritalio.UI
             // Toolpaths are shown again only if they were visible when they were hidden.
             if (theDisplayToolpaths && myDisplayed)
             {
-                IList<int> lToolpaths = ((ContourRoutingAlgo)this.myAlgoModel).GetToolpaths(myEditObjID);
+                IList<int> lToolpaths = this.myAlgoModel.GetToolpaths(myEditObjID);
                 lView.Display(lToolpaths, -1, Color.Empty, (IProgressable)null);
             }
 
@@ -604,7 +604,7 @@ namespace GALDELIO.Pritalio.UI
                 // The typed or dragged position is snapped onto the contour outline; when no
                 // outline point can be found, the tab does not move and the edit is not marked as
                 // modified.
-                if (((ContourRoutingAlgo)myAlgoModel).ComputeOutlinePoint(myEditObjID, ref lX, ref lY))
+                if (myAlgoModel.ComputeOutlinePoint(myEditObjID, ref lX, ref lY))
                 {
                     (myTempObjMap[myActivePointID]).Location.SetCoords(lX, lY);
                     myDisplayer.SetPoint(theID, lX, lY, 1.0);
@@ -625,7 +625,7 @@ namespace GALDELIO.Pritalio.UI
             // The new tab starts from (0, 0), which is snapped onto the outline, so it appears at
             // the outline point the model computes for the origin.
             double lX=0, lY=0;
-            ((ContourRoutingAlgo)myAlgoModel).ComputeOutlinePoint(this.myEditObjID, ref lX, ref lY);
+            myAlgoModel.ComputeOutlinePoint(this.myEditObjID, ref lX, ref lY);
             HotPoint lHotPoint = new HotPoint(HotPointType.Point);
             lHotPoint.Location.SetCoords(lX, lY);
             int lID = displayPoint(lHotPoint, true);
@@ -687,7 +687,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
 
             int lZ;
-            int lWorkingID = ((HotPointDisplayer)myDisplayer).GetPointPicked(this.myView.VPort, e.X, e.Y, out lZ);
+            int lWorkingID = myDisplayer.GetPointPicked(this.myView.VPort, e.X, e.Y, out lZ);
 
             if (lWorkingID != -1 && myTempObjMap.ContainsKey(lWorkingID))
                 this.myView.VPort.Cursor = Cursors.Hand;
@@ -706,7 +706,7 @@ namespace GALDELIO.Pritalio.UI
             if (myView.VPort.Visible && e.Button == MouseButtons.Left)
             {
                 int lZ;
-                int lWorkingID = ((HotPointDisplayer)myDisplayer).GetPointPicked(this.myView.VPort, e.X, e.Y, out lZ);
+                int lWorkingID = myDisplayer.GetPointPicked(this.myView.VPort, e.X, e.Y, out lZ);
                 if (lWorkingID != -1 && myTempObjMap.ContainsKey(lWorkingID))
                 {
                     setActivePoint(lWorkingID, false);

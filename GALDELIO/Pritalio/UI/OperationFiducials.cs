@@ -138,7 +138,7 @@ namespace GALDELIO.Pritalio.UI
 		/// <returns>True, if the transaction is ready, otherwise false.</returns>
 		public override bool IsReadyToStart()
 		{
-			MachineLogicController currentControl = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+			MachineLogicController currentControl = UILogicController.InstanceRP.MachineControllerPritalio;
 			// Fiducial placement needs a connected machine. Otherwise a warning is shown and the
 			// operation does not start.
 			if (currentControl.IsMachineConnected == false)
@@ -174,7 +174,7 @@ namespace GALDELIO.Pritalio.UI
 			myView = OperationUtilities.GetMachiningView();
 			// The current update mode is saved because a drag switches the displayer to Static.
 			// onMouseUp restores this value.
-			mySavedMode = ((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).UpdateMode;
+			mySavedMode = myView.DisplayerPrimitives.UpdateMode;
 			myPointColor = Color.Green;
 			// Initial marker size comes from preferences. onToolChanged replaces it with the tool
 			// diameter when one is set.
@@ -185,7 +185,7 @@ namespace GALDELIO.Pritalio.UI
 			// placement and no points.
 			displayObjectData(findFiducialToolpath(), true);
 
-			TabWindow view2DTab = (UILogicController.MainFrame as FormMainFrame).ViewFrame2DMachine as TabWindow;
+			TabWindow view2DTab = (UILogicController.MainFrame as FormMainFrame).ViewFrame2DMachine;
 			if (view2DTab.IsOpen == false)
 			{
 				view2DTab.Open();
@@ -226,10 +226,10 @@ namespace GALDELIO.Pritalio.UI
 			myMachineData.NeedUpdate = true;
 			if (myView != null)
 			{
-				((ViewController)myView).ActivateExternalPointClickedHandler(true);
-				((ViewController)myView).VPort.MouseDown += myMouseDownHandler;
-				((ViewController)myView).VPort.MouseMove += myMouseMoveHandler;
-				((ViewController)myView).VPort.MouseUp += myMouseUpHandler;
+				myView.ActivateExternalPointClickedHandler(true);
+				myView.VPort.MouseDown += myMouseDownHandler;
+				myView.VPort.MouseMove += myMouseMoveHandler;
+				myView.VPort.MouseUp += myMouseUpHandler;
 				// Clearing the pick point ensures a mouse move before any press cannot start a
 				// drag.
 				myPickPoint = System.Drawing.Point.Empty;
@@ -247,10 +247,10 @@ namespace GALDELIO.Pritalio.UI
 			eraseToolpath();
 			if (myView != null)
 			{
-				((ViewController)myView).VPort.MouseDown -= myMouseDownHandler;
-				((ViewController)myView).VPort.MouseMove -= myMouseMoveHandler;
-				((ViewController)myView).VPort.MouseUp -= myMouseUpHandler;
-				((ViewController)myView).ActivateExternalPointClickedHandler(false);
+				myView.VPort.MouseDown -= myMouseDownHandler;
+				myView.VPort.MouseMove -= myMouseMoveHandler;
+				myView.VPort.MouseUp -= myMouseUpHandler;
+				myView.ActivateExternalPointClickedHandler(false);
 			}
 		}
 
@@ -293,7 +293,7 @@ namespace GALDELIO.Pritalio.UI
 		private int findFiducialGroup()
 		{
 			int id = -1;
-			IList<BaseDescriptorObject> groups = ((CPro2DBase.UI.PlacementController)UILogicController.InstanceRP.PlacementController).GetToolpathProjects();
+			IList<BaseDescriptorObject> groups = UILogicController.InstanceRP.PlacementController.GetToolpathProjects();
 
 			foreach (BaseDescriptorObject group in groups)
 			{
@@ -331,9 +331,9 @@ namespace GALDELIO.Pritalio.UI
 			{
 				if (UILogicController.InstanceRP != null &&
 					UILogicController.InstanceRP.MachineControllerPritalio != null &&
-					((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio != null)
+					UILogicController.InstanceRP.MachineControllerPritalio.Pritalio != null)
 				{
-					PritalioTypes machineType = ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio.MachineType;
+					PritalioTypes machineType = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.MachineType;
 					if (machineType == PritalioTypes.PW104 || machineType == PritalioTypes.VIRTUALPROTOWELD)
 					{
 						return true;
@@ -351,7 +351,7 @@ namespace GALDELIO.Pritalio.UI
 		private PlacementData getDefaultPlacement()
 		{
 			PlacementData placement = new PlacementData();
-			CPro2DBase.UI.PlacementController placementController = (CPro2DBase.UI.PlacementController)UILogicController.InstanceRP.PlacementController;
+			CPro2DBase.UI.PlacementController placementController = UILogicController.InstanceRP.PlacementController;
 			IList<BaseDescriptorObject> projects = placementController.GetToolpathProjects();
 			foreach (BaseDescriptorObject project in projects)
 			{
@@ -361,7 +361,7 @@ namespace GALDELIO.Pritalio.UI
 				{
 					if (project.Name == FiducialGroupName)
 					{
-						PlacementData current = (PlacementData)placementController.GetCurrentPlacement(project.ID);
+						PlacementData current = placementController.GetCurrentPlacement(project.ID);
 						placement.OffsetX = current.OffsetX;
 						placement.OffsetY = current.OffsetY;
 						return placement;
@@ -380,7 +380,7 @@ namespace GALDELIO.Pritalio.UI
 			FormFiducials form = this.OperationView as FormFiducials;
 
 			// init phases
-			IList<PhaseDescriptorObject> phases = ((PhaseModel)myPhaseModel).GetPhases(true);
+			IList<PhaseDescriptorObject> phases = myPhaseModel.GetPhases(true);
 			List<PhaseDescriptorObject> objects = new List<PhaseDescriptorObject>();
 			foreach (PhaseDescriptorObject phase in phases)
 			{
@@ -475,7 +475,7 @@ namespace GALDELIO.Pritalio.UI
 				{
 					form.InsertMode = false;
 				}
-				int phase = ((PhaseModel)myPhaseModel).GetPhaseOfToolpath(myObjectID);
+				int phase = myPhaseModel.GetPhaseOfToolpath(myObjectID);
 				if (phase != -1)
 				{
 					form.Phase = new PhaseDescriptorObject(phase);
@@ -483,10 +483,10 @@ namespace GALDELIO.Pritalio.UI
 				int toolID = ((ToolpathModel)myModel).GetTool(myObjectID);
 				if (toolID != -1)
 				{
-					form.SetCurrentTool(((ToolModel)myToolModel).GetClassID(toolID));
+					form.SetCurrentTool(myToolModel.GetClassID(toolID));
 				}
 				int group = ((ToolpathModel)myModel).GetGroup(myObjectID);
-				myPlacement = ((CPro2DBase.UI.PlacementController)UILogicController.InstanceRP.PlacementController).GetCurrentPlacement(group) as PlacementData;
+				myPlacement = UILogicController.InstanceRP.PlacementController.GetCurrentPlacement(group);
 			}
 
 			if (theInitialize)
@@ -513,10 +513,10 @@ namespace GALDELIO.Pritalio.UI
 				{
 					// The real toolpath is hidden while editable temporary markers are shown in
 					// its place. isDisplayed records this so eraseToolpath can show it again.
-					isDisplayed = ((ViewController)myView).IsDisplayed(myObjectID);
+					isDisplayed = myView.IsDisplayed(myObjectID);
 					if (isDisplayed)
 					{
-						((ViewController)myView).EraseObjects(new List<int>(new int[] { myObjectID }));
+						myView.EraseObjects(new List<int>(new int[] { myObjectID }));
 						update = true;
 					}
 				}
@@ -551,7 +551,7 @@ namespace GALDELIO.Pritalio.UI
 
 			if (myView != null && update)
 			{
-				((ViewController)myView).UpdateView();
+				myView.UpdateView();
 			}
 
 			onModeChanged(this, System.EventArgs.Empty);
@@ -568,7 +568,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				foreach (int pointPrs in myPointPrs)
 				{
-					((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).RemoveTemporary(pointPrs);
+					myView.DisplayerPrimitives.RemoveTemporary(pointPrs);
 				}
 				temporary = true;
 			}
@@ -578,13 +578,13 @@ namespace GALDELIO.Pritalio.UI
 
 			if (isDisplayed && myView != null)
 			{
-				((ViewController)myView).Display(new List<int>(new int[] { myObjectID }), -1, Color.Empty, null);
+				myView.Display(new List<int>(new int[] { myObjectID }), -1, Color.Empty, null);
 				temporary = true;
 			}
 
 			if (myView != null && temporary)
 			{
-				((ViewController)myView).UpdateView();
+				myView.UpdateView();
 			}
 
 			isDisplayed = false;
@@ -619,16 +619,16 @@ namespace GALDELIO.Pritalio.UI
 				data[2] = myPointSize / 2;
 
 				List<double> info = new List<double>(data);
-				((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).DisplayTemporary(primitive, info, theHilighted ? myHilightColor : myPointColor);
+				myView.DisplayerPrimitives.DisplayTemporary(primitive, info, theHilighted ? myHilightColor : myPointColor);
 			}
 			else
 			{
-				((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).EraseTemporary(primitive);
+				myView.DisplayerPrimitives.EraseTemporary(primitive);
 			}
 
 			if (theUpdate)
 			{
-				((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).UpdateTemporaryContext();
+				myView.DisplayerPrimitives.UpdateTemporaryContext();
 			}
 		}
 
@@ -712,17 +712,17 @@ namespace GALDELIO.Pritalio.UI
 		private Point2D convertTranslationModelToUi(Point2D thePoint)
 		{
 			Point2D point = new Point2D(thePoint);
-			PlacementData placement = (PlacementData)myPlacement;
+			PlacementData placement = myPlacement;
 
 			// Machine mirror state and home position are read lazily and cached. NeedUpdate is set
 			// on resume and after a mirroring change, so both conversions pick up fresh machine
 			// data.
 			if (myMachineData.NeedUpdate)
 			{
-				CPro2DBase.UI.PlacementController placementController = (CPro2DBase.UI.PlacementController)UILogicController.InstanceRP.PlacementController;
+				CPro2DBase.UI.PlacementController placementController = UILogicController.InstanceRP.PlacementController;
 				myMachineData.IsMirror = placementController.IsMachineMirrored();
-				myMachineData.HomePosition = (Point2D)placementController.GetHomePosition();
-				myMachineData.MirrorAxis = ((Machine2D)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio).MirroringAxis;
+				myMachineData.HomePosition = placementController.GetHomePosition();
+				myMachineData.MirrorAxis = ((Machine2D)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio).MirroringAxis;
 				myMachineData.NeedUpdate = false;
 			}
 
@@ -763,14 +763,14 @@ namespace GALDELIO.Pritalio.UI
 		private Point2D convertTranslationUiToModel(Point2D thePoint)
 		{
 			Point2D point = new Point2D(thePoint);
-			PlacementData placement = (PlacementData)myPlacement;
+			PlacementData placement = myPlacement;
 
 			if (myMachineData.NeedUpdate)
 			{
-				CPro2DBase.UI.PlacementController placementController = (CPro2DBase.UI.PlacementController)UILogicController.InstanceRP.PlacementController;
+				CPro2DBase.UI.PlacementController placementController = UILogicController.InstanceRP.PlacementController;
 				myMachineData.IsMirror = placementController.IsMachineMirrored();
-				myMachineData.HomePosition = (Point2D)placementController.GetHomePosition();
-				myMachineData.MirrorAxis = ((Machine2D)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio).MirroringAxis;
+				myMachineData.HomePosition = placementController.GetHomePosition();
+				myMachineData.MirrorAxis = ((Machine2D)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio).MirroringAxis;
 				myMachineData.NeedUpdate = false;
 			}
 
@@ -817,7 +817,7 @@ namespace GALDELIO.Pritalio.UI
 				if (myView.IsDisplayed(myObjectID))
 				{
 					isDisplayed = true;
-					((ViewController)myView).EraseObjects(new List<int>(new int[] { myObjectID }));
+					myView.EraseObjects(new List<int>(new int[] { myObjectID }));
 				}
 			}
 
@@ -853,7 +853,7 @@ namespace GALDELIO.Pritalio.UI
 				{
 					displayPoint(i, false, false);
 				}
-				((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).UpdateTemporaryContext();
+				myView.DisplayerPrimitives.UpdateTemporaryContext();
 			}
 
 			// Re-applies the selection so the highlight and the form coordinates reflect the moved
@@ -868,7 +868,7 @@ namespace GALDELIO.Pritalio.UI
 		/// <param name="e">Additional information of the event.</param>
 		private void onToolChanged(object sender, System.EventArgs e)
 		{
-			ToolClass currentTool = (ToolClass)(this.OperationView as FormFiducials).Tool;
+			ToolClass currentTool = (this.OperationView as FormFiducials).Tool;
 	
 			// Without a selected tool, the color and size stay as they are and nothing is redrawn.
 			if (currentTool == null)
@@ -890,7 +890,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				displayPoint(pointIndex, pointIndex == myPointIndex, false);
 			}
-			((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).UpdateTemporaryContext();
+			myView.DisplayerPrimitives.UpdateTemporaryContext();
 		}
 
 		/// <summary>
@@ -920,7 +920,7 @@ namespace GALDELIO.Pritalio.UI
 		/// <param name="e">Additional event arguments.</param>
 		private void onSetPoint(object sender, System.EventArgs e)
 		{
-			setPointCoords((Point2D)(this.OperationView as FormFiducials).FiducialPoint, true);
+			setPointCoords((this.OperationView as FormFiducials).FiducialPoint, true);
 		}
 
 		/// <summary>
@@ -944,8 +944,8 @@ namespace GALDELIO.Pritalio.UI
 			if (myView != null)
 			{
 				int primitive = myPointPrs[myPointIndex];
-				((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).RemoveTemporary(primitive);
-				((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).UpdateTemporaryContext();
+				myView.DisplayerPrimitives.RemoveTemporary(primitive);
+				myView.DisplayerPrimitives.UpdateTemporaryContext();
 				myPointPrs.RemoveAt(myPointIndex);
 			}
 
@@ -980,7 +980,7 @@ namespace GALDELIO.Pritalio.UI
 		/// <param name="e">Event arguments.</param>
 		private void onMouseDown(object sender, MouseEventArgs e)
 		{
-			if (((ViewController)myView).VPort.Visible == false || e.Button != MouseButtons.Left)
+			if (myView.VPort.Visible == false || e.Button != MouseButtons.Left)
 			{
 				return;
 			}
@@ -1002,7 +1002,7 @@ namespace GALDELIO.Pritalio.UI
 					// setCurrentPoint above ensures myPointIndex equals index here.
 					Point2D point2d = myPoints[myPointIndex];
 					int x, y;
-					((ViewController)myView).ConvertWorldToScreenCoords(point2d.X, point2d.Y, 0, out x, out y);
+					myView.ConvertWorldToScreenCoords(point2d.X, point2d.Y, 0, out x, out y);
 					myPickPoint = e.Location;
 					// The offset between the click and the point center is kept, so the point does
 					// not jump to the cursor while dragging.
@@ -1026,10 +1026,10 @@ myView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
 
 			// A drag starts only after the cursor has actually moved away from the press position.
 			// A plain click never moves a point.
-			if (((ViewController)myView).VPort.Visible == true && e.Button == MouseButtons.Left && myPickPoint.IsEmpty == false && (myPickPoint.X != e.X || myPickPoint.Y != e.Y))
+			if (myView.VPort.Visible == true && e.Button == MouseButtons.Left && myPickPoint.IsEmpty == false && (myPickPoint.X != e.X || myPickPoint.Y != e.Y))
 			{
 				myDragging = true;
-				((ViewController)myView).ConvertScreenToWorldCoords(e.X - myOffset.X, e.Y - myOffset.Y, out x, out y, out z);
+				myView.ConvertScreenToWorldCoords(e.X - myOffset.X, e.Y - myOffset.Y, out x, out y, out z);
 				setPointCoords(new Point2D(x, y), false);
 			}
 		}
@@ -1041,13 +1041,13 @@ myView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
 		/// <param name="e">Event arguments.</param>
 		private void onMouseUp(object sender, MouseEventArgs e)
 		{
-			if (((ViewController)myView).VPort.Visible == false || e.Button != MouseButtons.Left)
+			if (myView.VPort.Visible == false || e.Button != MouseButtons.Left)
 			{
 				return;
 			}
 
 			double x, y, trash;
-			((ViewController)myView).ConvertScreenToWorldCoords(e.X - myOffset.X, e.Y - myOffset.Y, out x, out y, out trash);
+			myView.ConvertScreenToWorldCoords(e.X - myOffset.X, e.Y - myOffset.Y, out x, out y, out trash);
 
 			// An empty pick point means the press did not grab a point, for example in insert
 			// mode, so the release places or moves a point there. A grabbed point that was not
@@ -1060,7 +1060,7 @@ myView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
 			myPickPoint = System.Drawing.Point.Empty;
 			myOffset = System.Drawing.Point.Empty;
 			myDragging = false;
-			((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).UpdateMode = mySavedMode;
+			myView.DisplayerPrimitives.UpdateMode = mySavedMode;
 		}
 
 		/// <summary>
@@ -1074,7 +1074,7 @@ myView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
 			if (myView != null)
 			{
 				double tx, ty, tz;
-				((ViewController)myView).ConvertScreenToWorldCoords(thePoint.X, thePoint.Y, out tx, out ty, out tz);
+				myView.ConvertScreenToWorldCoords(thePoint.X, thePoint.Y, out tx, out ty, out tz);
 
 				// The pick radius equals the marker diameter, compared squared to avoid a square
 				// root. Example: size 0.5 gives a threshold of 0.25. Tiny sizes fall back to
@@ -1115,7 +1115,7 @@ myView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
 			if (myView != null)
 			{
 				double tx, ty, tz;
-				((ViewController)myView).ConvertScreenToWorldCoords(thePoint.X, thePoint.Y, out tx, out ty, out tz);
+				myView.ConvertScreenToWorldCoords(thePoint.X, thePoint.Y, out tx, out ty, out tz);
 
 				double x = 0.0001;
 				if (myPointSize > x)
@@ -1236,7 +1236,7 @@ myView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
 				return -1;
 			}
 
-			phaseID = ((PhaseModel)myPhaseModel).CreatePhase(Resources.DEF_O_FIDUCIAL_LASER_PHASE, 1, true, true);
+			phaseID = myPhaseModel.CreatePhase(Resources.DEF_O_FIDUCIAL_LASER_PHASE, 1, true, true);
 			if (phaseID == -1)
 			{
 				UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_ERROR, TranslationController.tr(Resources.STRID_MACHININGFORM_11160, this));

@@ -80,7 +80,7 @@ namespace GALDELIO.Pritalio.UI
             // true entries become active, and false entries join the other tools.
             if (theInit == true)
             {
-                ((FormInsulateBase)myParametersPanel).InitToolsObjects(primaryTools, tools);
+                myParametersPanel.InitToolsObjects(primaryTools, tools);
             }
             else
             {
@@ -98,7 +98,7 @@ namespace GALDELIO.Pritalio.UI
                     }
                 }
 
-                ((FormInsulateBase)myParametersPanel).UpdateToolsObjects(aActive, tools);
+                myParametersPanel.UpdateToolsObjects(aActive, tools);
 
                 // Tool settings are refreshed only after the panel has the new tool lists, and any
                 // passed settings are loaded last so they apply to the updated tools.

@@ -94,7 +94,7 @@ namespace GALDELIO.Pritalio.UI
 					}
 				}
 			}
-			((FormInsulateBase)myParametersPanel).SelectedTools = theSelectedTools;
+			myParametersPanel.SelectedTools = theSelectedTools;
 
 			return true;
 		}
@@ -129,7 +129,7 @@ namespace GALDELIO.Pritalio.UI
 			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateDrillspeeds, this.myParametersPanel.GetDrillSpeed());
 
 			List<string> selectedTools = new List<string>();
-			foreach (ToolClass aTool in ((FormInsulateBase)this.myParametersPanel).SelectedTools)
+			foreach (ToolClass aTool in this.myParametersPanel.SelectedTools)
 			{
 				selectedTools.Add(aTool.ClassID);
 			}

@@ -219,8 +219,8 @@ namespace GALDELIO.Pritalio.UI
                 }
             }
 
-            ((FormInsulateBase)this.myParametersPanel).PrimaryTool = lPrimaryClass;
-            ((FormInsulateBase)this.myParametersPanel).SelectedTools = new List<ToolClass>(lTools);
+            this.myParametersPanel.PrimaryTool = lPrimaryClass;
+            this.myParametersPanel.SelectedTools = new List<ToolClass>(lTools);
         }
 
     /// <summary>
@@ -473,7 +473,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            FormInsulateBase lPanel = (FormInsulateBase)this.myParametersPanel;
+            FormInsulateBase lPanel = this.myParametersPanel;
             // The primary width always follows the diameter of the newly chosen tool.
             lPanel.PrimaryWidth = lTool.Diameter;
 
@@ -495,7 +495,7 @@ namespace GALDELIO.Pritalio.UI
 
         private void onPadsChannelsChanged(object sender, System.EventArgs theArgs)
         {
-            FormInsulateBase lPanel = (FormInsulateBase)this.myParametersPanel;
+            FormInsulateBase lPanel = this.myParametersPanel;
 
             if (lPanel.PrimaryTool == null)
             {
@@ -522,7 +522,7 @@ namespace GALDELIO.Pritalio.UI
                 this.myParametersPanel.SetAvailableTools(OperationPritalioTools.GetMapToolsToCurrentMaterial(getAvailableTools(), this.SelectedMaterial));
 
                 // Select the correct primary tool.
-                this.selectTools(this.IsRfApplication, ((FormInsulateBase)this.myParametersPanel).InsulationMode);
+                this.selectTools(this.IsRfApplication, this.myParametersPanel.InsulationMode);
             }
         }
         private bool checkMicCutter()
@@ -568,7 +568,7 @@ namespace GALDELIO.Pritalio.UI
 
         private void setPadsChannels()
         {
-            FormInsulateBase lPanel = (FormInsulateBase)this.myParametersPanel;
+            FormInsulateBase lPanel = this.myParametersPanel;
 
             if (lPanel.PrimaryTool == null)
             {

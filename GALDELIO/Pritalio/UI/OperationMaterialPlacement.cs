@@ -682,7 +682,7 @@ namespace GALDELIO.Pritalio.UI
                 myMachine.MouseMoverActive = false;
             }
 
-            ViewFramePositioning cControls = (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
+            ViewFramePositioning cControls = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
             if (cControls != null)
             {
                 cControls.IsManualMoveActive = myWasJoystickActive;
@@ -749,7 +749,7 @@ namespace GALDELIO.Pritalio.UI
             myPritalio.EventsAndMessages.PritalioControllerInfo += onMachineInfo;
             UILogicController.InstanceRP.MachiningDisplay.MirrorStateChanged += onMirrorStateChanged;
 
-            ViewFramePositioning cControls = (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
+            ViewFramePositioning cControls = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 
             if (cControls != null)
             {

@@ -55,12 +55,12 @@ namespace GALDELIO.Pritalio.UI
 
          // All four keys must exist. If any is missing the material is invalid, and that branch
          // emits no warning.
-         if (lPreferencesController.IsValueFound(null, (int)PreferenceKeys.MaterialWidth) &&
-             lPreferencesController.IsValueFound(null, (int)PreferenceKeys.MaterialHeight) &&
-             lPreferencesController.IsValueFound(null, (int)PreferenceKeys.MaterialDepth) &&
-             lPreferencesController.IsValueFound(null, (int)PreferenceKeys.MaterialGUID))
+         if (lPreferencesController.IsValueFound(null, PreferenceKeys.MaterialWidth) &&
+             lPreferencesController.IsValueFound(null, PreferenceKeys.MaterialHeight) &&
+             lPreferencesController.IsValueFound(null, PreferenceKeys.MaterialDepth) &&
+             lPreferencesController.IsValueFound(null, PreferenceKeys.MaterialGUID))
          {
-            String lMaterialGUID = (String)lPreferencesController.GetStringValue(null, (int)PreferenceKeys.MaterialGUID);
+            String lMaterialGUID = lPreferencesController.GetStringValue(null, PreferenceKeys.MaterialGUID);
             Material lToolLibraryMaterial = lOperation.myToolLibrary.ToolDataHandler.FindMaterial(lMaterialGUID);
             lMaterialSizeValid = Material.IsValid(lToolLibraryMaterial);
 
@@ -98,9 +98,9 @@ namespace GALDELIO.Pritalio.UI
 
          PreferencesController lPreferences = UILogicController.PreferencesController;
 
-         if (!(lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialWidth) &&
-               lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialHeight) &&
-               lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialDepth)))
+         if (!(lPreferences.IsValueFound(null, PreferenceKeys.MaterialWidth) &&
+               lPreferences.IsValueFound(null, PreferenceKeys.MaterialHeight) &&
+               lPreferences.IsValueFound(null, PreferenceKeys.MaterialDepth)))
          {
             lMaterialSizeValid = false;
             // Only quiet mode defers the check to the first showing of the main frame. In both
@@ -153,30 +153,30 @@ namespace GALDELIO.Pritalio.UI
          if (prefs == null || myToolLibrary == null || myToolLibrary.ToolDataHandler == null)
             return;
 
-         FormMaterialProperties lForm = (FormMaterialProperties)myForm;
+         FormMaterialProperties lForm = myForm;
          // The material list is filled before the sizes and the selected type are set on the form.
          lForm.InitPredefinedMaterials(myToolLibrary.ToolDataHandler.GetAvailableMaterials());
 
          bool lForceMode = false;
-         if (prefs.IsValueFound(null, (int)PreferenceKeys.MaterialWidth) &&
-             prefs.IsValueFound(null, (int)PreferenceKeys.MaterialHeight) &&
-             prefs.IsValueFound(null, (int)PreferenceKeys.MaterialDepth))
+         if (prefs.IsValueFound(null, PreferenceKeys.MaterialWidth) &&
+             prefs.IsValueFound(null, PreferenceKeys.MaterialHeight) &&
+             prefs.IsValueFound(null, PreferenceKeys.MaterialDepth))
          {
-            lForm.MaterialWidth = prefs.GetDoubleValue(null, (int)PreferenceKeys.MaterialWidth);
-            lForm.MaterialHeight = prefs.GetDoubleValue(null, (int)PreferenceKeys.MaterialHeight);
-            lForm.MaterialDepth = prefs.GetDoubleValue(null, (int)PreferenceKeys.MaterialDepth);
+            lForm.MaterialWidth = prefs.GetDoubleValue(null, PreferenceKeys.MaterialWidth);
+            lForm.MaterialHeight = prefs.GetDoubleValue(null, PreferenceKeys.MaterialHeight);
+            lForm.MaterialDepth = prefs.GetDoubleValue(null, PreferenceKeys.MaterialDepth);
          }
          else
          {
             lForceMode = true;
 
-            if (prefs.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialWidth) &&
-                prefs.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialHeight) &&
-                prefs.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialDepth))
+            if (prefs.IsValueFound(null, PreferenceKeys.DefaultMaterialWidth) &&
+                prefs.IsValueFound(null, PreferenceKeys.DefaultMaterialHeight) &&
+                prefs.IsValueFound(null, PreferenceKeys.DefaultMaterialDepth))
             {
-               lForm.MaterialWidth = prefs.GetDoubleValue(null, (int)PreferenceKeys.DefaultMaterialWidth);
-               lForm.MaterialHeight = prefs.GetDoubleValue(null, (int)PreferenceKeys.DefaultMaterialHeight);
-               lForm.MaterialDepth = prefs.GetDoubleValue(null, (int)PreferenceKeys.DefaultMaterialDepth);
+               lForm.MaterialWidth = prefs.GetDoubleValue(null, PreferenceKeys.DefaultMaterialWidth);
+               lForm.MaterialHeight = prefs.GetDoubleValue(null, PreferenceKeys.DefaultMaterialHeight);
+               lForm.MaterialDepth = prefs.GetDoubleValue(null, PreferenceKeys.DefaultMaterialDepth);
             }
             else
             {
@@ -211,11 +211,11 @@ namespace GALDELIO.Pritalio.UI
          // Preference writes, 2.5D update and placement reset are grouped in one transaction.
          openTransaction();
 
-         prefs.SetValue(null, (int)PreferenceKeys.MaterialWidth, lForm.MaterialWidth);
-         prefs.SetValue(null, (int)PreferenceKeys.MaterialHeight, lForm.MaterialHeight);
-         prefs.SetValue(null, (int)PreferenceKeys.MaterialDepth, lForm.MaterialDepth);
+         prefs.SetValue(null, PreferenceKeys.MaterialWidth, lForm.MaterialWidth);
+         prefs.SetValue(null, PreferenceKeys.MaterialHeight, lForm.MaterialHeight);
+         prefs.SetValue(null, PreferenceKeys.MaterialDepth, lForm.MaterialDepth);
          // The form is expected to hold a material here; the GUID is read without a null check.
-         prefs.SetValue(null, (int)PreferenceKeys.MaterialGUID, lForm.MaterialType.GUID);
+         prefs.SetValue(null, PreferenceKeys.MaterialGUID, lForm.MaterialType.GUID);
 
          UILogicController.InstanceRP.ProcessTools.ActualMaterial = lForm.MaterialType;
 
@@ -228,10 +228,10 @@ namespace GALDELIO.Pritalio.UI
          // values were used.
          if (lForm.SaveAsDefault)
          {
-            prefs.SetValue(null, (int)PreferenceKeys.DefaultMaterialWidth, lForm.MaterialWidth);
-            prefs.SetValue(null, (int)PreferenceKeys.DefaultMaterialHeight, lForm.MaterialHeight);
-            prefs.SetValue(null, (int)PreferenceKeys.DefaultMaterialDepth, lForm.MaterialDepth);
-            prefs.SetValue(null, (int)PreferenceKeys.DefaultMaterialGUID, lForm.MaterialType.GUID);
+            prefs.SetValue(null, PreferenceKeys.DefaultMaterialWidth, lForm.MaterialWidth);
+            prefs.SetValue(null, PreferenceKeys.DefaultMaterialHeight, lForm.MaterialHeight);
+            prefs.SetValue(null, PreferenceKeys.DefaultMaterialDepth, lForm.MaterialDepth);
+            prefs.SetValue(null, PreferenceKeys.DefaultMaterialGUID, lForm.MaterialType.GUID);
          }
 
          // The cast requires the 2.5D conversion operation to be registered and of this type.
@@ -314,7 +314,7 @@ namespace GALDELIO.Pritalio.UI
       /// </summary>
       public static Color GetMaterialColor()
       {
-         String lMaterialGUID = (String)UILogicController.PreferencesController.GetStringValue(null, (int)PreferenceKeys.DefaultMaterialGUID);
+         String lMaterialGUID = UILogicController.PreferencesController.GetStringValue(null, PreferenceKeys.DefaultMaterialGUID);
 
          // The standard material is drawn silver and every other material dark orange. The colour
          // follows the default material key, not the current one.
@@ -335,9 +335,9 @@ namespace GALDELIO.Pritalio.UI
       {
          PreferencesController lPreferences = UILogicController.PreferencesController;
 
-         if (!lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialWidth) ||
-             !lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialHeight) ||
-             !lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialDepth))
+         if (!lPreferences.IsValueFound(null, PreferenceKeys.MaterialWidth) ||
+             !lPreferences.IsValueFound(null, PreferenceKeys.MaterialHeight) ||
+             !lPreferences.IsValueFound(null, PreferenceKeys.MaterialDepth))
          {
             theBaseRectangle = null;
             theZ_mm = 0;
@@ -347,11 +347,11 @@ namespace GALDELIO.Pritalio.UI
          // The board is anchored at the origin. Width 100 and height 80 give XMin 0, XMax 100,
          // YMin 0, YMax 80.
          theBaseRectangle = new GALDELIO.Core.Utility.Maths.Rect2D(0, // XMin
-            lPreferences.GetDoubleValue(null, (int)PreferenceKeys.MaterialWidth), // XMax
+            lPreferences.GetDoubleValue(null, PreferenceKeys.MaterialWidth), // XMax
             0, // YMin 
-            lPreferences.GetDoubleValue(null, (int)PreferenceKeys.MaterialHeight)); // YMax
+            lPreferences.GetDoubleValue(null, PreferenceKeys.MaterialHeight)); // YMax
 
-         theZ_mm = lPreferences.GetDoubleValue(null, (int)PreferenceKeys.MaterialDepth);
+         theZ_mm = lPreferences.GetDoubleValue(null, PreferenceKeys.MaterialDepth);
 
          return true;
       }
@@ -362,13 +362,13 @@ namespace GALDELIO.Pritalio.UI
          PreferencesController lPreferences = UILogicController.PreferencesController;
 
          // Width and height must both exist. Otherwise the 100 x 100 fallback is returned.
-         if (lPreferences.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialWidth) && lPreferences.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialHeight))
+         if (lPreferences.IsValueFound(null, PreferenceKeys.DefaultMaterialWidth) && lPreferences.IsValueFound(null, PreferenceKeys.DefaultMaterialHeight))
          {
             return new GALDELIO.Core.Utility.Maths.Rect2D(
                0,                       // XMin
-               lPreferences.GetDoubleValue(null, (int)PreferenceKeys.DefaultMaterialWidth),         // XMax
+               lPreferences.GetDoubleValue(null, PreferenceKeys.DefaultMaterialWidth),         // XMax
                0,                       // YMin 
-               lPreferences.GetDoubleValue(null, (int)PreferenceKeys.DefaultMaterialHeight));          // YMax
+               lPreferences.GetDoubleValue(null, PreferenceKeys.DefaultMaterialHeight));          // YMax
          }
          return new GALDELIO.Core.Utility.Maths.Rect2D(
             0,                       // XMin
@@ -382,9 +382,9 @@ namespace GALDELIO.Pritalio.UI
       {
          PreferencesController lPreferences = UILogicController.PreferencesController;
 
-         if (lPreferences.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialDepth))
+         if (lPreferences.IsValueFound(null, PreferenceKeys.DefaultMaterialDepth))
          {
-            return lPreferences.GetDoubleValue(null, (int)PreferenceKeys.DefaultMaterialDepth);
+            return lPreferences.GetDoubleValue(null, PreferenceKeys.DefaultMaterialDepth);
          }
 
          // Same fallback thickness as startOperation uses when nothing is stored.
@@ -421,9 +421,9 @@ namespace GALDELIO.Pritalio.UI
 
          if (lPreferences != null && lToolLibrary != null && lToolLibrary.ToolDataHandler != null)
          {
-            if (lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialGUID))
+            if (lPreferences.IsValueFound(null, PreferenceKeys.MaterialGUID))
             {
-               String lMaterialGUID = (String)lPreferences.GetStringValue(null, (int)PreferenceKeys.MaterialGUID);
+               String lMaterialGUID = lPreferences.GetStringValue(null, PreferenceKeys.MaterialGUID);
                Material lToolLibraryMaterial = lToolLibrary.ToolDataHandler.FindMaterial(lMaterialGUID);
 
                if ((Material.IsValid(lToolLibraryMaterial)) && (lToolLibraryMaterial.Available))
@@ -434,9 +434,9 @@ namespace GALDELIO.Pritalio.UI
 
             // Falls back to the default material only when the current one is missing, invalid or
             // unavailable.
-            if (theMaterial == null && lPreferences.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialGUID))
+            if (theMaterial == null && lPreferences.IsValueFound(null, PreferenceKeys.DefaultMaterialGUID))
             {
-               String lDefaultMaterialGUID = (String)lPreferences.GetStringValue(null, (int)PreferenceKeys.DefaultMaterialGUID);
+               String lDefaultMaterialGUID = lPreferences.GetStringValue(null, PreferenceKeys.DefaultMaterialGUID);
                Material lDefaultMaterial = lToolLibrary.ToolDataHandler.FindMaterial(lDefaultMaterialGUID);
 
                if ((Material.IsValid(lDefaultMaterial)) && (lDefaultMaterial.Available))
@@ -484,7 +484,7 @@ namespace GALDELIO.Pritalio.UI
          // Any parameter that is not a bool is ignored.
          if (theParameter is Boolean)
          {
-            ((FormMaterialProperties)myForm).ForceMode = (bool)theParameter;
+            myForm.ForceMode = (bool)theParameter;
          }
       }
 

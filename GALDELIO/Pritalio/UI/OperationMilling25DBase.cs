@@ -145,7 +145,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         protected PhaseModel PhaseModel
         {
-            get { return (PhaseModel)myPhaseModel; }
+            get { return myPhaseModel; }
             set { myPhaseModel = value; }
         }
 
@@ -306,7 +306,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // The placement converter is cast directly, so a converter of another type
                     // throws and is reported through the catch below as a failed algorithm.
-                    PlacementModel lModel = (PlacementModel)UILogicController.InstanceRP.ProcessDatas.PlacementConverter;
+                    PlacementModel lModel = UILogicController.InstanceRP.ProcessDatas.PlacementConverter;
                     double dBorderZ = 0;
                     // The configured Z thickness counts only when both X and Y material sizes are
                     // positive; otherwise dBorderZ stays 0 and the fallback below applies.
@@ -428,7 +428,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // Returns the ID of the first phase whose technology matches, in the order GetPhases
             // yields them; -1 when none match.
-            foreach (PhaseDescriptorObject lPhase in ((PhaseModel)myPhaseModel).GetPhases(true))
+            foreach (PhaseDescriptorObject lPhase in myPhaseModel.GetPhases(true))
             {
                 var id = lPhase.ID;
                 if (lPhase.Technology != (int)thePhaseTechnology)

@@ -511,7 +511,7 @@ namespace GALDELIO.Pritalio.UI
 
             theParameters = new DrillingParameter();
 
-            IDocument doc = (IDocument)UILogicController.Document;
+            IDocument doc = UILogicController.Document;
 
             int algoType = DrillingAlgo.FIDUCIALS;
             int targetPhase = LayerModel.TD_FIDUCIALS;
@@ -534,7 +534,7 @@ namespace GALDELIO.Pritalio.UI
                 return AlgoResult.AlgorithmFailure;
             }
 
-            PreferencesController pc = (PreferencesController)UILogicController.PreferencesController;
+            PreferencesController pc = UILogicController.PreferencesController;
 
             // Start drills default to on and follow the stored preference only when one exists.
             theParameters.UseStartDrill = true;
@@ -598,14 +598,14 @@ namespace GALDELIO.Pritalio.UI
 
             string material = string.Empty;
 
-            PritalioController pritalio = (PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+            PritalioController pritalio = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
             if (pritalio != null)
             {
                 material = pritalio.PritalioSettings.Material.Material_InsertedType;
             }
 
-            PreferencesController pc = (PreferencesController)UILogicController.PreferencesController;
+            PreferencesController pc = UILogicController.PreferencesController;
 
             // The stored material preference overrides the machine material; without it the
             // process-tool material is used, so the machine value is always replaced.
@@ -656,7 +656,7 @@ namespace GALDELIO.Pritalio.UI
         /// <returns>The material, or null if none was found.</returns>
         private Material guidToMaterial(string theGuid)
         {
-            ToolDataHandler tdh = (ToolDataHandler)UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
+            ToolDataHandler tdh = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
 
             List<object> toolAndMaterial = new List<object>();
             Material tempMaterial = null;
@@ -930,7 +930,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (tools != null)
             {
-                ToolDataHandler tdh = (ToolDataHandler)UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
+                ToolDataHandler tdh = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
                 Material projectMaterial = null;
 
                 OperationMaterialProperties.GetProjectMaterial(out projectMaterial);
@@ -1013,7 +1013,7 @@ namespace GALDELIO.Pritalio.UI
 
             #region Tolerance
 
-            PreferencesController pc = (PreferencesController)UILogicController.PreferencesController;
+            PreferencesController pc = UILogicController.PreferencesController;
             double value = pc.GetDoubleValue(null, 59);
 
             f.Tolerance = value;
@@ -1031,7 +1031,7 @@ namespace GALDELIO.Pritalio.UI
 
             #region Source objects
 
-            IDictionary<ObjectType, IList<int>> selectedObjects = ((SelectionController)UILogicController.SelectionController).SelectedByTypes();
+            IDictionary<ObjectType, IList<int>> selectedObjects = UILogicController.SelectionController.SelectedByTypes();
 
             // Selected B-rep objects become the sources; with none selected a document holding
             // exactly one B-rep is used, otherwise the sources are left as they are.

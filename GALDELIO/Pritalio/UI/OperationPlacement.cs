@@ -149,7 +149,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            aPC = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+            aPC = UILogicController.InstanceRP.MachineControllerPritalio;
             if (!aPC.IsMachineConnected)
             {
                 return;
@@ -606,7 +606,7 @@ namespace GALDELIO.Pritalio.UI
             int aOperationId;
             FormPlacement aFormPlacement;
 
-            aStack = (GALDELIO.Core.UI.OperationStack)GALDELIO.Core.UI.UILogicController.OperationStack;
+            aStack = GALDELIO.Core.UI.UILogicController.OperationStack;
 
             aOperationId = 1059;
             if (MachineProcessDatas.Is3DJob)
@@ -736,7 +736,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            aPritalioController = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+            aPritalioController = UILogicController.InstanceRP.MachineControllerPritalio;
 
             if (!aPritalioController.IsMachineConnected)
             {
@@ -814,8 +814,7 @@ namespace GALDELIO.Pritalio.UI
                 CheckFiducialEcho = !(myFiducialProjectID == -1);
             }
 
-            aViewPort = (GALDELIO.Core.UI.View3D.TabWindow)
-                ((FormMainFrame)GALDELIO.Core.UI.UILogicController.MainFrame).ViewFrame2DMachine;
+            aViewPort = ((FormMainFrame)GALDELIO.Core.UI.UILogicController.MainFrame).ViewFrame2DMachine;
             if (!aViewPort.IsOpen)
             {
                 aViewPort.Open();
@@ -826,9 +825,9 @@ namespace GALDELIO.Pritalio.UI
             // placing.
             if (ProductionMode != ProcessTask.None && aPritalioController.Pritalio != null)
             {
-                if (((PritalioController)aPritalioController.Pritalio).Head.ActiveHead == HeadTypes.Camera)
+                if (aPritalioController.Pritalio.Head.ActiveHead == HeadTypes.Camera)
                 {
-                    ((PritalioController)aPritalioController.Pritalio).Head.SetActiveHead(HeadTypes.Tool, false);
+                    aPritalioController.Pritalio.Head.SetActiveHead(HeadTypes.Tool, false);
                 }
             }
 
@@ -943,7 +942,7 @@ namespace GALDELIO.Pritalio.UI
                 aData[2] = aPoint.X;
                 aData[3] = aPoint.Y;
 
-                aViewer = (GALDELIO.Core.UI.View3D.PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives;
+                aViewer = ((ViewController)myView).DisplayerPrimitives;
                 // The handle is the rotated far end of the line, and mouse hits are tested against
                 // this point.
                 myRotatePoint = new Point2D(aData[2], aData[3]);
@@ -995,7 +994,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            aViewer = (GALDELIO.Core.UI.View3D.PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives;
+            aViewer = ((ViewController)myView).DisplayerPrimitives;
 
             if (myHaftPrsID != -1)
             {
@@ -1072,8 +1071,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            aViewPort = (GALDELIO.Core.UI.View3D.ViewWindow)((GALDELIO.Core.UI.View3D.TabWindow)
-                ((FormMainFrame)GALDELIO.Core.UI.UILogicController.MainFrame).ViewFrame2DMachine).View;
+            aViewPort = ((FormMainFrame)GALDELIO.Core.UI.UILogicController.MainFrame).ViewFrame2DMachine.View;
 
             // The view mode is saved here and restored in suspendOperation. resumeOperation and
             // suspendOperation must stay paired, or the mouse handlers would be added twice or
@@ -1109,8 +1107,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            aViewPort = (GALDELIO.Core.UI.View3D.ViewWindow)((GALDELIO.Core.UI.View3D.TabWindow)
-                ((FormMainFrame)GALDELIO.Core.UI.UILogicController.MainFrame).ViewFrame2DMachine).View;
+            aViewPort = ((FormMainFrame)GALDELIO.Core.UI.UILogicController.MainFrame).ViewFrame2DMachine.View;
 
             aViewPort.ChangeViewMode(myInitialViewMode);
 
@@ -1315,7 +1312,7 @@ namespace GALDELIO.Pritalio.UI
 
             // operation is active
             aPoCont = (PlacementController)UILogicController.InstanceRP.PlacementController;
-            aData = (PlacementData)aPoCont.GetCurrentPlacement(myProjectID);
+            aData = aPoCont.GetCurrentPlacement(myProjectID);
             aPos = new Point2D(aData.OffsetX, aData.OffsetY);
 
             aView = this.OperationView as FormPlacement;

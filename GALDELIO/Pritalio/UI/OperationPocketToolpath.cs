@@ -71,7 +71,7 @@ namespace GALDELIO.Pritalio.UI
                 refillDataModelObjects();
                 setDefaultValues();
                 mySettings = new SettingsDialog();
-                loadSettings((SettingsDialog)mySettings);
+                loadSettings(mySettings);
             }
         }
 
@@ -94,24 +94,24 @@ namespace GALDELIO.Pritalio.UI
             myErrorMessage = string.Empty;
             myWarningMessage = string.Empty;
 
-            (AlgoModel as ContourRoutingAlgo).ClearResults();
+            AlgoModel.ClearResults();
 
             theRemovedObjectIDs = null;
 
             Milling25DToolpathParameter theParameter;
             // A non-OK result returns before anything is deleted or the panel is marked running,
             // so a failed check leaves existing toolpaths untouched.
-            AlgoResult result = checkConditions(myParametersPanel as FormConvertToToolpathPockets, out theParameter);
+            AlgoResult result = checkConditions(myParametersPanel, out theParameter);
             if (result != AlgoResult.OK)
             {
                 return result;
             }
 
-            theParameter.IsReplaceExisting = (myParametersPanel as FormConvertToToolpathPockets).IsRemoveExisting;
+            theParameter.IsReplaceExisting = myParametersPanel.IsRemoveExisting;
 
             // Existing pocketing toolpaths are deleted before the new run; their IDs are handed
             // back through the out parameter.
-            if ((myParametersPanel as FormConvertToToolpathPockets).IsRemoveExisting)
+            if (myParametersPanel.IsRemoveExisting)
             {
                 //store old objects
                 theRemovedObjectIDs = getObjectsOfGroup(ToolpathGroup.Pockets);
@@ -125,7 +125,7 @@ namespace GALDELIO.Pritalio.UI
                 }
             }
 
-            (myParametersPanel as FormConvertToToolpathPockets).SetIsRunning(true);
+            myParametersPanel.SetIsRunning(true);
 
 
             // Transfer milling outlines to pocketing algorithm
@@ -144,7 +144,7 @@ namespace GALDELIO.Pritalio.UI
                 result = AlgoResult.NotDone;
             }
             
-            (myParametersPanel as FormConvertToToolpathPockets).SetIsRunning(false);
+            myParametersPanel.SetIsRunning(false);
 
 
             return result;
@@ -211,7 +211,7 @@ namespace GALDELIO.Pritalio.UI
                 return AlgoResult.PreconditionFailure;
             }
 
-            BRepModel brep = new BRepModel((GALDELIO.Core.OCC.Common.OccDocument)((BaseModel)AlgoModel).Document);
+            BRepModel brep = new BRepModel(((BaseModel)AlgoModel).Document);
 
             // check for any pocketing layers
             foreach (int layer in objectids)
@@ -382,22 +382,22 @@ namespace GALDELIO.Pritalio.UI
 
             // The current selection is kept and put back at the end, since refilling the tool list
             // would otherwise reset it.
-            IList<object> operationInputSelectedTools = (myParametersPanel as FormConvertToToolpathPockets).SelectedTools;
+            IList<object> operationInputSelectedTools = myParametersPanel.SelectedTools;
             
             // Each available tool is mapped to a flag for the current material.
             Dictionary<ToolClass, bool> operationInputAvailableTools = OperationPritalioTools.GetMapToolsToCurrentMaterial(getAvailableTools(), SelectedMaterial);
             if (theInit)
             {
-                (myParametersPanel as FormConvertToToolpathPockets).InitToolsObjects(operationInputAvailableTools);
+                myParametersPanel.InitToolsObjects(operationInputAvailableTools);
             }
             else
             {
                 // Store tools in panel
-                (myParametersPanel as FormConvertToToolpathPockets).SetAvailableTools(operationInputAvailableTools);
-                (myParametersPanel as FormConvertToToolpathPockets).UpdateToolsObjects(operationInputAvailableTools.Keys.ToArray<ToolClass>());
+                myParametersPanel.SetAvailableTools(operationInputAvailableTools);
+                myParametersPanel.UpdateToolsObjects(operationInputAvailableTools.Keys.ToArray<ToolClass>());
             }
 
-            (myParametersPanel as FormConvertToToolpathPockets).SelectedTools = operationInputSelectedTools;
+            myParametersPanel.SelectedTools = operationInputSelectedTools;
         }
 
 
@@ -443,12 +443,12 @@ namespace GALDELIO.Pritalio.UI
             theSettings.SaveSetting(SettingPocketingStored, true);
             // The result is true if any of the three value saves reports true.
             result |= theSettings.SaveSetting(SettingPocketingRemoveExisting,
-                (myParametersPanel as FormConvertToToolpathPockets).IsRemoveExisting);
+                myParametersPanel.IsRemoveExisting);
             result |= theSettings.SaveSetting(SettingPocketingTolerance,
-                (myParametersPanel as FormConvertToToolpathPockets).Tolerance);
+                myParametersPanel.Tolerance);
             // Every selected tool is cast to ToolClass here; a selected object of another type
             // would throw an invalid cast.
-            foreach (ToolClass tool in (myParametersPanel as FormConvertToToolpathPockets).SelectedTools)
+            foreach (ToolClass tool in myParametersPanel.SelectedTools)
             {
                 tools.Add(tool.ClassID);
             }
@@ -469,8 +469,8 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (myParametersPanel != null)
                 {
-                    (myParametersPanel as FormConvertToToolpathPockets).Tolerance = theSettings.LoadSettingDouble(SettingPocketingTolerance);
-                    (myParametersPanel as FormConvertToToolpathPockets).IsRemoveExisting = theSettings.LoadSettingBool(SettingPocketingRemoveExisting);
+                    myParametersPanel.Tolerance = theSettings.LoadSettingDouble(SettingPocketingTolerance);
+                    myParametersPanel.IsRemoveExisting = theSettings.LoadSettingBool(SettingPocketingRemoveExisting);
                     IEnumerable<ToolClass> libraryTools = OperationTools.LibraryTools;
                     IList<object> toolsToSelect = new List<object>();
 
@@ -509,7 +509,7 @@ namespace GALDELIO.Pritalio.UI
                         }
                     }
 
-                    (myParametersPanel as FormConvertToToolpathPockets).SelectedTools = list;
+                    myParametersPanel.SelectedTools = list;
 
                     return true;
                 }
@@ -535,13 +535,13 @@ namespace GALDELIO.Pritalio.UI
                     }
                 }
 
-                (myParametersPanel as FormConvertToToolpathPockets).SelectedTools = list;
+                myParametersPanel.SelectedTools = list;
 
                 // The default tolerance comes from preference 59; removing existing toolpaths
                 // defaults to on.
                 double toleranceDefault = GALDELIO.Core.UI.UILogicController.PreferencesController.GetDoubleValue(null, 59);
-                (myParametersPanel as FormConvertToToolpathPockets).Tolerance = toleranceDefault;
-                (myParametersPanel as FormConvertToToolpathPockets).IsRemoveExisting = true;
+                myParametersPanel.Tolerance = toleranceDefault;
+                myParametersPanel.IsRemoveExisting = true;
             }
         }
         #endregion
@@ -555,7 +555,7 @@ namespace GALDELIO.Pritalio.UI
             // Only the available tools are refreshed for the new material; the current selection
             // is not re-applied here.
             if (myParametersPanel != null)
-                (myParametersPanel as FormConvertToToolpathPockets).SetAvailableTools(OperationPritalioTools.GetMapToolsToCurrentMaterial(getAvailableTools(), SelectedMaterial));
+                myParametersPanel.SetAvailableTools(OperationPritalioTools.GetMapToolsToCurrentMaterial(getAvailableTools(), SelectedMaterial));
         }
         #endregion OnMaterialChanged
         #endregion Methods

@@ -72,7 +72,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            phase = (PhaseDescriptorObject)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.GetSelectedPhase();
+            phase = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.GetSelectedPhase();
 
             // With no selected phase nothing is started, but the step is still committed below.
             if (phase != null)
@@ -126,7 +126,7 @@ namespace GALDELIO.Pritalio.UI
             // Monitoring is on only while the depth limiter runs, so the machine is guarded during
             // the actual grinding movement.
             UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = true;
-            GrindDepthLimiter gdl = new GrindDepthLimiter((GALDELIO.Pritalio.Machines.Machine.PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio);
+            GrindDepthLimiter gdl = new GrindDepthLimiter(UILogicController.InstanceRP.MachineControllerPritalio.Pritalio);
             Result res = gdl.Run();
 
             // Monitoring is switched off again before the result messages, so the pause moves and

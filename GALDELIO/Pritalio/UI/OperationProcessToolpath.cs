@@ -33,7 +33,7 @@ namespace GALDELIO.Pritalio.UI
 				}
 				else
 				{
-					MachineLogicController machineControllerPritalio = ((UILogicController)UILogicController.InstanceRP).MachineControllerPritalio;
+					MachineLogicController machineControllerPritalio = UILogicController.InstanceRP.MachineControllerPritalio;
 
 					machineControllerPritalio.StartProcessing(ProcessTask.SelectedToolpaths, null);
 				}

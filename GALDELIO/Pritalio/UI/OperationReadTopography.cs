@@ -324,7 +324,7 @@ namespace GALDELIO.Pritalio.UI
                 return false;
             }
             
-            Rect2D aBoundingBox = (Rect2D)myMachine.Pritalio.PritalioSettings.Dispenser.DispenseSizeMeasurementArea_mm;
+            Rect2D aBoundingBox = myMachine.Pritalio.PritalioSettings.Dispenser.DispenseSizeMeasurementArea_mm;
             Rect2D aWorkingArea = null;
             double aDistanceX, aDistanceY;
 

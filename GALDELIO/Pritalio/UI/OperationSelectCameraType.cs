@@ -34,7 +34,7 @@ namespace GALDELIO.Pritalio.UI {
         //*****************************************************************************
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void startOperation() {
-            this.m_Pritalio = (PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+            this.m_Pritalio = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
             m_Form = new FormSelectCameraType();
 
             //Create events handler.

@@ -53,8 +53,8 @@ namespace GALDELIO.Pritalio.UI
         protected override void stopOperation()
         {
             var pritalioController =
-              (PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
-            var settings = (Settings)pritalioController.PritalioSettings;
+              UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+            var settings = pritalioController.PritalioSettings;
             var settingsdispenser = settings.Dispenser;
             if (settingsdispenser != null && IsValidArea())
             {
@@ -93,7 +93,7 @@ namespace GALDELIO.Pritalio.UI
 
                 // A null controller and a disconnected controller give the same message to the
                 // operator.
-                if ((pritalioController = (PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio) == null)
+                if ((pritalioController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio) == null)
                 {
                     CProMessageBox.ShowErrorOn(UILogicController.MainFrame,
                       TranslationController.tr("Initialization error"),
@@ -129,7 +129,7 @@ namespace GALDELIO.Pritalio.UI
             get
             {
                 PritalioController pritalioController =
-                  (PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+                  UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
                 Rect2D result = null;
 
@@ -160,10 +160,10 @@ namespace GALDELIO.Pritalio.UI
             get
             {
                 PritalioController pritalioController =
-                  (PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+                  UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
                 var result =
-                  (Rect2D)pritalioController.PritalioSettings.Dispenser.
+                  pritalioController.PritalioSettings.Dispenser.
                     DispenseSizeMeasurementArea_mm;
 
                 // Default suggestion is a 40 by 40 rectangle from the origin when nothing usable

@@ -61,7 +61,7 @@ namespace GALDELIO.Pritalio.UI
       // A new dialog is built only when none exists or the old one was disposed, so the handlers
       // below are attached once per dialog instance.
       myDialog = new ServiceModeOperations();
-      (myDialog as ServiceModeOperations).ServieOperationCalled += new EventHandler<ServiceOperationEventArgs>(ServieOperationCalledHandler);
+      myDialog.ServieOperationCalled += new EventHandler<ServiceOperationEventArgs>(ServieOperationCalledHandler);
       // Closing the dialog is what ends this operation, because the close handler calls Commit.
       myDialog.FormClosed += new System.Windows.Forms.FormClosedEventHandler(Dialog_FormClosed);
     }
@@ -89,7 +89,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // This is a direct cast, so a Pritalio object of another type throws here; only a null
       // Pritalio is quietly ignored below.
-      PritalioController pritalio = (PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+      PritalioController pritalio = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
       if (pritalio == null)
         return;
@@ -107,7 +107,7 @@ namespace GALDELIO.Pritalio.UI
           {
             // The "as" cast yields null when the tool controller is of another type, and reading
             // MillingDepthAdjuster on it would then throw.
-            MillingDepthAdjuster adjuster = (pritalio.ToolController as Machines.ToolControlling.ToolController).MillingDepthAdjuster;
+            MillingDepthAdjuster adjuster = pritalio.ToolController.MillingDepthAdjuster;
             if (adjuster != null)
               adjuster.ShowConfigDialog();
           }
@@ -123,7 +123,7 @@ namespace GALDELIO.Pritalio.UI
             break;
           // The form gets null when the tool controller is not a
           // Machines.ToolControlling.ToolController.
-          ToolExchangeForm form = new ToolExchangeForm(pritalio.ToolController as Machines.ToolControlling.ToolController);
+          ToolExchangeForm form = new ToolExchangeForm(pritalio.ToolController);
 
           // Owned by the service dialog, so it stays above that dialog and is closed together with
           // it.

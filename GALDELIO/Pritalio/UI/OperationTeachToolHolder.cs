@@ -70,7 +70,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // The cast throws if Pritalio holds another controller type; a null result skips
             // clearing the overlay.
-            PritalioController pritalioController = (PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+            PritalioController pritalioController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
             if ((pritalioController != null) &&
                 (pritalioController.Camera != null))
             {
@@ -119,7 +119,7 @@ namespace GALDELIO.Pritalio.UI
             // Any camera state other than False, including an undetermined state, stops the teach
             // mode here; the operation is committed rather than aborted, so commitOperation still
             // runs with no controller and only refreshes the tool-holder view.
-            if (((PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio).PritalioSettings.Camera.HasCamera !=
+            if (UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.PritalioSettings.Camera.HasCamera !=
                  Core.Client.IContracts.Enumerations.State.TripleState.False)
             {
                 CProMessageBox.ShowDialogOn(GALDELIO.Core.UI.UILogicController.MainFrame, 
@@ -133,7 +133,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The handler is attached before the teach mode starts so that a step finishing
             // immediately still reaches Commit.
-            myController = new TeachToolHolderPositionsController((PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio);
+            myController = new TeachToolHolderPositionsController(UILogicController.InstanceRP.MachineControllerPritalio.Pritalio);
             myController.StepDone += Controller_StepDone;
             // Set before StartSetpCpro so that anything checking IsActive during the first step
             // already sees the operation as running.
@@ -180,7 +180,7 @@ namespace GALDELIO.Pritalio.UI
             if ((myController != null) &&
                 (myController.LastExecutionResult == SetUpStepController.ExecutionResult.Succeeded))
             {
-                PritalioController pritalioController = (PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+                PritalioController pritalioController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
                 // The question is asked only when the machine supports memory writes, because the
                 // condition short-circuits; on machines without that support no dialog appears.
                 if ((pritalioController.SupportsWritingToMachineMemory) &&

@@ -120,7 +120,7 @@ namespace GALDELIO.Pritalio.UI
         myDialog.ContourMethodeChanged -= new EventHandler<IdEventArgs>(onContourMethodeChanged);
         myDialog.TechDialogClosing -= new EventHandler<EventArgs>(onFormTechDialogClosing);
         myDialog.MaterialChanged -= new EventHandler<ObjectEventArgs>(onMaterialChanged);
-        FormContourRoutingBase routingBase = (FormContourRoutingBase)myDialog.ContourRoutingBaseDialog;
+        FormContourRoutingBase routingBase = myDialog.ContourRoutingBaseDialog;
 
         routingBase.RoutingTabPositionChanged -= new EventHandler<IdEventArgs>(onRoutingTabPositionChanged);
 
@@ -134,7 +134,7 @@ namespace GALDELIO.Pritalio.UI
       myDialog.MaterialChanged += new EventHandler<ObjectEventArgs>(onMaterialChanged);
       myDialog.TechDialogClosing += new EventHandler<EventArgs>(onFormTechDialogClosing);
 
-      ((FormContourRoutingBase)myDialog.ContourRoutingBaseDialog).RoutingTabPositionChanged +=
+      myDialog.ContourRoutingBaseDialog.RoutingTabPositionChanged +=
         new EventHandler<IdEventArgs>(onRoutingTabPositionChanged);
 
       myDialog.RfApplicationChanged += new EventHandler<IdAndBoolEventArgs>(onRfApplicationChanged);
@@ -344,24 +344,24 @@ namespace GALDELIO.Pritalio.UI
       string guid = string.Empty;
 
       MachineLogicController machineLogicController =
-        (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+        UILogicController.InstanceRP.MachineControllerPritalio;
 
       Pritalio.Machines.Machine.PritalioController pritalioController = machineLogicController.Pritalio;
 
       if (pritalioController != null)
       {
-        guid = (string)pritalioController.PritalioSettings.Material.Material_InsertedType;
+        guid = pritalioController.PritalioSettings.Material.Material_InsertedType;
       }
 
       PreferencesController preferencesController = UILogicController.PreferencesController;
 
       if (preferencesController.IsValueFound(null, 2021))
       {
-        guid = (string)preferencesController.GetStringValue(null, 2021);
+        guid = preferencesController.GetStringValue(null, 2021);
       }
       else
       {
-        guid = (string)UILogicController.InstanceRP.ProcessTools.ActualMaterial.GUID;
+        guid = UILogicController.InstanceRP.ProcessTools.ActualMaterial.GUID;
       }
 
       // guidToMaterial returns null when no available material matches the GUID, so
@@ -385,7 +385,7 @@ namespace GALDELIO.Pritalio.UI
         UILogicController.Document.SetModified(true);
       }
 
-      ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).UpdateToolInfo();
+      UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolInfo();
     }
 
     /// <summary>
@@ -427,15 +427,15 @@ namespace GALDELIO.Pritalio.UI
       // then loaded again, because SetIForm loaded them before the panels were attached.
       if (isNewDialog)
       {
-        operationInsulate.InsulationParametersPanel = (FormInsulateBase)myDialog.InsulationBaseDialog;
+        operationInsulate.InsulationParametersPanel = myDialog.InsulationBaseDialog;
 
-        operationContourRouting.ContourRoutingParametersPanel = (FormContourRoutingBase)myDialog.ContourRoutingBaseDialog;
+        operationContourRouting.ContourRoutingParametersPanel = myDialog.ContourRoutingBaseDialog;
 
         operationDrilling.ParametersPanel[ToolpathGroup.Drills] = myDialog.ConvertDrillsBaseDialog;
 
         operationDrilling.ParametersPanel[ToolpathGroup.Fiducials] = myDialog.ConvertFiducialsBaseDialog;
 
-        operationPocketToolpath.PocketsParametersPanel = (FormConvertToToolpathPockets)myDialog.ConvertPocketsDialog;
+        operationPocketToolpath.PocketsParametersPanel = myDialog.ConvertPocketsDialog;
 
         setDefaultValues();
 
@@ -486,11 +486,9 @@ namespace GALDELIO.Pritalio.UI
 
       Application.DoEvents();
 
-      ((GALDELIO.CPro2DBase.UI.PlacementController)
-        GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.PlacementController).CheckSpacingEcho = true;
+      GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.PlacementController.CheckSpacingEcho = true;
 
-      ((GALDELIO.CPro2DBase.UI.PlacementController)
-        GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.PlacementController).IgnoreEchoSettings = true;
+      GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.PlacementController.IgnoreEchoSettings = true;
 
       AlgoResult result;
       bool processOn;
@@ -620,8 +618,7 @@ namespace GALDELIO.Pritalio.UI
       // start.
       UILogicController.InstanceRP.ProcessDatas.ClearAbortStaus();
 
-      ((GALDELIO.CPro2DBase.UI.PlacementController)
-        GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.PlacementController).IgnoreEchoSettings = false;
+      GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.PlacementController.IgnoreEchoSettings = false;
 
       Application.UseWaitCursor = false;
 
@@ -914,24 +911,24 @@ namespace GALDELIO.Pritalio.UI
       string guid = string.Empty;
 
       MachineLogicController machineLogicController =
-        (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+        UILogicController.InstanceRP.MachineControllerPritalio;
 
       Pritalio.Machines.Machine.PritalioController pritalioController = machineLogicController.Pritalio;
 
       if (pritalioController != null)
       {
-        guid = (string)pritalioController.PritalioSettings.Material.Material_InsertedType;
+        guid = pritalioController.PritalioSettings.Material.Material_InsertedType;
       }
 
       PreferencesController preferencesController = UILogicController.PreferencesController;
 
       if (preferencesController.IsValueFound(null, 2021))
       {
-        guid = (string)preferencesController.GetStringValue(null, 2021);
+        guid = preferencesController.GetStringValue(null, 2021);
       }
       else
       {
-        guid = (string)UILogicController.InstanceRP.ProcessTools.ActualMaterial.GUID;
+        guid = UILogicController.InstanceRP.ProcessTools.ActualMaterial.GUID;
       }
 
       if (preferencesController.IsValueFound(null, 2034))
@@ -974,7 +971,7 @@ namespace GALDELIO.Pritalio.UI
       {
         foreach (Material aMaterial in availableMaterials)
         {
-          if (((Material)aMaterial).GUID == theGuid)
+          if (aMaterial.GUID == theGuid)
           {
             foundMaterial = aMaterial;
 
@@ -1040,7 +1037,7 @@ namespace GALDELIO.Pritalio.UI
             return false;
           }
 
-          return ((List<int>)aMessage.Objects).Count > 0;
+          return aMessage.Objects.Count > 0;
         });
 
       if (findReportMessagesByComboBoxAndObjects == null || findReportMessagesByComboBoxAndObjects.Count <= 0)
@@ -1069,11 +1066,9 @@ namespace GALDELIO.Pritalio.UI
 
       Application.DoEvents();
 
-      ((GALDELIO.CPro2DBase.UI.PlacementController)
-        GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.PlacementController).CheckSpacingEcho = true;
+      GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.PlacementController.CheckSpacingEcho = true;
 
-      ((GALDELIO.CPro2DBase.UI.PlacementController)
-        GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.PlacementController).IgnoreEchoSettings = true;
+      GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.PlacementController.IgnoreEchoSettings = true;
 
       // Toolpaths chosen for the same tool are merged under one key. For example, two messages
       // with [5,6] and [7] for one tool give [5,6,7].
@@ -1127,8 +1122,7 @@ namespace GALDELIO.Pritalio.UI
 
       UILogicController.InstanceRP.ProcessDatas.ClearAbortStaus();
 
-      ((GALDELIO.CPro2DBase.UI.PlacementController)
-        GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.PlacementController).IgnoreEchoSettings = false;
+      GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.PlacementController.IgnoreEchoSettings = false;
 
       Application.UseWaitCursor = false;
 
@@ -1384,7 +1378,7 @@ namespace GALDELIO.Pritalio.UI
     /// <param name="theArgs">The new insulate mode.</param>
     void onInsulateMethodeChanged(object theSender, IdEventArgs theArgs)
     {
-      ((FormInsulateBase)myDialog.InsulationBaseDialog).InsulationMode = (InsulateMode)theArgs.ID;
+      myDialog.InsulationBaseDialog.InsulationMode = (InsulateMode)theArgs.ID;
 
       InsulateTranslation insulateTranslation =
           OperationTechDialog.translateInsulateInfo((InsulateMode)theArgs.ID);
@@ -1442,7 +1436,7 @@ namespace GALDELIO.Pritalio.UI
     /// <param name="theArgs">The new contour routing mode.</param>
     void onContourMethodeChanged(object theSender, IdEventArgs theArgs)
     {
-      ((FormContourRoutingBase)myDialog.ContourRoutingBaseDialog).ContourRoutingMode = (ContourRoutingModes)theArgs.ID;
+      myDialog.ContourRoutingBaseDialog.ContourRoutingMode = (ContourRoutingModes)theArgs.ID;
 
       ContourTranslation contourTranslation =
           OperationTechDialog.translateContourInfo((ContourRoutingModes)theArgs.ID);
@@ -1470,7 +1464,7 @@ namespace GALDELIO.Pritalio.UI
     void onRoutingTabPositionChanged(object theSender, IdEventArgs theArgs)
     {
       GALDELIO.CPro2DBase.OCC.Algo.BreakOutTabPosition breakOutTabPosition =
-        FormContourRoutingBase.GetPositionValue((int)theArgs.ID);
+        FormContourRoutingBase.GetPositionValue(theArgs.ID);
 
       // A changed tab position also changes the active contour method, which can raise
       // ContourMethodeChanged on the form.

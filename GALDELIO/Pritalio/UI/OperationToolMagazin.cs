@@ -55,7 +55,7 @@ namespace GALDELIO.Pritalio.UI
         // types are never listed.
         converterList.Add(UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.PritalioLaser.LaserType);
         machineToolsFilter.ToolTypeList = converterList;
-        IEnumerable<ToolClass> toolClasses = (IEnumerable<ToolClass>)toolDataHandler.GetFilteredToolClasses(machineToolsFilter);
+        IEnumerable<ToolClass> toolClasses = toolDataHandler.GetFilteredToolClasses(machineToolsFilter);
 
         Material materialToFind = toolDataHandler.FindMaterial(((MachineSettings)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.PritalioSettings).Material.Material_InsertedType);
 

@@ -63,7 +63,7 @@ namespace GALDELIO.Pritalio.UI
         {
             Point2D aCenterPoint = new Point2D();
             theWorkingArea = false;
-            MachineLogicController machinecontroller = UILogicController.InstanceRP.MachineControllerPritalio as MachineLogicController;
+            MachineLogicController machinecontroller = UILogicController.InstanceRP.MachineControllerPritalio;
 
             // Without a connected machine, return the origin with theWorkingArea false.
             if ((machinecontroller == null) || (machinecontroller.IsMachineConnected == false))
@@ -114,7 +114,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // Stays null when no Pritalio controller is available.
             Rect2D aRectangle = null;
-            MachineLogicController machinecontroller = UILogicController.InstanceRP.MachineControllerPritalio as MachineLogicController;
+            MachineLogicController machinecontroller = UILogicController.InstanceRP.MachineControllerPritalio;
             theWorkingArea = false;
 
             if (machinecontroller != null)
@@ -138,7 +138,7 @@ namespace GALDELIO.Pritalio.UI
         public override Rect2D GetSoftframeArea()
         {
             Rect2D aRectangle = null;
-            MachineLogicController machine = UILogicController.InstanceRP.MachineControllerPritalio as MachineLogicController;
+            MachineLogicController machine = UILogicController.InstanceRP.MachineControllerPritalio;
 
             // Any missing link in the settings chain gives null instead of a frame.
             if (((machine != null) && 
@@ -165,7 +165,7 @@ namespace GALDELIO.Pritalio.UI
         public override Point2D GetHomePosition()
         {
             Point2D aPoint = null;
-            MachineLogicController machine = UILogicController.InstanceRP.MachineControllerPritalio as MachineLogicController;
+            MachineLogicController machine = UILogicController.InstanceRP.MachineControllerPritalio;
 
             // Any missing link in the settings chain gives null instead of a home point.
             if (((machine != null) &&
@@ -189,14 +189,14 @@ namespace GALDELIO.Pritalio.UI
         {
             // True only when the machining display is a MachineViewDisplayer in the Mirrored
             // state.
-            return (UILogicController.InstanceRP.MachiningDisplay as MachineViewDisplayer).MirrorState == MirrorState.Mirrored;
+            return UILogicController.InstanceRP.MachiningDisplay.MirrorState == MirrorState.Mirrored;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override Rect2D computePlacementBox(int theProjectID)
         {
             Rect2D aBox = new Rect2D();
-            MachineLogicController machine = UILogicController.InstanceRP.MachineControllerPritalio as MachineLogicController;
+            MachineLogicController machine = UILogicController.InstanceRP.MachineControllerPritalio;
 
             // Without a connected machine, an empty default box is returned.
             if ((machine != null) && machine.IsMachineConnected)

@@ -28,7 +28,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Read live on every grid refresh; the property has no setter, so the grid shows
                 // it read-only.
-                return ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).MachineType;
+                return UILogicController.InstanceRP.MachineControllerPritalio.MachineType;
             }
         }
 

@@ -641,7 +641,7 @@ namespace GALDELIO.Pritalio.UI
             // The vacuum cleaner monitor can only be edited while the current job is a 3D job.
             GetPropertyAttribute("PR_VACUUM_CLEANER_MONITOR_NAME").IsReadOnly = !GALDELIO.CPro2DBase.UI.MachineProcessDatas.Is3DJob;
 
-            MachineLogicController lPritalioController = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+            MachineLogicController lPritalioController = UILogicController.InstanceRP.MachineControllerPritalio;
             // The laser offset is locked exactly when the default laser is available. In the same
             // case the focus height and focus radius entries are shown.
             bool lLaserAvailable = lPritalioController != null && lPritalioController.Pritalio != null

@@ -85,7 +85,7 @@ namespace GALDELIO.Pritalio.UI
                 radius = myPrefController.GetDoubleValue(null, (int)ParameterPritalio.RoutTecOperationRadius);
             }
 
-            GALDELIO.Core.UI.View3D.ViewController dc = (GALDELIO.Core.UI.View3D.ViewController)((GALDELIO.Core.UI.Common.DisplayController)DisplayController).DisplayViews(ViewType.User)[0];
+            GALDELIO.Core.UI.View3D.ViewController dc = (GALDELIO.Core.UI.View3D.ViewController)DisplayController.DisplayViews(ViewType.User)[0];
 
             dtvCtrl.NodeDragDropProvider = new DataViewNodeDragDropProvider();
 

@@ -95,7 +95,7 @@ namespace GALDELIO.Pritalio.UI
             // a multiple of 3.
             foreach (Point2D p in materialOutline().Points)
             {
-                b = (Point2D)p;
+                b = p;
                 points.Add(b.X);
                 points.Add(b.Y);
                 points.Add(0d);

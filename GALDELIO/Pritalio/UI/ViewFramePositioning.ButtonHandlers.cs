@@ -43,7 +43,7 @@ namespace GALDELIO.Pritalio.UI
 
                 if (thePhaseID == (int)PhaseID.ReadFiducialsTop)
                 {
-                    if ((int)oPhase.ID == thePhaseID)
+                    if (oPhase.ID == thePhaseID)
                     {
                         myPhasesBox.SelectedIndex = i;
                         return;
@@ -51,7 +51,7 @@ namespace GALDELIO.Pritalio.UI
                 }
                 else if (thePhaseID == (int)PhaseID.ContourRouting)
                 {
-                    if ((int)oPhase.ID == thePhaseID)
+                    if (oPhase.ID == thePhaseID)
                     {
                         myPhasesBox.SelectedIndex = i;
                         return;

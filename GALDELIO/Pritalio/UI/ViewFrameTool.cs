@@ -83,16 +83,16 @@ namespace GALDELIO.Pritalio.UI
             {
                 // The casts assume the machine exposes these concrete types; any other
                 // implementation throws InvalidCastException here.
-                ToolController toolController = (ToolController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController;
-                SpindleMotor spindle = (SpindleMotor)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.SpindleMotor;
+                ToolController toolController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController;
+                SpindleMotor spindle = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.SpindleMotor;
 
-                toolController.UpdateToolParameters((ToolInstance)toolController.CurrentlyLoadedTool);
+                toolController.UpdateToolParameters(toolController.CurrentlyLoadedTool);
 
                 // Only a running spindle is retargeted, so saving while it stands still does not
                 // start it.
                 if (spindle.CurrentMotorRotation > 0.0d)
                 {
-                    ToolTask loadedTask = (ToolTask)((ToolInstance)toolController.CurrentlyLoadedTool).CurrentToolTask;
+                    ToolTask loadedTask = toolController.CurrentlyLoadedTool.CurrentToolTask;
                     // The speed is read back from the loaded tool after UpdateToolParameters, not
                     // from the panel, so the spindle gets the value the machine now holds. Any
                     // fraction is truncated by the cast, e.g. 30000.9 becomes 30000.
@@ -161,18 +161,18 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (UILogicController.InstanceRP.MachineControllerPritalio.IsMachineConnected)
                 {
-                    PritalioController pritalio = (PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
-                    string matInserted = (string)pritalio.PritalioSettings.Material.Material_InsertedType;
+                    PritalioController pritalio = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+                    string matInserted = pritalio.PritalioSettings.Material.Material_InsertedType;
 
                     // Without an inserted material type no tool data is shown, even when a tool is
                     // loaded.
                     if (!string.IsNullOrEmpty(matInserted))
                     {
-                        ToolInstance toolUnderTest = (ToolInstance)pritalio.ToolController.CurrentlyLoadedTool;
+                        ToolInstance toolUnderTest = pritalio.ToolController.CurrentlyLoadedTool;
 
                         if ((toolUnderTest != null) && (ToolInstance.IsValid(toolUnderTest)))
                         {
-                            ToolTask task = (ToolTask)toolUnderTest.CurrentToolTask;
+                            ToolTask task = toolUnderTest.CurrentToolTask;
                             if ((task != null) && (ToolTask.IsValid(task)))
                             {
                                 // The task is replaced only when it differs, so a refresh does not
@@ -187,7 +187,7 @@ namespace GALDELIO.Pritalio.UI
                                 // to stay up, and no tool exchange is running; a pen that is still
                                 // moving keeps the panel read-only.
                                 bool penUp = (pritalio.Pen.CurrentState == PenState.Up) && (pritalio.Pen.ExpectedState == PenState.Up);
-                                ToolExchange exchange = ((ToolController)pritalio.ToolController).ToolExchange;
+                                ToolExchange exchange = pritalio.ToolController.ToolExchange;
                                 myToolPanel.ReadOnly = (!penUp || exchange.IsCurrentlyExchanging);
 
                                 // When hidden, translation is left to OnVisibleChanged, which

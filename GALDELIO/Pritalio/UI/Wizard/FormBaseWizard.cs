@@ -244,7 +244,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       public string NextButtonText
       {
-         get { return (string)myNext.Text; }
+         get { return myNext.Text; }
          set { myNext.Text = value; }
       }
       public bool NextButtonEnabled
@@ -260,7 +260,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       public string CancelButtonText
       {
-         get { return (string)myCancel.Text; }
+         get { return myCancel.Text; }
          set { myCancel.Text = value; }
       }
       public bool CancelButtonEnabled
@@ -303,8 +303,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
          string myMessageText;
          string myButtonText, myButtonText2, myButtonText3, myButtonText4;
 
-         myMessageHeader = (string)myTextResource.GetMessageHeader((MessageID)theArgs.ID);
-         myMessageText = (string)myTextResource.GetMessageText((MessageID)theArgs.ID);
+         myMessageHeader = myTextResource.GetMessageHeader((MessageID)theArgs.ID);
+         myMessageText = myTextResource.GetMessageText((MessageID)theArgs.ID);
          myButtonText = TranslationController.tr("", this);
          myButtonText2 = TranslationController.tr("", this);
          myButtonText3 = TranslationController.tr("", this);
@@ -341,8 +341,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
          MessageID switchMessage;
          string myTitel;
 
-         myMessageHeader = (string)myTextResource.GetMessageHeader(theMessage);
-         myMessageText = (string)myTextResource.GetMessageText(theMessage);
+         myMessageHeader = myTextResource.GetMessageHeader(theMessage);
+         myMessageText = myTextResource.GetMessageText(theMessage);
          myButtonText1 = TranslationController.tr("", this);
          myButtonText2 = TranslationController.tr("", this);
          myButtonText3 = TranslationController.tr("", this);
@@ -682,8 +682,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
          // The value from the last call wins, and onBaseWizardShown uses it to choose the start
          // page.
          this.isCollapsable = isCollapsable;
-         myParent.theName = (string)myTextResource.GetTitel(myChapter);
-         myChapterName = (string)myTextResource.GetTitelLong(myChapter);
+         myParent.theName = myTextResource.GetTitel(myChapter);
+         myChapterName = myTextResource.GetTitelLong(myChapter);
 
          this.myChapterSelector.ChapterAddItem(myParent, isCollapsable);
          if( myParent.isHeadNode == false )
@@ -719,14 +719,14 @@ namespace GALDELIO.Pritalio.UI.Wizard
          myFormListBoxNodeDescriptor.theBranchID = theBranchID;
          myParent = myFormListBoxNodeDescriptor;
          this.isCollapsable = isCollapsable;
-         myParent.theName = (string)myTextResource.GetTitel(myChapter);
+         myParent.theName = myTextResource.GetTitel(myChapter);
          if( isShortTitle )
          {
-            myChapterName = (string)myTextResource.GetTitel(myChapter);            
+            myChapterName = myTextResource.GetTitel(myChapter);            
          }
          else
          {
-            myChapterName = (string)myTextResource.GetTitelLong(myChapter);            
+            myChapterName = myTextResource.GetTitelLong(myChapter);            
          }
 
          this.myChapterSelector.ChapterAddItem(myParent, isCollapsable);
@@ -755,7 +755,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
          int myID;
          SectionDescriptor mySectionDescriptor = new SectionDescriptor();
 
-         myID = mySectionSelector.TextAdd((string)myTextResource.GetInfoText(theSection), (int)myActualChapter);
+         myID = mySectionSelector.TextAdd(myTextResource.GetInfoText(theSection), (int)myActualChapter);
          mySectionDescriptor = default(SectionDescriptor);
          mySectionDescriptor.chapter = myActualChapter;
          mySectionDescriptor.Id = myID;
@@ -790,8 +790,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
          int myAddId;
          SectionDescriptor myDescriptor = new SectionDescriptor();
 
-         myTextImage = (Image)myTextResource.GetImage(theSection);
-         myText = (string)myTextResource.GetInfoText(theSection);
+         myTextImage = myTextResource.GetImage(theSection);
+         myText = myTextResource.GetInfoText(theSection);
          myPictureBox = new FormPictureBox(myTextImage, "");
          myPictureBox.Margin = new Padding(0, 0, 10, 50);
          myAddId = mySectionSelector.InstructionAdd(myPictureBox, myText, (int)myActualChapter);
@@ -818,8 +818,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
          int myAddId;
          SectionDescriptor myDescriptor = new SectionDescriptor();
 
-         myTextImage = (Image)myTextResource.GetImage(theSection);
-         myText = (string)myTextResource.GetTitelLong(SectionToX.SectionIDToChapterID(theSection));
+         myTextImage = myTextResource.GetImage(theSection);
+         myText = myTextResource.GetTitelLong(SectionToX.SectionIDToChapterID(theSection));
          myPictureBox = new FormPictureBox(myTextImage, "");
          myPictureBox.Margin = new Padding(0, 0, 10, 50);
          myAddId = mySectionSelector.InstructionAdd(myPictureBox, myText, (int)myActualChapter);
@@ -842,8 +842,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
          int myAddId;
          SectionDescriptor myDescriptor = new SectionDescriptor();
 
-         myTextImage = (Image)myTextResource.GetImage(theSection);
-         myText = (string)myTextResource.GetInfoText(theSection);
+         myTextImage = myTextResource.GetImage(theSection);
+         myText = myTextResource.GetInfoText(theSection);
          myPictureBox = new FormPictureBox(myTextImage, myText);
          myPictureBox.Font = CProFont.ConvertFont(myPictureBox.Font);
          myAddId = mySectionSelector.ImageAdd(myPictureBox, (int)myActualChapter);
@@ -873,7 +873,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
          int myButtonId;
          SectionDescriptor myDescriptor = new SectionDescriptor();
 
-         myText = (string)myTextResource.GetButtonText(theSection);
+         myText = myTextResource.GetButtonText(theSection);
          myButton = new ControlCheckBox(myText);
          myButton.Font = CProFont.ConvertFont(myButton.Font);
          // Fixed size of 179 by 26 pixels for every option button.
@@ -903,9 +903,9 @@ namespace GALDELIO.Pritalio.UI.Wizard
          int myID;
          SectionDescriptor myDescriptor = new SectionDescriptor();
 
-         myButtonText = (string)myTextResource.GetButtonText(theSection);
-         myFontString = (string)myTextResource.GetInfoText(theSection);
-         myImage = (Image)myTextResource.GetImage(theSection);
+         myButtonText = myTextResource.GetButtonText(theSection);
+         myFontString = myTextResource.GetInfoText(theSection);
+         myImage = myTextResource.GetImage(theSection);
          myButton = new ControlImageButton(myButtonText, myImage, myFontString);
          myButton.Font = CProFont.ConvertFont(myButton.Font);
          myButton.theInfoFont = CProFont.ConvertFont(myButton.theInfoFont);
@@ -958,8 +958,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
          string myText;
          ControlInstructionInput myInputControl;
 
-         myTextImage = (Image)myTextResource.GetImage(theSection);
-         myText = (string)myTextResource.GetInfoText(theSection);
+         myTextImage = myTextResource.GetImage(theSection);
+         myText = myTextResource.GetInfoText(theSection);
          myInputControl = new ControlInstructionInput(myTextImage, myText);
 
          AddInstructionObject(myInputControl, theSection, SectionType.Statically);
@@ -972,8 +972,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
          string myText;
          ControlInstructionUpDown myInputControl;
 
-         myTextImage = (Image)myTextResource.GetImage(theSection);
-         myText = (string)myTextResource.GetInfoText(theSection);
+         myTextImage = myTextResource.GetImage(theSection);
+         myText = myTextResource.GetInfoText(theSection);
          myInputControl = new ControlInstructionUpDown(myTextImage, myText);
          AddInstructionObject(myInputControl, theSection, SectionType.Statically);
 
@@ -985,8 +985,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
          string myText;
          ControlInstructionButton myInputControl;
 
-         myTextImage = (Image)myTextResource.GetImage(theSection);
-         myText = (string)myTextResource.GetInfoText(theSection);
+         myTextImage = myTextResource.GetImage(theSection);
+         myText = myTextResource.GetInfoText(theSection);
          myInputControl = new ControlInstructionButton(myTextImage, myText);
          AddInstructionObject(myInputControl, theSection, SectionType.Statically);
 

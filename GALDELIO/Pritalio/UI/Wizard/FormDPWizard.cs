@@ -162,8 +162,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
     {
       //
       // define the method to call on the up-down buttons press
-      ((ControlUpDown)theControl.UpDownControl).ZPositionChanged += new EventHandler<GALDELIO.Core.Utility.EventArgs.DoubleEventArgs>(onUpDownPressed);
-      ((ControlUpDown)theControl.UpDownControl).StepEnable = false;
+      theControl.UpDownControl.ZPositionChanged += new EventHandler<GALDELIO.Core.Utility.EventArgs.DoubleEventArgs>(onUpDownPressed);
+      theControl.UpDownControl.StepEnable = false;
       // The control is kept so ShowMessage and SetMovementStep can write to it later.
       myUpDown = theControl;
     }
@@ -210,7 +210,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
     /// <param name="theArgs">Arguments of the click.</param>
     void onClickPressed(object theSender, EventArgs theArgs)
     {
-      ((PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio).Dispenser.CleanWithOneShot();
+      UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.Dispenser.CleanWithOneShot();
     }
     /// <summary>
     /// Raised when a measure offset command is requested.
@@ -238,7 +238,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       // to its UI thread before changing the step.
       myUpDown.InvokeIfRequired(delegate
       {
-        ((ControlUpDown)myUpDown.UpDownControl).Steps = theValue_mm;
+        myUpDown.UpDownControl.Steps = theValue_mm;
       });
     }
     #endregion

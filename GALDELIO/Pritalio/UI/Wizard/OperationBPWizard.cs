@@ -51,7 +51,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       // shown and Abort runs.
       if (initValues())
       {
-        GALDELIO.Core.UI.View3D.TabWindow tabWindow = (GALDELIO.Core.UI.View3D.TabWindow)((FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine;
+        GALDELIO.Core.UI.View3D.TabWindow tabWindow = ((FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine;
         if (tabWindow.IsOpen == false)
         {
           tabWindow.Open(TD.SandDock.WindowOpenMethod.OnScreenActivate);
@@ -116,7 +116,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         return false;
 
       // Create form
-      this.myForm = new FormBPWizard((UILogicController.InstanceRP.MachineControllerPritalio.Pritalio as GALDELIO.Pritalio.Machines.Machine.PritalioController).MachineType);
+      this.myForm = new FormBPWizard(UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.MachineType);
 
       // Assign events for form
       this.myForm.SendChapterChanged += onChapterChanged;

@@ -100,7 +100,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
             // The 2D machine view is opened or activated so the operator can watch the machine
             // while the wizard runs.
-            dispenserWindow = (TabWindow)((GALDELIO.CPro2DBase.UI.FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine;
+            dispenserWindow = ((GALDELIO.CPro2DBase.UI.FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine;
 
             if (dispenserWindow.IsOpen)
                 dispenserWindow.Activate();
@@ -134,7 +134,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
             if (tempNewChapter == ChapterID.DPWStartUp)
             {
-                ((FormDPWizard)myForm).SelectAChapter(ChapterID.DPWStartUp);
+                myForm.SelectAChapter(ChapterID.DPWStartUp);
                 myForm.Refresh();
             }
 
@@ -145,7 +145,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             // a dispenser. Setting Return to the current chapter keeps the form on that step.
             if (myActualChapter == ChapterID.MountDispenser && tempNewChapter > myActualChapter && !isDispenserMounted)
             {
-                ((FormDPWizard)myForm).SelectAChapter(myActualChapter);
+                myForm.SelectAChapter(myActualChapter);
                 myForm.Refresh();
                 theArgs.Return = (int)myActualChapter;
                 return;
@@ -159,7 +159,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             if (myActualChapter == ChapterID.DefineServiceArea && tempNewChapter > myActualChapter)
             {
                 tempNewChapter = checkAndSetServiceArea(tempNewChapter);
-                ((FormDPWizard)myForm).SelectAChapter(tempNewChapter);
+                myForm.SelectAChapter(tempNewChapter);
                 myForm.Refresh();
             }
 
@@ -171,15 +171,15 @@ namespace GALDELIO.Pritalio.UI.Wizard
             // itself is passed over.
             if (tempNewChapter == ChapterID.ServiceAreaHeightProfile && tempNewChapter > myActualChapter)
             {
-                ((FormDPWizard)myForm).SelectAChapter(tempNewChapter);
+                myForm.SelectAChapter(tempNewChapter);
                 myForm.Refresh();
-                ((FormDPWizard)myForm).NextButtonEnabled = false;
-                ((FormDPWizard)myForm).CancelButtonEnabled = false;
-                ((FormDPWizard)myForm).PreviousButtonEnabled = false;
+                myForm.NextButtonEnabled = false;
+                myForm.CancelButtonEnabled = false;
+                myForm.PreviousButtonEnabled = false;
                 checkServiceAreaHeightStart();
-                ((FormDPWizard)myForm).NextButtonEnabled = true;
-                ((FormDPWizard)myForm).CancelButtonEnabled = true;
-                ((FormDPWizard)myForm).PreviousButtonEnabled = true;
+                myForm.NextButtonEnabled = true;
+                myForm.CancelButtonEnabled = true;
+                myForm.PreviousButtonEnabled = true;
                 tempNewChapter++;
             }
 
@@ -196,15 +196,15 @@ namespace GALDELIO.Pritalio.UI.Wizard
             // past the offset step once the measurement has run.
             if (tempNewChapter == ChapterID.DispenserCameraOffset)
             {
-                ((FormDPWizard)myForm).SelectAChapter(tempNewChapter);
+                myForm.SelectAChapter(tempNewChapter);
                 myForm.Refresh();
-                ((FormDPWizard)myForm).NextButtonEnabled = false;
-                ((FormDPWizard)myForm).CancelButtonEnabled = false;
-                ((FormDPWizard)myForm).PreviousButtonEnabled = false;
+                myForm.NextButtonEnabled = false;
+                myForm.CancelButtonEnabled = false;
+                myForm.PreviousButtonEnabled = false;
                 measureDispenserCameraOffset();
-                ((FormDPWizard)myForm).NextButtonEnabled = true;
-                ((FormDPWizard)myForm).CancelButtonEnabled = true;
-                ((FormDPWizard)myForm).PreviousButtonEnabled = true;
+                myForm.NextButtonEnabled = true;
+                myForm.CancelButtonEnabled = true;
+                myForm.PreviousButtonEnabled = true;
                 tempNewChapter++;
             }
 
@@ -214,9 +214,9 @@ namespace GALDELIO.Pritalio.UI.Wizard
             theArgs.Return = (int)tempNewChapter;
 
             if (tempNewChapter == ChapterID.DispensePreparationFinished)
-                ((FormDPWizard)myForm).NextButtonText = TranslationController.tr("PWizard_13_1044");
+                myForm.NextButtonText = TranslationController.tr("PWizard_13_1044");
             else
-                ((FormDPWizard)myForm).NextButtonText = TranslationController.tr("PWizard_12_1044");
+                myForm.NextButtonText = TranslationController.tr("PWizard_12_1044");
         }
 
         /// <summary>
@@ -240,12 +240,12 @@ namespace GALDELIO.Pritalio.UI.Wizard
             // as mounted, and Flyer machines are always treated as mounted.
             get
             {
-                GALDELIO.Pritalio.Machines.Machine.PritalioController tempPritalio = (GALDELIO.Pritalio.Machines.Machine.PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+                GALDELIO.Pritalio.Machines.Machine.PritalioController tempPritalio = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
                 Boolean tempTemperatureCallOK;
 
                 tempTemperatureCallOK = false;
 
-                ((Dispenser)tempPritalio.Dispenser).CheckTemperatureSensorState(out tempTemperatureCallOK);
+                tempPritalio.Dispenser.CheckTemperatureSensorState(out tempTemperatureCallOK);
 
                 if (tempTemperatureCallOK)
                     return true;
@@ -274,9 +274,9 @@ namespace GALDELIO.Pritalio.UI.Wizard
             double tempSurfaceHeight;
             GALDELIO.Pritalio.Machines.Machine.PritalioController tempMachine;
 
-            tempThickness = ((FormDPWizard)myForm).ServiceBlockHeight;
+            tempThickness = myForm.ServiceBlockHeight;
 
-            tempMachine = (GALDELIO.Pritalio.Machines.Machine.PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+            tempMachine = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
             tempSurfaceHeight = tempMachine.Pen.GetSurfaceHeight(tempThickness);
 
             // Both checks must pass: the thickness must be positive and the resulting surface
@@ -304,8 +304,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
             tempAskAgain = true;
 
-            ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).StartOperation((int)OperationID.ServiceArea);
-            tempDefineOperation = ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID.ServiceArea) as OperationServiceArea;
+            UILogicController.OperationStack.StartOperation((int)OperationID.ServiceArea);
+            tempDefineOperation = UILogicController.OperationStack.GetOperation((int)OperationID.ServiceArea) as OperationServiceArea;
 
             // Repeats the prompt until the area is valid or the user answers Yes to go on with an
             // invalid area. The area is committed in either case.
@@ -339,16 +339,16 @@ namespace GALDELIO.Pritalio.UI.Wizard
         {
             OperationReadTopography tempReadTopography;
 
-            ((GALDELIO.Pritalio.Machines.Machine.PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio).Head.SetActiveHead(HeadTypes.Dispenser, true);
+            UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.Head.SetActiveHead(HeadTypes.Dispenser, true);
 
             //set section to start analysis
-            ((FormDPWizard)myForm).ActualSection = SectionID.ServiceAreaHeightProfile;
+            myForm.ActualSection = SectionID.ServiceAreaHeightProfile;
 
             // startUp marks the measurement as begun, so the first progress event fills in the
             // totals and checkServiceAreaHeightEnd knows there is work to commit.
             myCheckServiceHeightState = processState.startUp;
 
-            tempReadTopography = ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID.ReadTopography) as OperationReadTopography;
+            tempReadTopography = UILogicController.OperationStack.GetOperation((int)OperationID.ReadTopography) as OperationReadTopography;
 
             tempReadTopography.SetMode(true, OperationReadTopography.Area.Service);
 
@@ -361,7 +361,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             // offset measurement.
             UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = true;
 
-            ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).StartOperation((int)OperationID.ReadTopography);
+            UILogicController.OperationStack.StartOperation((int)OperationID.ReadTopography);
 
             UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = false;
 
@@ -383,7 +383,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
                 return;
 
             tempReadTopography =
-                ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID.ReadTopography) as OperationReadTopography;
+                UILogicController.OperationStack.GetOperation((int)OperationID.ReadTopography) as OperationReadTopography;
             tempReadTopography.Commit();
 
             myCheckServiceHeightState = processState.inactive;
@@ -404,15 +404,15 @@ namespace GALDELIO.Pritalio.UI.Wizard
             {
                 int tempCycles = this.myMaxSteps - theArgs.FiducialsLeft;
 
-                ((FormDPWizard)this.myForm).ProcessingBarUpdate(tempCycles, tempCycles, tempCycles);
+                this.myForm.ProcessingBarUpdate(tempCycles, tempCycles, tempCycles);
                 return;
             }
 
             this.myMaxSteps = theArgs.FiducialsLeft;
-            ((FormDPWizard)this.myForm).ProcessingCyclesOfAllPhases = this.myMaxSteps;
-            ((FormDPWizard)this.myForm).ProcessingCyclesOfActualPhases = this.myMaxSteps;
+            this.myForm.ProcessingCyclesOfAllPhases = this.myMaxSteps;
+            this.myForm.ProcessingCyclesOfActualPhases = this.myMaxSteps;
 
-            ((FormDPWizard)this.myForm).ProcessingBarUpdate(theArgs.FiducialsLeft, 0.0, 0.0);
+            this.myForm.ProcessingBarUpdate(theArgs.FiducialsLeft, 0.0, 0.0);
             this.myCheckServiceHeightState = processState.running;
         }
 
@@ -421,10 +421,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
         /// </summary>
         private void checkTipHeightStart()
         {
-            ((GALDELIO.Pritalio.Machines.Machine.PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio).VacuumCleaner.SetVacuumStatus(
+            UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.VacuumCleaner.SetVacuumStatus(
                 Core.Client.IContracts.Enumerations.State.ExhaustState.FullExhaust);
 
-            ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).StartOperation((int)OperationID.MeasureDispenserOffset, myForm);
+            UILogicController.OperationStack.StartOperation((int)OperationID.MeasureDispenserOffset, myForm);
 
             myIsCheckTipHeightRunning = true;
         }
@@ -443,10 +443,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
                 return;
 
             // Notify wizard to set the title of next button.
-            ((FormDPWizard) myForm).UseActualHeight(theIsOK);
+            myForm.UseActualHeight(theIsOK);
 
             tempRefOperation =
-                ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID.MeasureDispenserOffset)
+                UILogicController.OperationStack.GetOperation((int)OperationID.MeasureDispenserOffset)
                     as OperationMeasureDispenserOffset;
 
             tempRefOperation.Commit();
@@ -468,10 +468,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
             UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = true;
 
-            tempMachine = (GALDELIO.Pritalio.Machines.Machine.PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+            tempMachine = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
             Core.Client.IContracts.Enumerations.Result tempResult =
-            ((Dispenser)(tempMachine.Dispenser)).CleanAndMeasureOffsetXY(UILogicController.InstanceRP.MachineControllerPritalio.
+            tempMachine.Dispenser.CleanAndMeasureOffsetXY(UILogicController.InstanceRP.MachineControllerPritalio.
                                                                              onAlignment_ManualCenteringNeeded);
 
             if (tempResult != Core.Client.IContracts.Enumerations.Result.Ok)
@@ -556,7 +556,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             GALDELIO.Pritalio.Machines.Machine.PritalioController tempMachine;
             int tempOldSpot;
 
-            tempMachine = (GALDELIO.Pritalio.Machines.Machine.PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+            tempMachine = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
             tempOldSpot = tempMachine.ToolController.ActiveToolId;
 
             // A negative id means no tool is held, so there is nothing to remove. The old slot id
@@ -593,7 +593,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             if (((MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas).ProcessingDatasValid == false)
                 return false;
 
-            OperationMaterialParameters theOperation = ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID.MaterialParameters) as OperationMaterialParameters;
+            OperationMaterialParameters theOperation = UILogicController.OperationStack.GetOperation((int)OperationID.MaterialParameters) as OperationMaterialParameters;
 
             if (theOperation == null || theOperation.Prepare2DMode() == false)
             {
@@ -613,7 +613,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             ChangeControlShape += myForm.ReceiveEnableSection;
             ChangeControlValue += myForm.ReceiveSelectSection;
 
-            theSectionsAsArrayList = (ArrayList)((FormBaseWizard)myForm).TheSections;
+            theSectionsAsArrayList = ((FormBaseWizard)myForm).TheSections;
 
             UILogicController.InstanceRP.ShowServiceArea = true;
             UILogicController.InstanceRP.MachineControllerPritalio.MachineMessages.ParentForm = myForm;
@@ -639,7 +639,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             UILogicController.InstanceRP.MachineControllerPritalio.MachineMessages.ParentForm = 
                 (Control)UILogicController.MainFrame;
 
-            ((GALDELIO.Pritalio.Machines.Machine.PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio).VacuumCleaner.ForceSwitchOff();
+            UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.VacuumCleaner.ForceSwitchOff();
 
             UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
 

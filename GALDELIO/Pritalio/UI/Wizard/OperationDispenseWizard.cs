@@ -85,10 +85,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
     {
       myActualChapter = ChapterID.None;
 
-      MachineLogicController mc = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+      MachineLogicController mc = UILogicController.InstanceRP.MachineControllerPritalio;
       if (!mc.IsMachineConnected)
       {
-        CProMessageBox.ShowWarningOn ((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr (WizardText.MessMachineNotConnected, ((CPro2DBase.UI.MachineLogicController)CPro2DBase.UI.UILogicController.Instance2DBase.MachineController).MachineMessages), TranslationController.tr (WizardText.MessMachineNotConnectedTitle));
+        CProMessageBox.ShowWarningOn ((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr (WizardText.MessMachineNotConnected, CPro2DBase.UI.UILogicController.Instance2DBase.MachineController.MachineMessages), TranslationController.tr (WizardText.MessMachineNotConnectedTitle));
         Abort ();
         return;
       }
@@ -100,7 +100,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       }
 
 			// open the 2D machine view
-      TabWindow viewFrame = (TabWindow)((FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine;
+      TabWindow viewFrame = ((FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine;
       if (!viewFrame.IsOpen)
       {
         viewFrame.Open ((WindowOpenMethod)3);
@@ -115,10 +115,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
       {
         // The form was never shown, so release what initValues attached before leaving.
         ((FormBaseWizard)myForm).SendChapterChanged -= new EventHandler<IdAndReturnEventArgs>(onChapterChanged);
-        ((FormDispenseWizard)myForm).CancelClicked -= new EventHandler<System.EventArgs>(onCancelClicked);
+        myForm.CancelClicked -= new EventHandler<System.EventArgs>(onCancelClicked);
         ((FormBaseWizard)myForm).SendClickButton -= new EventHandler<IdAndBoolEventArgs>(this.ClickButtonChanged);
         ((System.Windows.Forms.Form)myForm).Closed -= new EventHandler (onWizardClosed);
-        MachineProcessingController processing = (MachineProcessingController)UILogicController.InstanceRP.MachineProcessing;
+        MachineProcessingController processing = UILogicController.InstanceRP.MachineProcessing;
         processing.ProcessFinished -= new EventHandler<IdEventArgs>(onProcessFinished);
         processing.ProcessAborted -= new EventHandler<IdEventArgs>(onProcessAborted);
         processing.RemainingProcessCycle -= new EventHandler<Point3DEventArgs>(onRemainingProcessCycle);
@@ -217,7 +217,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       if (nextChapter == ChapterID.DispenserCleaning)
       {
-        MachineLogicController mc = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+        MachineLogicController mc = UILogicController.InstanceRP.MachineControllerPritalio;
         mc.MoveToCenterOfServiceArea ();
         mc.CoverMonitoring = false;
       }
@@ -250,7 +250,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		//-------------------------------------------------------
     private ChapterID checkAndSetServiceArea (ChapterID theChapter)
     {
-      double boardHeight = ((FormDispenseWizard)myForm).BoardHeight;
+      double boardHeight = myForm.BoardHeight;
 
       if (!(boardHeight > 0))
       {
@@ -259,7 +259,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         return myActualChapter;
       }
 
-      PritalioController mc = (PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
+      PritalioController mc = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
       mc.PritalioSettings.Material.MaterialThickness_mm = boardHeight;
 
 			return theChapter;
@@ -325,7 +325,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		//-------------------------------------------------------
 		private ChapterID checkSelectDrillToolpath (ChapterID theChapter)
 		{
-			MachineLogicController mc = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+			MachineLogicController mc = UILogicController.InstanceRP.MachineControllerPritalio;
 			bool mouseMoverActive = mc.MouseMoverActive;
 			mc.MouseMoverActive = false;
 
@@ -339,7 +339,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 			restoreWizard();
 			mc.MouseMoverActive = mouseMoverActive;
 
-			if (mySelectedToolPathElement != null && ((OperationDispenseToolpath.OperationResult)mySelectedToolPathElement).isValid ())
+			if (mySelectedToolPathElement != null && mySelectedToolPathElement.isValid ())
 				return theChapter;
 
 			CProMessageBox.ShowDialogOn((System.Windows.Forms.Control)myForm, TranslationController.tr(WizardText.WaitForSelectToolpathErrorTitle, this), TranslationController.tr(WizardText.WaitForSelectToolpathError, this), TranslationController.tr(WizardText.WaitForSelectToolpathErrorHead), System.Windows.Forms.MessageBoxIcon.Hand);
@@ -358,9 +358,9 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
 			try
 			{
-				CPro2DBase.UI.MachineProcessDatas uiProcessDatas = (CPro2DBase.UI.MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas; 
+				CPro2DBase.UI.MachineProcessDatas uiProcessDatas = UILogicController.InstanceRP.ProcessDatas; 
 				PhaseDescriptorObject theFirstPhase = null; // the first dispense phase
-				IList<PhaseDescriptorObject> myPhases = ((PhaseModel)uiProcessDatas.PhaseModel).GetPhases(true);
+				IList<PhaseDescriptorObject> myPhases = uiProcessDatas.PhaseModel.GetPhases(true);
 				foreach (PhaseDescriptorObject myPhase in myPhases)
 				{
 					if (PhaseCheck.IsDispensePhase(myPhase.Technology))
@@ -376,13 +376,13 @@ namespace GALDELIO.Pritalio.UI.Wizard
 					return false;
 				}
 
-				MachineLogicController mc = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
-				PritalioController mcp = (PritalioController)mc.Pritalio;
+				MachineLogicController mc = UILogicController.InstanceRP.MachineControllerPritalio;
+				PritalioController mcp = mc.Pritalio;
 
 				// we have to have fiducial values to do this, in this case we take them from the settings
 				SpiralSearchParameters spiralParameter = new SpiralSearchParameters(0.1, false, 0.0, 10.0, true);
 				if ((mcp != null) && (mcp.Camera != null) && (mcp.Camera.SpiralFiducialSearchController != null) && (mcp.Camera.SpiralFiducialSearchController.Parameters != null))
-					spiralParameter = (SpiralSearchParameters)mcp.Camera.SpiralFiducialSearchController.Parameters;
+					spiralParameter = mcp.Camera.SpiralFiducialSearchController.Parameters;
 				if (OperationAlignment.IsAlignmentSet())
 					MachineLogicController.forwardAlignmentParameters(spiralParameter);
 
@@ -404,23 +404,23 @@ namespace GALDELIO.Pritalio.UI.Wizard
 					if (operation == null)
 						restoreWizard();
 
-					if (mySelectedToolPathElement == null || !((OperationDispenseToolpath.OperationResult)mySelectedToolPathElement).isValid())
+					if (mySelectedToolPathElement == null || !mySelectedToolPathElement.isValid())
 					{
 						CProMessageBox.ShowErrorOn((System.Windows.Forms.Control)UILogicController.MainFrame, Properties.Resources.passnumberchange, Properties.Resources.DispensingPass);
 						restoreWizard();
 						return false;
 					}
 
-					myNewList.Add(new FiducialDescription((Point2D)((OperationDispenseToolpath.OperationResult)mySelectedToolPathElement).ElementLocation, ((OperationDispenseToolpath.OperationResult)mySelectedToolPathElement).Diameter));
+					myNewList.Add(new FiducialDescription(mySelectedToolPathElement.ElementLocation, mySelectedToolPathElement.Diameter));
 
-					ViewFramePositioning positioning = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+					ViewFramePositioning positioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
 					if (theFirstPhase != null && positioning != null)
 						positioning.SetSelectedPhase(((BaseDescriptorObject)theFirstPhase).ID);
 
-					((MachineViewDisplayer)UILogicController.InstanceRP.MachiningDisplay).UpdateProcessedPresentation();
+					UILogicController.InstanceRP.MachiningDisplay.UpdateProcessedPresentation();
 
 					#region center to fiducials
-					Result result = align.CalculateTranslateScaleRotateAlignment(myNewList, (CAATransformationBuilder)myFirstResult, out myResult);
+					Result result = align.CalculateTranslateScaleRotateAlignment(myNewList, myFirstResult, out myResult);
 					
 					if (result != Result.COMPLETE || myResult == null)
 						return false;
@@ -442,16 +442,16 @@ namespace GALDELIO.Pritalio.UI.Wizard
 				}
 
 				#region transform the saved coordinates to current system
-				CAADataPoint checkPointCenter = new CAADataPoint((Point2D)((FiducialDescription)myFirstFiducialDescription).Position_mm);
+				CAADataPoint checkPointCenter = new CAADataPoint(myFirstFiducialDescription.Position_mm);
 				double x = checkPointCenter.X_mm;
 				double y = checkPointCenter.Y_mm;
 				double xnew = checkPointCenter.XNew_mm;
 				double ynew = checkPointCenter.YNew_mm;
-				((CAATransformationBuilder)myFirstResult).Transform(ref x, ref y, ref xnew, ref ynew);
+				myFirstResult.Transform(ref x, ref y, ref xnew, ref ynew);
 				checkPointCenter.XNew_mm = xnew;
 				checkPointCenter.YNew_mm = ynew;
 
-				CAADataPoint checkPointFiducial = new CAADataPoint((Point2D)myNewList[0].Position_mm);
+				CAADataPoint checkPointFiducial = new CAADataPoint(myNewList[0].Position_mm);
 				x = checkPointFiducial.X_mm;
 				y = checkPointFiducial.Y_mm;
 				xnew = checkPointFiducial.XNew_mm;
@@ -495,7 +495,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       if (myCurrentDispensePhase == null)
         return;
 
-      MachineLogicController mc = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+      MachineLogicController mc = UILogicController.InstanceRP.MachineControllerPritalio;
       ((FormBaseWizard)myForm).ActualSection = SectionID.ProcessDispensing;
 
       // calculate the processing cycles of the selected phase
@@ -509,7 +509,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       ((System.Windows.Forms.Control)myForm).Refresh ();
 
       // start processing
-      ((FormDispenseWizard)myForm).IsProcessing = true;
+      myForm.IsProcessing = true;
       mc.StartProcessing (ProcessTask.ProcessDispensing, myCurrentDispensePhase);
 		}	// runDispensing
 		#endregion
@@ -521,7 +521,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 			((System.Windows.Forms.Control)myForm).Hide();
 
 			CProMessageBox f = new CProMessageBox();
-			f.MessageIcon = (System.Drawing.Icon)Icons.Wizard4;
+			f.MessageIcon = Icons.Wizard4;
 			f.HeaderText = TranslationController.tr(WizardText.WaitForSelectToolpathHead, "GALDELIO.Pritalio.UI.Wizard.WizardText");
 			f.InfoText = theInfo;
 			f.UpdateButtonText(CProStdButton.Ok, TranslationController.tr(WizardText.Ok));
@@ -571,7 +571,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 			Rect2D dispenserArea = default(Rect2D);
 			Rect2D cameraArea = default(Rect2D);
 
-      PritalioController pritalioController = (PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
+      PritalioController pritalioController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 			if (pritalioController.Head.GetWorkingArea(HeadTypes.DispenserHead, out dispenserArea) != Result.COMPLETE)
 			{
 				CProMessageBox.ShowErrorOn((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr(WizardText.MessDispenserWorkingArea, this), TranslationController.tr(WizardText.MessDispenserWorkingAreaTitle, this));
@@ -584,7 +584,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 				return false;
 			}
 
-      CPro2DBase.UI.MachineProcessDatas myProcessDatas = (CPro2DBase.UI.MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas;
+      CPro2DBase.UI.MachineProcessDatas myProcessDatas = UILogicController.InstanceRP.ProcessDatas;
 			while (!myProcessDatas.AreProcessDataInArea(PhaseID.DispenseTop, dispenserArea) || !myProcessDatas.AreProcessDataInArea(PhaseID.DispenseTop, cameraArea))
 			{
 				System.Windows.Forms.DialogResult answer = CProMessageBox.ShowDialogOn((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr(Properties.Resources.ToolPathProcessAndboardAreaNotSimilar, this), TranslationController.tr(Properties.Resources.FailTheSafetyChecksPlsConfirmOrAbrt, this), System.Windows.Forms.MessageBoxButtons.RetryCancel, System.Windows.Forms.MessageBoxIcon.Exclamation);
@@ -605,19 +605,19 @@ namespace GALDELIO.Pritalio.UI.Wizard
     /// <returns></returns>
     private bool initValues ()
     {
-      PritalioController pc = (PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
+      PritalioController pc = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
       if (pc.PritalioSettings.Dispenser == null
         || !pc.PritalioSettings.Dispenser.CurrentOffsetXY_mmValid
         || pc.Dispenser.Topography_ServiceArea == null
-        || ((CAATransformationBuilder)pc.Dispenser.Topography_ServiceArea).Transformations == null
-        || ((CAATransformationBuilder)pc.Dispenser.Topography_ServiceArea).Transformations.Count < 1)
+        || pc.Dispenser.Topography_ServiceArea.Transformations == null
+        || pc.Dispenser.Topography_ServiceArea.Transformations.Count < 1)
       {
         CProMessageBox.ShowDialogOn ((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr (WizardText.MessPreparativWorksTitle, this), TranslationController.tr (WizardText.MessPreparativWorks, this), TranslationController.tr (WizardText.MessPreparativWorksHead), System.Windows.Forms.MessageBoxIcon.Exclamation);
         return false;
       }
 
-      CPro2DBase.UI.MachineProcessDatas mpd = (CPro2DBase.UI.MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas;
+      CPro2DBase.UI.MachineProcessDatas mpd = UILogicController.InstanceRP.ProcessDatas;
       mpd.InitializeProcessingDatas ();
 
       if (!mpd.ProcessingDatasValid)
@@ -643,23 +643,23 @@ namespace GALDELIO.Pritalio.UI.Wizard
 			#region add eventhandler
       myForm = new FormDispenseWizard ();
       ((FormBaseWizard)myForm).SendChapterChanged += new EventHandler<IdAndReturnEventArgs>(onChapterChanged);
-      ((FormDispenseWizard)myForm).CancelClicked += new EventHandler<System.EventArgs>(onCancelClicked);
+      myForm.CancelClicked += new EventHandler<System.EventArgs>(onCancelClicked);
       ((FormBaseWizard)myForm).SendClickButton += new EventHandler<IdAndBoolEventArgs>(this.ClickButtonChanged);
 			// add form closed handler for security after abort reasons
       ((System.Windows.Forms.Form)myForm).Closed += new EventHandler (onWizardClosed);
 
-      MachineProcessingController processing = (MachineProcessingController)UILogicController.InstanceRP.MachineProcessing;
+      MachineProcessingController processing = UILogicController.InstanceRP.MachineProcessing;
       processing.ProcessFinished += new EventHandler<IdEventArgs>(onProcessFinished);
       processing.ProcessAborted += new EventHandler<IdEventArgs>(onProcessAborted);
       processing.RemainingProcessCycle += new EventHandler<Point3DEventArgs>(onRemainingProcessCycle);
 
-      MachineLogicController mc = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+      MachineLogicController mc = UILogicController.InstanceRP.MachineControllerPritalio;
       mc.ManualToolChangeActive += new EventHandler<IdAndBoolEventArgs>(onManualToolChangeActive);
 			#endregion add eventhandler
 
       myActualChapter = ChapterID.None;
 			myCompleteProcessingCycle = 0;
-			theSectionsAsArrayList = (ArrayList)((FormBaseWizard)myForm).TheSections;
+			theSectionsAsArrayList = ((FormBaseWizard)myForm).TheSections;
       mc.MachineMessages.ParentForm = (System.Windows.Forms.Control)myForm;
       mySelectedToolPathElement = null;
       myFirstResult = null;
@@ -676,10 +676,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
     {
 			myCurrentDispensePhase = null;
 
-			CPro2DBase.UI.MachineProcessDatas mpd = (CPro2DBase.UI.MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas;
+			CPro2DBase.UI.MachineProcessDatas mpd = UILogicController.InstanceRP.ProcessDatas;
 			mpd.InitializeProcessingDatas();
 
-			IList<PhaseDescriptorObject> myPhases = ((PhaseModel)mpd.PhaseModel).GetPhases(true);
+			IList<PhaseDescriptorObject> myPhases = mpd.PhaseModel.GetPhases(true);
 			foreach (PhaseDescriptorObject myPhase in myPhases)
 			{
 				if (PhaseCheck.IsDispensePhase(myPhase.Technology))
@@ -702,15 +702,15 @@ namespace GALDELIO.Pritalio.UI.Wizard
     {
       ((FormBaseWizard)myForm).ProcessingBarAutoTime = false;
 
-      if (((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).PauseProcessing ())
+      if (UILogicController.InstanceRP.MachineControllerPritalio.PauseProcessing ())
       {
-        ((FormDispenseWizard)myForm).IsProcessing = false;
+        myForm.IsProcessing = false;
         myNextChapter = ChapterID.AbortWizard;
         ((System.Windows.Forms.Form)myForm).Close ();
       }
       else
       {
-        ((FormDispenseWizard)myForm).IsProcessing = true;
+        myForm.IsProcessing = true;
         ((FormBaseWizard)myForm).ProcessingBarAutoTime = true;
       }
     } // onCancelClicked
@@ -721,16 +721,16 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		private void onWizardClosed(object theSender, System.EventArgs theArgs)
     {
       ((FormBaseWizard)myForm).SendChapterChanged -= new EventHandler<IdAndReturnEventArgs>(onChapterChanged);
-			((FormDispenseWizard)myForm).CancelClicked -= new EventHandler<System.EventArgs>(onCancelClicked);
+			myForm.CancelClicked -= new EventHandler<System.EventArgs>(onCancelClicked);
 			((FormBaseWizard)myForm).SendClickButton -= new EventHandler<IdAndBoolEventArgs>(this.ClickButtonChanged);
 			((System.Windows.Forms.Form)myForm).Closed -= new EventHandler (onWizardClosed);
 
-			MachineProcessingController processing = (MachineProcessingController)UILogicController.InstanceRP.MachineProcessing;
+			MachineProcessingController processing = UILogicController.InstanceRP.MachineProcessing;
 			processing.ProcessFinished -= new EventHandler<IdEventArgs>(onProcessFinished);
 			processing.ProcessAborted -= new EventHandler<IdEventArgs>(onProcessAborted);
 			processing.RemainingProcessCycle -= new EventHandler<Point3DEventArgs>(onRemainingProcessCycle);
 
-			MachineLogicController mc = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+			MachineLogicController mc = UILogicController.InstanceRP.MachineControllerPritalio;
 			mc.ManualToolChangeActive -= new EventHandler<IdAndBoolEventArgs>(onManualToolChangeActive);
 
 			checkBoardHeightEnd();
@@ -745,7 +745,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		//-------------------------------------------------------
 		private PhaseTyp getPhaseType (PhaseID thePhaseID)
     {
-			CPro2DBase.UI.MachineProcessDatas mpd = (CPro2DBase.UI.MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas;
+			CPro2DBase.UI.MachineProcessDatas mpd = UILogicController.InstanceRP.ProcessDatas;
 
 			if (!mpd.ProcessingDatasValid)
 				mpd.InitializeProcessingDatas();
@@ -764,7 +764,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		//-------------------------------------------------------
 		private void onProcessFinished(object theSender, IdEventArgs theArgs)
 		{
-			((FormDispenseWizard)myForm).IsProcessing = false;
+			myForm.IsProcessing = false;
 			myNextChapter = ChapterID.DispenseProcessFinished;
 			((FormBaseWizard)myForm).SelectAChapter(myNextChapter);
 
@@ -784,7 +784,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		private void onProcessAborted(object theSender, IdEventArgs theArgs)
 		{
 			((FormBaseWizard)myForm).NextButtonEnabled = true;
-			((FormDispenseWizard)myForm).IsProcessing = false;
+			myForm.IsProcessing = false;
 			myNextChapter = ChapterID.DispenseProcessFinished;
 			((FormBaseWizard)myForm).SelectAChapter(myNextChapter);
 			((FormBaseWizard)myForm).NextButtonVisible = false;

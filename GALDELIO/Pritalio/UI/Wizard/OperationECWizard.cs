@@ -96,7 +96,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
     #region Properties
 
-    public FlowLayoutPanel ConnectingStepsPanel { get { return (myForm as FormECWizard).ConnectingStepsPanel; } }
+    public FlowLayoutPanel ConnectingStepsPanel { get { return myForm.ConnectingStepsPanel; } }
 
     public static bool WizardTrysToConnect { get { return myWizardTrysToConnect; } }
 
@@ -116,7 +116,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       get
       {
         string myGroup = SettingsMachine.MachineConfigGroup;
-        PreferencesController myPreferences = (PreferencesController)GALDELIO.Core.UI.UILogicController.PreferencesController;
+        PreferencesController myPreferences = GALDELIO.Core.UI.UILogicController.PreferencesController;
 
         if (myPreferences.IsValueFound(myGroup, cPreferenceMachine) == false)
         {
@@ -155,7 +155,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       }
 
       string myGroup = SettingsMachine.MachineConfigGroup;
-      PreferencesController myPreferences = (PreferencesController)GALDELIO.Core.UI.UILogicController.PreferencesController;
+      PreferencesController myPreferences = GALDELIO.Core.UI.UILogicController.PreferencesController;
 
       if (myPreferences.IsValueFound(myGroup, cPreferenceMachine) == false)
       {
@@ -188,7 +188,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       this.enableMachineChapter(true);
 
-      MachineLogicController myMachineController = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+      MachineLogicController myMachineController = UILogicController.InstanceRP.MachineControllerPritalio;
 
       if (myMachineController != null
           && myMachineController.IsMachineConnected
@@ -368,7 +368,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
     {
       get
       {
-        if (((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).IsMachineConnected)
+        if (UILogicController.InstanceRP.MachineControllerPritalio.IsMachineConnected)
         {
           return true;
         }
@@ -387,7 +387,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       PritalioTypes mySelectedPritalioType;
       SectionID mySelectedMachine;
       bool myResult = false;
-      MachineLogicController myMachineController = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+      MachineLogicController myMachineController = UILogicController.InstanceRP.MachineControllerPritalio;
 
       ((FormBaseWizard)this.myForm).NextButtonEnabled = false;
 
@@ -490,7 +490,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
           return true;
         }
 
-        PritalioTypes myMachineType = ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).MachineType;
+        PritalioTypes myMachineType = UILogicController.InstanceRP.MachineControllerPritalio.MachineType;
 
         // S60/X60 and S103 machines may leave Tools with nothing selected and no question.
         if (myMachineType == PritalioTypes.PRITALIO_s60_x60 || myMachineType == PritalioTypes.S103)
@@ -685,7 +685,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         }
       }
 
-      PritalioController myMachine = (PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
+      PritalioController myMachine = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
       // A connected machine's own settings override any default chosen above, even when defaults
       // were not used.
@@ -731,7 +731,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
     private void saveVacuumTableOptions()
     {
-      PritalioController myMachine = (PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
+      PritalioController myMachine = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
       if (myMachine == null || myMachine.IsConnected == false)
       {
@@ -773,7 +773,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       if (this.isConnectedAndSelectedMachineEqual)
       {
-        PritalioController myMachine = (PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
+        PritalioController myMachine = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
         this.myIsCameraMounted = myMachine.Head.IsHeadAvailableForMachine(HeadTypes.HEADTYPE_CAMERA);
 
@@ -794,9 +794,9 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
     private void saveCameraOption()
     {
-      MachineLogicController myMachineController = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+      MachineLogicController myMachineController = UILogicController.InstanceRP.MachineControllerPritalio;
 
-      PritalioController myMachine = (PritalioController)myMachineController.Pritalio;
+      PritalioController myMachine = myMachineController.Pritalio;
 
       // Camera views and machine camera settings are only touched when the connected machine is
       // the one selected.
@@ -807,7 +807,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       FormMainFrame myMainFrame = (FormMainFrame)GALDELIO.Core.UI.UILogicController.MainFrame;
 
-      ViewFramePositioning myViewFramePositioning = (ViewFramePositioning)myMainFrame.PositioningViewFrame;
+      ViewFramePositioning myViewFramePositioning = myMainFrame.PositioningViewFrame;
 
       if (this.myIsCameraMounted)
       {
@@ -849,7 +849,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
     {
       get
       {
-        PritalioController myMachine = (PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
+        PritalioController myMachine = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
         SectionID myMachineSection;
 
         if (myMachine == null || myMachine.IsConnected == false)
@@ -1062,13 +1062,13 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       ((FormBaseWizard)this.myForm).NextButtonText = TranslationController.tr(ECWizardRessources.GetText(ECWizardRessources.Message.ConnectButtonLabel));
 
-      this.theSectionsAsArrayList = (ArrayList)((FormBaseWizard)this.myForm).TheSections;
+      this.theSectionsAsArrayList = ((FormBaseWizard)this.myForm).TheSections;
 
       this.checkAndSetStandardMaterial();
 
       myGroup = SettingsMachine.MachineConfigGroup;
 
-      myPreferencesController = (PreferencesController)GALDELIO.Core.UI.UILogicController.PreferencesController;
+      myPreferencesController = GALDELIO.Core.UI.UILogicController.PreferencesController;
 
       // A count of zero or less means the wizard has never finished; stored choices are ignored
       // and only default chapter hiding applies.
@@ -1178,7 +1178,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
     private GALDELIO.Core.Client.IContracts.Enumerations.Result saveValues()
     {
       GALDELIO.Core.Client.IContracts.Enumerations.Result myResult = Result.OK;
-      PreferencesController myPreferencesController = (PreferencesController)GALDELIO.Core.UI.UILogicController.PreferencesController;
+      PreferencesController myPreferencesController = GALDELIO.Core.UI.UILogicController.PreferencesController;
       MachineLogicController myMachineController;
       string myValueString = string.Empty;
       string myGroup;
@@ -1216,7 +1216,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       var dispenstools = new List<DispenserTools>();
 
-      foreach (SectionDescriptor mySection in (ArrayList)((FormBaseWizard)this.myForm).TheSections)
+      foreach (SectionDescriptor mySection in ((FormBaseWizard)this.myForm).TheSections)
       {
         if (mySection.chapter == ChapterID.Tools && mySection.isSet)
         {
@@ -1288,7 +1288,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       UILogicController.InstanceRP.InitToolLibraryFilter(MachineSelected);
 
-      myMachineController = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
+      myMachineController = UILogicController.InstanceRP.MachineControllerPritalio;
 
       myMachineController.UpdateToolMagazine();
 
@@ -1304,7 +1304,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
     private void checkAndSetStandardMaterial()
     {
-      ToolDataHandler myDataHandler = ((GALDELIOToolLibrary)UILogicController.InstanceRP.ToolLibrary).ToolDataHandler;
+      ToolDataHandler myDataHandler = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
 
       // Returns on the first material found; a standard material is added only when the library
       // has none.

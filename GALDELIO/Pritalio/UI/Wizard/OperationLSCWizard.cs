@@ -112,12 +112,12 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
           // The check keeps LSC from being added twice to the active operations when the wizard is
           // started again.
-          if (!((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Machine.ActiveOperations.Contains(ActiveOperation.LSC))
+          if (!UILogicController.InstanceRP.MachineControllerPritalio.Machine.ActiveOperations.Contains(ActiveOperation.LSC))
           {
-              ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Machine.ActiveOperations.Add(ActiveOperation.LSC);
+              UILogicController.InstanceRP.MachineControllerPritalio.Machine.ActiveOperations.Add(ActiveOperation.LSC);
           }
 
-          m_Controller = new TeachLSCToolSensorController(((PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio));
+          m_Controller = new TeachLSCToolSensorController(UILogicController.InstanceRP.MachineControllerPritalio.Pritalio);
 
           // The controller receives this wizard as its ITeachLSCII. It is created before the
           // dialog opens, so handlers that fire actions during the chapter changes reach a live
@@ -136,7 +136,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
                   writeToMachine();
               }
 
-              ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Machine.ActiveOperations.Remove(ActiveOperation.LSC);
+              UILogicController.InstanceRP.MachineControllerPritalio.Machine.ActiveOperations.Remove(ActiveOperation.LSC);
           }
 
           // This runs on every path, including cancel, so the Cancel action is fired after any
@@ -200,13 +200,13 @@ namespace GALDELIO.Pritalio.UI.Wizard
                 aChapterID = SetChapter(aChapterID);
                 theArgs.Return = (int)aChapterID;
 
-                ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).CoverMonitoring = false;
+                UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = false;
                 return;
               }
 
               prepareMachine();
 
-              ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).CoverMonitoring = false;
+              UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = false;
             }
 
             if (aChapterID == ChapterID.LSCFinishedFail || aChapterID == ChapterID.LSCFinishedOK)
@@ -295,7 +295,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             myForm.DrillButton.ButtonImage = GALDELIO.Core.UI.Common.CoreResources.Icons.Start.ToBitmap();
             myActualChapter = ChapterID.LSCDescription;
             myForm.NextButtonText = TranslationController.tr(Properties.Resources._BtnNext, this);
-            theSectionsAsArrayList = (ArrayList)myForm.TheSections;
+            theSectionsAsArrayList = myForm.TheSections;
             isFiducialRead = false;
             myForm.HideBranches(new List<int>() { (int)ChapterID.LSCFinishedOK });
             myForm.ResumeLayout(false);
@@ -345,7 +345,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
               myForm.Refresh();
             }
 
-            ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).CoverMonitoring = false;
+            UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = false;
         }
 
         /// <summary>
@@ -369,7 +369,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         /// </summary>
         private void prepareMachine()
         {
-          PritalioController aController = (PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
+          PritalioController aController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
           // In case of a new machine we want a warmup to have a more reliable LSC result also!
           if (aController.ToolController.CurrentlyLoadedTool == null ||
@@ -407,7 +407,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         /// </summary>
         private void writeToMachine()
         {
-            PritalioController aController = (PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
+            PritalioController aController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
             // The user is asked before writing, and only machines that support it are asked at
             // all.
@@ -453,7 +453,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         /// <returns>True if the time since the last switch off is below the warm up time.</returns>
         private bool checkAndWarmUp()
         {
-            PritalioController aController = (PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
+            PritalioController aController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
             // A warm-up is requested when the hours since the last switch-off reach or exceed the
             // needed time. The method then returns false, so the check chapter takes its failure
@@ -473,7 +473,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         /// <returns>True if the right tool is loaded.</returns>
         private bool checkForTool()
         {
-            if (!((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).ProcessTools.InsertToolInMagazine(getLSCTool()))
+            if (!UILogicController.InstanceRP.MachineControllerPritalio.ProcessTools.InsertToolInMagazine(getLSCTool()))
             {
                 return false;
             }
@@ -483,13 +483,13 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
         private bool activateCoverMonitoring()
         {
-            ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).CoverMonitoring = true;
+            UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = true;
 
             // Any result other than OK from waiting for the cover counts as failure, and
             // monitoring is switched off before returning.
-            if (((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).WaitUntilCoverClosed() != Result.OK)
+            if (UILogicController.InstanceRP.MachineControllerPritalio.WaitUntilCoverClosed() != Result.OK)
             {
-              ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).CoverMonitoring = false;
+              UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = false;
               return false;
             }
 

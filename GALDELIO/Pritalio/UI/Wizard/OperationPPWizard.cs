@@ -878,7 +878,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             }
 
             // This must follow form creation, since the section list belongs to the current form.
-            this.theSectionsAsArrayList = (ArrayList)((FormBaseWizard)this.myForm).TheSections;
+            this.theSectionsAsArrayList = ((FormBaseWizard)this.myForm).TheSections;
 
             string theGroup = SettingsMachine.MachineConfigGroup;
             PreferencesController theOps = UILogicController.PreferencesController;
@@ -1004,7 +1004,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         private string checkAndGetMaterial(string theMaterialGuid)
         {
             GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary theLibrary =
-                ((GALDELIOToolLibrary)UILogicController.InstanceRP.ToolLibrary);
+                UILogicController.InstanceRP.ToolLibrary;
 
             Material theMaterial = theLibrary.ToolDataHandler.FindMaterial(theMaterialGuid);
 
