@@ -308,7 +308,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
                 IsFiducialFoundAndCentered = true;
                 // The found position is the camera's expected machine position converted to
                 // machine coordinates, so it is where the operator left the crosshair.
-                m_FoundPosition_mm = (GALDELIO.Core.Utility.Point2D)m_Machine.Camera.CameraToMachineCoordinate(m_Machine.Movement.GetExpectedPosition());
+                m_FoundPosition_mm = m_Machine.Camera.CameraToMachineCoordinate(m_Machine.Movement.GetExpectedPosition());
                 m_Machine.Camera.SetStatusMessage(Messages.ActivateOffset);
                 m_RepeatOperation = false;
             }
@@ -387,7 +387,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
 
                 if (m_Machine.Camera != null)
                 {
-                    return (Control)m_Machine.Camera.SubDialogOwnerControl;
+                    return m_Machine.Camera.SubDialogOwnerControl;
                 }
 
                 return (Control)m_Machine.MainApplicationForm;

@@ -114,7 +114,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
     [Editor (typeof (TypeEditorByProperties), typeof (UITypeEditor))]
     [TypeConverter (typeof (ExpandableObjectConverter))]
     [Category ("(1) Input")]
-    public TopographyAlignmentParameters Parameters { get { return (TopographyAlignmentParameters) m_Host.Parameters; } set { m_Host.Parameters = value; } }
+    public TopographyAlignmentParameters Parameters { get { return m_Host.Parameters; } set { m_Host.Parameters = value; } }
 
     /// <summary> Gets or sets Points
     /// </summary>
@@ -162,7 +162,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
           double theResult_mm = m_testPointResult;
           double theD_mm = 0.0;
 
-          CAATransformationBuilder theTopoColor = (CAATransformationBuilder) m_Pritalio.Head.GetTopographyProfile (HeadTypes.eTopographyColor);
+          CAATransformationBuilder theTopoColor = m_Pritalio.Head.GetTopographyProfile (HeadTypes.eTopographyColor);
                   
           if (theTopoColor.Transform (ref theX_mm, ref theY_mm, ref theResult_mm, ref theD_mm))
           {
@@ -234,7 +234,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
       DelaunayAlgorithm myGraph = null;
 
       // If several Delaunay transformations are present, the last one found is used.
-      foreach (var theAlgo in ((CAATransformationBuilder) m_Pritalio.Head.GetTopographyProfile (HeadTypes.eTopographyColor)).Transformations)
+      foreach (var theAlgo in m_Pritalio.Head.GetTopographyProfile (HeadTypes.eTopographyColor).Transformations)
       {
         if (theAlgo is DelaunayAlgorithm)
         {
@@ -257,7 +257,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
           double myZ_mm = theDataPoint.X;
           double myD_mm = theDataPoint.Y;
 
-          if (!((CAATransformationBuilder) m_Pritalio.Head.GetTopographyProfile (HeadTypes.eTopographyColor)).Transform (ref x_mm, ref y_mm, ref myZ_mm, ref myD_mm))
+          if (!m_Pritalio.Head.GetTopographyProfile (HeadTypes.eTopographyColor).Transform (ref x_mm, ref y_mm, ref myZ_mm, ref myD_mm))
           {
             // A point the profile cannot transform is still saved. Its reference is offset by
             // -9999 in X and -5 in Y so it stands apart from the corrected points.

@@ -201,7 +201,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
 			}
 
 		    // move to given position
-			var theHead = m_Pritalio.Head as Head_Pritalio;
+			var theHead = m_Pritalio.Head;
 			theResult = theHead.MoveAbs(theFiducialDescription.Position_mm);
 
 			if (theResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.ok)

@@ -37,7 +37,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
         public Result Drill(Point2D thePosition)
         {
             // -1 asks for the default motor rotation.
-            return Drill(thePosition, (int)-1);
+            return Drill(thePosition, -1);
         }
 
         /// <summary>

@@ -99,7 +99,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                 return Result.FeatureNA;
             }
 
-            var myResult = ((ToolExchange)m_Pritalio.ToolController.ToolExchange).GetCameraWorkingArea(out theWorkingArea_mm);
+            var myResult = m_Pritalio.ToolController.ToolExchange.GetCameraWorkingArea(out theWorkingArea_mm);
             if (myResult != Result.NoError)
                 return Result.FeatureNA;
 
@@ -703,7 +703,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                     if (m_Pritalio.PritalioSettings.Laser.OffsetXY_mmValid == false)
                         return Result.NotInitialized;
 
-                    return ((Movement2DMachines)m_Pritalio.Movement).GetLaserOffset(thePosition_mm, out theOffset_mm);
+                    return m_Pritalio.Movement.GetLaserOffset(thePosition_mm, out theOffset_mm);
                 }
 
                 case HeadTypes.Camera:
@@ -711,7 +711,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                     if (m_Pritalio == null || m_Pritalio.Movement == null)
                         return Result.NotInitialized;
 
-                    return ((Movement2DMachines)m_Pritalio.Movement).GetCameraOffset(thePosition_mm, ref theOffset_mm);
+                    return m_Pritalio.Movement.GetCameraOffset(thePosition_mm, ref theOffset_mm);
                 }
 
                 case HeadTypes.Dispenser:

@@ -86,7 +86,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                 uint lSynchroniseTransactionId = m_Pritalio.Transactions.GetTransactionIdForLaterUse();
 
                 //cache expected position to decide whether the start position has to be approached
-                Point2D expectedPosition = (Point2D)m_Pritalio.Movement.GetExpectedPosition();
+                Point2D expectedPosition = m_Pritalio.Movement.GetExpectedPosition();
 
                 /* Lift tool and move to start position */
                 if (Math.Abs(theStart.DistanceTo(expectedPosition)) > 0.001)
@@ -186,7 +186,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
             // Save the last existing TransactionId
             uint transactionId = m_Pritalio.Transactions.GetTransactionIdForLaterUse();
 
-            Point2D expectedPosition = (Point2D)m_Pritalio.Movement.GetExpectedPosition();
+            Point2D expectedPosition = m_Pritalio.Movement.GetExpectedPosition();
             // This do/while(false) block works as a breakout block. Every failure breaks to the
             // shared mode restore below, but unlike the try/finally in MillLine it does not cover
             // exceptions.
@@ -279,7 +279,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
 
             uint lSynchroniseTransactionId = m_Pritalio.Transactions.GetTransactionIdForLaterUse();
 
-            Point2D startPointOfCircle = (Point2D)m_Pritalio.Movement.GetExpectedPosition();
+            Point2D startPointOfCircle = m_Pritalio.Movement.GetExpectedPosition();
 
             // Lift tool and move to the first arc
             if (Math.Abs(theCenterOfCircle.DistanceTo(startPointOfCircle)) > 0.001)
@@ -462,7 +462,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                 return (Result)(-1);
             }
 
-            if (((FiducialSearch)m_Pritalio.Camera.SearchController).LineWidthMeasurementAvailable == false)
+            if (m_Pritalio.Camera.SearchController.LineWidthMeasurementAvailable == false)
             {
                 return (Result)(-1);
             }
@@ -582,11 +582,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                 // Imaging_None. Otherwise Imaging_Base finds the milling line.
                 if (m_Pritalio.Camera.SearchControllerNT is Imaging_None)
                 {
-                    lResult = ((FiducialSearch)m_Pritalio.Camera.SearchController).MeasureChannelWidth(theToolShapeType, ref theLineWidth_mm);
+                    lResult = m_Pritalio.Camera.SearchController.MeasureChannelWidth(theToolShapeType, ref theLineWidth_mm);
                 }
                 else
                 {
-                    lResult = ((Imaging_Base)m_Pritalio.Camera.SearchControllerNT).FindMillingLine(theToolShapeType, out theLineWidth_mm);
+                    lResult = m_Pritalio.Camera.SearchControllerNT.FindMillingLine(theToolShapeType, out theLineWidth_mm);
                 }
 
                 // isLineFound is true only when the measurement returned Ok. The width is whatever
@@ -707,7 +707,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
             toolShape = getCurrentToolShapeType();
 
             // The line is measured at its midpoint. Example: (0,0) to (10,0) is measured at (5,0).
-            result = this.MeasureLineWidth((Point2D)(0.5 * (theStartOfLine_mm + theEndOfLine_mm)), theFocusHeight_mm, channelOrientation, toolShape, out isLineFound, out theLineWidth_mm);
+            result = this.MeasureLineWidth(0.5 * (theStartOfLine_mm + theEndOfLine_mm), theFocusHeight_mm, channelOrientation, toolShape, out isLineFound, out theLineWidth_mm);
             if (result != Result.Ok)
             {
                 // Every measurement failure is reported as this one code. isLineFound and the
@@ -752,13 +752,13 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
             {
                 // The test line is 10 mm long and centred on the given point. Example: a vertical
                 // line at (20,30) is milled from (20,35) to (20,25).
-                point1_theCenterOfLine = (Point2D)(theCenterOfLine + new Point2D(0, 5));
-                point2_theCenterOfLine = (Point2D)(theCenterOfLine - new Point2D(0, 5));
+                point1_theCenterOfLine = theCenterOfLine + new Point2D(0, 5);
+                point2_theCenterOfLine = theCenterOfLine - new Point2D(0, 5);
             }
             else
             {
-                point1_theCenterOfLine = (Point2D)(theCenterOfLine + new Point2D(5, 0));
-                point2_theCenterOfLine = (Point2D)(theCenterOfLine - new Point2D(5, 0));
+                point1_theCenterOfLine = theCenterOfLine + new Point2D(5, 0);
+                point2_theCenterOfLine = theCenterOfLine - new Point2D(5, 0);
             }
 
             return this.MillLineAndMeasureWidth(point1_theCenterOfLine, point2_theCenterOfLine, theFocusHeight_mm, out isLineFound, out theLineWidth_mm);

@@ -191,7 +191,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
          aResult = Result.NoError;
 
          if( m_Pritalio.ToolController.ToolExchange != null )
-            aResult = ((ToolControlling.ToolExchange)m_Pritalio.ToolController.ToolExchange).CheckSafetyMovementWorkingArea( anExceptedPoint, new Point2D( theX_mm, theY_mm ), out isCheckNeeded );
+            aResult = m_Pritalio.ToolController.ToolExchange.CheckSafetyMovementWorkingArea( anExceptedPoint, new Point2D( theX_mm, theY_mm ), out isCheckNeeded );
 
          if( aResult != Result.NoError )
             return aResult;
@@ -295,7 +295,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                  if( aPoint2D.X >= 0 && aPoint2D.Y >= 0 )
                     {
                     // Taking care of collisions using moving in several ways
-                    pathError = ((ToolControlling.ToolExchange)m_Pritalio.ToolController.ToolExchange).createSafePath( aPoint2D, new Point2D( theX_mm, theY_mm ), ref aListSoftFrame, out isSoftFrameMovementNeeded );
+                    pathError = m_Pritalio.ToolController.ToolExchange.createSafePath( aPoint2D, new Point2D( theX_mm, theY_mm ), ref aListSoftFrame, out isSoftFrameMovementNeeded );
 
                     if( pathError != Result.NoError )
                        return pathError;

@@ -110,7 +110,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       if (this.Pritalio != null && this.Pritalio.PritalioSettings != null)
       {
         // A direct cast, so a config of another type throws here instead of yielding null.
-        adjusterRampSettings = (PritalioSettings_AdjusterRamp)this.Pritalio.PritalioSettings.MillingWidthAdjusterConfig;
+        adjusterRampSettings = this.Pritalio.PritalioSettings.MillingWidthAdjusterConfig;
       }
 
       // Without settings to judge, the step counts as failed rather than staying Unknown.

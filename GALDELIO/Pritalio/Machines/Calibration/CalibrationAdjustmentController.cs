@@ -173,33 +173,33 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				case AdjustmentOperation.CreateAdjustedCorrection:
 					createCalibrationAdjustmentController();
 					m_ScenarioController.IsCreateCalibrationReadOnly = false;
-					((GALDELIO.Pritalio.Machines.Calibration.CreateCalibrationDataParameters)m_ScenarioController.CreateCalibrationController.Configuration).CalibrationMode = GALDELIO.Pritalio.Machines.Calibration.CreateCalibrationDataParameters.CalibrationSpecialType.Adjusted;
+					m_ScenarioController.CreateCalibrationController.Configuration.CalibrationMode = GALDELIO.Pritalio.Machines.Calibration.CreateCalibrationDataParameters.CalibrationSpecialType.Adjusted;
 					// An existing adjusted correction is extended in place; otherwise a new file
 					// named from the correction label and the current date and time is written,
 					// with AddToCurrentCalibration off.
 					if (m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection && !string.IsNullOrEmpty(m_Pritalio.PritalioSettings.Calibration.FileName_AdjustedCorrection))
 					{
-						((GALDELIO.Pritalio.Machines.Calibration.CreateCalibrationDataParameters)m_ScenarioController.CreateCalibrationController.Configuration).OutputFileName = m_Pritalio.PritalioSettings.Calibration.FileName_AdjustedCorrection;
-						((GALDELIO.Pritalio.Machines.Calibration.CreateCalibrationDataParameters)m_ScenarioController.CreateCalibrationController.Configuration).AddToCurrentCalibration = true;
+						m_ScenarioController.CreateCalibrationController.Configuration.OutputFileName = m_Pritalio.PritalioSettings.Calibration.FileName_AdjustedCorrection;
+						m_ScenarioController.CreateCalibrationController.Configuration.AddToCurrentCalibration = true;
 					}
 					else
 					{
 						string aFileName = string.Format("{0} {1}", ApplicationTexts.LABEL_CORRECTION, Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime));
 						m_Pritalio.AddPathInformation(ref aFileName);
-						((GALDELIO.Pritalio.Machines.Calibration.CreateCalibrationDataParameters)m_ScenarioController.CreateCalibrationController.Configuration).OutputFileName = aFileName;
-						((GALDELIO.Pritalio.Machines.Calibration.CreateCalibrationDataParameters)m_ScenarioController.CreateCalibrationController.Configuration).AddToCurrentCalibration = false;
+						m_ScenarioController.CreateCalibrationController.Configuration.OutputFileName = aFileName;
+						m_ScenarioController.CreateCalibrationController.Configuration.AddToCurrentCalibration = false;
 					}
 
 					// The input file must match how the circles were measured: stencil board data,
 					// or centre differences from the milled circle test.
 					if (m_UseStencilBoard)
 					{
-						((GALDELIO.Pritalio.Machines.Calibration.CreateCalibrationDataParameters)m_ScenarioController.CreateCalibrationController.Configuration).InputFileName = m_ScenarioController.Configuration.LastStoredData;
+						m_ScenarioController.CreateCalibrationController.Configuration.InputFileName = m_ScenarioController.Configuration.LastStoredData;
 						m_ScenarioController.Configuration.Mode = GALDELIO.Pritalio.Machines.Calibration.ScenarioMode.STENCIL_BOARD_MEASUREMENT;
 					}
 					else
 					{
-						((GALDELIO.Pritalio.Machines.Calibration.CreateCalibrationDataParameters)m_ScenarioController.CreateCalibrationController.Configuration).InputFileName = m_ScenarioController.Configuration.LastStoredCenterDifference;
+						m_ScenarioController.CreateCalibrationController.Configuration.InputFileName = m_ScenarioController.Configuration.LastStoredCenterDifference;
 						m_ScenarioController.Configuration.Mode = GALDELIO.Pritalio.Machines.Calibration.ScenarioMode.CIRCLETEST_CHECK;
 					}
 
@@ -357,7 +357,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			aReferenceHoleDrillingController.Parameters.HolderWithRefHoleDrillingTool = m_Pritalio.HasAutoToolExchange ? -2 : 0;
 
 			Point2D aCameraOffset = default(Point2D);
-			((GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling.Movement2DMachines)m_Pritalio.Movement).GetCameraOffset(m_Pritalio.PritalioSettings.HomePosition_mm.ToPoint2D(), ref aCameraOffset);
+			m_Pritalio.Movement.GetCameraOffset(m_Pritalio.PritalioSettings.HomePosition_mm.ToPoint2D(), ref aCameraOffset);
 			aReferenceHoleDrillingController.Parameters.OffsetToHome_mm = aCameraOffset.X;
 			// The holes are placed at the camera offset from home, shifted 40 mm along the
 			// orthogonal axis.

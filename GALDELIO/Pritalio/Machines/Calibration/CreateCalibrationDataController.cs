@@ -607,7 +607,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       if ((m_Configuration.LowerLeftPointCoordinates != null) &&
           (m_Configuration.LowerLeftPointCoordinates.X >= 0.0) && (m_Configuration.LowerLeftPointCoordinates.Y >= 0.0))
       {
-        ICAADataPoint lowerLeftPoint = (ICAADataPoint)theData.GetLowerLeftPoint();
+        ICAADataPoint lowerLeftPoint = theData.GetLowerLeftPoint();
         m_CAAManager.TransformationBuilder.AddTranslationAlgorithm(true,
                                                 m_Configuration.LowerLeftPointCoordinates.X - lowerLeftPoint.X_mm,
                                                 m_Configuration.LowerLeftPointCoordinates.Y - lowerLeftPoint.Y_mm);
@@ -932,7 +932,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     /// </summary>
     internal Result CreateSpindleData(string theFileName)
     {
-      Refresh((CalibrationScenarioForm)this.m_Scenario.Form);
+      Refresh(this.m_Scenario.Form);
 
       string questionText = Resources.CreateSpindleData_Question;
       if (m_Configuration.AddToCurrentCalibration)

@@ -90,7 +90,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         }
         private void LPActionsSendCommandEventHandler(object sender, MsgEventArgs e)
         {
-            sendCommand((string)e.Message);
+            sendCommand(e.Message);
         }
         private void executeCommand(LaserPanelForm.LPActions theCommand)
         {
@@ -151,7 +151,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     if (m_Pritalio != null)
                     {
                         m_Dialog.PutTextToConsole("Laser status");
-                        ((Beam_Pritalio)m_Pritalio.PritalioLaser).GetLaserStatusDescriptionHelper(out laserStatusArray);
+                        m_Pritalio.PritalioLaser.GetLaserStatusDescriptionHelper(out laserStatusArray);
                         foreach (String status in laserStatusArray)
                         {
                             m_Dialog.PutTextToConsole(status);

@@ -63,7 +63,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LPActionsSendCommandEventHandler(object sender, MsgEventArgs e)
         {
-            this.sendCommand((string)e.Message);
+            this.sendCommand(e.Message);
         }
 
 
@@ -204,7 +204,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             rs = 3;
             // Next(0, 6) yields 0 to 5, since its upper bound is exclusive.
-            rx = (int)(ackrandom.Next(0, 6));  // number of error code
+            rx = ackrandom.Next(0, 6);  // number of error code
             m_Pritalio.MotionIO.PutScriptCommand(
                 "send_acknowledgement "
                 + rs + " 0 " + rx + " ;");
@@ -214,9 +214,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             for (n = 0; n < 50; n++)
             {
                 // Each value is 1 to 99, because the upper bound is exclusive.
-                rr = (int)(ackrandom.Next(1, 100));
-                rb = (int)(ackrandom.Next(1, 100));
-                rg = (int)(ackrandom.Next(1, 100));
+                rr = ackrandom.Next(1, 100);
+                rb = ackrandom.Next(1, 100);
+                rg = ackrandom.Next(1, 100);
                 insideHelper(rr, rg, rb);
                 System.Threading.Thread.Sleep(300);
             }

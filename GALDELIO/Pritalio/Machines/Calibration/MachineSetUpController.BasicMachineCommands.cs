@@ -166,7 +166,7 @@ public partial class MachineSetUpController {
         if (this.m_ExecutedSteps == null || 0 == this.m_ExecutedSteps.Count) {
             return GALDELIO.Core.Client.IContracts.Enumerations.Result.Success;
         }
-        result = ((FlashMemory)this.m_Pritalio.FlashMemory).ReadExecutedSetUpSteps(out executedStepsFromFlash);
+        result = this.m_Pritalio.FlashMemory.ReadExecutedSetUpSteps(out executedStepsFromFlash);
         if (Result.Success != result) {
             return result;
         }
@@ -185,12 +185,12 @@ public partial class MachineSetUpController {
         if (!writeToFlash) {
             return GALDELIO.Core.Client.IContracts.Enumerations.Result.Success;
         }
-        writeResult = ((FlashMemory)this.m_Pritalio.FlashMemory).WriteExecutedSetUpSteps(executedStepsFromFlash);
+        writeResult = this.m_Pritalio.FlashMemory.WriteExecutedSetUpSteps(executedStepsFromFlash);
         if (Result.Success != writeResult) {
             return writeResult;
         }
         // Reset the execution history.
-        ((Settings)this.m_Pritalio.Settings).ExecutedSetUpSteps = new List<SetUpStepController.StepValuePair>();
+        this.m_Pritalio.Settings.ExecutedSetUpSteps = new List<SetUpStepController.StepValuePair>();
         this.m_Pritalio.Settings.SaveSettings();
         return writeResult;
     }

@@ -222,9 +222,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // Seeds the in-memory map from the persisted settings once, so a step that
                 // succeeded in an earlier session keeps its true value and is not overwritten by a
                 // later failure.
-                if (((Settings)m_Pritalio.Settings).ExecutedSetUpSteps != null)
+                if (m_Pritalio.Settings.ExecutedSetUpSteps != null)
                 {
-                    foreach (var element in ((Settings)m_Pritalio.Settings).ExecutedSetUpSteps)
+                    foreach (var element in m_Pritalio.Settings.ExecutedSetUpSteps)
                         m_ExecutedSteps.Add(element.SetUpStep, element.ExecutionSucceeded);
                 }
             }
@@ -233,8 +233,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 m_ExecutedSteps[theSetUpStep] = true;
 
-                if (((Settings)m_Pritalio.Settings).ExecutedSetUpSteps == null)
-                    ((Settings)m_Pritalio.Settings).ExecutedSetUpSteps = new List<SetUpStepController.StepValuePair>();
+                if (m_Pritalio.Settings.ExecutedSetUpSteps == null)
+                    m_Pritalio.Settings.ExecutedSetUpSteps = new List<SetUpStepController.StepValuePair>();
 
                 bool found = false;
 
@@ -242,17 +242,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // replaced in place; the loop stops at the first match, and a missing step is
                 // appended below, keeping at most one pair per step when the list had none to
                 // begin with.
-                for (int i = 0; (i < ((Settings)m_Pritalio.Settings).ExecutedSetUpSteps.Count) && !found; i++)
+                for (int i = 0; (i < m_Pritalio.Settings.ExecutedSetUpSteps.Count) && !found; i++)
                 {
                     if (m_Pritalio.Settings.ExecutedSetUpSteps[i].SetUpStep != theSetUpStep)
                         continue;
 
-                    ((Settings)m_Pritalio.Settings).ExecutedSetUpSteps[i] = new SetUpStepController.StepValuePair(theSetUpStep, true);
+                    m_Pritalio.Settings.ExecutedSetUpSteps[i] = new SetUpStepController.StepValuePair(theSetUpStep, true);
                     found = true;
                 }
 
                 if (!found)
-                    ((Settings)m_Pritalio.Settings).ExecutedSetUpSteps.Add(new SetUpStepController.StepValuePair(theSetUpStep, true));
+                    m_Pritalio.Settings.ExecutedSetUpSteps.Add(new SetUpStepController.StepValuePair(theSetUpStep, true));
 
                 // Persisted right after each success, so the set-up progress survives a restart
                 // even if the wizard is closed without the write-to-machine step.

@@ -156,7 +156,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
                 // The concrete casts here and below throw InvalidCastException if the machine
                 // supplies a different implementation of the interface.
-                loResult = ((FlashMemory)m_Pritalio.FlashMemory).WriteExecutedSetUpSteps(loSteps);
+                loResult = m_Pritalio.FlashMemory.WriteExecutedSetUpSteps(loSteps);
                 if (loResult != Result.OK)
                 {
                     m_MainDialog.GaldelioShowStatusText("Writing set-up steps failed: " + loResult.ToString());
@@ -208,7 +208,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 List<double> lfShotSizes = new List<double>();
                 // The minimum shot size and the sizes are printed even when the result is not OK,
                 // so their values then depend on what the callee left in them.
-                loResult = ((Dispenser)m_Pritalio.Dispenser).CheckDispenseShotSize(out double lfMinimumShotSize, ref lfShotSizes);
+                loResult = m_Pritalio.Dispenser.CheckDispenseShotSize(out double lfMinimumShotSize, ref lfShotSizes);
                 string lsMessage = lsTestShotSizes + ": " + loResult.ToString();
                 lsMessage = lsMessage + Environment.NewLine;
                 lsMessage = lsMessage + "Minimum shot size: " + lfMinimumShotSize.ToString();
@@ -271,7 +271,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsReadToolBoxState.Trim())
             {
-                loResult = ((ToolBox)m_Pritalio.ToolBox).GetToolBoxState(out ToolBoxState loToolBoxState);
+                loResult = m_Pritalio.ToolBox.GetToolBoxState(out ToolBoxState loToolBoxState);
                 m_MainDialog.GaldelioShowStatusText(string.Format("Tool box state: {0} ({1})", loToolBoxState, loResult));
             }
             //----------------------------------------------------------------
@@ -287,7 +287,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsReadPneumaticState.Trim())
             {
-                loResult = ((ToolBox)m_Pritalio.ToolBox).GetPneumaticState(out SwitchState loState);
+                loResult = m_Pritalio.ToolBox.GetPneumaticState(out SwitchState loState);
                 m_MainDialog.GaldelioShowStatusText(string.Format("Pneumatic state: {0} ({1})", loState, loResult));
             }
             //----------------------------------------------------------------

@@ -99,7 +99,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
 		private void LPActionsSendCommandEventHandler(object sender, GALDELIO.Core.Utility.EventArgs.MsgEventArgs e) {
-			sendCommand((string)e.Message);
+			sendCommand(e.Message);
 		} // LPActionsSendCommandEventHandler
 
 		/// <summary>
@@ -128,7 +128,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
 
 				case PanelFormSX4.LPActions.EnableLaser:
                     if (m_Pritalio != null)
-                        theResult = ((Beam_Pritalio)m_Pritalio.PritalioLaser).EnableLaser(true, 0);
+                        theResult = m_Pritalio.PritalioLaser.EnableLaser(true, 0);
 					break;
 
 				case PanelFormSX4.LPActions.EnableLaserPowerCircuit:
@@ -141,7 +141,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
 
 				case PanelFormSX4.LPActions.DisableLaserGate:
                     if ( m_Pritalio != null)
-                        theResult = ((Beam_Pritalio)m_Pritalio.PritalioLaser).EnableLaser(false, 0);
+                        theResult = m_Pritalio.PritalioLaser.EnableLaser(false, 0);
 					break;
 
 				case PanelFormSX4.LPActions.RunLaserWarmup:
@@ -163,7 +163,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
                         // The second argument is 1 here and 0 for the normal enable and for
                         // disable; the message box blocks until dismissed before the laser is
                         // enabled.
-                        theResult = ((Beam_Pritalio)m_Pritalio.PritalioLaser).EnableLaser(true, 1);
+                        theResult = m_Pritalio.PritalioLaser.EnableLaser(true, 1);
                     }
                     
 					break;
@@ -172,7 +172,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
                     if (m_Pritalio != null) {
                         m_Dialog.PutTextToConsole("Laser status:");
                         string[] laserStatus;
-                        ((Beam_Pritalio)m_Pritalio.PritalioLaser).GetLaserStatusDescriptionHelper(out laserStatus);
+                        m_Pritalio.PritalioLaser.GetLaserStatusDescriptionHelper(out laserStatus);
                         foreach (string status in laserStatus)
                         {
                             m_Dialog.PutTextToConsole(status);
@@ -241,7 +241,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
 			int resoultion = 1000;
 			// Runs on a thread-pool thread from System.Timers.Timer, not on the UI thread, so the
 			// console write comes from a background thread every 5 seconds.
-			if (((CameraController)m_Pritalio.Camera).ReadCameraSensorTemperature(ref currentTemp) == Result.NoError) {
+			if (m_Pritalio.Camera.ReadCameraSensorTemperature(ref currentTemp) == Result.NoError) {
 				// Truncates toward zero to three decimals, for example 41.23789 * 1000 = 41237,
 				// /1000 = 41.237; it does not round.
 				currentTemp = (int)(currentTemp * resoultion) / (double)resoultion;

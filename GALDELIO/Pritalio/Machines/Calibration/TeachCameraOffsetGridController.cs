@@ -83,11 +83,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // The template is deep-copied so the shifts made in executeDrill never change the
                 // readonly scenario field shared by later runs.
-                m_ScenarioController.Configuration = ConfigForTeachCameraOffset_H103.DeepCopy() as PointMeasurementScenario;
+                m_ScenarioController.Configuration = ConfigForTeachCameraOffset_H103.DeepCopy();
             }
             else
             {
-                m_ScenarioController.Configuration = ConfigForTeachCameraOffset_Sxx3.DeepCopy() as PointMeasurementScenario;
+                m_ScenarioController.Configuration = ConfigForTeachCameraOffset_Sxx3.DeepCopy();
             }
 
             // One drill point with a zero circle diameter means a single hole at each grid
@@ -146,7 +146,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // Show always gets a parent window.
                     if (owner == null || owner.IsDisposed)
                     {
-                        owner = (Form)m_Pritalio.InvokableForm;
+                        owner = m_Pritalio.InvokableForm;
                     }
 
                     m_CalibrationAdjustmentForm.Show(owner);

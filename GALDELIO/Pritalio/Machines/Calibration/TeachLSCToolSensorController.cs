@@ -715,7 +715,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         // search fiducial
                         if (this.Pritalio.Camera.SearchControllerNT is CPro.Auxiliaries.Camera.Imaging_None)
                         {
-                            fiducialSearch = (CPro.Auxiliaries.Camera.FiducialSearch)this.Pritalio.Camera.SearchController;
+                            fiducialSearch = this.Pritalio.Camera.SearchController;
 
                             fiducialSearch.FiducialSearchConfig.FiducialCircleDiameter = 1.0;
                             fiducialSearch.FiducialSearchConfig.MaxFiducialDiameter = 1.5;
@@ -732,11 +732,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         }
                         else
                         {
-                            result = ((CPro.Auxiliaries.Camera.Imaging_Base)this.Pritalio.Camera.SearchControllerNT).FindCircle(1.0, 0.9, 1.1, this.Pritalio.PritalioSettings.FiducialSettings.ToolholderFiducialParameters.FiducialQuality, CPro.Auxiliaries.Camera.Imaging_Base.CircleType.Filled, CPro.Auxiliaries.Camera.Imaging_Base.AlgoType.Standard, out fiducialFound, out searchResult);
+                            result = this.Pritalio.Camera.SearchControllerNT.FindCircle(1.0, 0.9, 1.1, this.Pritalio.PritalioSettings.FiducialSettings.ToolholderFiducialParameters.FiducialQuality, CPro.Auxiliaries.Camera.Imaging_Base.CircleType.Filled, CPro.Auxiliaries.Camera.Imaging_Base.AlgoType.Standard, out fiducialFound, out searchResult);
 
                             if (result != Result.NO_ERROR || !fiducialFound)
                             {
-                                result = ((CPro.Auxiliaries.Camera.Imaging_Base)this.Pritalio.Camera.SearchControllerNT).FindCircle(1.0, 0.9, 1.1, this.Pritalio.PritalioSettings.FiducialSettings.ToolholderFiducialParameters.FiducialQuality, CPro.Auxiliaries.Camera.Imaging_Base.CircleType.Filled, CPro.Auxiliaries.Camera.Imaging_Base.AlgoType.Standard, out fiducialFound, out searchResult);
+                                result = this.Pritalio.Camera.SearchControllerNT.FindCircle(1.0, 0.9, 1.1, this.Pritalio.PritalioSettings.FiducialSettings.ToolholderFiducialParameters.FiducialQuality, CPro.Auxiliaries.Camera.Imaging_Base.CircleType.Filled, CPro.Auxiliaries.Camera.Imaging_Base.AlgoType.Standard, out fiducialFound, out searchResult);
                             }
                         }
 

@@ -310,7 +310,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
         }
 
         //we have to use bufferless
-        if ((theResult = ((GALDELIOMotionIO)m_MotionIO).GetBufferFillSize(BufferType.Bufferless, ref bufferfillsize)) == Result.Success)
+        if ((theResult = m_MotionIO.GetBufferFillSize(BufferType.Bufferless, ref bufferfillsize)) == Result.Success)
         {
           if (bufferfillsize >= MaxBufferFillSize)
           {
@@ -320,7 +320,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
         // The result depends only on this second query. If it fails, the answer is false even when
         // the first query succeeded, so a failed read counts as "not full".
-        if ((theResult = ((GALDELIOMotionIO)m_MotionIO).GetBufferFillSize(BufferType.BitmapBuffer, ref bufferfillsize)) == Result.Success)
+        if ((theResult = m_MotionIO.GetBufferFillSize(BufferType.BitmapBuffer, ref bufferfillsize)) == Result.Success)
         {
           if (bufferfillsize >= MaxBufferFillSize)
           {

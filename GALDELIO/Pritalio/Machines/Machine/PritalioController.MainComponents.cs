@@ -567,7 +567,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
 		public Auxiliaries.Dispensing.Dispenser Dispenser
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			get { return m_Dispenser as Auxiliaries.Dispensing.Dispenser; }
+			get { return m_Dispenser; }
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set { m_Dispenser = value; }
 		}

@@ -910,12 +910,12 @@ namespace GALDELIO.Pritalio.Machines.Operations
                     if (this.m_Parameters.Tool.ToolClass.Type != GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.TTDYK670) return false;
 
                     GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange toolChanger =
-                        (GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange)this.Pritalio.ToolController.ToolExchange;
+                        this.Pritalio.ToolController.ToolExchange;
 
                     int positionOfTool;
                     // An explicit tool is available only if the changer reports a non-negative
                     // spot for it.
-                    Result ret = toolChanger.GetSpotWithTool((ToolInstance)this.m_Parameters.Tool, out positionOfTool);
+                    Result ret = toolChanger.GetSpotWithTool(this.m_Parameters.Tool, out positionOfTool);
 
                     if (ret != Result.Okay) return false;
 
@@ -1062,7 +1062,7 @@ namespace GALDELIO.Pritalio.Machines.Operations
             //now find the position of the desired tool within the tool holder magazine
             for (int i = 1; i <= this.Pritalio.PritalioSettings.ToolHolderMagazine.Count; i++)
             {
-                ToolHolderMagazineSpot thms = (ToolHolderMagazineSpot)this.Pritalio.PritalioSettings.ToolHolderMagazine[i];
+                ToolHolderMagazineSpot thms = this.Pritalio.PritalioSettings.ToolHolderMagazine[i];
 
                 // no one is in here so far.
                 if (thms == null)
@@ -1073,7 +1073,7 @@ namespace GALDELIO.Pritalio.Machines.Operations
                 if (this.Pritalio.ToolController == null || this.Pritalio.ToolController.ToolLibrary == null)
                 {
                     // without tool library only the name of the tool can be checked.
-                    string toolName = (string)thms.Tool;
+                    string toolName = thms.Tool;
 
                     if (string.IsNullOrEmpty(toolName))
                     {
@@ -1089,7 +1089,7 @@ namespace GALDELIO.Pritalio.Machines.Operations
                     continue;
                 }
 
-                string tool_GUID = (string)thms.ToolInstance_GUID;
+                string tool_GUID = thms.ToolInstance_GUID;
 
                 if (string.IsNullOrEmpty(tool_GUID))
                 {
@@ -1103,7 +1103,7 @@ namespace GALDELIO.Pritalio.Machines.Operations
                     continue;
                 }
 
-                ToolInstance tool = (ToolInstance)this.Pritalio.ToolController.ToolLibrary.ToolDataHandler.FindToolInstancesByGUID(tool_GUID);
+                ToolInstance tool = this.Pritalio.ToolController.ToolLibrary.ToolDataHandler.FindToolInstancesByGUID(tool_GUID);
 
                 if (tool == null || tool.ToolClass == null)
                 {

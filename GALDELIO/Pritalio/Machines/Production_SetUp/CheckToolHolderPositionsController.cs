@@ -61,9 +61,9 @@ namespace GALDELIO.Pritalio.Machines.Production_SetUp
 			if (null == m_Pritalio)
 			 { return; }
 			m_StressTest = new ToolExchangeStressTest(m_Pritalio.ToolController);
-			( (ToolExchangeStressTestConfiguration)m_StressTest.Configuration ).NumberOfRuns = 5;		// Run this test 5 times.
+			m_StressTest.Configuration.NumberOfRuns = 5;		// Run this test 5 times.
 			// Prepare tools for the stress test that shall run
-			foreach (ToolExchangeStressTestOneTool oneCurrentToolInStressTest in ( (ToolExchangeStressTestConfiguration)m_StressTest.Configuration ).StressTestToolInstructions)
+			foreach (ToolExchangeStressTestOneTool oneCurrentToolInStressTest in m_StressTest.Configuration.StressTestToolInstructions)
 			{
 				// Each tool is exchanged and moved in and out twice per run without milling or
 				// drilling.

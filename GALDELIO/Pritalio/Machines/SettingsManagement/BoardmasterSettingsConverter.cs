@@ -877,8 +877,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                     newWorkingArea.YMin = System.Math.Max(0.0, point2.Y + theNewSettings.Dimensions.WorkingArea_RelativeCoords_mm.YMin);
                     newWorkingArea.YMax = System.Math.Min(theNewSettings.Dimensions.SoftFrame_mm.YMax, point2.Y + theNewSettings.Dimensions.WorkingArea_RelativeCoords_mm.YMax);
 
-                    theNewSettings.Dimensions.WorkingArea_NoVacuumTable_mm = (Rect2D)newWorkingArea.DeepCopy();
-                    theNewSettings.Dimensions.WorkingArea_WithVacuumTable_mm = (Rect2D)newWorkingArea.DeepCopy();
+                    theNewSettings.Dimensions.WorkingArea_NoVacuumTable_mm = newWorkingArea.DeepCopy();
+                    theNewSettings.Dimensions.WorkingArea_WithVacuumTable_mm = newWorkingArea.DeepCopy();
                 }
             }
             else

@@ -138,7 +138,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 theOutput.m_OffsetZ_mm = theInput.m_OffsetZ_mm;
 
                 if (theInput.m_CleaningArea_mm != null)
-                    theOutput.m_CleaningArea_mm = (Rect2D)theInput.m_CleaningArea_mm.DeepCopy();
+                    theOutput.m_CleaningArea_mm = theInput.m_CleaningArea_mm.DeepCopy();
                 else
                     theOutput.m_CleaningArea_mm = null;
 
@@ -157,7 +157,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 }
 
                 if (theInput.m_DispenseSizeMeasurementArea_mm != null)
-                    theOutput.m_DispenseSizeMeasurementArea_mm = (Rect2D)theInput.m_DispenseSizeMeasurementArea_mm.DeepCopy();
+                    theOutput.m_DispenseSizeMeasurementArea_mm = theInput.m_DispenseSizeMeasurementArea_mm.DeepCopy();
                 else
                     theOutput.m_DispenseSizeMeasurementArea_mm = null;
 
@@ -215,13 +215,13 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 // Each link is checked because the controller is null when built by the
                 // parameterless constructor, and reports false in that case. The cast throws if
                 // the dispenser is present but not of type Dispenser.
-                return m_Pritalio != null && m_Pritalio.Dispenser != null && ((Dispenser)m_Pritalio.Dispenser).IsDispenserMounted;
+                return m_Pritalio != null && m_Pritalio.Dispenser != null && m_Pritalio.Dispenser.IsDispenserMounted;
             }
             set
             {
                 // With no controller or no dispenser the value is silently dropped.
                 if (m_Pritalio != null && m_Pritalio.Dispenser != null)
-                    ((Dispenser)m_Pritalio.Dispenser).IsDispenserMounted = value;
+                    m_Pritalio.Dispenser.IsDispenserMounted = value;
             }
         }
 
@@ -242,7 +242,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 try
                 {
                     double theValue;
-                    ((Dispenser)m_Pritalio.Dispenser).GetDispenserTemperature(out theValue);
+                    m_Pritalio.Dispenser.GetDispenserTemperature(out theValue);
                     theTemperature = theValue;
                 }
                 catch (Exception)

@@ -418,19 +418,19 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             // The controller reports limits in micrometres. Dividing by 1000 gives millimetres, so
             // 250000 becomes 250.0. The first failing axis aborts, leaving the earlier axes
             // already written into the frame.
-            if (((GALDELIOMotionIO)thePritalio.MotionIO).GetAxisLimits(AxisID.X, ref theMin, ref theMax, ref theValue3, ref theValue4) != Result.Successfull)
+            if (thePritalio.MotionIO.GetAxisLimits(AxisID.X, ref theMin, ref theMax, ref theValue3, ref theValue4) != Result.Successfull)
                 return Result.OperationFailed;
 
             theSoftFrame_mm.XMin = theMin / 1000d;
             theSoftFrame_mm.XMax = theMax / 1000d;
 
-            if (((GALDELIOMotionIO)thePritalio.MotionIO).GetAxisLimits(AxisID.Y, ref theMin, ref theMax, ref theValue3, ref theValue4) != Result.Successfull)
+            if (thePritalio.MotionIO.GetAxisLimits(AxisID.Y, ref theMin, ref theMax, ref theValue3, ref theValue4) != Result.Successfull)
                 return Result.OperationFailed;
 
             theSoftFrame_mm.YMin = theMin / 1000d;
             theSoftFrame_mm.YMax = theMax / 1000d;
 
-            if (((GALDELIOMotionIO)thePritalio.MotionIO).GetAxisLimits(thePritalio.ZAxis.ZAxisCode, ref theMin, ref theMax, ref theValue3, ref theValue4) != Result.Successfull)
+            if (thePritalio.MotionIO.GetAxisLimits(thePritalio.ZAxis.ZAxisCode, ref theMin, ref theMax, ref theValue3, ref theValue4) != Result.Successfull)
                 return Result.OperationFailed;
 
             theSoftFrame_mm.ZMin = theMin / 1000d;
@@ -1108,7 +1108,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             // The target is multiplied by 1000 before mapping, so PowerMapLinear receives
             // milliwatts; 2.5 W becomes 2500. A mapping failure is returned as is, and nothing is
             // sent in that case.
-            retMap = ((Beam_Pritalio)thePritalio.PritalioLaser).PowerMapLinear(theTarget_W, out mapped_power);
+            retMap = thePritalio.PritalioLaser.PowerMapLinear(theTarget_W, out mapped_power);
 
             if (retMap != Result.Successfull)
             {

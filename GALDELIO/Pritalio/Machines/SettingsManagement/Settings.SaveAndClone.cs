@@ -195,7 +195,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       // These values are read through the settingsFile and TLSFile members rather than from the
       // backing fields.
       theOutput.m_SettingsFile = theInput.SettingsFile;
-      theOutput.m_TLSFile = (string) theInput.TLSFile;
+      theOutput.m_TLSFile = theInput.TLSFile;
 
       // Dispenser and tool-exchange settings follow the same pattern: the existing output object
       // goes in by ref and whatever comes back is stored.

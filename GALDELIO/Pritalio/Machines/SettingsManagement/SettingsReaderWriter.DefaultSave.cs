@@ -121,9 +121,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
             // A deep copy is needed because SetData changes the same object in place; the finally
             // block puts the copy back.
-            PritalioSettings_MachineSynchronization.DeepCopy((PritalioSettings_MachineSynchronization)(((Settings)theSettings).MachineSynchronization), ref machineSynchronization);// Safeguard the current value
+            PritalioSettings_MachineSynchronization.DeepCopy(((Settings)theSettings).MachineSynchronization, ref machineSynchronization);// Safeguard the current value
 
-            ((PritalioSettings_MachineSynchronization)((Settings)theSettings).MachineSynchronization).SetData(0, string.Empty, string.Empty);// clean up checksum of the axis synchronization partners
+            ((Settings)theSettings).MachineSynchronization.SetData(0, string.Empty, string.Empty);// clean up checksum of the axis synchronization partners
 
             _calibrationFile = ((Settings)theSettings).Calibration.CalibrationFile;
             ((Settings)theSettings).Calibration.CalibrationFile = string.Empty;

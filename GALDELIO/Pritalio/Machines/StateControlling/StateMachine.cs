@@ -97,7 +97,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling
 
 				// MotionIO is replaced only when a controller is given. Assigning null to Pritalio
 				// keeps the previous MotionIO and its event subscriptions.
-				if ( this.m_Pritalio != null )this.MotionIO = (GALDELIO.Core.MotionIO.GALDELIOMotionIO)this.m_Pritalio.MotionIO; 
+				if ( this.m_Pritalio != null )this.MotionIO = this.m_Pritalio.MotionIO; 
 
 				if ( value != null )
 				{

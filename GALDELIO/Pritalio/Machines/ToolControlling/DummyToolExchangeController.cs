@@ -224,7 +224,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 DummyToolTypes anType = m_Dialog.SelectedTypeForSetTool; 
                 if (anType != DummyToolTypes.Unknown)
                 {
-                    DummyTools aTool = new DummyTools(anType, (PritalioController)m_Controller.Pritalio);
+                    DummyTools aTool = new DummyTools(anType, m_Controller.Pritalio);
                     // The tool is registered as loaded in the active holder without any physical
                     // exchange.
                     Result aSetCurrentToolResult = m_Controller.SetCurrentlyLoadedTool(m_Controller.ActiveToolId, aTool);
@@ -285,7 +285,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                     break;
 
                 case Operations.AbortExecution:
-                    ((PritalioController)m_Controller.Pritalio).AbortExecution(AbortReason.AbortByUser);
+                    m_Controller.Pritalio.AbortExecution(AbortReason.AbortByUser);
                     break;
 
                 default:
@@ -300,7 +300,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
         private void changeOffset()
         {
-            MillingDepthAdjuster anAdjuster = (MillingDepthAdjuster)m_Controller.MillingDepthAdjuster;
+            MillingDepthAdjuster anAdjuster = m_Controller.MillingDepthAdjuster;
             // Without an adjuster that has a ramp, this returns silently and the user gets no
             // message.
             if ((anAdjuster == null) || (anAdjuster.HasAdjusterRamp == false))
@@ -346,7 +346,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 else
                     aMagazineTravelDistance = 0.2 * aMagazineTravelDistance;
 
-                Movement2DMachines aMovement = (Movement2DMachines)((Machine2D)m_Controller.Pritalio).Movement;
+                Movement2DMachines aMovement = ((Machine2D)m_Controller.Pritalio).Movement;
                 // The move is made only if the head would still be behind the magazine after 1.05
                 // times the step. The extra 5% is a margin. For example, a step of (-2, 0) is
                 // checked at (-2.1, 0) from the expected position. If that check fails, nothing
@@ -396,7 +396,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 m_Information = new CurrentToolInformation();
 
             m_Information.CurrentToolId = m_Controller.ActiveToolId;
-            m_Information.CurrentToolType = ((PritalioController)m_Controller.Pritalio).Pen.CurrentToolType;
+            m_Information.CurrentToolType = m_Controller.Pritalio.Pen.CurrentToolType;
             if (m_Controller.CurrentlyLoadedTool is DummyTools)
                 m_Information.ToolPattern = ((DummyTools)m_Controller.CurrentlyLoadedTool).DummyType;
             else
@@ -428,7 +428,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 m_Controller.ActiveToolAdjustedHeight = m_Information.AdjustedHeight_mm;
                 m_Controller.ActiveToolAdjustedHeightSpecified = m_Information.AdjustedHeightSpecified;
                 m_Controller.ActiveToolId = m_Information.CurrentToolId;
-                ((PritalioController)m_Controller.Pritalio).Pen.CurrentToolType = m_Information.CurrentToolType;
+                m_Controller.Pritalio.Pen.CurrentToolType = m_Information.CurrentToolType;
 
                 m_Controller.LastUsedDistanceForMillingDepthAdjustment_mm = m_Information.LastUsedDistanceForMillingWidthAdjustment_mm;
                 m_Controller.CurrentAdjustedWidthValue_mm = m_Information.CurrentAdjustedWidth_mm;
@@ -456,7 +456,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             DummyToolTypes aType = m_Dialog.SelectedTypeForExchangeTool;
             if (aType != DummyToolTypes.Unknown)
             {
-                DummyTools aNewTool = new DummyTools(aType, (PritalioController)m_Controller.Pritalio);
+                DummyTools aNewTool = new DummyTools(aType, m_Controller.Pritalio);
 
                 // Calls the ExchangeTool
                 anExchangeToolResult = m_Controller.ExchangeTool(aTool, aNewTool.PritalioToolType);

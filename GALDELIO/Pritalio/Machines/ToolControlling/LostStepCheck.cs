@@ -164,7 +164,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                         Diameter = 0.0;
                         Position = new Point2D();
 
-                        FiducialSearch search = (FiducialSearch)this.m_Pritalio.Camera.SearchController;
+                        FiducialSearch search = this.m_Pritalio.Camera.SearchController;
                         Value3 = search.FindAndReturnBestCircle(ref Diameter, ref Position);
                         // A failed or zero-size result gets one more search before moving on.
                         if (Value3 != Result.OK || Diameter <= 0)
@@ -182,7 +182,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
                         bool found = false;
                         FiducialSearchResult searchResult = new FiducialSearchResult();
-                        Imaging_Base imaging = (Imaging_Base)this.m_Pritalio.Camera.SearchControllerNT;
+                        Imaging_Base imaging = this.m_Pritalio.Camera.SearchControllerNT;
 
                         Value3 = imaging.FindCircle(
                             1.5,
@@ -471,7 +471,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                     return Value1;
                 }
 
-                FiducialSearch search = (FiducialSearch)this.m_Pritalio.Camera.SearchController;
+                FiducialSearch search = this.m_Pritalio.Camera.SearchController;
                 Value3 = search.FindAndReturnBestCircle(ref Diameter, ref Position);
                 if (Value3 != Result.OK || Diameter <= 0)
                 {
@@ -491,7 +491,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
                 bool found = false;
                 FiducialSearchResult searchResult = new FiducialSearchResult();
-                Imaging_Base imaging = (Imaging_Base)this.m_Pritalio.Camera.SearchControllerNT;
+                Imaging_Base imaging = this.m_Pritalio.Camera.SearchControllerNT;
 
                 Value3 = imaging.FindCircle(
                     1.5,

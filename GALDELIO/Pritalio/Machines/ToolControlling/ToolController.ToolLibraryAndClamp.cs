@@ -49,7 +49,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
                             continue;
                         }
 
-                        ToolHolderMagazineSpot aSpot = (ToolHolderMagazineSpot) m_Pritalio.PritalioSettings.ToolHolderMagazine[i];
+                        ToolHolderMagazineSpot aSpot = m_Pritalio.PritalioSettings.ToolHolderMagazine[i];
                         if (aSpot == null || string.IsNullOrEmpty(aSpot.ToolInstance_GUID)) { // if ther is no toolname set in global state -> ignore this one.
                             continue;
                         }

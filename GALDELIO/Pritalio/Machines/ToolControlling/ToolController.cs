@@ -255,7 +255,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
         public GALDELIOToolLibrary ToolLibrary
         {
-            get { return (GALDELIOToolLibrary) m_Pritalio.ToolLibrary; }
+            get { return m_Pritalio.ToolLibrary; }
         }
 
         /// <summary>

@@ -546,7 +546,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             }
             finally
             {
-                ((GALDELIO.Pritalio.Machines.Machine.PritalioController)m_Controller.Pritalio).AbortExecutionCalled -= m_AbortExecutionEventHandler;
+                m_Controller.Pritalio.AbortExecutionCalled -= m_AbortExecutionEventHandler;
                 IsCurrentlyExchanging = false;
                 m_Controller.Pritalio.Clamp.ReleaseControl();
             }
@@ -626,7 +626,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             get
             {
                 return (this.m_Controller.Pritalio != null)
-                        && ((GALDELIO.Pritalio.Machines.Machine.PritalioController)this.m_Controller.Pritalio).ActiveOperations.Contains(ActiveOperation.Interaction);
+                        && this.m_Controller.Pritalio.ActiveOperations.Contains(ActiveOperation.Interaction);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             protected set
@@ -1126,7 +1126,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                  (toolId <= m_Controller.ToolHolderMagazine.Count) && (toolId <= m_Controller.Pritalio.MaxToolPositions);
                  toolId++)
             {
-                toolInMagazine = (ToolHolderMagazineSpot)m_Controller.ToolHolderMagazine[toolId];
+                toolInMagazine = m_Controller.ToolHolderMagazine[toolId];
                 // Only spots are taken whose position is positive and inside the soft frame, and
                 // whose class and tool are not marked empty. The empty-marker comparison ignores
                 // case.

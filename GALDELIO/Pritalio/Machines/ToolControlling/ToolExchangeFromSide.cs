@@ -1385,7 +1385,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
                 // this is the worst general case
                 theWorkingArea_mm = new Rect2D(0.0, 999.0, 0.0, 999.0);
             } else {
-                theWorkingArea_mm = (Rect2D)this.m_Controller.Pritalio.
+                theWorkingArea_mm = this.m_Controller.Pritalio.
                         PritalioSettings.
                         WorkingArea_mm.
                         DeepCopy();

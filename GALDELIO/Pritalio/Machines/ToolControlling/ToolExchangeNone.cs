@@ -27,7 +27,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 		{
 			// Returns a deep copy of the machine's full working area, so the caller can modify the
 			// rectangle without changing the machine settings.
-			theWorkingArea_mm = m_Controller.Pritalio.PritalioSettings.WorkingArea_mm.DeepCopy() as Rect2D;
+			theWorkingArea_mm = m_Controller.Pritalio.PritalioSettings.WorkingArea_mm.DeepCopy();
 			return Result.Ok;
 		}
 

@@ -193,7 +193,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			}
 
 			Machine2D aMachine = (Machine2D) m_Controller.Pritalio;
-			PritalioController aPritalio = (PritalioController) m_Controller.Pritalio;
+			PritalioController aPritalio = m_Controller.Pritalio;
 
 			// The holder is checked with an empty spindle and an open clamp. Z is raised to the
 			// top before the XY move so the move happens above the magazine.
@@ -361,7 +361,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			writeToLog("------------------------------------------------");
 
 			Machine2D aMachine = (Machine2D) m_Controller.Pritalio;
-			PritalioController aPritalio = (PritalioController) m_Controller.Pritalio;
+			PritalioController aPritalio = m_Controller.Pritalio;
 
 			aMachine.ProcessingMode = ProcessingMode.Test;
 
@@ -634,7 +634,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 				return Result.OK;
 			}
 
-			Pen aPen = ((PritalioController) m_Controller.Pritalio).Pen;
+			Pen aPen = m_Controller.Pritalio.Pen;
 
 			if (aPen.CurrentToolType.IsMillingTool() && !theCurrentInstruction.MakeMillingWidthAdjustment)
 			{
@@ -677,7 +677,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			Result aResult;
 
 			Machine2D aMachine = (Machine2D) m_Controller.Pritalio;
-			PritalioController aPritalio = (PritalioController) m_Controller.Pritalio;
+			PritalioController aPritalio = m_Controller.Pritalio;
 
 			// The area must hold at least one line and one line distance in Y. Otherwise the call
 			// is skipped and returns OK, so invalid settings never fail the test.
@@ -733,7 +733,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			Result aResult;
 
 			Machine2D aMachine = (Machine2D) m_Controller.Pritalio;
-			PritalioController aPritalio = (PritalioController) m_Controller.Pritalio;
+			PritalioController aPritalio = m_Controller.Pritalio;
 
 			// The distance must be positive and fit in both directions of the area; otherwise no
 			// hole is drilled and OK is returned.
@@ -791,7 +791,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			int aToolId = theCurrentInstruction.ToolId;
 			PritalioToolType aToolType = theCurrentInstruction.ToolType;
 
-			PritalioController aPritalio = (PritalioController) m_Controller.Pritalio;
+			PritalioController aPritalio = m_Controller.Pritalio;
 
 			// A negative ActiveToolId means no tool is loaded, so nothing is removed.
 			if (m_Controller.ActiveToolId >= 0)

@@ -100,8 +100,8 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling{
             m_Controller.Pritalio.ProcessingMode = ProcessingMode.TestMoveMode;
             try{
                 // write to log
-                ((GALDELIO.Pritalio.Machines.StateControlling.Messages.EventsAndMessages)m_Controller.Pritalio.EventsAndMessages).ErrorOccured -= m_ErrorOccuredHandler;
-                ((GALDELIO.Pritalio.Machines.StateControlling.Messages.EventsAndMessages)m_Controller.Pritalio.EventsAndMessages).ErrorOccured += m_ErrorOccuredHandler;
+                m_Controller.Pritalio.EventsAndMessages.ErrorOccured -= m_ErrorOccuredHandler;
+                m_Controller.Pritalio.EventsAndMessages.ErrorOccured += m_ErrorOccuredHandler;
 
                 // A delayed abort is honoured only here, before any axis has moved. After this
                 // point only HasToolExchangeBeenAborted is checked between steps.
@@ -231,7 +231,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling{
 		    }finally{
                 // no matter of exceptions and so on, set processing mode to the mode that was used before the tool change.
                 m_Controller.Pritalio.ProcessingMode = aProcessingMode;
-			    ((GALDELIO.Pritalio.Machines.StateControlling.Messages.EventsAndMessages)m_Controller.Pritalio.EventsAndMessages).ErrorOccured -= m_ErrorOccuredHandler;
+			    m_Controller.Pritalio.EventsAndMessages.ErrorOccured -= m_ErrorOccuredHandler;
 		    }
         }
 
@@ -273,8 +273,8 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling{
             try
             {
                 // write to log
-                ((GALDELIO.Pritalio.Machines.StateControlling.Messages.EventsAndMessages)m_Controller.Pritalio.EventsAndMessages).ErrorOccured -= m_ErrorOccuredHandler;
-                ((GALDELIO.Pritalio.Machines.StateControlling.Messages.EventsAndMessages)m_Controller.Pritalio.EventsAndMessages).ErrorOccured += m_ErrorOccuredHandler;
+                m_Controller.Pritalio.EventsAndMessages.ErrorOccured -= m_ErrorOccuredHandler;
+                m_Controller.Pritalio.EventsAndMessages.ErrorOccured += m_ErrorOccuredHandler;
 
                 // A delayed abort is honoured only here, before any axis has moved. After this
                 // point only HasToolExchangeBeenAborted is checked between steps.
@@ -464,7 +464,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling{
             }
             finally { // could be aborted. So ever return to the old processing mode
                 m_Controller.Pritalio.ProcessingMode = aProcessingMode;
-                ((GALDELIO.Pritalio.Machines.StateControlling.Messages.EventsAndMessages)m_Controller.Pritalio.EventsAndMessages).ErrorOccured -= m_ErrorOccuredHandler;
+                m_Controller.Pritalio.EventsAndMessages.ErrorOccured -= m_ErrorOccuredHandler;
             }
         }
 

@@ -105,15 +105,15 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             {
                 // A negative tool id asks for the clamp to be left empty. That request only
                 // succeeds if no tool is active; nothing is moved here.
-                if ((m_Controller as ToolController).ActiveToolId >= 0) // A tool is still on the clamp
+                if (m_Controller.ActiveToolId >= 0) // A tool is still on the clamp
                 {
                     return Result.WHITESPACE_ATTACH_NOT_POSSIBLE;
                 }
                 return Result.OK;
             }
 
-            (m_Controller as ToolController).setCurrentToolValuesToDefault();
-            (m_Controller as ToolController).ActiveToolId = 0;
+            m_Controller.setCurrentToolValuesToDefault();
+            m_Controller.ActiveToolId = 0;
 
             // A pickup is a three-stage relay: the auxiliary clamp takes the tool from the
             // magazine, puts it in the exchange clamp, and the main clamp then takes it from
@@ -154,7 +154,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             // Tool id 0 means the main clamp holds a tool with no magazine slot (executePickUp
             // sets 0 before picking). Such a tool has no place to return to, so the operator has
             // to take it out of the exchange position by hand.
-            if (((m_Controller.Pritalio as PritalioController).ToolController as ToolController).ActiveToolId == 0)
+            if (m_Controller.Pritalio.ToolController.ActiveToolId == 0)
             {
                 return executeManualPickupFromExchange();
             }
@@ -176,7 +176,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         private Result pickUpToolFromExchangePosition()
         {
             Result aResult;
-            PritalioController aPritalioController = m_Controller.Pritalio as PritalioController;
+            PritalioController aPritalioController = m_Controller.Pritalio;
 
             aResult = preExchange();
             if (aResult != Result.OK)
@@ -187,7 +187,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             // The main clamp is opened before the tool box moves up, so the shank can slide into
             // the clamp. The exchange clamp is only released after that, so the tool is never held
             // by neither clamp.
-            aResult = (aPritalioController.Clamp as ToolClamp).SetClampState(ToolClampState.Open, false);
+            aResult = aPritalioController.Clamp.SetClampState(ToolClampState.Open, false);
             if (aResult != Result.OK)
             {
                 return aResult;
@@ -207,7 +207,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
             // The main clamp closes on the tool before the tool box moves down again. Reversing
             // these two steps would lower the tool box away from a clamp that is still open.
-            aResult = (aPritalioController.Clamp as ToolClamp).SetClampState(ToolClampState.Closed, false);
+            aResult = aPritalioController.Clamp.SetClampState(ToolClampState.Closed, false);
             if (aResult != Result.OK)
             {
                 return aResult;
@@ -224,7 +224,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         private Result layDownToolFromMainClampToExchangePosition()
         {
             Result aResult;
-            PritalioController aPritalioController = m_Controller.Pritalio as PritalioController;
+            PritalioController aPritalioController = m_Controller.Pritalio;
 
             aResult = preExchange();
             if (aResult != Result.OK)
@@ -247,7 +247,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 return aResult;
             }
 
-            aResult = (aPritalioController.Clamp as ToolClamp).SetClampState(ToolClampState.Open, false);
+            aResult = aPritalioController.Clamp.SetClampState(ToolClampState.Open, false);
             if (aResult != Result.OK)
             {
                 return aResult;
@@ -267,7 +267,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
             // The main clamp is closed again only after the tool box is down, so the empty clamp
             // is left in its usual closed state.
-            aResult = (aPritalioController.Clamp as ToolClamp).SetClampState(ToolClampState.Closed, false);
+            aResult = aPritalioController.Clamp.SetClampState(ToolClampState.Closed, false);
             return aResult;
         }
 
@@ -277,7 +277,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         /// <returns>Result</returns>
         private Result preExchange()
         {
-            PritalioController aPritalioController = m_Controller.Pritalio as PritalioController;
+            PritalioController aPritalioController = m_Controller.Pritalio;
 
             // The tool box is lowered first so the head can travel. The spindle is stopped and the
             // pen lifted before the head moves to the exchange position.
@@ -409,7 +409,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                     return executeSafeDropFromClamp(m_AuxClamp);
 
                 case ToolLocation.Collet:
-                    return executeSafeDropFromClamp((m_Controller.Pritalio as PritalioController).Clamp as ToolClamp);
+                    return executeSafeDropFromClamp(m_Controller.Pritalio.Clamp);
 
                 case ToolLocation.ExchangeStation:
                     return executeManualPickupFromExchange();
@@ -438,7 +438,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         private Result executeSafeDropFromClamp(ToolClamp theClamp)
         {
             Result aResult;
-            PritalioController aPritalioController = m_Controller.Pritalio as PritalioController;
+            PritalioController aPritalioController = m_Controller.Pritalio;
 
             aResult = aPritalioController.ToolBox.MoveDown();
             if (aResult != Result.OK)
@@ -511,13 +511,13 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             if ((theClamp is ToolClamp_SMCU2_HX)
                   || (theClamp is ToolClamp_S62VIRTUAL))
             {
-                aResult = (m_Controller.Pritalio as PritalioController).Movement.MoveAbs(
-                        (m_Controller.Pritalio as PritalioController).PritalioSettings.ToolExchangeSettings.ToolExchangePositionForMainClamp_mm);
+                aResult = m_Controller.Pritalio.Movement.MoveAbs(
+                        m_Controller.Pritalio.PritalioSettings.ToolExchangeSettings.ToolExchangePositionForMainClamp_mm);
             }
             else if (theClamp is AuxiliaryClamp_H100)
             {
-                aResult = (m_Controller.Pritalio as PritalioController).Movement.MoveAbs(
-                        (m_Controller.Pritalio as PritalioController).PritalioSettings.ToolExchangeSettings.ToolExchangePositionForAuxiliaryClamp_mm);
+                aResult = m_Controller.Pritalio.Movement.MoveAbs(
+                        m_Controller.Pritalio.PritalioSettings.ToolExchangeSettings.ToolExchangePositionForAuxiliaryClamp_mm);
             }
             else
             {
@@ -533,7 +533,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         /// <returns>DialogResult.OK if successful. Anything else if not.</returns>
         private System.Windows.Forms.DialogResult instructUserToPickTool()
         {
-            (m_Controller.Pritalio as PritalioController).EventsAndMessages.ExecuteMessageNeeded(
+            m_Controller.Pritalio.EventsAndMessages.ExecuteMessageNeeded(
                                                                                                     this,
                                                                                                     MessageEventType.WH_ManualConfirmToolPickup,
                                                                                                     InfoType.Warning,
@@ -543,7 +543,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             // Two messages are shown one after the other. Only the answer to the second one
             // decides whether the removal counts as confirmed; the first message's result is
             // ignored.
-            return (m_Controller.Pritalio as PritalioController).EventsAndMessages.ExecuteMessageNeeded(
+            return m_Controller.Pritalio.EventsAndMessages.ExecuteMessageNeeded(
                                                                                   this,
                                                                                   MessageEventType.WH_CheckToolPickup,
                                                                                   InfoType.Warning,
@@ -559,7 +559,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         private Result executeManualPickupFromExchange()
         {
             Result aResult;
-            PritalioController aPritalioController = m_Controller.Pritalio as PritalioController;
+            PritalioController aPritalioController = m_Controller.Pritalio;
 
             // The head is moved to the pause position before the exchange clamp opens, so the
             // operator can reach the exchange position.
@@ -587,7 +587,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 return Result.FAILED_EXCHANGEPOSITION;
             }
 
-            (m_Controller as ToolController).SetCurrentlyLoadedTool(-1);
+            m_Controller.SetCurrentlyLoadedTool(-1);
 
             return aPritalioController.ToolBox.MoveDown();
         }

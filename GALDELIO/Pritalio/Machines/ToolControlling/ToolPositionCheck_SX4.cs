@@ -176,7 +176,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
 			if (!(m_Pritalio.Camera.SearchController is Auxiliaries.Camera.FiducialSearch_None_NT))
 			{
-				FiducialSearch fiducialSearch = (FiducialSearch)m_Pritalio.Camera.SearchController;
+				FiducialSearch fiducialSearch = m_Pritalio.Camera.SearchController;
 				fiducialSearch.InitFiducialParameters();
 				fiducialSearch.FiducialSearchConfig.FiducialCircleDiameter = 2.5;
 				fiducialSearch.FiducialSearchConfig.MaxFiducialDiameter = 2.8;
@@ -195,13 +195,13 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 					// These machine types have a larger shaft circle: nominal 3.15 mm, accepted
 					// from 2.95 to 3.35 mm. Other types use 2.5 mm, from 2.0 to 2.8 mm.
 					if (m_Pritalio.MachineType == PritalioTypes.S103 || m_Pritalio.MachineType == PritalioTypes.S63 || m_Pritalio.MachineType == PritalioTypes.H103)
-						searchResult = ((Imaging_Base)m_Pritalio.Camera.SearchControllerNT).FindCircle(3.15, 2.95, 3.35, quality, ToolShaftCircleType, ToolShaftAlgoType, out found, out fiducial);
+						searchResult = m_Pritalio.Camera.SearchControllerNT.FindCircle(3.15, 2.95, 3.35, quality, ToolShaftCircleType, ToolShaftAlgoType, out found, out fiducial);
 					else
-						searchResult = ((Imaging_Base)m_Pritalio.Camera.SearchControllerNT).FindCircle(2.5, 2.0, 2.8, quality, ToolShaftCircleType, ToolShaftAlgoType, out found, out fiducial);
+						searchResult = m_Pritalio.Camera.SearchControllerNT.FindCircle(2.5, 2.0, 2.8, quality, ToolShaftCircleType, ToolShaftAlgoType, out found, out fiducial);
 				}
 				else if (!(m_Pritalio.Camera.SearchController is Auxiliaries.Camera.FiducialSearch_None_NT))
 				{
-					searchResult = ((FiducialSearch)m_Pritalio.Camera.SearchController).FindBestFiducial(out found, out fiducial);
+					searchResult = m_Pritalio.Camera.SearchController.FindBestFiducial(out found, out fiducial);
 				}
 
 				if (searchResult == Result.NoError && found)
@@ -325,7 +325,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 				return Result.NoError;
 			}
 
-			((ToolExchange)m_Pritalio.ToolController.ToolExchange).GetToolHolderOffsetForAutomaticPositioning(ref offset_mm, out exchangeToolAvailable);
+			m_Pritalio.ToolController.ToolExchange.GetToolHolderOffsetForAutomaticPositioning(ref offset_mm, out exchangeToolAvailable);
 			// Without an exchange tool there is nothing to measure, so the check passes.
 			if (!exchangeToolAvailable)
 				return Result.NoError;
@@ -411,7 +411,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			}
 
 			GALDELIO.CPro2DBase.Machines.Settings.CameraCalibrationSettings cameraCalibrationSettings =
-				(GALDELIO.CPro2DBase.Machines.Settings.CameraCalibrationSettings)m_Pritalio.Settings2D.Camera.GetActiveCameraCalibrationSettings();
+				m_Pritalio.Settings2D.Camera.GetActiveCameraCalibrationSettings();
 			if (cameraCalibrationSettings == null)
 				return ErrorCameraImage;
 

@@ -79,7 +79,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             // 
             // numericUpDownPosition
             // 
-            this.numericUpDownPosition.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.numericUpDownPosition.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.numericUpDownPosition.Location = new System.Drawing.Point(195, 67);
             this.numericUpDownPosition.Maximum = 30D;
             this.numericUpDownPosition.Name = "numericUpDownPosition";
@@ -88,7 +88,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             // 
             // buttonMoveToPos
             // 
-            this.buttonMoveToPos.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonMoveToPos.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.buttonMoveToPos.Location = new System.Drawing.Point(8, 54);
             this.buttonMoveToPos.Name = "buttonMoveToPos";
             this.buttonMoveToPos.Size = new System.Drawing.Size(181, 47);
@@ -101,7 +101,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             // 
             // buttonSetCurrentPosAsHolder
             // 
-            this.buttonSetCurrentPosAsHolder.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonSetCurrentPosAsHolder.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.buttonSetCurrentPosAsHolder.Location = new System.Drawing.Point(8, 195);
             this.buttonSetCurrentPosAsHolder.Name = "buttonSetCurrentPosAsHolder";
             this.buttonSetCurrentPosAsHolder.Size = new System.Drawing.Size(181, 55);
@@ -114,7 +114,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             // 
             // buttonInterpolate
             // 
-            this.buttonInterpolate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonInterpolate.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.buttonInterpolate.Location = new System.Drawing.Point(195, 202);
             this.buttonInterpolate.Name = "buttonInterpolate";
             this.buttonInterpolate.Size = new System.Drawing.Size(181, 40);

@@ -430,7 +430,7 @@ public class MillingDepthAdjustForm : FormBase
                 m_Component.HeightAdjustmentForCurrentlyLoadedTool_mm = m_Controller.ActiveToolAdjustedHeight;
 
                 GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange theToolExchanger =
-                    (GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange)m_Controller.ToolExchange;
+                    m_Controller.ToolExchange;
 
                 double changeHeightLayDown_mm;
                 theToolExchanger.getCurrentChangeHeightLayDown_mm ( out changeHeightLayDown_mm );
@@ -493,7 +493,7 @@ public class MillingDepthAdjustForm : FormBase
         if ( m_Controller.MillingDepthAdjuster.HasAdjusterRamp )
             {
             // Store the settings in the machine settings config file
-            ( (GALDELIO.Pritalio.Machines.SettingsManagement.Settings)( (GALDELIO.Pritalio.Machines.Machine.PritalioController)m_Controller.Pritalio ).PritalioSettings ).MillingWidthAdjusterConfig = m_Component;
+            m_Controller.Pritalio.PritalioSettings.MillingWidthAdjusterConfig = m_Component;
 
             GALDELIO.Core.Client.IContracts.Enumerations.Result result =
                 m_Controller.MillingDepthAdjuster.AdjustDepth( m_Component.WantedHeight );
@@ -556,7 +556,7 @@ public class MillingDepthAdjustForm : FormBase
         buttonOK.Enabled = true;
         buttonCancel.Enabled = true;
 
-        ((GALDELIO.Pritalio.Machines.Machine.PritalioController)m_Controller.Pritalio).EventsAndMessages.fireDialogClosed(Dialogs.MillingDepthAdjusterTeaching, true);
+        m_Controller.Pritalio.EventsAndMessages.fireDialogClosed(Dialogs.MillingDepthAdjusterTeaching, true);
 
         // reset the flag in spite of we need here to close the dialog by using hit on "Finish"-Button in code.
         isCurrentlyShowingTeaching = false;
@@ -590,7 +590,7 @@ public class MillingDepthAdjustForm : FormBase
     private void buttonCalibrationScenario_Click( object sender, EventArgs e )
         {
         // Shown with this form as owner, so the scenario window stays above it.
-        GALDELIO.Pritalio.Machines.Calibration.PointMeasurementScenarioController theScenarioController = new GALDELIO.Pritalio.Machines.Calibration.PointMeasurementScenarioController( (GALDELIO.Pritalio.Machines.Machine.PritalioController)m_Controller.Pritalio );
+        GALDELIO.Pritalio.Machines.Calibration.PointMeasurementScenarioController theScenarioController = new GALDELIO.Pritalio.Machines.Calibration.PointMeasurementScenarioController( m_Controller.Pritalio );
         theScenarioController.Show(this);
 
         return;
@@ -598,7 +598,7 @@ public class MillingDepthAdjustForm : FormBase
 
     private void buttonBacklash_Click( object sender, EventArgs e )
         {
-        GALDELIO.Pritalio.Machines.Calibration.BacklashTestController theScenarioController = new GALDELIO.Pritalio.Machines.Calibration.BacklashTestController( (GALDELIO.Pritalio.Machines.Machine.PritalioController)m_Controller.Pritalio );
+        GALDELIO.Pritalio.Machines.Calibration.BacklashTestController theScenarioController = new GALDELIO.Pritalio.Machines.Calibration.BacklashTestController( m_Controller.Pritalio );
         theScenarioController.Show( this );
 
         return;
@@ -609,7 +609,7 @@ public class MillingDepthAdjustForm : FormBase
     /// </summary>
     private void buttonTestFileWrite_Click( object sender, EventArgs e )
         {
-        ((GALDELIO.Pritalio.Machines.Machine.PritalioController)m_Controller.Pritalio).FlashMemory.WriteSettingsToMachineMemory();
+        m_Controller.Pritalio.FlashMemory.WriteSettingsToMachineMemory();
 
         return;
         }
@@ -634,7 +634,7 @@ public class MillingDepthAdjustForm : FormBase
 
     private void showMachineSetUpController()
         {
-        ((GALDELIO.Pritalio.Machines.Machine.PritalioController)m_Controller.Pritalio).MachineSetUpController.Show( this, this, true );
+        m_Controller.Pritalio.MachineSetUpController.Show( this, this, true );
 
         return;
         }

@@ -121,7 +121,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             // 
             // buttonStartStop
             // 
-            buttonStartStop.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Bottom));
+            buttonStartStop.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom);
             buttonStartStop.Location = new System.Drawing.Point(147, 239);
             buttonStartStop.Name = "buttonStartStop";
             buttonStartStop.Size = new System.Drawing.Size(129, 39);

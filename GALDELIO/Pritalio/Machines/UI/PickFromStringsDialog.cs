@@ -90,7 +90,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             //
             // comboBoxStrings
             //
-            this.comboBoxStrings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.comboBoxStrings.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.tableLayoutPanel1.SetColumnSpan(this.comboBoxStrings, 3);
             this.comboBoxStrings.FormattingEnabled = true;
             this.comboBoxStrings.Location = new System.Drawing.Point(13, 93);

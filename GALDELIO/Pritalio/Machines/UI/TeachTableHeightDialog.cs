@@ -120,7 +120,7 @@ namespace GALDELIO.Pritalio.Machines.UI
 			// 
 			// numericUpDownZValue
 			// 
-			this.numericUpDownZValue.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.numericUpDownZValue.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
 			this.numericUpDownZValue.DecimalPlaces = 3;
 			this.numericUpDownZValue.Increment = new decimal(new int[] {
 			1,
@@ -145,7 +145,7 @@ namespace GALDELIO.Pritalio.Machines.UI
 			// 
 			// buttonMoveToHeight
 			// 
-			this.buttonMoveToHeight.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.buttonMoveToHeight.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
 			this.buttonMoveToHeight.Location = new System.Drawing.Point(407, 144);
 			this.buttonMoveToHeight.Name = "buttonMoveToHeight";
 			this.buttonMoveToHeight.Size = new System.Drawing.Size(198, 45);
@@ -166,7 +166,7 @@ namespace GALDELIO.Pritalio.Machines.UI
 			// 
 			// numericUpDownVacuum
 			// 
-			this.numericUpDownVacuum.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.numericUpDownVacuum.Anchor = ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
 			this.numericUpDownVacuum.DecimalPlaces = 3;
 			this.numericUpDownVacuum.Increment = new decimal(new int[] {
 			1,

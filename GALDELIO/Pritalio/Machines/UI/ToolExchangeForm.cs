@@ -329,13 +329,13 @@ namespace GALDELIO.Pritalio.Machines.UI
                 return;
             }
 
-            var selectedToolHolderId = ( ListViewItem )listViewTools.SelectedItems[0];
+            var selectedToolHolderId = listViewTools.SelectedItems[0];
 
             try
             {
                 int myToolHolderId;
 
-                bool myparseResult = int.TryParse( ( string )selectedToolHolderId.Text, out myToolHolderId );
+                bool myparseResult = int.TryParse( selectedToolHolderId.Text, out myToolHolderId );
 
                 if ( myparseResult )
                 {
@@ -346,7 +346,7 @@ namespace GALDELIO.Pritalio.Machines.UI
                     {
                         // The grid edits the magazine spot object directly; changes take effect on
                         // that spot at once, and persisting them needs the save button.
-                        this.propertyGridCurrentTool.SelectedObject = m_Controller.ToolHolderMagazine[( int )myToolHolderId];
+                        this.propertyGridCurrentTool.SelectedObject = m_Controller.ToolHolderMagazine[myToolHolderId];
                     }
                     else
                     {
@@ -483,7 +483,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             //
             // textBox1
             //
-            this.textBox1.Anchor = ( ( AnchorStyles )( AnchorStyles.Left | AnchorStyles.Right ) );
+            this.textBox1.Anchor = ( AnchorStyles.Left | AnchorStyles.Right );
             this.textBox1.Location = new System.Drawing.Point( 58, 310 );
             this.textBox1.Name = "textBox1";
             this.textBox1.ReadOnly = true;
@@ -493,7 +493,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             //
             // label1
             //
-            this.label1.Anchor = ( ( AnchorStyles )( AnchorStyles.Left | AnchorStyles.Right ) );
+            this.label1.Anchor = ( AnchorStyles.Left | AnchorStyles.Right );
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point( 8, 307 );
             this.label1.Name = "label1";
@@ -547,7 +547,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             //
             // label2
             //
-            this.label2.Anchor = ( ( AnchorStyles )( AnchorStyles.Left | AnchorStyles.Right ) );
+            this.label2.Anchor = ( AnchorStyles.Left | AnchorStyles.Right );
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point( 8, 373 );
             this.label2.Name = "label2";
@@ -557,7 +557,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             //
             // textBoxDepth
             //
-            this.textBoxDepth.Anchor = ( ( AnchorStyles )( AnchorStyles.Left | AnchorStyles.Right ) );
+            this.textBoxDepth.Anchor = ( AnchorStyles.Left | AnchorStyles.Right );
             this.textBoxDepth.Location = new System.Drawing.Point( 58, 370 );
             this.textBoxDepth.Name = "textBoxDepth";
             this.textBoxDepth.Size = new System.Drawing.Size( 84, 20 );
@@ -565,7 +565,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             //
             // labelAngle
             //
-            this.labelAngle.Anchor = ( ( AnchorStyles )( AnchorStyles.Left | AnchorStyles.Right ) );
+            this.labelAngle.Anchor = ( AnchorStyles.Left | AnchorStyles.Right );
             this.labelAngle.AutoSize = true;
             this.labelAngle.Location = new System.Drawing.Point( 8, 470 );
             this.labelAngle.Name = "labelAngle";
@@ -597,7 +597,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             //
             // textBoxWidth
             //
-            this.textBoxWidth.Anchor = ( ( AnchorStyles )( AnchorStyles.Left | AnchorStyles.Right ) );
+            this.textBoxWidth.Anchor = ( AnchorStyles.Left | AnchorStyles.Right );
             this.textBoxWidth.Location = new System.Drawing.Point( 58, 430 );
             this.textBoxWidth.Name = "textBoxWidth";
             this.textBoxWidth.Size = new System.Drawing.Size( 84, 20 );
@@ -605,7 +605,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             //
             // labelWidth
             //
-            this.labelWidth.Anchor = ( ( AnchorStyles )( AnchorStyles.Left | AnchorStyles.Right ) );
+            this.labelWidth.Anchor = ( AnchorStyles.Left | AnchorStyles.Right );
             this.labelWidth.AutoSize = true;
             this.labelWidth.Location = new System.Drawing.Point( 8, 433 );
             this.labelWidth.Name = "labelWidth";
@@ -615,7 +615,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             //
             // textBoxToolAngle
             //
-            this.textBoxToolAngle.Anchor = ( ( AnchorStyles )( ( AnchorStyles.Left | AnchorStyles.Right ) ) );
+            this.textBoxToolAngle.Anchor = ( ( AnchorStyles.Left | AnchorStyles.Right ) );
             this.textBoxToolAngle.Location = new System.Drawing.Point( 58, 480 );
             this.textBoxToolAngle.Name = "textBoxToolAngle";
             this.textBoxToolAngle.Size = new System.Drawing.Size( 84, 20 );
@@ -623,7 +623,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             //
             // comboBoxToolType
             //
-            this.comboBoxToolType.Anchor = ( ( AnchorStyles )( ( AnchorStyles.Left | AnchorStyles.Right ) ) );
+            this.comboBoxToolType.Anchor = ( ( AnchorStyles.Left | AnchorStyles.Right ) );
             this.comboBoxToolType.FormattingEnabled = true;
             this.comboBoxToolType.Location = new System.Drawing.Point( 238, 309 );
             this.comboBoxToolType.Name = "comboBoxToolType";

@@ -156,7 +156,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
                 // refused when either Z axis would be driven during the measurement.
                 if (m_Pritalio.ToolController.ActiveToolId >= 0)
                 {
-                    if ((m_Pritalio.ZAxis as ZAxis2DBase).IsFullAxis || (m_Pritalio.ZAxis1 as ZAxis2DBase).IsMoveableAxis)
+                    if (m_Pritalio.ZAxis.IsFullAxis || m_Pritalio.ZAxis1.IsMoveableAxis)
                         return Result._3020_ERR_HARDCLIP_LIMITS;
                 }
 
@@ -169,11 +169,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
                 carriageZ = identifyRangePoint.Z;
                 magazineZ = 0;
 
-                if ((m_Pritalio.ZAxis1 as ZAxis2DBase).IsMoveableAxis)
+                if (m_Pritalio.ZAxis1.IsMoveableAxis)
                 {
                     magazineZ = identifyRangePoint.Z;
                 }
-                else if (!(m_Pritalio.ZAxis as ZAxis2DBase).IsMoveableAxis)
+                else if (!m_Pritalio.ZAxis.IsMoveableAxis)
                 {
                     carriageZ = 0;
                 }
@@ -184,7 +184,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
             {
                 // The default frame is copied so that the limits written into the settings never
                 // share an object with the controller's default.
-                defaultSoftFrame = (Rect3D)m_Pritalio.DefaultSoftFrame_mm.DeepCopy();
+                defaultSoftFrame = m_Pritalio.DefaultSoftFrame_mm.DeepCopy();
                 if (null == defaultSoftFrame)
                     return Result._4120_ERR_NULL_REFERENCE;
 
@@ -198,10 +198,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
             // moveable axes, so a fixed axis with max below min is not rejected.
             isRangeSufficient = (maxLimits.X >= minLimits.X) && (maxLimits.Y >= minLimits.Y);
 
-            if ((m_Pritalio.ZAxis as ZAxis2DBase).IsMoveableAxis)
+            if (m_Pritalio.ZAxis.IsMoveableAxis)
                 isRangeSufficient = isRangeSufficient && (maxLimits.Z >= minLimits.Z);
 
-            if ((m_Pritalio.ZAxis1 as ZAxis2DBase).IsMoveableAxis)
+            if (m_Pritalio.ZAxis1.IsMoveableAxis)
                 isRangeSufficient = isRangeSufficient && (maxLimits.Z2 >= minLimits.Z2);
 
             if (!isRangeSufficient)
@@ -334,10 +334,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
             thePoint.Y = (int)axisSize / 1000.0;
 
             // The Z size is measured on ZAxis1 when it is moveable, otherwise on ZAxis.
-            zAxis = m_Pritalio.ZAxis as ZAxis2DBase;
-            if ((m_Pritalio.ZAxis1 as ZAxis2DBase).IsMoveableAxis)
+            zAxis = m_Pritalio.ZAxis;
+            if (m_Pritalio.ZAxis1.IsMoveableAxis)
             {
-                zAxis = m_Pritalio.ZAxis1 as ZAxis2DBase;
+                zAxis = m_Pritalio.ZAxis1;
             }
 
             if (zAxis.MeasureAxisSizeZ(ref axisSize) != Result._0_OK)
@@ -403,7 +403,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
             // Z2 and Z1 limits are only forwarded when ZAxis1 is a full axis and MaxZ2_mm is not
             // negative, so a negative value leaves those limits unchanged. Both use MaxZ2_mm as
             // the maximum. Failures here do not change the result.
-            if (m_Pritalio.HasAxis(AxisID.Z2) && (m_Pritalio.ZAxis1 as ZAxis2DBase).IsFullAxis)
+            if (m_Pritalio.HasAxis(AxisID.Z2) && m_Pritalio.ZAxis1.IsFullAxis)
             {
                 if (theSettings.Dimensions.MaxZ2_mm >= 0.0)
                 {
@@ -411,7 +411,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
                 }
             }
 
-            if (m_Pritalio.HasAxis(AxisID.Z1) && (m_Pritalio.ZAxis1 as ZAxis2DBase).IsFullAxis)
+            if (m_Pritalio.HasAxis(AxisID.Z1) && m_Pritalio.ZAxis1.IsFullAxis)
             {
                 if (theSettings.Dimensions.MaxZ2_mm >= 0.0)
                 {

@@ -42,7 +42,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
 				return Result.MachineNotReady;
 
 			// Throws InvalidCastException if the machine is not a PritalioController.
-			PritalioController pritalio = (PritalioController)m_Pritalio;
+			PritalioController pritalio = m_Pritalio;
 			SettingsManagement.Settings settings = pritalio.PritalioSettings;
 			if (settings == null || settings.ScaledResolution_mm == null)
 				return Result.MachineNotReady;
@@ -58,7 +58,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
 			double hardMin = 0d;
 			double hardMax = 0d;
 
-			GALDELIOMotionIO motionIO = (GALDELIOMotionIO)m_Pritalio.MotionIO;
+			GALDELIOMotionIO motionIO = m_Pritalio.MotionIO;
 			Result result = motionIO.MoveMeasureAxisMotionRange(AxisID.X, MotionIOConstants.MeasureTypes.Normal);
 			if (result != Result.OK)
 				return result;
@@ -141,7 +141,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
 				(int)(softFrame.XMax / resolution.X),
 				(int)(softFrame.YMax / resolution.Y));
 
-			return ((PritalioController)m_Pritalio).SendCommandString(command);
+			return m_Pritalio.SendCommandString(command);
 		}
 
 		#endregion Methods

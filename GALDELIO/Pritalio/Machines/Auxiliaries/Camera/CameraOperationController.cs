@@ -73,7 +73,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
         {
             // The expected position is used rather than a measured one, so the check reflects
             // where the machine is commanded to be.
-            Point2D expectedPosition = (Point2D)m_Pritalio.Movement.GetExpectedPosition();
+            Point2D expectedPosition = m_Pritalio.Movement.GetExpectedPosition();
 
             // The focus height is stored only when a working area exists, has all values positive
             // and contains the expected XY position; otherwise the setting keeps its old value.

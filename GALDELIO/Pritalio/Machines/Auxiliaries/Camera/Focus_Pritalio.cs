@@ -172,7 +172,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
             if(this.m_Pritalio.PritalioSettings.ToolExchangeSettings != null)
                 t_SafetyDistance_mm = this.m_Pritalio.PritalioSettings.ToolExchangeSettings.AutoFocusSafetyDistance_mm;
 
-            t_ExpectedPosition = (Point2D) this.m_Pritalio.Movement.GetExpectedPosition();
+            t_ExpectedPosition = this.m_Pritalio.Movement.GetExpectedPosition();
 
             if(this.m_Pritalio.PritalioSettings.WorkingArea_mm == null
                || !this.m_Pritalio.PritalioSettings.WorkingArea_mm.AreAllValuesPositive()
@@ -334,7 +334,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
             if(this.m_Pritalio.PritalioSettings.ToolExchangeSettings != null)
                 t_SafetyDistance_mm = this.m_Pritalio.PritalioSettings.ToolExchangeSettings.AutoFocusSafetyDistance_mm;
 
-            t_ExpectedPosition = (Point2D) this.m_Pritalio.Movement.GetExpectedPosition();
+            t_ExpectedPosition = this.m_Pritalio.Movement.GetExpectedPosition();
 
             // The magazine and ramp limits apply only when the position is outside a usable
             // working area, or when no usable working area is set.
@@ -429,7 +429,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
                || !this.m_Pritalio.PritalioSettings.WorkingArea_mm.AreAllValuesPositive())
                 return this.AutoFocus();
 
-            t_ExpectedPosition = (Point2D) this.m_Pritalio.Movement.GetExpectedPosition();
+            t_ExpectedPosition = this.m_Pritalio.Movement.GetExpectedPosition();
 
             if(this.m_Pritalio.PritalioSettings.WorkingArea_mm.IsInside(t_ExpectedPosition))
               {

@@ -100,7 +100,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 
 			// Pixel-to-mm factors are read again on every call, so a change of the active
 			// calibration takes effect on the next search.
-			CameraCalibrationSettings currentCameraCalibrationSettings = (CameraCalibrationSettings)m_Pritalio.Settings2D.Camera.GetActiveCameraCalibrationSettings();
+			CameraCalibrationSettings currentCameraCalibrationSettings = m_Pritalio.Settings2D.Camera.GetActiveCameraCalibrationSettings();
 
 			if (currentCameraCalibrationSettings == null)
 				return Result.InvalidCameraCalibrationFile;
@@ -311,7 +311,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 		{
 			double correctedLineRadius_mm = theLineWidth_mm;
 
-			Settings m_PritalioSettings = (Settings)m_Pritalio.PritalioSettings;
+			Settings m_PritalioSettings = m_Pritalio.PritalioSettings;
 
 			// The correction runs only for a positive measured width, a known tool angle and a
 			// specified surface thickness.
@@ -353,16 +353,16 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 				// GlasMasterSensor values are saved to the Glasmaster set, the same set that
 				// loading reads.
 				case CircleType.ToolshaftFiducial:
-					commonParameterSet = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.ToolshaftFiducialParameters;
+					commonParameterSet = m_Pritalio.PritalioSettings.FiducialSettings.ToolshaftFiducialParameters;
 					break;
 				case CircleType.ToolholderFiducial:
-					commonParameterSet = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.ToolholderFiducialParameters;
+					commonParameterSet = m_Pritalio.PritalioSettings.FiducialSettings.ToolholderFiducialParameters;
 					break;
 				case CircleType.GlasMasterSensor:
 					commonParameterSet = m_Pritalio.PritalioSettings.FiducialSettings.GlasmasterFiducialParameters;
 					break;
 				default:
-					commonParameterSet = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.FiducialParameters;
+					commonParameterSet = m_Pritalio.PritalioSettings.FiducialSettings.FiducialParameters;
 					break;
 			}
 
@@ -382,16 +382,16 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 			switch (theCircleType)
 			{
 				case CircleType.ToolshaftFiducial:
-					fiducialParameters = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.ToolshaftFiducialParameters;
+					fiducialParameters = m_Pritalio.PritalioSettings.FiducialSettings.ToolshaftFiducialParameters;
 					break;
 				case CircleType.ToolholderFiducial:
-					fiducialParameters = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.ToolholderFiducialParameters;
+					fiducialParameters = m_Pritalio.PritalioSettings.FiducialSettings.ToolholderFiducialParameters;
 					break;
 				case CircleType.GlasMasterSensor:
-					fiducialParameters = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.GlasmasterFiducialParameters;
+					fiducialParameters = m_Pritalio.PritalioSettings.FiducialSettings.GlasmasterFiducialParameters;
 					break;
 				default:
-					fiducialParameters = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.FiducialParameters;
+					fiducialParameters = m_Pritalio.PritalioSettings.FiducialSettings.FiducialParameters;
 					break;
 			}
 

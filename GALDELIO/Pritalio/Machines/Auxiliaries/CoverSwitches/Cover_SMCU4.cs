@@ -353,7 +353,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
                 // The newer activation is used only when the firmware check itself succeeds and
                 // reports a firmware newer than m_FirmwareForDiversifiedFastStop. A failed check
                 // falls back to the older activation.
-                Result performCheck = ( (DeviceInfo) m_Pritalio.DeviceInfo ).CheckFirmwareNewerThan( m_FirmwareForDiversifiedFastStop, out isNewer );
+                Result performCheck = m_Pritalio.DeviceInfo.CheckFirmwareNewerThan( m_FirmwareForDiversifiedFastStop, out isNewer );
                 Result eventCommandResult;
                 if( (performCheck == Result.NO_ERROR) && (isNewer == true) )
                 {

@@ -100,7 +100,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 
     			PritalioTypes aMachineType = m_Pritalio.MachineType;
 
-    			Settings aBMImportedSettings = (Settings)BoardmasterSettingsConverter.SyncCurrentSettingsWithBMFile(aMachineType, aMachineSettingsPath, m_Pritalio.PritalioSettings);
+    			Settings aBMImportedSettings = BoardmasterSettingsConverter.SyncCurrentSettingsWithBMFile(aMachineType, aMachineSettingsPath, m_Pritalio.PritalioSettings);
     			// The imported settings replace the current ones only when validation against the
     			// current settings succeeds; otherwise the machine keeps its settings and Failed
     			// is returned.
@@ -214,7 +214,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 					{
                         string aSerialNumberOnMachineDevice = string.Empty;
 
-                        Result result = ((DeviceInfo)m_Pritalio.DeviceInfo).GetMachineSerialNumber(ref aSerialNumberOnMachineDevice);
+                        Result result = m_Pritalio.DeviceInfo.GetMachineSerialNumber(ref aSerialNumberOnMachineDevice);
 
                         // if false, we should have a message for the MsrLog already
                         if (result != Result.OK)

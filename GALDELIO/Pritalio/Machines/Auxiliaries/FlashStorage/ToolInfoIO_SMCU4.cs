@@ -48,7 +48,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage {
 		internal Result ReadInfo(out RestoreConfiguration theConfiguration, out Boolean isDataFound) {
 			UInt32 aChecksum;
 			Result aReadResult;
-			aReadResult = ((FlashMemory) m_Pritalio.FlashMemory).GetCounter(Counters.Checksum, out aChecksum);
+			aReadResult = m_Pritalio.FlashMemory.GetCounter(Counters.Checksum, out aChecksum);
 			if (aReadResult != Result.SUCCESS) {
 				isDataFound = false;
 				theConfiguration = null;
@@ -87,7 +87,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage {
 					Result aResultNoFileOrOldFile = getToolInfoFromXmlInMachine(ref theConfiguration, aRestoreFileName, ref aDataFound);
 					if (theConfiguration != null) {
 						markAsUnsafe(ref theConfiguration);
-						((FlashMemory) m_Pritalio.FlashMemory).WriteRestoreInformationToMachineMemory("");
+						m_Pritalio.FlashMemory.WriteRestoreInformationToMachineMemory("");
 						m_Pritalio.ToolController.ToolExchangeState = theConfiguration.ToolExchangeState;
 						m_Pritalio.ToolController.ToolExchange.SaveRestoreConfig();
 					}
@@ -99,7 +99,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage {
 					if (aResultNoFileOrOldFile != Result.SUCCESS) {
 						return aResultNoFileOrOldFile;
 					}
-					((FlashMemory) m_Pritalio.FlashMemory).WriteRestoreInformationToMachineMemory("");
+					m_Pritalio.FlashMemory.WriteRestoreInformationToMachineMemory("");
 					m_Pritalio.ToolController.ToolExchangeState = theConfiguration.ToolExchangeState;
 					m_Pritalio.ToolController.ToolExchange.SaveRestoreConfig();
 				} else if (theConfiguration.Checksum == LifeTimeCounter_SMCU4.ChecksumAllOk || theConfiguration.Checksum == LifeTimeCounter_SMCU4.ChecksumToolInfoOnly) {
@@ -219,7 +219,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage {
 			
 			RestoreConfiguration aRestoreConfig;
 			Result aResult;
-			aResult = ((ToolExchange) m_Pritalio.ToolController.ToolExchange).GetRestoreConfig(out aRestoreConfig);
+			aResult = m_Pritalio.ToolController.ToolExchange.GetRestoreConfig(out aRestoreConfig);
 			if (aResult != Result.SUCCESS) {
 				return aResult;
 			}
@@ -323,7 +323,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage {
 		//Zugriffsrechte: java:package; .net:private
 		private Result readAdjustedHeightInfo(ref RestoreConfiguration theConfiguration) {
 			uint aValueFromCounter;				//value, which comes from the counter list
-			Result aResult = ((FlashMemory) m_Pritalio.FlashMemory).GetCounter(Counters.AdjustedHeight, out aValueFromCounter);
+			Result aResult = m_Pritalio.FlashMemory.GetCounter(Counters.AdjustedHeight, out aValueFromCounter);
 			if (aResult != Result.SUCCESS) {
 				return aResult;
 			}
@@ -395,22 +395,22 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage {
 			uint aValueAdjustedDepth;		//value, which comes from the counter list
 			uint aValueUsedOffset;		//value, which comes from the counter list
 			Result aResult;
-			aResult = ((FlashMemory) m_Pritalio.FlashMemory).GetCounter(Counters.LastUsedDistance, out aValueUsedDistance);
+			aResult = m_Pritalio.FlashMemory.GetCounter(Counters.LastUsedDistance, out aValueUsedDistance);
 			if (aResult != Result.SUCCESS) {
 				return aResult;
 			}
 			
-			aResult = ((FlashMemory) m_Pritalio.FlashMemory).GetCounter(Counters.LastAdjustedWidth, out aValueAdjustedWidth);
+			aResult = m_Pritalio.FlashMemory.GetCounter(Counters.LastAdjustedWidth, out aValueAdjustedWidth);
 			if (aResult != Result.SUCCESS) {
 				return aResult;
 			}
 			
-			aResult = ((FlashMemory) m_Pritalio.FlashMemory).GetCounter(Counters.LastAdjustedDepth, out aValueAdjustedDepth);
+			aResult = m_Pritalio.FlashMemory.GetCounter(Counters.LastAdjustedDepth, out aValueAdjustedDepth);
 			if (aResult != Result.SUCCESS) {
 				return aResult;
 			}
 			
-			aResult = ((FlashMemory) m_Pritalio.FlashMemory).GetCounter(Counters.UsedOffsetOnRamp, out aValueUsedOffset);
+			aResult = m_Pritalio.FlashMemory.GetCounter(Counters.UsedOffsetOnRamp, out aValueUsedOffset);
 			if (aResult != Result.SUCCESS) {
 				return aResult;
 			}
@@ -505,22 +505,22 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage {
 			uint aValueToolType;		//value, which comes from the counter list
 			uint aValueDepthLimiter;		//DepthLimiter state
 			
-			Result aResult = ((FlashMemory) m_Pritalio.FlashMemory).GetCounter(Counters.ToolExchangeState, out aValueExchangeState);
+			Result aResult = m_Pritalio.FlashMemory.GetCounter(Counters.ToolExchangeState, out aValueExchangeState);
 			if (aResult != Result.SUCCESS) {
 				return aResult;
 			}
 			
-			aResult = ((FlashMemory) m_Pritalio.FlashMemory).GetCounter(Counters.ToolHolder, out aValueToolHolder);
+			aResult = m_Pritalio.FlashMemory.GetCounter(Counters.ToolHolder, out aValueToolHolder);
 			if (aResult != Result.SUCCESS) {
 				return aResult;
 			}
 			
-			aResult = ((FlashMemory) m_Pritalio.FlashMemory).GetCounter(Counters.ToolType, out aValueToolType);
+			aResult = m_Pritalio.FlashMemory.GetCounter(Counters.ToolType, out aValueToolType);
 			if (aResult != Result.SUCCESS) {
 				return aResult;
 			}
 			
-			aResult = ((FlashMemory) m_Pritalio.FlashMemory).GetCounter(Counters.DepthLimiterState, out aValueDepthLimiter);
+			aResult = m_Pritalio.FlashMemory.GetCounter(Counters.DepthLimiterState, out aValueDepthLimiter);
 			if (aResult != Result.SUCCESS) {
 				return aResult;
 			}
@@ -557,7 +557,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage {
 			RestoreConfiguration aFileConfig;
 			bool aFileExists;
 			try {
-				Result aReadResult = ((FlashMemory) m_Pritalio.FlashMemory).ReadRestoreInformationFromMachine(out theConfiguration, out isDataFound);
+				Result aReadResult = m_Pritalio.FlashMemory.ReadRestoreInformationFromMachine(out theConfiguration, out isDataFound);
 				// With no file, the machine-memory result is returned as it is. When no
 				// configuration was read, a fresh one that assumes the clamp is closed is built.
 				if (!File.Exists(aRestoreFileName)) {

@@ -173,7 +173,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
             {
                   // The expected position is used rather than CurrentPosition_mm, so a move still
                   // being carried out is taken into account.
-                  vCurrentLaserPosition = (Point2D)m_Pritalio.Movement.GetExpectedPosition();
+                  vCurrentLaserPosition = m_Pritalio.Movement.GetExpectedPosition();
             }
             else
             {
@@ -221,7 +221,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
             if (m_Pritalio == null || m_Pritalio.PritalioSettings == null) return new Point2D(-9999, -9999);
 
             if (this.m_Pritalio.PritalioSettings.Laser.UseLaserOffsetGrid || this.m_Pritalio.PritalioSettings.Laser.OffsetXY_mmValid)
-                ((Movement2DMachines)this.m_Pritalio.Movement).ReverseLaserOffset(theMachineCoordinate_mm, out vLaserOffset);
+                this.m_Pritalio.Movement.ReverseLaserOffset(theMachineCoordinate_mm, out vLaserOffset);
             else
                 return new Point2D(-9999, -9999); 
             
@@ -242,7 +242,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
             if (m_Pritalio == null || m_Pritalio.PritalioSettings == null) return new Point2D(-9999, -9999);
 
             if (this.m_Pritalio.PritalioSettings.Laser.UseLaserOffsetGrid || this.m_Pritalio.PritalioSettings.Laser.OffsetXY_mmValid)
-                ((Movement2DMachines)this.m_Pritalio.Movement).GetLaserOffset(theLaserCoordinate_mm, out vLaserOffset);
+                this.m_Pritalio.Movement.GetLaserOffset(theLaserCoordinate_mm, out vLaserOffset);
             else
                 return new Point2D(-9999, -9999); 
            

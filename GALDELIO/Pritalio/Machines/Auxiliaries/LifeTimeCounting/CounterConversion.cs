@@ -85,7 +85,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
                 if (0 == theValue)
                     return 0;
 
-                return Convert.ToUInt64(Decimal.ToUInt64((((decimal)(ulong)(theValue - 1)) * theConversionFactor)));
+                return Convert.ToUInt64(Decimal.ToUInt64((((decimal)(theValue - 1)) * theConversionFactor)));
             }
             else
             {

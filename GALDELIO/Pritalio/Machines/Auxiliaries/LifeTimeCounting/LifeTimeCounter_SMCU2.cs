@@ -79,7 +79,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
             }
 
             // request the operating time from the machine
-            lResult = ((GALDELIOMotionIO)this.m_Pritalio.MotionIO).PutScriptCommand(OperatingTimeCommand);
+            lResult = this.m_Pritalio.MotionIO.PutScriptCommand(OperatingTimeCommand);
             if(lResult != Result.NoException)
             {
                 return Result.ErrorDeviceCommunication;
@@ -104,7 +104,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
             do
             {
                 // try to read response of the machine
-                lResult = ((GALDELIOMotionIO)this.m_Pritalio.MotionIO).GetScriptResponse(ref lReplyString);
+                lResult = this.m_Pritalio.MotionIO.GetScriptResponse(ref lReplyString);
 
                 // synchronize machine to get the current (actual) value
                 lSyncResult = this.m_Pritalio.SynchronizeMachine();

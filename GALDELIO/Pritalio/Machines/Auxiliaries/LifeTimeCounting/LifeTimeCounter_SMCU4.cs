@@ -606,7 +606,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
 						theValueFromLifeTime = 1;
 						return Result.Ok;
 					}
-					GALDELIO.Core.Utility.Point2D point = (GALDELIO.Core.Utility.Point2D)m_Pritalio.PritalioSettings.ReferenceHole_LastDrilled1stHole_mm;
+					GALDELIO.Core.Utility.Point2D point = m_Pritalio.PritalioSettings.ReferenceHole_LastDrilled1stHole_mm;
 					theValueFromLifeTime = 2 + CounterConversion.PointToCounter(point);
 					break;
 				case Counters.ReferenceHole2:
@@ -615,7 +615,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
 						theValueFromLifeTime = 1;
 						return Result.Ok;
 					}
-					GALDELIO.Core.Utility.Point2D point2 = (GALDELIO.Core.Utility.Point2D)m_Pritalio.PritalioSettings.ReferenceHole_LastDrilled2ndHole_mm;
+					GALDELIO.Core.Utility.Point2D point2 = m_Pritalio.PritalioSettings.ReferenceHole_LastDrilled2ndHole_mm;
 					theValueFromLifeTime = 2 + CounterConversion.PointToCounter(point2);
 					break;
 
@@ -680,7 +680,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
 					}
 					else if (m_Pritalio.NeedsSpindleWarmUp)
 					{
-						m_Pritalio.PritalioSettings.WarmUpInfo.LastMotorSwitchOffTime = new DateTime(2011, 1, 1).AddTicks((long)theValue * (long)(TimeSpan.TicksPerMinute));
+						m_Pritalio.PritalioSettings.WarmUpInfo.LastMotorSwitchOffTime = new DateTime(2011, 1, 1).AddTicks((long)theValue * TimeSpan.TicksPerMinute);
 					}
 					break;
 				// Inverse of the weekly encoding, so the restored date is snapped to a 7-day step

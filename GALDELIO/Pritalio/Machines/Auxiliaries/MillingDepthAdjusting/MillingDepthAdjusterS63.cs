@@ -160,7 +160,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			}
 
 			MillingDepthAdjustForm _Form = new MillingDepthAdjustForm(
-				(ToolController)m_Pritalio.ToolController,
+				m_Pritalio.ToolController,
 				MillingDepthComponent);
 
 			_Form.FormClosing += new FormClosingEventHandler(MillingDepthForm_Closing);
@@ -208,7 +208,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				m_PreviousComponent = null;
 			}
 
-			((EventsAndMessages)m_Pritalio.EventsAndMessages).fireDialogClosed(Dialogs.MillingDepthAdjusterConfig, false);
+			m_Pritalio.EventsAndMessages.fireDialogClosed(Dialogs.MillingDepthAdjusterConfig, false);
 		}
 
 		#region depth adjustment
@@ -217,7 +217,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		{
 			bool _IsDepthGiven = theDepth >= 0;
 			PritalioToolType _ToolTypeToAdjust = PritalioToolType.UNKNOWN;
-			ToolController _ToolController = (ToolController)m_Pritalio.ToolController;
+			ToolController _ToolController = m_Pritalio.ToolController;
 
 			if (_ToolController.GetCurrentToolType(ref _ToolTypeToAdjust) == Result.NoError)
 			{
@@ -272,7 +272,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 					!m_Pritalio.Pen.CurrentToolType.IsMillingTool() &&
 					_ToolController.CurrentlyLoadedTool != null)
 				{
-					ToolClass _ToolClass = ((ToolInstance)_ToolController.CurrentlyLoadedTool).ToolClass;
+					ToolClass _ToolClass = _ToolController.CurrentlyLoadedTool.ToolClass;
 					if (_ToolClass != null && _ToolClass.DefaultParameterSet != null)
 					{
 						_AdjustingPosition_mm += MillingDepthComponent.DeriveCylindrical_FactorForDiameterInclusion * 0.5 *
@@ -336,7 +336,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
 			try
 			{
-				ToolController _ToolController = (ToolController)m_Pritalio.ToolController;
+				ToolController _ToolController = m_Pritalio.ToolController;
 
 				m_Pritalio.AbortExecutionCalled -= m_AbortExecutionEventHandler;
 				m_Pritalio.AbortExecutionCalled += m_AbortExecutionEventHandler;
@@ -504,8 +504,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		private Result executeAdjusting(double theDistance_mm, double theAdditionalPickUpOffset_mm, ProcessingMode aCurrentMode,
 			ref double aPreviousVelocityZ_mm_s, ref Result aResult)
 		{
-			ToolController _ToolController = (ToolController)m_Pritalio.ToolController;
-			EventsAndMessages _Messages = (EventsAndMessages)m_Pritalio.EventsAndMessages;
+			ToolController _ToolController = m_Pritalio.ToolController;
+			EventsAndMessages _Messages = m_Pritalio.EventsAndMessages;
 
 			try
 			{
@@ -697,14 +697,14 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				return _Result;
 			}
 
-			((ToolController)m_Pritalio.ToolController).SetTransactionId("ADJUST_TRANSACTION_4", m_DictionaryLocker, m_AdjustTransactions);
+			m_Pritalio.ToolController.SetTransactionId("ADJUST_TRANSACTION_4", m_DictionaryLocker, m_AdjustTransactions);
 			_Result = _ControllerAccess.ZAxis.MoveAbsZ(0);
 			if (_Result != Result.NoError)
 			{
 				return _Result;
 			}
 
-			((ToolController)m_Pritalio.ToolController).SetTransactionId("ADJUST_TRANSACTION_5", m_DictionaryLocker, m_AdjustTransactions);
+			m_Pritalio.ToolController.SetTransactionId("ADJUST_TRANSACTION_5", m_DictionaryLocker, m_AdjustTransactions);
 			_Result = _ControllerAccess.Movement.MoveAbs(_DropPositionXY.X, _DropPositionXY.Y, true);
 			if (_Result != Result.NoError)
 			{
@@ -760,7 +760,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				}
 			}
 
-			((ToolController)m_Pritalio.ToolController).SetTransactionId("ADJUST_TRANSACTION_6", m_DictionaryLocker, m_AdjustTransactions);
+			m_Pritalio.ToolController.SetTransactionId("ADJUST_TRANSACTION_6", m_DictionaryLocker, m_AdjustTransactions);
 
 			return m_Pritalio.ZAxis.MoveAbsZ(theZLevelToDrop_mm);
 		}
@@ -890,7 +890,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			// Snapshot taken before teaching so that a cancelled teaching can be rolled back.
 			PritalioSettings_AdjusterRamp.DeepCopy(MillingDepthComponent, out m_PreviousComponent);
 
-			MillingDepthAdjusterTeachingForm _Form = new MillingDepthAdjusterTeachingForm((ToolController)m_Pritalio.ToolController,
+			MillingDepthAdjusterTeachingForm _Form = new MillingDepthAdjusterTeachingForm(m_Pritalio.ToolController,
 																						  MillingDepthComponent);
 			_Form.FormClosing += new FormClosingEventHandler(TeachingForm_FormClosing);
 			_Form.Show();
@@ -925,7 +925,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
 		public override Result AdjustWidth(double theMillingWidth_mm, double theToolAngle_deg, bool theForceOperation)
 		{
-			ToolController _ToolController = (ToolController)m_Pritalio.ToolController;
+			ToolController _ToolController = m_Pritalio.ToolController;
 			PritalioToolType _ToolTypeToAdjust = PritalioToolType.UNKNOWN;
 
 			// Long tools and non-milling tools cannot be width-adjusted; the tool angle is only
@@ -986,7 +986,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 														out double theDistance_mm)
 		{
 			double _Width_High, _Width_Low;
-			EventsAndMessages _Messages = (EventsAndMessages)m_Pritalio.EventsAndMessages;
+			EventsAndMessages _Messages = m_Pritalio.EventsAndMessages;
 
 			MillingDepthComponent.checkValidity();
 
@@ -999,7 +999,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
 			// A 180 degree tool with DeriveCylindricalFrom90deg set uses the 90 degree
 			// calibration, so the width range check is skipped.
-			bool _IsCylindricalFrom90deg = ((ToolController)m_Pritalio.ToolController).CurrentToolAngle == ToolShapeType.Angle180 &&
+			bool _IsCylindricalFrom90deg = m_Pritalio.ToolController.CurrentToolAngle == ToolShapeType.Angle180 &&
 										   MillingDepthComponent.DeriveCylindricalFrom90deg;
 
 			// The width must lie between the values at the two ramp ends; equal end widths leave
@@ -1053,7 +1053,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			}
 
 			// 180 degree tools also move by a share of the current parameter set's radius.
-			ToolInstance _CurrentTool = (ToolInstance)((ToolController)m_Pritalio.ToolController).CurrentlyLoadedTool;
+			ToolInstance _CurrentTool = m_Pritalio.ToolController.CurrentlyLoadedTool;
 			if (_CurrentTool != null)
 			{
 				_ReturnValue += MillingDepthComponent.DeriveCylindrical_FactorForDiameterInclusion * 0.5 *
@@ -1083,7 +1083,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		private double offsetForEndMills()
 		{
 			double _ret = 0.0;
-			ToolType _ToolType = ((ToolInstance)((ToolController)m_Pritalio.ToolController).CurrentlyLoadedTool).ToolClass.Type;
+			ToolType _ToolType = m_Pritalio.ToolController.CurrentlyLoadedTool.ToolClass.Type;
 
 			if (!MillingDepthComponent.DeriveCylindricalFrom90deg)
 			{
@@ -1102,7 +1102,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
 		private void addToolCompensation(ref double aDistance_mm)
 		{
-			aDistance_mm += ((ToolController)m_Pritalio.ToolController).ActiveToolOffsetOnRamp_mm;
+			aDistance_mm += m_Pritalio.ToolController.ActiveToolOffsetOnRamp_mm;
 		}
 
 		private void addCopperThicknessCorrection(ref double theDistance_mm)
@@ -1171,7 +1171,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			}
 			else
 			{
-				((EventsAndMessages)m_Pritalio.EventsAndMessages).ShowError(m_Pritalio.InvokableForm, TranslationWrapper.tr("ADJUST_MESSAGE_3", this));
+				m_Pritalio.EventsAndMessages.ShowError(m_Pritalio.InvokableForm, TranslationWrapper.tr("ADJUST_MESSAGE_3", this));
 			}
 
 			if (_DistanceLower_mm < 0 || _DistanceUpper_mm < 0 || _WidthLower_mm < 0 || _WidthUpper_mm < 0)
@@ -1199,7 +1199,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				return Result.CommandNotAllowed;
 			}
 
-			ToolController _ToolController = (ToolController)m_Pritalio.ToolController;
+			ToolController _ToolController = m_Pritalio.ToolController;
 			double _PreviousOffsetOnRamp_mm = _ToolController.ActiveToolOffsetOnRamp_mm;
 
 			try

@@ -186,7 +186,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
         /// </summary>
         private Result clearCustomOffsets()
         {
-            ToolInstance aLoadedTool = this.m_Pritalio.ToolController.CurrentlyLoadedTool as ToolInstance;
+            ToolInstance aLoadedTool = this.m_Pritalio.ToolController.CurrentlyLoadedTool;
             // A cast result that is not a ToolInstance leaves aLoadedTool null, and this
             // dereference then throws.
             ToolShapeType aCurrentToolType = aLoadedTool.ToolClass.ShapeAngle;
@@ -552,7 +552,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
             anUpwardValueForDepthAdjusting += theWantedDepth_mm;
 
             // The cast result is dereferenced without a null check.
-            ToolInstance aCurrentTool = this.m_Pritalio.ToolController.CurrentlyLoadedTool as ToolInstance;
+            ToolInstance aCurrentTool = this.m_Pritalio.ToolController.CurrentlyLoadedTool;
 
             if (Math.Abs(aCurrentTool.OffsetOnRamp) < 0.001)
             {
@@ -1117,7 +1117,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
                 anUpwardValueForWidthAdjusting += this.m_Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
             }
 
-            ToolInstance tI = this.m_Pritalio.ToolController.CurrentlyLoadedTool as ToolInstance;
+            ToolInstance tI = this.m_Pritalio.ToolController.CurrentlyLoadedTool;
 
             // A ramp offset within 1 µm of zero means none is set, and the user offset for the
             // tool angle is used instead. For angles other than 60° and 90° nothing is added.

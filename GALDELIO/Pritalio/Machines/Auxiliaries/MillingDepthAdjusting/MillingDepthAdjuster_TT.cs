@@ -165,7 +165,7 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 	/// </summary>
 	/// <returns>Operation result</returns>
 	private Result clearCustomOffsets() {
-		GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType aShapeAngle = (m_Pritalio.ToolController.CurrentlyLoadedTool as ToolInstance).ToolClass.ShapeAngle;
+		GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType aShapeAngle = m_Pritalio.ToolController.CurrentlyLoadedTool.ToolClass.ShapeAngle;
 		PritalioToolType aToolType = PritalioToolType.UNKNOWN;
 		// If the loaded tool angle is unknown, the shape is derived from the tool type: UNI_CUTTER
 		// counts as 90 degrees, MICRO_CUTTER as 60 degrees and every other type as 180 degrees.
@@ -474,7 +474,7 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 		// add standard Offsetvalue (for Endmill)
 		aUpwardValue += m_Pritalio.PritalioSettings.ToolDepthSensor.Z2Offset_Cylindrical_mm;
 		aUpwardValue += theWantedDepth_mm;
-		ToolInstance aCurrentTool = this.m_Pritalio.ToolController.CurrentlyLoadedTool as ToolInstance;
+		ToolInstance aCurrentTool = this.m_Pritalio.ToolController.CurrentlyLoadedTool;
 		// A ramp offset below 0.001 mm counts as unset, and then the user cylindrical offset is
 		// applied instead. Only one of the two is ever added.
 		if(System.Math.Abs(aCurrentTool.OffsetOnRamp) < 0.001)
@@ -506,7 +506,7 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 		if(this.m_Pritalio.PritalioSettings.Material.SurfaceThickness_mmSpecified) {
 			aUpwardValue += this.m_Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
 		}
-		ToolInstance aCurrentTool = (ToolInstance)this.m_Pritalio.ToolController.CurrentlyLoadedTool;
+		ToolInstance aCurrentTool = this.m_Pritalio.ToolController.CurrentlyLoadedTool;
 		// This uses the same 0.001 mm rule as depth adjusting. Without a ramp offset, the user
 		// general offset of the current angle is added; 180 degree and unknown angles get none.
 		if(System.Math.Abs(aCurrentTool.OffsetOnRamp) < 0.001) {

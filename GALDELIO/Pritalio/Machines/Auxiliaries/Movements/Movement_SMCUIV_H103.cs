@@ -61,14 +61,14 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Movements
             
             try
             {
-                aResult = (Result)(m_Machine.MotionIO as GALDELIOMotionIO).GetAxisPosition(AxisID.X, ref aXPosition);
+                aResult = m_Machine.MotionIO.GetAxisPosition(AxisID.X, ref aXPosition);
 
                 if (aResult != Result.NoError)
                 {
                     return Result.ReadCurrentPositionError;
                 }
 
-                aResult = (Result)(m_Machine.MotionIO as GALDELIOMotionIO).GetAxisPosition(AxisID.Y, ref aYPosition);
+                aResult = m_Machine.MotionIO.GetAxisPosition(AxisID.Y, ref aYPosition);
 
                 if (aResult != Result.NoError)
                 {
@@ -118,7 +118,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Movements
             aLaserOffset = new Point2D(-9999, -9999);
             aOffsetResult = Result.NoError;
             if ((m_Pritalio != null) && (m_Pritalio.Movement != null))
-                aOffsetResult = ((Movement2DMachines)m_Pritalio.Movement).GetLaserOffset(thePosition_mm, out aLaserOffset);
+                aOffsetResult = m_Pritalio.Movement.GetLaserOffset(thePosition_mm, out aLaserOffset);
 
             if (aOffsetResult != Result.NoError)
                 return aOffsetResult;
@@ -142,7 +142,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Movements
                 if (m_Pritalio.Dispenser.IsInDispenseMode)
                     return Result.ReadCurrentPositionError;
 
-                aExpectedPosition = (Point2D)GetExpectedPosition();
+                aExpectedPosition = GetExpectedPosition();
 
                 // Without a configured working area, or with negative values in it or in the
                 // expected position, no area check can be made and the move is allowed.
@@ -175,7 +175,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Movements
             }
 
             aIsInside = true;
-            aExpectedPosition = (Point2D)GetExpectedPosition();
+            aExpectedPosition = GetExpectedPosition();
 
             if ((m_Pritalio.PritalioSettings == null) || (m_Pritalio.PritalioSettings.WorkingArea_mm == null))
                 return Result.NoError;
@@ -295,7 +295,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Movements
             // mm becomes machine X 100 mm, sent as 100000 after scaling by 1000.
             aMachineX_mm = Math.Abs(m_Machine.Settings2D.Dimensions.SoftFrame_mm.XMax - aMachineX_mm);
 
-            aMoveResult = (m_Machine.MotionIO as GALDELIOMotionIO).MoveLineAbsolute(aMachineX_mm * 1000, aMachineY_mm * 1000);
+            aMoveResult = m_Machine.MotionIO.MoveLineAbsolute(aMachineX_mm * 1000, aMachineY_mm * 1000);
             if (aMoveResult != Result.NoError)
             {
                 aMessageString = string.Format("move x: {0} y: {1} failed; ", aMachineX_mm, aMachineY_mm) + aMessageString;
@@ -371,7 +371,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Movements
             double aTempZ = 0;
             double aTempZ2 = 0;
 
-            aExpectedPosition = (Point2D)GetExpectedPosition();
+            aExpectedPosition = GetExpectedPosition();
             if (aExpectedPosition == null)
                 return Result.CurrentPositionUnknown;
 
@@ -421,7 +421,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Movements
             double aEndAngle = 0;
             double aArcLength;
 
-            aStartPosition = (Point2D)GetExpectedPosition();
+            aStartPosition = GetExpectedPosition();
             aTempAngle = theAngle_rad;
 
             if (IsCorrectionActive)
@@ -482,7 +482,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Movements
 
             // The centre is mirrored in X like every target, and the angle sign is flipped because
             // mirroring one axis reverses the turning direction of the arc.
-            aResult = (m_Machine.MotionIO as GALDELIOMotionIO).MoveArcAbsolute((m_Machine.Settings2D.Dimensions.SoftFrame_mm.XMax - aCenterPosition.X) * 1000, aCenterPosition.Y * 1000, -aTempAngle);
+            aResult = m_Machine.MotionIO.MoveArcAbsolute((m_Machine.Settings2D.Dimensions.SoftFrame_mm.XMax - aCenterPosition.X) * 1000, aCenterPosition.Y * 1000, -aTempAngle);
             if (aResult != Result.NoError)
                 return Result.MoveArcCommandNotAccept;
 
@@ -533,7 +533,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Movements
 
             // Relative moves are not mirrored against XMax; only the X delta changes sign,
             // together with the angle, for the same reversed axis direction.
-            aResult = (m_Machine.MotionIO as GALDELIOMotionIO).MoveArcRelative(-theX_mm * 1000, theY_mm * 1000, -theAngle_rad);
+            aResult = m_Machine.MotionIO.MoveArcRelative(-theX_mm * 1000, theY_mm * 1000, -theAngle_rad);
             if (aResult != Result.NoError)
                 return Result.MoveArcCommandNotAccept;
 

@@ -444,7 +444,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
                 // The value -1 is not a valid state, so nothing meaningful is left in it if the
                 // read reports success without writing.
                 MotionIOConstants.PenState thePenMotionState = (MotionIOConstants.PenState) (-1);
-                Result ret = ((GALDELIOMotionIO) m_Pritalio.MotionIO).GetPenState(ref thePenMotionState);
+                Result ret = m_Pritalio.MotionIO.GetPenState(ref thePenMotionState);
 
                 if (ret != Result.Ok)
                 {
@@ -480,7 +480,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
         {
             MotionIOConstants.WorkingMode workingMode = MotionIOConstants.WorkingMode.NormalMode;
             // The mode is read first so that NormalMode is not written again needlessly.
-            Result result = ((GALDELIOMotionIO)m_Pritalio.MotionIO).GetWorkingMode(ref workingMode);
+            Result result = m_Pritalio.MotionIO.GetWorkingMode(ref workingMode);
 
             // In dispense mode or with a drilling tool, NormalMode is written only when the read
             // failed or returned another mode. A milling tool always gets SpecialHead written. Any
@@ -489,12 +489,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             {
                 if (result != Result.Ok || workingMode != MotionIOConstants.WorkingMode.NormalMode)
                 {
-                    ((GALDELIOMotionIO)m_Pritalio.MotionIO).SetWorkingMode(MotionIOConstants.WorkingMode.NormalMode);
+                    m_Pritalio.MotionIO.SetWorkingMode(MotionIOConstants.WorkingMode.NormalMode);
                 }
             }
             else if (ToolTypeExtensions.IsMillingTool(m_CurrentToolType))
             {
-                ((GALDELIOMotionIO)m_Pritalio.MotionIO).SetWorkingMode(MotionIOConstants.WorkingMode.SpecialHead);
+                m_Pritalio.MotionIO.SetWorkingMode(MotionIOConstants.WorkingMode.SpecialHead);
             }
         }
         #endregion

@@ -159,7 +159,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
 				var currentPenState = MotionIOConstants.PenState.UNKNOWN;
 				// Read back the real pen state before raising it. If the read fails, the last
 				// ExpectedState is kept and the pen-up command may still be sent.
-				result = ((GALDELIOMotionIO)m_Pritalio.MotionIO).GetPenState(ref currentPenState);
+				result = m_Pritalio.MotionIO.GetPenState(ref currentPenState);
 				if (result == Result.SUCCESS)
 				{
 					if (currentPenState == MotionIOConstants.PenState.PEN_UP)
@@ -182,7 +182,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
 			// is logged under it.
 			m_Pritalio.Transactions.CurrentTransactionData = theTransaction;
 			m_Pritalio.Transactions.SetTransactionIdInMotionIO();
-			result = ((GALDELIOMotionIO)m_Pritalio.MotionIO).SetPenState(motionPenState);
+			result = m_Pritalio.MotionIO.SetPenState(motionPenState);
 
 			if (result != Result.SUCCESS)
 			{
@@ -226,7 +226,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
 			if (!m_Pritalio.ZAxis.isZPositionValid(theHub, false))
 			{
 				AxisID zAxisId = m_Pritalio.ZAxis.ZAxisCode;
-				((GALDELIOMotionIO)m_Pritalio.MotionIO).GetSimulatePenWithAxis(ref zAxisId, ref theHub, ref existingVelocity);
+				m_Pritalio.MotionIO.GetSimulatePenWithAxis(ref zAxisId, ref theHub, ref existingVelocity);
 				theHub = theHub / 1000;
 			}
 
@@ -235,11 +235,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
 			if (theSpeed <= 0)
 			{
 				AxisID penId = AxisID.VIRTUAL_PEN_AXIS;
-				((GALDELIOMotionIO)m_Pritalio.MotionIO).GetSimulatePenWithAxis(ref penId, ref existingHub, ref theSpeed);
+				m_Pritalio.MotionIO.GetSimulatePenWithAxis(ref penId, ref existingHub, ref theSpeed);
 			}
 
 			// Convert the hub from mm to µm. For example, 0.2 mm is sent as 200.
-			Result res = ((GALDELIOMotionIO)m_Pritalio.MotionIO).SetSimulatePenWithAxis(AxisID.VIRTUAL_PEN_AXIS, theHub * 1000, theSpeed);
+			Result res = m_Pritalio.MotionIO.SetSimulatePenWithAxis(AxisID.VIRTUAL_PEN_AXIS, theHub * 1000, theSpeed);
 
 			if (res != Result.SUCCESS)
 			{
@@ -265,7 +265,7 @@ m_Pritalio.MotionIO.WaitExecutionFinished(0);
 			}
 
 			var penId = m_Pritalio.ZAxis.ZAxisCode;
-			((GALDELIOMotionIO)m_Pritalio.MotionIO).GetSimulatePenWithAxis(ref penId, ref theHub, ref theSpeed);
+			m_Pritalio.MotionIO.GetSimulatePenWithAxis(ref penId, ref theHub, ref theSpeed);
 
 			theHub = theHub / 1000;
 
@@ -332,7 +332,7 @@ m_Pritalio.MotionIO.WaitExecutionFinished(0);
 			var minZ = theSettings.Dimensions.SoftFrame_mm.ZMin * 1000;
 			var maxZ = (theSettings.Dimensions.SoftFrame_mm.ZMax * 1000);
 
-			var res = ((GALDELIOMotionIO)thePritalio.MotionIO).SetAxisLimits(m_Pritalio.ZAxis.ZAxisCode, minZ, maxZ);
+			var res = thePritalio.MotionIO.SetAxisLimits(m_Pritalio.ZAxis.ZAxisCode, minZ, maxZ);
 
 			if (res != Result.SUCCESS)
 			{

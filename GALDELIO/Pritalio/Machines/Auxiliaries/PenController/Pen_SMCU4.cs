@@ -213,7 +213,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
 
             m_Pritalio.Transactions.SetTransactionIdInMotionIO();
 
-            lResult = ((GALDELIOMotionIO)m_Pritalio.MotionIO).SetPenState(MotionIOConstants.PenState.UP);
+            lResult = m_Pritalio.MotionIO.SetPenState(MotionIOConstants.PenState.UP);
             if (lResult != Result.OK)
             {
                 return lResult;
@@ -303,13 +303,13 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             {
                 // For the laser, both limits equal the pen down height, so Z is held at that one
                 // height. Values are scaled by 1000 for MotionIO, for example 1.5 mm becomes 1500.
-                lLimitResult = ((GALDELIOMotionIO)m_Pritalio.MotionIO).SetAxisLimits(m_Pritalio.ZAxis.ZAxisCode, thePenDownHeight_mm * 1000, thePenDownHeight_mm * 1000);
+                lLimitResult = m_Pritalio.MotionIO.SetAxisLimits(m_Pritalio.ZAxis.ZAxisCode, thePenDownHeight_mm * 1000, thePenDownHeight_mm * 1000);
             }
             else
             {
                 // Limits span the band from pen up to pen down. For example, up 2 mm and down 3.5
                 // mm give 2000..3500.
-                lLimitResult = ((GALDELIOMotionIO)m_Pritalio.MotionIO).SetAxisLimits(m_Pritalio.ZAxis.ZAxisCode, thePenUpHeight_mm * 1000, thePenDownHeight_mm * 1000);
+                lLimitResult = m_Pritalio.MotionIO.SetAxisLimits(m_Pritalio.ZAxis.ZAxisCode, thePenUpHeight_mm * 1000, thePenDownHeight_mm * 1000);
             }
 
             if (lLimitResult != Result.OK)
@@ -319,7 +319,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             MotionIOConstants.PenState lPenState = MotionIOConstants.PenState.UNKNOWN;
             // The machine's own pen state takes priority over ExpectedState. If the read returns
             // UNKNOWN or fails, ExpectedState is left as it was.
-            Result lReadResult = ((GALDELIOMotionIO)m_Pritalio.MotionIO).GetPenState(ref lPenState);
+            Result lReadResult = m_Pritalio.MotionIO.GetPenState(ref lPenState);
             if (lReadResult == Result.OK)
             {
                 if (lPenState == MotionIOConstants.PenState.UP)
@@ -351,7 +351,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
                     m_Pritalio.Transactions.CurrentTransactionData = theTransaction;
                     m_Pritalio.Transactions.SetTransactionIdInMotionIO();
 
-                    if (((GALDELIOMotionIO)m_Pritalio.MotionIO).SetPenState(MotionIOConstants.PenState.UP) == Result.OK)
+                    if (m_Pritalio.MotionIO.SetPenState(MotionIOConstants.PenState.UP) == Result.OK)
                     {
                         ExpectedState = PenState.UP;
 
@@ -382,7 +382,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             // lowered to the pen down velocity for this move only.
             if (isFirmwareTooOldForPenDownVelocity && m_Pritalio.PritalioSettings.PenDownVelocity_mm > 0)
             {
-                ((GALDELIOMotionIO)m_Pritalio.MotionIO).SetAxisVelocity(m_Pritalio.ZAxis.ZAxisCode, m_Pritalio.PritalioSettings.PenDownVelocity_mm);
+                m_Pritalio.MotionIO.SetAxisVelocity(m_Pritalio.ZAxis.ZAxisCode, m_Pritalio.PritalioSettings.PenDownVelocity_mm);
             }
 
             m_Pritalio.Transactions.CurrentTransactionData = theTransaction;
@@ -390,7 +390,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
 
             try
             {
-                if (((GALDELIOMotionIO)m_Pritalio.MotionIO).SetPenState(MotionIOConstants.PenState.DOWN) != Result.OK)
+                if (m_Pritalio.MotionIO.SetPenState(MotionIOConstants.PenState.DOWN) != Result.OK)
                 {
                     // Pen down failed, so the full soft frame limits are restored. This keeps the
                     // band set above from staying active.
@@ -421,7 +421,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
                 // the jump speed, so later Z moves do not keep the pen down velocity.
                 if (isFirmwareTooOldForPenDownVelocity && m_Pritalio.PritalioSettings.PenDownVelocity_mm > 0 && m_Pritalio.PritalioSettings.JumpSpeedZ_mm_s > 0)
                 {
-                    ((GALDELIOMotionIO)m_Pritalio.MotionIO).SetAxisVelocity(m_Pritalio.ZAxis.ZAxisCode, m_Pritalio.PritalioSettings.JumpSpeedZ_mm_s);
+                    m_Pritalio.MotionIO.SetAxisVelocity(m_Pritalio.ZAxis.ZAxisCode, m_Pritalio.PritalioSettings.JumpSpeedZ_mm_s);
                 }
             }
         }
@@ -460,7 +460,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
 
             bool lUseScriptCommand = false;
 
-            lResult = ((GALDELIOMotionIO)m_Pritalio.MotionIO).SetAxisVelocity(Core.Client.IContracts.Enumerations.ID.AxisID.Z, theValue);
+            lResult = m_Pritalio.MotionIO.SetAxisVelocity(Core.Client.IContracts.Enumerations.ID.AxisID.Z, theValue);
             if (lResult != Result.OK)
             {
                 lUseScriptCommand = true;
@@ -469,7 +469,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             {
                 // A failing wait also falls back to the script command, just as a rejected axis
                 // velocity command does.
-                lResult = ((GALDELIOMotionIO)m_Pritalio.MotionIO).WaitExecutionFinished(0);
+                lResult = m_Pritalio.MotionIO.WaitExecutionFinished(0);
                 if (lResult != Result.OK)
                     lUseScriptCommand = true;
             }
@@ -509,7 +509,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             }
 
             // For example, up height 2 mm with a 1.5 mm hub gives limits 2000..3500.
-            if (((GALDELIOMotionIO)m_Pritalio.MotionIO).SetAxisLimits(m_Pritalio.ZAxis.ZAxisCode, theValue * 1000,
+            if (m_Pritalio.MotionIO.SetAxisLimits(m_Pritalio.ZAxis.ZAxisCode, theValue * 1000,
                 (theValue + m_Pritalio.PritalioSettings.PenDownHub_mm) * 1000) != Result.OK)
             {
                 return Result.POST_TOOL_VALIDATION;
@@ -558,7 +558,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
                 return Result.OK;
             }
 
-            Result result = ((GALDELIOMotionIO)thePritalio.MotionIO).SetAxisLimits(m_Pritalio.ZAxis.ZAxisCode,
+            Result result = thePritalio.MotionIO.SetAxisLimits(m_Pritalio.ZAxis.ZAxisCode,
                 theSettings.Dimensions.SoftFrame_mm.ZMin * 1000,
                 theSettings.Dimensions.SoftFrame_mm.ZMax * 1000);
 
@@ -800,7 +800,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             // the soft frame limits are restored.
             if (lCurrentMachinePosition_mm >= (lCurrentPenUpHeight_mm - 0.001))
             {
-                lResult = ((GALDELIOMotionIO)m_Pritalio.MotionIO).SetAxisLimits(m_Pritalio.ZAxis.ZAxisCode, lCurrentPenUpHeight_mm * 1000, lCurrentPenDownHeight_mm * 1000);
+                lResult = m_Pritalio.MotionIO.SetAxisLimits(m_Pritalio.ZAxis.ZAxisCode, lCurrentPenUpHeight_mm * 1000, lCurrentPenDownHeight_mm * 1000);
                 if (lResult != Result.OK)
                 {
                     return lResult;

@@ -34,7 +34,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 
             Point2D aCurrentMachinePosition = new Point2D(-1, -1);
 
-            ((GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling.Movement2DMachines)m_Pritalio.Movement).ReadPositionFromMachine(ref aCurrentMachinePosition);
+            m_Pritalio.Movement.ReadPositionFromMachine(ref aCurrentMachinePosition);
 
             // The spindle counts as in sensor position only when both axes are within 0.001 of the
             // configured sensor position, read fresh from the machine.

@@ -287,7 +287,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
             }
 
             // The magazine position is cast to Point2D. A null position is rejected below.
-            thePosition = (Point2D)m_Pritalio.ToolController.ToolHolderMagazine[theActiveTool].Position;
+            thePosition = m_Pritalio.ToolController.ToolHolderMagazine[theActiveTool].Position;
             if (thePosition == null)
             {
                 return Result.ParameterConflict;
@@ -306,7 +306,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
             }
 
             // Go to the position in front of the magazine spot
-            newPoint = (Point2D)(thePosition + new Point2D(m_Pritalio.PritalioSettings.ToolExchangeSettings.ToolMagazineOutwardMovement_mm, 0));
+            newPoint = thePosition + new Point2D(m_Pritalio.PritalioSettings.ToolExchangeSettings.ToolMagazineOutwardMovement_mm, 0);
             theResult = m_Pritalio.Movement.MoveAbs(newPoint);
             if (theResult != Result.Ok)
             {
@@ -378,7 +378,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
                 return theResult;
             }
 
-            Point2D thePosition = (Point2D)m_Pritalio.ToolController.ToolHolderMagazine[theTool].Position;
+            Point2D thePosition = m_Pritalio.ToolController.ToolHolderMagazine[theTool].Position;
             if (thePosition == null)
             {
                 return Result.ParameterConflict;
@@ -417,7 +417,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
             }
 
             // And move out of the magazine spot
-            Point2D newPoint = (Point2D)(thePosition + new Point2D(m_Pritalio.PritalioSettings.ToolExchangeSettings.ToolMagazineOutwardMovement_mm,0));
+            Point2D newPoint = thePosition + new Point2D(m_Pritalio.PritalioSettings.ToolExchangeSettings.ToolMagazineOutwardMovement_mm,0);
             theResult = m_Pritalio.Movement.MoveAbs(newPoint);
             if (theResult != Result.Ok)
             {
@@ -459,7 +459,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
         {
             get
             {
-                return (int)0;
+                return 0;
             }
         }
     }

@@ -165,7 +165,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
 
 				bool tIsFinished;
 				uint tNextTaId;
-				((GALDELIO.Pritalio.Machines.StateControlling.TransactionHandling.Transactions)this.m_Pritalio.Transactions).handleTransactionFinished(tTaId, out tIsFinished, out tNextTaId);
+				this.m_Pritalio.Transactions.handleTransactionFinished(tTaId, out tIsFinished, out tNextTaId);
 
 				this.m_Pritalio.EventsAndMessages.fireTransactionFinishedEvent(this, tTaId);
 			}

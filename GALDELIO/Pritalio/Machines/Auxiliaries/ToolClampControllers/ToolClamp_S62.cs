@@ -47,7 +47,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
             int closingState = -1;
             int openState = -1;
             bool querySucceeded = false;
-            GALDELIOMotionIO myMotionIO = (GALDELIOMotionIO)m_Pritalio.MotionIO;
+            GALDELIOMotionIO myMotionIO = m_Pritalio.MotionIO;
 
             // The same port is read three times, 5 ms apart, and a state counts only if all three
             // readings agree; mixed readings report a failed query so callers keep polling.
@@ -116,9 +116,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
                 return Result.SUCCESS;
             }
 
-            ((GALDELIOMotionIO)m_Pritalio.MotionIO).MoveAxisToReference(m_Pritalio.ZAxis.ZAxisCode);
+            m_Pritalio.MotionIO.MoveAxisToReference(m_Pritalio.ZAxis.ZAxisCode);
             m_Pritalio.SynchronizeMachine();
-            ((GALDELIOMotionIO)m_Pritalio.MotionIO).PutScriptCommand(SynchronizedScriptResponses.MOVE_CARRIAGE);
+            m_Pritalio.MotionIO.PutScriptCommand(SynchronizedScriptResponses.MOVE_CARRIAGE);
             return Result.TIMEOUT_REACHED;
         }
 
@@ -136,7 +136,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
             bool theClampOpenedOrClosed = true;
             bool querySucceeded;
             short destinationPosition;
-            GALDELIOMotionIO myMotionIO = (GALDELIOMotionIO)m_Pritalio.MotionIO;
+            GALDELIOMotionIO myMotionIO = m_Pritalio.MotionIO;
 
             if (theOpen == false)
             {

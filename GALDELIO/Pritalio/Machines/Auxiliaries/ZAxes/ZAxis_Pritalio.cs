@@ -85,7 +85,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
             }
 
             actualState = MotionIOConstants.PenState.Unknown;
-            aResult = ((GALDELIOMotionIO)m_Machine.MotionIO).GetPenState(ref actualState);
+            aResult = m_Machine.MotionIO.GetPenState(ref actualState);
 
             // Only MachineNotReady is passed through; any other read failure falls through and
             // ends as PenIsInvalid.
@@ -163,7 +163,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
                 return Result.NoError;
             }
 
-            aPosition = (Point2D)m_Machine.Movement.GetExpectedPosition();
+            aPosition = m_Machine.Movement.GetExpectedPosition();
 
             // For these machines the area test uses the laser spot, position plus laser offset,
             // instead of the head position, so a head outside the area may still count as inside.

@@ -77,7 +77,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
             // Drives to the corrected MaxZ2_mm setting rather than a mechanical end stop, which
             // matches getUseMaxZ2AsMaxValue returning true; MoveAbsZ still applies every limit,
             // cover and pen check.
-            return MoveAbsZ(((PritalioController)m_Pritalio).Settings2D.Dimensions.MaxZ2_mm);
+            return MoveAbsZ(m_Pritalio.Settings2D.Dimensions.MaxZ2_mm);
         }//MoveToMax
 
 
@@ -96,7 +96,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
                 // Within 0.001 mm (one motor step at 1000 steps/mm) counts as at MaxZ2, so
                 // rounding in the read position does not hide that mode. A failed read leaves
                 // aZ_mm at 0 and returns false unless MaxZ2 is itself within 0.001 of 0.
-                if (Math.Abs(aZ_mm - ((PritalioController)m_Pritalio).Settings2D.Dimensions.MaxZ2_mm) <= 0.001)
+                if (Math.Abs(aZ_mm - m_Pritalio.Settings2D.Dimensions.MaxZ2_mm) <= 0.001)
                 {
                     return true;
                 }
@@ -156,7 +156,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
                 return Result.Ok;
             }
 
-            aExpectedPosition = (Point2D)((Movement2DMachines)m_Machine.Movement).GetExpectedPosition();
+            aExpectedPosition = m_Machine.Movement.GetExpectedPosition();
 
             // with the laser tool the laser offset has to be taken into account
             if (m_Pritalio.Pen.CurrentToolType == PritalioToolType.LASER
@@ -169,7 +169,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
 
                 // The lookup can fail, and its Result is handed back unchanged rather than turned
                 // into a BoundaryError.
-                aResult = ((Movement2DMachines)m_Pritalio.Movement).GetLaserOffset(aExpectedPosition, out aLaserOffset);
+                aResult = m_Pritalio.Movement.GetLaserOffset(aExpectedPosition, out aLaserOffset);
                 if (aResult != Result.Ok)
                 {
                     return aResult;
@@ -336,7 +336,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
                 return Result.BoundaryError;
             }
 
-            if (theZ_mm > ((PritalioController)m_Pritalio).Settings2D.Dimensions.MaxZ2_mm)
+            if (theZ_mm > m_Pritalio.Settings2D.Dimensions.MaxZ2_mm)
             {
                 return Result.BoundaryError;
             }

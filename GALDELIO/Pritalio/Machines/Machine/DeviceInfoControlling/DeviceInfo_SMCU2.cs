@@ -98,7 +98,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
         {
             // Taken from the configured machine, not read from the device, so it is available even
             // without a connection.
-            theDeviceDescription = (string)m_Pritalio.MachineTypeDescription;
+            theDeviceDescription = m_Pritalio.MachineTypeDescription;
             return Result.Okay;
         }
 

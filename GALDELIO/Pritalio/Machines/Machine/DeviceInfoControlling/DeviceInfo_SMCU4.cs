@@ -248,14 +248,14 @@ namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
         // Message boxes appear only in the two interactive host applications. Other hosts just get
         // the result code.
         if (this.m_Pritalio.Host == HostApplication.hostProcess || this.m_Pritalio.Host == HostApplication.circuitPro)
-          UIHelper.ShowServiceMessageBox((IWin32Window) this.m_Pritalio.ApplicationMainForm, "Could not read serial number: " + commandResult.ToString(), "Serial number", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+          UIHelper.ShowServiceMessageBox(this.m_Pritalio.ApplicationMainForm, "Could not read serial number: " + commandResult.ToString(), "Serial number", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         return commandResult;
       }
       Result synchronizeResult = this.m_Pritalio.SynchronizeMachine();
       if (synchronizeResult != Result.Ok)
       {
         if (this.m_Pritalio.Host == HostApplication.circuitPro || this.m_Pritalio.Host == HostApplication.hostProcess)
-          UIHelper.ShowServiceInfo((IWin32Window) this.m_Pritalio.ApplicationMainForm, "Synchronization failed: " + synchronizeResult.ToString());
+          UIHelper.ShowServiceInfo(this.m_Pritalio.ApplicationMainForm, "Synchronization failed: " + synchronizeResult.ToString());
         return synchronizeResult;
       }
       string theMachineScriptResponse = string.Empty;
@@ -269,7 +269,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
       if (response != Result.Ok || theMachineScriptResponse.Length == 0)
       {
         if (this.m_Pritalio.Host == HostApplication.hostProcess || this.m_Pritalio.Host == HostApplication.circuitPro)
-          UIHelper.ShowServiceInfo((IWin32Window) this.m_Pritalio.ApplicationMainForm, string.Format("{0} / {1}", (object) response, (object) theMachineScriptResponse));
+          UIHelper.ShowServiceInfo(this.m_Pritalio.ApplicationMainForm, string.Format("{0} / {1}", (object) response, (object) theMachineScriptResponse));
         return Result.Read_Failed;
       }
       // At most the last 10 characters are returned, so the zero padding of a 32-character entry
@@ -297,7 +297,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
       {
         string message = string.Format("Could not request configuration bits: {0}", (object) putConfigBitsResult);
         if (this.m_Pritalio.Host == HostApplication.circuitPro || this.m_Pritalio.Host == HostApplication.hostProcess)
-          UIHelper.ShowServiceInfo((IWin32Window) this.m_Pritalio.ApplicationMainForm, message);
+          UIHelper.ShowServiceInfo(this.m_Pritalio.ApplicationMainForm, message);
         theGetScriptResponseConfigBitsResult = putConfigBitsResult;
         return;
       }
@@ -305,7 +305,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
       if (configBitsResult != Result.Ok)
       {
         if (this.m_Pritalio.Host == HostApplication.circuitPro || this.m_Pritalio.Host == HostApplication.hostProcess)
-          UIHelper.ShowServiceInfo((IWin32Window) this.m_Pritalio.ApplicationMainForm, "Synchronization failed: " + configBitsResult.ToString());
+          UIHelper.ShowServiceInfo(this.m_Pritalio.ApplicationMainForm, "Synchronization failed: " + configBitsResult.ToString());
         theGetScriptResponseConfigBitsResult = configBitsResult;
         return;
       }

@@ -115,9 +115,9 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
             // written here. Later blocks can overwrite values set by earlier ones; for example,
             // the 2.30.174 acceleration values for H103 are applied after the 2.30.185 laser
             // default.
-            Version version = (Version)(m_Settings.MachineSynchronization.VersionSettingsFileWritten);
+            Version version = m_Settings.MachineSynchronization.VersionSettingsFileWritten;
             bool updateDimensions = false;
-            Settings_Dimensions dimensions = (Settings_Dimensions)m_Settings.Dimensions;
+            Settings_Dimensions dimensions = m_Settings.Dimensions;
 
             if (version <= new Version(1, 1, 1, 1))
             {
@@ -419,7 +419,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
             // movement values are written, can stop the clean-up.
             SynchronizeMachine(15000, 2500);
 
-            retValue = SettingSynchronization.synchronizeMovementValues(this, (GALDELIO.Pritalio.Machines.SettingsManagement.Settings)m_Settings);
+            retValue = SettingSynchronization.synchronizeMovementValues(this, m_Settings);
             if (retValue != Result.NoError)
             {
                 return retValue;
@@ -451,7 +451,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 
             // Z soft-frame synchronization runs even when the pen height could not be read, and
             // its result becomes the result of the whole clean-up.
-            return m_Pen.SynchronizeZValuesSoftFrame(this, (GALDELIO.Pritalio.Machines.SettingsManagement.Settings)m_Settings, true);
+            return m_Pen.SynchronizeZValuesSoftFrame(this, m_Settings, true);
         }
 
         public override GALDELIO.Core.Client.IContracts.Enumerations.Result CleanUpAfterError(int theErrorCode)
@@ -568,7 +568,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 
                 case ErrorCodes.SMCU4.CompressedAir_NotOK:
                     {
-                        Rect3D softFrame = (Rect3D)((Settings_Dimensions)PritalioSettings.Dimensions).SoftFrame_mm;
+                        Rect3D softFrame = PritalioSettings.Dimensions.SoftFrame_mm;
                         // The soft frame is held in millimetres and the controller limits are
                         // given in thousandths, so a ZMax of 2.5 mm is sent as 2500. The result of
                         // setting the limits is overwritten by the clean-up that follows.
@@ -595,7 +595,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
                 case ErrorCodes.SMCU4.ExtensionBoardReboot:
                     if (HasAxis(AxisID.Z2) && ZAxis1.IsFullAxis)
                     {
-                        Settings_Dimensions dimensions = (Settings_Dimensions)PritalioSettings.Dimensions;
+                        Settings_Dimensions dimensions = PritalioSettings.Dimensions;
                         Result z2Result = Result.UndefinedError;
 
                         // A negative MaxZ2 skips setting the limits and leaves z2Result as

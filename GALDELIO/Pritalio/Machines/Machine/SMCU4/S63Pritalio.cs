@@ -66,7 +66,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 			// default to reduce the area.
 			theSettings.Dimensions.WorkingArea_WithVacuumTable_mm = SPritalio_SMCU4.GetDefaultWorkingArea(PritalioTypes.S63);
 
-			((PritalioSettings_ToolExchange)theSettings.ToolExchangeSettings).EnableLSC = true;
+			theSettings.ToolExchangeSettings.EnableLSC = true;
 
 			theSettings.SpindleSwitchOffWait_ms = 20000;
 		}

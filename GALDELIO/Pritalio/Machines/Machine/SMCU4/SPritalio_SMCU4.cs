@@ -155,7 +155,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
                     {
                         // The holder position is cast to a 2D point, so only X and Y are used and
                         // Z is set to 0.
-                        Point2D laPositionHolder = (Point2D)ToolController.ToolHolderMagazine[ToolController.ActiveToolId].Position;
+                        Point2D laPositionHolder = ToolController.ToolHolderMagazine[ToolController.ActiveToolId].Position;
 
                         if (laPositionHolder != null)
                         {

@@ -74,7 +74,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             // motion IO connect dialog.
             if (this.Pritalio != null &&
                 this.Pritalio.DeviceInfo != null &&
-                ((PritalioDeviceInfo)this.Pritalio.DeviceInfo).CanIdentify)
+                this.Pritalio.DeviceInfo.CanIdentify)
             {
                 searchDevice(ref isConnectionEstablished, 
                              ref theFirmwareVersion,
@@ -96,7 +96,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
         private void showMotionIOConnectDialog(ref Result theConnectResultFromMotionIO,
                                               ref Result theTryConnectResult)
         {
-            theConnectResultFromMotionIO = ((GALDELIOMotionIO)this.Pritalio.MotionIO).ShowDialog(DialogID.MOTIONIO_ID_CONNECT_DIALOG,
+            theConnectResultFromMotionIO = this.Pritalio.MotionIO.ShowDialog(DialogID.MOTIONIO_ID_CONNECT_DIALOG,
                                                                 DialogState.CONNECT_ONLY);
             // On a negative motion IO result the try result keeps its previous value.
             if (theConnectResultFromMotionIO < Result.SUCCESS)
@@ -165,7 +165,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             if (theTryConnectResult == Result.SUCCESS && isConnectionEstablished)
             {
                 bool isEndLoop = false;
-                ((GALDELIOMotionIO)this.Pritalio.MotionIO).GetConnectionState(ref isEndLoop);
+                this.Pritalio.MotionIO.GetConnectionState(ref isEndLoop);
                 return;
             }
 
@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             Result aResult = ConnectDevice(theAskIfFailed, false);
 
             if (this.m_Machine.Camera != null &&
-                ((CameraController)this.m_Machine.Camera).FocusController != null)
+                this.m_Machine.Camera.FocusController != null)
             {
                 // The focus distance is set to -1 after every attempt, whether or not the
                 // connection succeeded, but only when a focus controller exists.
@@ -233,7 +233,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                    return false;
                 }
                 // Only a real machine that cannot identify itself needs a manually chosen port.
-                return !((PritalioDeviceInfo)this.Pritalio.DeviceInfo).CanIdentify;
+                return !this.Pritalio.DeviceInfo.CanIdentify;
             }
         }
 
@@ -578,7 +578,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             // result.
             if (!this.Pritalio.PritalioSettings.MachineSynchronization.SkipReadSettings)
             {
-                aReadResult = ((FlashMemory)this.Pritalio.FlashMemory).ReadSettingsFromMachineMemory();
+                aReadResult = this.Pritalio.FlashMemory.ReadSettingsFromMachineMemory();
             }
             this.Pritalio.PritalioSettings.MachineSynchronization.SkipReadSettings = false;
 
@@ -590,7 +590,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                 {
                     this.Pritalio.EventsAndMessages.ShowMessage(
                         (Control)this.Pritalio.InvokableForm,
-                        (IWin32Window)this.Pritalio.ApplicationMainForm,
+                        this.Pritalio.ApplicationMainForm,
                         TranslationWrapper.tr("MACHINE_SETTINGS_COULD_NOT_BE_READ_EXTERNAL_FILE", this),
                         TranslationWrapper.tr("MACHINE_SETTINGS_COULD_NOT_BE_READ_EXTERNAL_FILE_HEADLINE", this),
                         MessageBoxButtons.OK,
@@ -600,7 +600,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                 {
                     this.Pritalio.EventsAndMessages.ShowMessage(
                         (Control)this.Pritalio.InvokableForm,
-                        (IWin32Window)this.Pritalio.ApplicationMainForm,
+                        this.Pritalio.ApplicationMainForm,
                         TranslationWrapper.tr("DEVICEINFO_SERIALNUMBER_INCONSISTENCY", this),
                         TranslationWrapper.tr("DEVICEINFO_SERIALNUMBER_INCONSISTENCY_HEADLINE", this),
                         MessageBoxButtons.OK,
@@ -669,7 +669,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             }
 
             string machineSerialNumber = string.Empty;
-            Result aSerialNumberResult = ((PritalioDeviceInfo)this.Pritalio.DeviceInfo).GetMachineSerialNumber(ref machineSerialNumber);
+            Result aSerialNumberResult = this.Pritalio.DeviceInfo.GetMachineSerialNumber(ref machineSerialNumber);
             // The serial number is stored only when it was read successfully. An empty number
             // skips checkExecutedSteps.
             if (aSerialNumberResult == Result.SUCCESS)
@@ -739,7 +739,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             }
 
             string aDeviceDescription;
-            if (((PritalioDeviceInfo)this.Pritalio.DeviceInfo).getDeviceDescription(out aDeviceDescription) != Result.SUCCESS)
+            if (this.Pritalio.DeviceInfo.getDeviceDescription(out aDeviceDescription) != Result.SUCCESS)
             {
                 aDeviceDescription = "unknown";
             }
@@ -795,7 +795,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                 }
 
                 // transmit the data to the machine
-                Result aRes = ((GALDELIOMotionIO)this.Pritalio.MotionIO).PutScriptCommand(initString);
+                Result aRes = this.Pritalio.MotionIO.PutScriptCommand(initString);
                 if (aRes != Result.SUCCESS)
                 {
                     this.Pritalio.EventsAndMessages.firePritalioControllerInfo(this, new InfoEventArgs(ModuleID.PRITALIO,
@@ -875,7 +875,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 
             List<ConnectionFailed_ProceedingOptions> anProceedingOptions = new List<ConnectionFailed_ProceedingOptions>();
             // Searching is offered only for devices that can identify themselves.
-            if (((PritalioDeviceInfo)this.Pritalio.DeviceInfo).CanIdentify)
+            if (this.Pritalio.DeviceInfo.CanIdentify)
             {
                 anProceedingOptions.Add(ConnectionFailed_ProceedingOptions.SEARCH_DEVICES);
             }
@@ -910,7 +910,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                 // choice at CANCEL.
                 if (anArgs.MessageResult == DialogResult.OK || anArgs.MessageResult == DialogResult.Cancel)
                 {
-                    object[] aReturnValues = (object[])anArgs.ReturnValues;
+                    object[] aReturnValues = anArgs.ReturnValues;
                     if (aReturnValues != null &&
                         aReturnValues.Length >= 1 &&
                         aReturnValues[0] is ConnectionFailed_ProceedingOptions)
@@ -945,7 +945,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                     return;
                 }
 
-                aConnectResultFromMotionIO = ((GALDELIOMotionIO)this.Pritalio.MotionIO).ShowDialog(DialogID.MOTIONIO_ID_CONNECT_DIALOG,
+                aConnectResultFromMotionIO = this.Pritalio.MotionIO.ShowDialog(DialogID.MOTIONIO_ID_CONNECT_DIALOG,
                                                                      DialogState.CONNECT_ONLY);
                 if (aConnectResultFromMotionIO < Result.SUCCESS)
                 {
@@ -1116,7 +1116,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             // matters because EstablishConnection returns SUCCESS at once while it is set, and the
             // next port would not really be tested.
             this.Pritalio.ConnectionChecksum = 0;
-            ((GALDELIOMotionIO)this.Pritalio.MotionIO).DisconnectDevice();
+            this.Pritalio.MotionIO.DisconnectDevice();
             // The motion IO is disconnected directly rather than through DisconnectDevice, so
             // settings, counters and the tool info are not written during a probe.
             this.m_IsConnected = false;
@@ -1164,14 +1164,14 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                 if (aWriteToolInfoResult == Result.SUCCESS)
                 {
                     ulong aChecksum = (ulong)LifeTimeCounter_SMCU4.ChecksumAllOk;
-                    ((FlashMemory)this.Pritalio.FlashMemory).WriteConnectionChecksum(false, ref aChecksum);
+                    this.Pritalio.FlashMemory.WriteConnectionChecksum(false, ref aChecksum);
                 }
-                ((FlashMemory)this.Pritalio.FlashMemory).WriteCounters(true);
+                this.Pritalio.FlashMemory.WriteCounters(true);
             }
 
             if (this.Pritalio.Camera != null)
             {
-                ((CameraController)this.Pritalio.Camera).CloseCamera();
+                this.Pritalio.Camera.CloseCamera();
             }
 
             this.Pritalio.SpindleMotor.SwitchOff(false, false);
@@ -1192,7 +1192,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             // Running startup processes are stopped before the motion IO link is closed.
             this.Pritalio.Startup.StopProcesses();
 
-            Result aDisconnectResult = ((GALDELIOMotionIO)this.Pritalio.MotionIO).DisconnectDevice();
+            Result aDisconnectResult = this.Pritalio.MotionIO.DisconnectDevice();
             if (aDisconnectResult != Result.SUCCESS)
             {
                 // The connection counts as closed even when the motion IO disconnect fails. The
@@ -1316,7 +1316,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                     return Result.SUCCESS;
                 }
 
-                ((PritalioDeviceInfo)this.Pritalio.DeviceInfo).CleanDeviceInfo();
+                this.Pritalio.DeviceInfo.CleanDeviceInfo();
                 this.Pritalio.Startup.HasErrorOccuredWhileInitializing = false;
                 this.Pritalio.reInitMotionIoSettings();
 
@@ -1341,7 +1341,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                 }
 
                 this.Pritalio.Startup.IsMachineReady = Startup2DBase.StartupState.INITIALIZING;
-                theConnectResultFromMotionIO = ((GALDELIOMotionIO)this.Pritalio.MotionIO).ConnectDevice();
+                theConnectResultFromMotionIO = this.Pritalio.MotionIO.ConnectDevice();
                 // A VIRTUAL machine always ends with a VIRTUAL connection type, even when its
                 // connect attempt fails.
                 if (this.Pritalio.MachineType == PritalioTypes.VIRTUAL)
@@ -1379,8 +1379,8 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                 // returns and a caught exception. theConnectionEstablished mirrors m_IsConnected,
                 // so it also reports true when the method returns at once because a connection
                 // already exists.
-                theFirmwareVersion = ((PritalioDeviceInfo)this.Pritalio.DeviceInfo).FirmwareVersion;
-                theMachineType = ((PritalioDeviceInfo)this.Pritalio.DeviceInfo).ConnectedType;
+                theFirmwareVersion = this.Pritalio.DeviceInfo.FirmwareVersion;
+                theMachineType = this.Pritalio.DeviceInfo.ConnectedType;
                 theConnectionEstablished = this.m_IsConnected;
             }
         }
@@ -1403,7 +1403,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             String aConnectionPortAndType = "";
             int aConnectionPortIdAsInt;
             // Reads the information on connected machine
-            ((GALDELIOMotionIO)this.Pritalio.MotionIO).GetConnectionPort(ref aConnectionPortAndType);
+            this.Pritalio.MotionIO.GetConnectionPort(ref aConnectionPortAndType);
 
             // Any port text that does not start with "COM" is treated as USB.
             if (!aConnectionPortAndType.TrimStart(null).StartsWith(@"COM", StringComparison.OrdinalIgnoreCase))

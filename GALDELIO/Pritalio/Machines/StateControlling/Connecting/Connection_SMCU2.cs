@@ -55,7 +55,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] protected override Result prepareLightInConnection()
         {
-            Result result = ((GALDELIO.Core.MotionIO.GALDELIOMotionIO)((Machine2D)this.Pritalio).MotionIO).PutScriptCommand("SCRIPT_COMMAND_PLACEHOLDER");
+            Result result = ((Machine2D)this.Pritalio).MotionIO.PutScriptCommand("SCRIPT_COMMAND_PLACEHOLDER");
             return result;
         }
 

@@ -77,14 +77,14 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
         {
             // Counters are read before the executed steps, and a failure in either read is
             // returned unchanged instead of eFORM_INIT_NOT_DONE.
-            Result counterResult = ((FlashMemory)(Pritalio.FlashMemory)).ReadCounters();
+            Result counterResult = Pritalio.FlashMemory.ReadCounters();
             if (counterResult != Result.eOK)
             {
                 return counterResult;
             }
 
             Dictionary<SetUpSteps, bool> doneSteps;
-            Result readResult = ((FlashMemory)(Pritalio.FlashMemory)).ReadExecutedSetUpSteps(out doneSteps);
+            Result readResult = Pritalio.FlashMemory.ReadExecutedSetUpSteps(out doneSteps);
             if (readResult != Result.eOK)
             {
                 return readResult;

@@ -136,7 +136,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 			{
 				Form aForm;
 
-				aForm = this.Pritalio.InvokableForm as Form;
+				aForm = this.Pritalio.InvokableForm;
 
 				if (aForm != null)
 				{
@@ -153,8 +153,8 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 
 
 			//Set StatusLight red/yellow blinking in standby
-			((GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling.StatusLight)(this.Pritalio.StatusLight)).SetLight(GALDELIO.CPro2DBase.Machines.Enumerations.StatusLightColor.RedAndYellowBlinking);
-			((GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling.StatusLight)(this.Pritalio.StatusLight)).CurrentLEDStatus = GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling.LEDStatus.LEDStatus_Standby;
+			this.Pritalio.StatusLight.SetLight(GALDELIO.CPro2DBase.Machines.Enumerations.StatusLightColor.RedAndYellowBlinking);
+			this.Pritalio.StatusLight.CurrentLEDStatus = GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling.LEDStatus.LEDStatus_Standby;
 
 
 			// Counters and tool info are written to the machine only when it supports machine
@@ -298,7 +298,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 					// otherwise it keeps its standby setting.
 					if (this.prepareLightInConnection() == Result.OKAY)
 					{
-						((GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling.StatusLight)(this.Pritalio.StatusLight)).SetLight(GALDELIO.CPro2DBase.Machines.Enumerations.StatusLightColor.Green);
+						this.Pritalio.StatusLight.SetLight(GALDELIO.CPro2DBase.Machines.Enumerations.StatusLightColor.Green);
 					}
 				}
 

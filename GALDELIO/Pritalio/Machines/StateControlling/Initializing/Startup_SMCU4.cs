@@ -28,11 +28,11 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] protected override Result moveToSafePositionAfterReferenceX()
             {
                 Result theResult = default(Result);
-                if ((((PritalioController)m_Pritalio).HasAutoToolExchange == true))
+                if ((m_Pritalio.HasAutoToolExchange == true))
                 {
                     // The first failing step returns its result at once, so synchronization never
                     // runs after a failed move.
-                    theResult = ((GALDELIO.Core.MotionIO.GALDELIOMotionIO)((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)m_Pritalio).MotionIO).MoveAxisAbsolute(AxisID.Y, 12000);
+                    theResult = ((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)m_Pritalio).MotionIO.MoveAxisAbsolute(AxisID.Y, 12000);
                     if ((theResult != Result.OK)) { return theResult; }//check result
                     theResult = ((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)m_Pritalio).SynchronizeMachine();
                     if ((theResult != Result.OK)) { return theResult; }//check result
@@ -47,18 +47,18 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public override Result MoveToStartupDonePosition()
             {
                 Result theResult = default(Result);
-                if ((((PritalioController)m_Pritalio).HasAutoToolExchange == true) || (((PritalioController)m_Pritalio).MachineType == PritalioTypes.PW104))
+                if ((m_Pritalio.HasAutoToolExchange == true) || (m_Pritalio.MachineType == PritalioTypes.PW104))
                 {
-                    theResult = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling.Movement2DMachines)((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)m_Pritalio).Movement).MoveToPause();
+                    theResult = ((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)m_Pritalio).Movement.MoveToPause();
                 }
                 else
                 {
-                    theResult = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling.Movement2DMachines)((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)m_Pritalio).Movement).MoveAbs(0.5, 0.5);
+                    theResult = ((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)m_Pritalio).Movement.MoveAbs(0.5, 0.5);
                     if ((theResult == Result.OK))
                     {
                         // The second move runs only if the first returned OK. Otherwise the first
                         // move's error is returned.
-                        theResult = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling.Movement2DMachines)((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)m_Pritalio).Movement).MoveAbs(0, 0);
+                        theResult = ((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)m_Pritalio).Movement.MoveAbs(0, 0);
                     }
                 }
                 return theResult;
@@ -72,36 +72,36 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
             {
                 Result theResult = default(Result);
                 int toolId = default(int);
-                if ((((PritalioController)m_Pritalio).HasAutoToolExchange == false))
+                if ((m_Pritalio.HasAutoToolExchange == false))
                 {
                     return;
                 }
                 // A tool sitting in the magazine with the clamp closed must have the clamp made
                 // safe before the tool can be handled.
-                if (((GALDELIO.Pritalio.Machines.ToolControlling.ToolController)((PritalioController)m_Pritalio).ToolController).ToolExchangeState == ToolExchangeState.InMagazineWithClampClosed)
+                if (m_Pritalio.ToolController.ToolExchangeState == ToolExchangeState.InMagazineWithClampClosed)
                 {
-                    theResult = ((GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)((PritalioController)m_Pritalio).Clamp).CreateSafeStateForClamp();
+                    theResult = m_Pritalio.Clamp.CreateSafeStateForClamp();
                     if ((theResult != Result.OK)) { return; }
                 }
                 // With no active tool, the exchange may still report a tool id that has to be
                 // removed before switching off. An id of 0 or less means nothing is removed.
-                if (((GALDELIO.Pritalio.Machines.ToolControlling.ToolController)((PritalioController)m_Pritalio).ToolController).ActiveToolId == 0)
+                if (m_Pritalio.ToolController.ActiveToolId == 0)
                 {
-                    ((GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange)((GALDELIO.Pritalio.Machines.ToolControlling.ToolController)((PritalioController)m_Pritalio).ToolController).ToolExchange).getToolIdForSafeSwitchingOff(out toolId,out PritalioToolType type);
+                    m_Pritalio.ToolController.ToolExchange.getToolIdForSafeSwitchingOff(out toolId,out PritalioToolType type);
                     if (toolId > 0)
                     {
-                        Result n = ((GALDELIO.Pritalio.Machines.ToolControlling.ToolController)((PritalioController)m_Pritalio).ToolController).RemoveTool();
+                        Result n = m_Pritalio.ToolController.RemoveTool();
                         if ((n != Result.OK)) { return; }
                     }
                 }
-                ((GALDELIO.Pritalio.Machines.ToolControlling.ToolController)((PritalioController)m_Pritalio).ToolController).checkToolForSafeStateNeeded();
+                m_Pritalio.ToolController.checkToolForSafeStateNeeded();
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] protected override Result setStartupValues()
             {
                 // The H103 must warm up again after each startup, so its flag is cleared. Other
                 // models keep their stored value.
-                if ((((PritalioController)m_Pritalio).MachineType == PritalioTypes.H103)) { ((GALDELIO.Pritalio.Machines.SettingsManagement.PritalioSettings_WarmUpInfo)((GALDELIO.Pritalio.Machines.SettingsManagement.Settings)((PritalioController)m_Pritalio).PritalioSettings).WarmUpInfo).WarmupExecuted = false; }
+                if ((m_Pritalio.MachineType == PritalioTypes.H103)) { m_Pritalio.PritalioSettings.WarmUpInfo.WarmupExecuted = false; }
                 return Result.OK;
             }
 
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
             protected override bool referenceYBeforeX
             {
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-                get { return ((PritalioController)m_Pritalio).HasAutoToolExchange; }
+                get { return m_Pritalio.HasAutoToolExchange; }
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal override Result InitializizeAxes()
@@ -123,7 +123,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
                 if ((m_Pritalio != null))
                 {
                     //set light sign for initialisation
-                    ((GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling.StatusLight)((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)m_Pritalio).StatusLight).CurrentLEDStatus = LEDStatus.InitializingAndUndefined;
+                    ((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)m_Pritalio).StatusLight.CurrentLEDStatus = LEDStatus.InitializingAndUndefined;
                 }
 
                 return initializizeAxes_Standard();
@@ -135,9 +135,9 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
                 {
                     // L20_sew and L20X_SSK81 spindles are not sent a zero rotation here. Every
                     // other spindle type is stopped, and its result is returned.
-                    if ((((PritalioController)m_Pritalio).SpindleMotorType != SpindleType.L20_sew) && (((PritalioController)m_Pritalio).SpindleMotorType != SpindleType.L20X_SSK81))
+                    if ((m_Pritalio.SpindleMotorType != SpindleType.L20_sew) && (m_Pritalio.SpindleMotorType != SpindleType.L20X_SSK81))
                     {
-                        return ((GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor.SpindleMotor)((PritalioController)m_Pritalio).SpindleMotor).SetRotation(0L);
+                        return m_Pritalio.SpindleMotor.SetRotation(0L);
                     }                    
                 }
                 return Result.OK;

@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
             // "Unknown" only when the lookup has already set it to null.
             try
             {
-               ((GALDELIO.Core.MotionIO.GALDELIOMotionIO)m_Pritalio.MotionIO).GetErrorDescription(theShortErrorCode, ref description);
+               m_Pritalio.MotionIO.GetErrorDescription(theShortErrorCode, ref description);
             }
             catch (Exception)
             {
@@ -296,7 +296,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
           #endregion
 
           DialogResult result = UIHelper.ShowServiceMessageBox(
-             (IWin32Window)m_Pritalio.ApplicationMainForm,
+             m_Pritalio.ApplicationMainForm,
              message,
              "Manual Tool Exchange",
              MessageBoxButtons.OKCancel,
@@ -343,7 +343,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
          #endregion
 
          DialogResult result = UIHelper.ShowServiceMessageBox(
-            (IWin32Window)m_Pritalio.ApplicationMainForm,
+            m_Pritalio.ApplicationMainForm,
             message,
             "Manual Tool Exchange",
             MessageBoxButtons.OKCancel,

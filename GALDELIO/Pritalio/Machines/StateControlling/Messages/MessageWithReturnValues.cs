@@ -79,7 +79,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
 
       // Parameters must be a non-null object[]. Any other type makes this cast throw, and null
       // makes the loop below throw.
-      object[] aArgsArray = ( object[] )( ( MessageWithDataParent )theArgs ).Parameters;
+      object[] aArgsArray = ( ( MessageWithDataParent )theArgs ).Parameters;
 
       // get the camera descriptor and the list of camera descriptors from the message arguments
       foreach( object anRawObject in aArgsArray )
@@ -126,7 +126,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
         }
 
         // show dialog for selection and check result
-        aPickingDialog = new PickFromStringsDialog( ( string )MessageHelper.translate( MessageHelper.msg_SelectCamera ),
+        aPickingDialog = new PickFromStringsDialog( MessageHelper.translate( MessageHelper.msg_SelectCamera ),
                                                     MessageHelper.format( MessageHelper.msg_CamerasSearchedButOnlyOneFound,
                                                                           aString ),
                                                     aDevicelist.ToArray() );
@@ -156,7 +156,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
           }
 
           // prepare and store result for state machines return argument processing
-          object[] aReturnValues = ( object[] )( ( MessageWithReturnValuesArgs )theArgs ).ReturnValues;
+          object[] aReturnValues = ( ( MessageWithReturnValuesArgs )theArgs ).ReturnValues;
 
           // An existing array is reused. Only slot 0 is replaced, and any further slots are kept.
           if( ( aReturnValues == null ) || ( aReturnValues.Length < 1 ) )
@@ -185,18 +185,18 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
       // get the message argument objects to process; the parameter array
       // may have a larger number of parameters than we comprehend
       if( ( ( ( MessageWithDataParent )theArgs ).Parameters != null ) &&
-          ( ( ( object[] )( ( MessageWithDataParent )theArgs ).Parameters ).Length > 0 ) )
+          ( ( ( MessageWithDataParent )theArgs ).Parameters.Length > 0 ) )
       {
         // Every enumerable of options in Parameters is appended in parameter order. Duplicates are
         // kept, and entries of other types are skipped.
-        for( int i = 0; ( i < ( ( object[] )( ( MessageWithDataParent )theArgs ).Parameters ).Length ); i++ )
+        for( int i = 0; ( i < ( ( MessageWithDataParent )theArgs ).Parameters.Length ); i++ )
         {
-          if( !( ( ( object[] )( ( MessageWithDataParent )theArgs ).Parameters )[i] is IEnumerable<ConnectionFailed_ProceedingOptions> ) )
+          if( !( ( ( MessageWithDataParent )theArgs ).Parameters[i] is IEnumerable<ConnectionFailed_ProceedingOptions> ) )
           {
             continue;
           }
           // if it's a list of connection failed options, collect it all in a list
-          aConnectionFailedOptions.AddRange( ( ( object[] )( ( MessageWithDataParent )theArgs ).Parameters )[i] as IEnumerable<ConnectionFailed_ProceedingOptions> );
+          aConnectionFailedOptions.AddRange( ( ( MessageWithDataParent )theArgs ).Parameters[i] as IEnumerable<ConnectionFailed_ProceedingOptions> );
         }
       }
 
@@ -222,13 +222,13 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
 
       foreach( ConnectionFailed_ProceedingOptions anOption in aConnectionFailedOptions )
       {
-        aStrings.Add( ( string )getTextForOption( anOption ) );
+        aStrings.Add( getTextForOption( anOption ) );
       }
 
       PickFromStringsDialog aConnectionFailedDialog = new PickFromStringsDialog
                                                       (
-                                                        ( string )MessageHelper.translate( MessageHelper.msg_HowToProceedFailedConnect ),
-                                                        ( string )MessageHelper.translate( MessageHelper.msg_IfNoRetryCanceled ),
+                                                        MessageHelper.translate( MessageHelper.msg_HowToProceedFailedConnect ),
+                                                        MessageHelper.translate( MessageHelper.msg_IfNoRetryCanceled ),
                                                         aStrings.ToArray()
                                                       );
 
@@ -278,19 +278,19 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
       switch( anOption )
       {
         case ConnectionFailed_ProceedingOptions.CANCEL:
-          aString = ( string )TranslationWrapper.tr( MessageHelper.msg_HowToProcceed_Cancel );
+          aString = TranslationWrapper.tr( MessageHelper.msg_HowToProcceed_Cancel );
           break;
 
         case ConnectionFailed_ProceedingOptions.PICK:
-          aString = ( string )MessageHelper.translate( MessageHelper.msg_HowToProceed_Pick );
+          aString = MessageHelper.translate( MessageHelper.msg_HowToProceed_Pick );
           break;
 
         case ConnectionFailed_ProceedingOptions.RETRY:
-          aString = ( string )MessageHelper.translate( MessageHelper.msg_HowToProceed_Retry );
+          aString = MessageHelper.translate( MessageHelper.msg_HowToProceed_Retry );
           break;
 
         case ConnectionFailed_ProceedingOptions.SEARCH_DEVICES:
-          aString = ( string )MessageHelper.translate( MessageHelper.msg_HowToProceed_SearchDevices );
+          aString = MessageHelper.translate( MessageHelper.msg_HowToProceed_SearchDevices );
           break;
 
         default:

@@ -89,7 +89,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.TransactionHandling
                     {
                         // Data that is not an object array, or is empty, leaves the pen state
                         // unchanged, but the info is still fired.
-                        object[] aData = aTransactionData.Data as object[];
+                        object[] aData = aTransactionData.Data;
                         if (aData != null && aData.Length > 0)
                         {
                             if (aData[0] is State.PenState)
@@ -102,7 +102,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.TransactionHandling
                     }
                 case TransactionOperations.TurnOn:
                     {
-                        object[] aData = aTransactionData.Data as object[];
+                        object[] aData = aTransactionData.Data;
                         if (aData != null && aData.Length > 0)
                         {
                             bool aObjectUsed = false;
