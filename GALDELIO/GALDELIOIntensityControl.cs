@@ -264,7 +264,7 @@ partial class GALDELIOIntensityControl : IIntensityControl, IDisposable
 
 		if (m_pImgChain.ContinousAcqRuns)
 		{
-			IntPtr ptr = m_pImgChain.GetLastBufferSynced((int)20000);
+			IntPtr ptr = m_pImgChain.GetLastBufferSynced(20000);
 			res = GrabNewImage(EGrabType.EUpToDate, (uint)20000);
 		}
 		else
@@ -367,7 +367,7 @@ partial class GALDELIOIntensityControl : IIntensityControl, IDisposable
 
 		if (pParamDriver != null)
 		{
-			poImgChainParams = (CImgChainParams)pParamDriver.get_ParamClass(pParamDriver.ActKey);
+			poImgChainParams = pParamDriver.get_ParamClass(pParamDriver.ActKey);
 			ParamSet = poImgChainParams.GetParamSet();
 
 		}

@@ -219,7 +219,7 @@ public partial class GALDELIOLineFinderOp : ParamSetImageOp, ILineFinder
 
         System.Array.Clear(clearbuffer, 0, clearbuffer.Length);
 
-        Marshal.Copy(clearbuffer, 0, (IntPtr)intpr, clearbuffer.Length);
+        Marshal.Copy(clearbuffer, 0, intpr, clearbuffer.Length);
 
         bitmap.UnlockBits(bitdata);
         clearbuffer = null;

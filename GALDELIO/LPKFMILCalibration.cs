@@ -108,7 +108,7 @@ partial class LPKFMILCalibration : IImgCalibration, IDisposable
 
 	public virtual int raise_CalibrationRequest(ref TCalibData tData, object pObj)
 	{
-		int nRes = (int)0;
+		int nRes = 0;
 		return nRes;
 	}
 

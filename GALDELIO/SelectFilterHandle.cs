@@ -13,7 +13,7 @@ public class SelectFilterHandle : IDisposable
 			var _item = myHandle;
 			void* @null;
 			if (_item != null)
-				@null = (void*)Module1.DeleteSelectFilter(_item, 1);
+				@null = Module1.DeleteSelectFilter(_item, 1);
 			else
 				@null = (void*)null;
 			// The handle is cleared after deletion so a later dispose or the finalizer sees null
@@ -35,7 +35,7 @@ public class SelectFilterHandle : IDisposable
 			var _item = myHandle;
 			void* @null;
 			if (_item != null)
-				@null = (void*)Module1.DeleteSelectFilter(_item, 1);
+				@null = Module1.DeleteSelectFilter(_item, 1);
 			else
 				@null = (void*)null;
 			myHandle = (Handle_NIS_SelectFilter*)null;

@@ -228,7 +228,7 @@ namespace AssemblyResolution
         private static String GetSimpleName(object fullName)
         {
             string resolvedName = (string)TrimString(fullName);
-            int iCom = (int)IndexOfChar(resolvedName, ',');
+            int iCom = IndexOfChar(resolvedName, ',');
             if (iCom >= 0)
             {
                 resolvedName = (string)Substring(resolvedName, 0, iCom);

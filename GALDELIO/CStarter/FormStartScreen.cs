@@ -74,7 +74,7 @@ public class FormStartScreen : GALDELIO.Core.UI.Common.CoreResources.Forms.CProS
         this.label1.Location = (new System.Drawing.Point(12, 439));
         this.label1.Name = ("label1");
         this.label1.Size = (new System.Drawing.Size(485, 45));
-        this.label1.TabIndex = ((System.Int32)0);
+        this.label1.TabIndex = 0;
         this.label1.Text = (resources.GetString("label1.Text"));
         // Keeps an ampersand in the note text literal instead of turning it into an access-key
         // underline.

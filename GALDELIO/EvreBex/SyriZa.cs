@@ -187,7 +187,7 @@ namespace EvreBex
 
             // Byte size, for example 640 x 480 x 2 = 614400. In the default unchecked context the
             // uint product wraps on overflow.
-            uint nSize = (uint)w * h * (uint)nBPP;
+            uint nSize = w * h * (uint)nBPP;
             byte* pData = (byte*)AllocNative(nSize);
             FillZero(pData, nSize);
             System.IntPtr nExt=new System.IntPtr(pData);
@@ -331,7 +331,7 @@ namespace EvreBex
             {
                 Lock();
                 // Same w * h * bytes-per-pixel product as the allocation.
-                uint val = (uint)m_nW * m_nH * (uint)m_nBPP;
+                uint val = m_nW * m_nH * (uint)m_nBPP;
                 Unlock();
                 return val;
             }

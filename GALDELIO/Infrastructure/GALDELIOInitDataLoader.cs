@@ -41,7 +41,7 @@ namespace Infrastructure
                    "The type {0} does not have  a parameterless constructor and can thus not be loaded as a plugin",
                    Typename));
             }
-            generic = (Object)info.Invoke(null);
+            generic = info.Invoke(null);
             // Uses as, so a type that does not implement IInitDataReader yields null; the created
             // object is then dropped.
             IInitDataReader newobject = generic as IInitDataReader;

@@ -49,7 +49,7 @@ namespace Infrastructure
                 List<Plugin> pList = null;
                 foreach (List<Plugin> pValue in this.m_pPool.Values)
                 {
-                    pList = (List<Plugin>)pValue;
+                    pList = pValue;
 
                     nCount += pList.Count;
                 }

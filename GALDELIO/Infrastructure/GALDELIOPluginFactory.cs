@@ -41,7 +41,7 @@ namespace Infrastructure
                    "The type {0} does not have  a parameterless constructor and can thus not be loaded as a plugin",
                    Typename));
             }
-            generic = (Object)info.Invoke(null);
+            generic = info.Invoke(null);
             // Uses as, so a type that is not an IPlugin yields null instead of an exception;
             // callers must check for null.
             IPlugin newobject = generic as IPlugin;

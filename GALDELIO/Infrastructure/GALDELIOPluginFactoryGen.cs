@@ -47,7 +47,7 @@ namespace Infrastructure
                    "The type {0} does not have  a parameterless constructor and can thus not be loaded as a plugin",
                    Typename));
             }
-            generic = (Object)info.Invoke(null);
+            generic = info.Invoke(null);
             // A hard cast, so a type that does not implement X throws InvalidCastException instead
             // of returning null.
             X newobject = (X)generic;

@@ -60,7 +60,7 @@ namespace Infrastructure
         {
             // The interval is read once when the thread starts. Later changes to PollingInterval
             // take effect only after the thread restarts.
-            int nSleepTime = (int)this.PollingInterval;
+            int nSleepTime = this.PollingInterval;
 
             // Get old state
             Lock_();

@@ -144,9 +144,9 @@ namespace Infrastructure
       
         public virtual ValueType Read(ValueType defVal,ref bool ret)
         {
-            ValueType obDefVal=(ValueType)defVal;
+            ValueType obDefVal=defVal;
 
-            obDefVal= (ValueType) m_pPersist.Load(m_strKeyName,obDefVal, GetDataLen(),ref ret);
+            obDefVal= m_pPersist.Load(m_strKeyName,obDefVal, GetDataLen(),ref ret);
          
             return obDefVal;
         }

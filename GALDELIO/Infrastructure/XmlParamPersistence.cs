@@ -248,7 +248,7 @@ namespace Infrastructure
 				XmlSerializer XmlSer = 
 					new XmlSerializer(pData.GetType());
 					
-				((XmlSerializer) XmlSer).Serialize(stringWriter = new StringWriter(), pData);
+				XmlSer.Serialize(stringWriter = new StringWriter(), pData);
 
 				XmlDocument doc = new XmlDocument();
 

@@ -275,7 +275,7 @@ namespace IxtaNor
         {
             if (!IsInitialized())
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
                 return IntPtr.Zero;
             }
             return new IntPtr(CLPKFGrabberBase_WaitForSingleBitmap(m_poGrabber, CalcSnapTimeout()));
@@ -315,7 +315,7 @@ namespace IxtaNor
         {
             if (!IsInitialized())
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
                 return;
             }
             if (ContinousAcqRuns)

@@ -652,7 +652,7 @@ namespace IxtaNor
                     Unlock();
                     return null;
                 }
-                pIFRet = (JallaNex.IAnalogGrabberSettings)m_pIFAnalogGrabberSettings;
+                pIFRet = m_pIFAnalogGrabberSettings;
             }
             else
             if (bTrue == pType.Equals(typeof(JallaNex.ICamCtrlSettingsDlg)))
@@ -662,7 +662,7 @@ namespace IxtaNor
                     Unlock();
                     return null;
                 }
-                pIFRet = (JallaNex.ICamCtrlSettingsDlg)m_pIFCamCtrlSettingsDlg;
+                pIFRet = m_pIFCamCtrlSettingsDlg;
             }
             else
             if (bTrue == pType.Equals(typeof(JallaNex.IFileGrabControl)))
@@ -672,7 +672,7 @@ namespace IxtaNor
                     Unlock();
                     return null;
                 }
-                pIFRet = (JallaNex.IFileGrabControl)m_pIFFileGrabControl;
+                pIFRet = m_pIFFileGrabControl;
             }
             else
             if (bTrue == pType.Equals(typeof(JallaNex.IIntensityControl)))
@@ -682,7 +682,7 @@ namespace IxtaNor
                     Unlock();
                     return null;
                 }
-                pIFRet = (JallaNex.IIntensityControl)m_pIFIntensityControl;
+                pIFRet = m_pIFIntensityControl;
             }
             else 
             if (bTrue == (pType.Equals(typeof(JallaNex.IImgAcqMILHelper))))
@@ -692,7 +692,7 @@ namespace IxtaNor
                     Unlock();
                     return null;
                 }
-                pIFRet = (JallaNex.IImgAcqMILHelper)m_pImgAcqMILHelper;
+                pIFRet = m_pImgAcqMILHelper;
             }
             else
             if (bTrue == pType.Equals(typeof(JallaNex.IDirectShowCamInfo)))
@@ -702,7 +702,7 @@ namespace IxtaNor
                     Unlock();
                     return null;
                 }
-                pIFRet = (JallaNex.IDirectShowCamInfo)m_pDSCamInfo;
+                pIFRet = m_pDSCamInfo;
             }
             else
             if (true == (pType.Equals(typeof(JallaNex.IFramedropCounting))))
@@ -712,7 +712,7 @@ namespace IxtaNor
                     Unlock();
                     return null;
                 }
-                pIFRet = (JallaNex.IFramedropCounting)m_pIFFramedropCounting;
+                pIFRet = m_pIFFramedropCounting;
             }
             else		
              if (true == (pType.Equals(typeof(JallaNex.ITriggeredImgAcq))))
@@ -722,7 +722,7 @@ namespace IxtaNor
                      Unlock();
                      return null;
                  }
-                 pIFRet = (JallaNex.ITriggeredImgAcq)m_pTriggeredAcq;
+                 pIFRet = m_pTriggeredAcq;
              }
             else
             if (bTrue == pType.Equals(typeof(JallaNex.IROI)))
@@ -742,7 +742,7 @@ namespace IxtaNor
                     Unlock();
                     return null;
                 }
-                pIFRet = (JallaNex.IImgCalibration)m_pCalib;
+                pIFRet = m_pCalib;
             }
             else
             { 
@@ -858,7 +858,7 @@ namespace IxtaNor
 
                 // Reference conting behaviour of LPKFDLL ...
                 if (m_mapClients.ContainsKey(m_nGALDELIOCameraININo))
-                    neListener = (int)m_mapClients[m_nGALDELIOCameraININo];
+                    neListener = m_mapClients[m_nGALDELIOCameraININo];
 
                 if (neListener == 1)
                 {
@@ -950,7 +950,7 @@ namespace IxtaNor
             {
                 bool pLockedAccess;
                 Lock();
-                pLockedAccess = (bool)m_bEALock;
+                pLockedAccess = m_bEALock;
                 Unlock();
                 return pLockedAccess;
             }
@@ -1410,7 +1410,7 @@ namespace IxtaNor
             {
                 string strPath = null;
                 Lock();
-                strPath = (string)m_pCamParamSetMap.GetParamFilePath();
+                strPath = m_pCamParamSetMap.GetParamFilePath();
                 Unlock();
                 return strPath;
             }
@@ -1429,7 +1429,7 @@ namespace IxtaNor
             {
                 string strPath = null;
                 Lock();
-                strPath = (string)m_pCamParamSetMap.GetParamFileName();
+                strPath = m_pCamParamSetMap.GetParamFileName();
                 Unlock();
                 return strPath;
             }
@@ -1762,7 +1762,7 @@ namespace IxtaNor
                 int rVal;
                 if (!IsInitialized())
                 {
-                    raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.CAMCTRL_NOT_INITIALIZED));
+                    raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.CAMCTRL_NOT_INITIALIZED));
                     return -1;
                 }
                 rVal = CLPKFGrabberBase_GetMyNumChannels(m_poGrabber);
@@ -1777,7 +1777,7 @@ namespace IxtaNor
                 int rVal;
                 if (!IsInitialized())
                 {
-                    raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.CAMCTRL_NOT_INITIALIZED));
+                    raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.CAMCTRL_NOT_INITIALIZED));
                     return -1;
                 }
 
@@ -1800,7 +1800,7 @@ namespace IxtaNor
 
                 if (!IsInitialized())
                 {
-                    raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.CAMCTRL_NOT_INITIALIZED));
+                    raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.CAMCTRL_NOT_INITIALIZED));
                     return -1;
                 }
                 else
@@ -1813,7 +1813,7 @@ namespace IxtaNor
                         nRes = CLPKFPreProcImage_GetMirrorAndRotate(pImg);
                 }
                 if (pImg == null)
-                    raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.CAMCTRL_ERROR_ACCESS));
+                    raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.CAMCTRL_ERROR_ACCESS));
                 return nRes;
             }
             set
@@ -1821,13 +1821,13 @@ namespace IxtaNor
                 CLPKFPreProcImage* pImg;
                 if (!IsInitialized())
                 {
-                    raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.CAMCTRL_NOT_INITIALIZED));
+                    raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.CAMCTRL_NOT_INITIALIZED));
                     return;
                 }
                 pImg = CLPKFGrabberBase_GetPreProcessing(m_poGrabber);
                 if (pImg == null)
                 {
-                    raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.CAMCTRL_ERROR_ACCESS));
+                    raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.CAMCTRL_ERROR_ACCESS));
                     return;
                 }
                 CLPKFPreProcImage_SetMirrorAndRotate(pImg, value);
@@ -1890,20 +1890,20 @@ namespace IxtaNor
             // Already installed or not initialized ...
             if (!IsInitialized())
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
                 return new IntPtr(0);
             }
 
             // Continous running ...
             if (ContinousAcqRuns && !ContinousAcqSuspended)
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_ERROR_CONTSNAP_RUNNING_DURING_SINGLE_SNAP));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_ERROR_CONTSNAP_RUNNING_DURING_SINGLE_SNAP));
                 return new IntPtr(0);
             }
 
             if (bSnapOnDemand && !IsSnapODSupported)
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_ERROR_SNAPONDEMAND_NOT_SUPPORTED));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_ERROR_SNAPONDEMAND_NOT_SUPPORTED));
                 return new IntPtr(0);
             }
 
@@ -1924,20 +1924,20 @@ namespace IxtaNor
             // Already installed or not initialized ...
             if (!IsInitialized())
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
                 return JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED;
             }
 
             // Continous running ...
             if (ContinousAcqRuns && !ContinousAcqSuspended)
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_ERROR_CONTSNAP_RUNNING_DURING_SINGLE_SNAP));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_ERROR_CONTSNAP_RUNNING_DURING_SINGLE_SNAP));
                 return JallaNex.IImgChainErrors.IMGGRAB_ERROR_CONTSNAP_RUNNING_DURING_SINGLE_SNAP;
             }
 
             if (bSnapOnDemand && !IsSnapODSupported)
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_ERROR_SNAPONDEMAND_NOT_SUPPORTED));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_ERROR_SNAPONDEMAND_NOT_SUPPORTED));
                 return JallaNex.IImgChainErrors.IMGGRAB_ERROR_SNAPONDEMAND_NOT_SUPPORTED;
             }
 
@@ -1957,13 +1957,13 @@ namespace IxtaNor
         {
             if (ContinousAcqRuns && !ContinousAcqSuspended)
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_ERROR_CONTSNAP_RUNNING_DURING_SINGLE_SNAP));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_ERROR_CONTSNAP_RUNNING_DURING_SINGLE_SNAP));
                 return JallaNex.IImgChainErrors.IMGGRAB_ERROR_CONTSNAP_RUNNING_DURING_SINGLE_SNAP;
             }
 
             if (bSnapOnDemand && !IsSnapODSupported)
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_ERROR_SNAPONDEMAND_NOT_SUPPORTED));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_ERROR_SNAPONDEMAND_NOT_SUPPORTED));
                 return JallaNex.IImgChainErrors.IMGGRAB_ERROR_SNAPONDEMAND_NOT_SUPPORTED;
             }
 
@@ -1999,7 +1999,7 @@ namespace IxtaNor
                         p,
                         0, 0, 0,
                         JallaNex.IImgAcquisition.EImgChainColorMode.EICC_ERROR,
-                        GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_ERROR_GRAB));
+                        GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_ERROR_GRAB));
                 }
             }
             return nInitRetVal;
@@ -2029,7 +2029,7 @@ namespace IxtaNor
                         p,
                         0, 0, 0,
                         JallaNex.IImgAcquisition.EImgChainColorMode.EICC_ERROR,
-                        GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_ERROR_BUSY));
+                        GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_ERROR_BUSY));
                 }
             }
         }
@@ -2049,9 +2049,9 @@ namespace IxtaNor
                 uint uiFrameNum;
                 if (!IsInitialized())
                 {
-                    raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
+                    raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
                     // 0xFFFFFFFF (uint.MaxValue) marks the not-initialized case.
-                    return (uint)0xFFFFFFFF;
+                    return 0xFFFFFFFF;
                 }
 
                 // unchecked reinterprets the bits of the native value, so this cast never throws,
@@ -2141,7 +2141,7 @@ namespace IxtaNor
                 bool bContinousAcqRuns;
                 if (!IsInitialized())
                 {
-                    raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
+                    raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
                     return false;
                 }
                 bContinousAcqRuns = CLPKFGrabberBase_GetContinuousSnap(m_poGrabber);
@@ -2158,7 +2158,7 @@ namespace IxtaNor
                 bool bContinousAcqSuspended;
                 if (!IsInitialized())
                 {
-                    raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
+                    raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
                     return false;
                 }
                 bContinousAcqSuspended = CLPKFGrabberBase_GetSnapPause(m_poGrabber);
@@ -2171,7 +2171,7 @@ namespace IxtaNor
         {
             if (!IsInitialized())
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
                 return;
             }
             // Only the raw OS handle is passed, so hHandle must stay undisposed for as long as the
@@ -2187,7 +2187,7 @@ namespace IxtaNor
             // true from AbortContinousAcq and the disconnect callback.
             if (!IsInitialized())
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
                 return;
             }
             {
@@ -2218,7 +2218,7 @@ namespace IxtaNor
                     if (nResult != 0)
                     {
                         Trace.TraceInformation("EvreBexChain::StopContinousAcq_: Timeout waiting for thread end");
-                        raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_TIMEOUT));
+                        raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_TIMEOUT));
                     }
 
                     if (ContinousAcqRuns == false)
@@ -2246,7 +2246,7 @@ namespace IxtaNor
         {
             if (!IsInitialized())
             {
-                raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
+                raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
                 return JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED;
             }
             // Acts on the native snap thread at once, unlike SetAcqHandlingThreadPriority.
@@ -2265,7 +2265,7 @@ namespace IxtaNor
                 bool bVal;
                 if (!IsInitialized())
                 {
-                    raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
+                    raise_OnImgChainError(GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED));
                     return false;
                 }
                 bVal = CLPKFGrabberBase_IsImgRotated(m_poGrabber, MyChannel);

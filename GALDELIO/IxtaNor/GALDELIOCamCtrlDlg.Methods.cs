@@ -218,7 +218,7 @@ namespace IxtaNor
 			if (true == this.m_bUpdateCamParams)
 			{
 				byte bEnabled;
-				if ((CheckState)this.m_checkBoxBacklightCompEnabled.CheckState == CheckState.Checked)
+				if (this.m_checkBoxBacklightCompEnabled.CheckState == CheckState.Checked)
 				{
 					bEnabled = 1;
 				}
@@ -256,7 +256,7 @@ namespace IxtaNor
 			if (true == this.m_bUpdateCamParams)
 			{
 				byte bEnabled;
-				if ((CheckState)this.m_checkBoxBacklightCompEnabled.CheckState == CheckState.Checked)
+				if (this.m_checkBoxBacklightCompEnabled.CheckState == CheckState.Checked)
 				{
 					bEnabled = 1;
 				}

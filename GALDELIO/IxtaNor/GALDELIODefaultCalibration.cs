@@ -230,7 +230,7 @@ namespace IxtaNor
 				if (value != (m_calibData.bRotateImage != 0))
 				{
 					// SetCalibrationData also stores this flag in the active parameter set.
-					m_calibData.bRotateImage = value ? (System.Int32)1 : 0;
+					m_calibData.bRotateImage = value ? 1 : 0;
 					SetCalibrationData(m_calibData);
 					raise_OnCalibrationChanged(ref m_calibData, m_pParamSets);
 				}

@@ -302,7 +302,7 @@ public class GALDELIODrawingFuncs {
 
         try {
             while (IEnum_Point.MoveNext()) {
-                Point pp = (Point)(IEnum_Point.Current);
+                Point pp = IEnum_Point.Current;
                 values[pp.X + stride * pp.Y] = color.ToArgb();
             }
         }

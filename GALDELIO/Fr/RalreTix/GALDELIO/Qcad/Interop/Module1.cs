@@ -371,7 +371,7 @@ namespace Fr.RalreTix.GALDELIO.Qcad.Interop
                 // matches ExitListSize. Begin and end are stored encoded and start out equal,
                 // meaning the list is empty.
                 IntPtr block = Marshal.AllocHGlobal(128);
-                OnExitBegin = (delegate*<void>*)_encode_pointer(block.ToPointer());
+                OnExitBegin = _encode_pointer(block.ToPointer());
                 OnExitEnd = OnExitBegin;
                 // The size counts entries, not bytes.
                 ExitListSize = 32u;
@@ -388,7 +388,7 @@ namespace Fr.RalreTix.GALDELIO.Qcad.Interop
             if (AllocGlobalLock())
             {
                 IntPtr block = Marshal.AllocHGlobal(128);
-                __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(block.ToPointer());
+                __onexitbegin_app_domain = _encode_pointer(block.ToPointer());
                 __onexitend_app_domain = __onexitbegin_app_domain;
                 __exit_list_size_app_domain = 32u;
             }
