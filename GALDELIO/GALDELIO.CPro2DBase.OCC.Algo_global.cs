@@ -18,17 +18,17 @@ internal partial class Module1
     
     internal static void InitPrecision1()
     {
-        wi = AlgoPrecisionConfusion();
+        Precision1 = AlgoPrecisionConfusion();
     }
     
     internal static void InitPrecisionSquare1()
     {
-        wl = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
+        PrecisionSquare1 = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
     }
     
     internal static uint IsPositive(double theVal)
     {
-        var return_value = (uint)(theVal > wi ? 1 : 0);
+        var return_value = (uint)(theVal > Precision1 ? 1 : 0);
         return return_value;
     }
     
@@ -128,12 +128,12 @@ internal partial class Module1
     
     internal static void InitPrecision2()
     {
-        xp = AlgoPrecisionConfusion();
+        Precision2 = AlgoPrecisionConfusion();
     }
     
     internal static void InitPrecisionSquare2()
     {
-        xq = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
+        PrecisionSquare2 = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
     }
     
     internal static unsafe double DotProduct(global::gp_XY* e, global::gp_XY* Other)
@@ -344,12 +344,12 @@ internal partial class Module1
     
     internal static void InitPrecision3()
     {
-        xw = AlgoPrecisionConfusion();
+        Precision3 = AlgoPrecisionConfusion();
     }
     
     internal static void InitPrecisionSquare3()
     {
-        xx = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
+        PrecisionSquare3 = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
     }
     
     internal static unsafe global::dv* ToolInfo(global::Mill2D_Tool* e)
@@ -525,12 +525,12 @@ internal partial class Module1
     
     internal static void InitPrecision4()
     {
-        yf = AlgoPrecisionConfusion();
+        Precision4 = AlgoPrecisionConfusion();
     }
     
     internal static void InitPrecisionSquare4()
     {
-        yj = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
+        PrecisionSquare4 = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
     }
     
     internal static unsafe global::DataModel_AttCurve* AttCurveOf(global::Handle_DataModel_AttCurve* e)
@@ -660,12 +660,12 @@ internal partial class Module1
     
     internal static void InitPrecision5()
     {
-        aaq = AlgoPrecisionConfusion();
+        Precision5 = AlgoPrecisionConfusion();
     }
     
     internal static void InitPrecisionSquare5()
     {
-        abp = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
+        PrecisionSquare5 = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
     }
     
     internal static unsafe sbyte* ReaderString(global::PenFormatData_Reader* e)

@@ -667,13 +667,13 @@ partial class Module1
 
   internal static void InitCoreConfusionTolerance()
   {
-    Module1.vh = Module1.CorePrecisionConfusion();
+    Module1.CoreConfusionTolerance = Module1.CorePrecisionConfusion();
   }
 
   internal static void InitCoreSquareConfusionTolerance()
   {
-    // vi holds the square of the value that CorePrecisionConfusion returns, recomputed on each call.
-    Module1.vi = Module1.CorePrecisionConfusion() * Module1.CorePrecisionConfusion();
+    // CoreSquareConfusionTolerance holds the square of the value that CorePrecisionConfusion returns, recomputed on each call.
+    Module1.CoreSquareConfusionTolerance = Module1.CorePrecisionConfusion() * Module1.CorePrecisionConfusion();
   }
 
   internal static unsafe Handle_BinMDF_ADriver*

@@ -415,7 +415,7 @@ internal partial class Module1
 
   internal static void InitFirstEpsilon()
   {
-    kk = Module1.RealEpsilon();
+    FirstEpsilon = Module1.RealEpsilon();
   }
 
   /// <summary>
@@ -424,7 +424,7 @@ internal partial class Module1
   /// </summary>
   internal static void InitFirstSquareEpsilon()
   {
-    ku = Module1.RealEpsilon() * Module1.RealEpsilon();
+    FirstSquareEpsilon = Module1.RealEpsilon() * Module1.RealEpsilon();
   }
 
   internal static unsafe Mill2D_InsulationAlgo* AccessInsulationAlgo(
@@ -1043,12 +1043,12 @@ internal partial class Module1
 
   internal static void InitSecondEpsilon()
   {
-    nv = Module1.RealEpsilon();
+    SecondEpsilon = Module1.RealEpsilon();
   }
 
   internal static void InitSecondSquareEpsilon()
   {
-    oc = Module1.RealEpsilon() * Module1.RealEpsilon();
+    SecondSquareEpsilon = Module1.RealEpsilon() * Module1.RealEpsilon();
   }
 
   internal static unsafe Bnd_B3f* InitB3f(Bnd_B3f* e)

@@ -46,7 +46,7 @@ internal partial class Module1 {
     /// lets distance checks compare squared lengths without a square root.
     /// </summary>
     internal static void InitTolerance1() {
-        ali = AlgoPrecisionConfusion();
+        Tolerance1 = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance1() {
@@ -208,11 +208,11 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance2() {
-        amm = AlgoPrecisionConfusion();
+        Tolerance2 = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance2() {
-        ams = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
+        SquareTolerance2 = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     internal static unsafe uint SegmentFlag(PhGeom_Segment3D* segment) {
@@ -842,11 +842,11 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance3() {
-        ark = AlgoPrecisionConfusion();
+        Tolerance3 = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance3() {
-        arl = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
+        SquareTolerance3 = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     internal static unsafe Bnd_B2f* MeasurementBox(Mill2D_Measurement* measurement) {
@@ -896,11 +896,11 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance5() {
-        ats = AlgoPrecisionConfusion();
+        Tolerance5 = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance5() {
-        att = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
+        SquareTolerance5 = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     internal static unsafe DataModel_IPhaseContainer* PhaseContainerFromHandle(Handle_DataModel_IPhaseContainer* handle) {
@@ -909,21 +909,21 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance6() {
-        auc = AlgoPrecisionConfusion();
+        Tolerance6 = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance6() {
-        aud = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
+        SquareTolerance6 = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     /// <summary>
-    /// Squares the value and compares it with the squared tolerance aud, which avoids calling fabs.
+    /// Squares the value and compares it with the squared tolerance SquareTolerance6, which avoids calling fabs.
     /// The comparison is strict, so a value exactly at the tolerance counts as non-null.
     /// InitSquareTolerance6 must have run first.
     /// </summary>
     internal static uint IsNull(double theVal) {
         int isNull;
-        if ((theVal * theVal < aud)) {
+        if ((theVal * theVal < SquareTolerance6)) {
             isNull = 1;
         }
         else {
@@ -934,11 +934,11 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance7() {
-        aul = AlgoPrecisionConfusion();
+        Tolerance7 = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance7() {
-        aum = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
+        SquareTolerance7 = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     internal static unsafe hc* DocumentMap(DataModel_Document* document) {
@@ -967,11 +967,11 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance8() {
-        auw = AlgoPrecisionConfusion();
+        Tolerance8 = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance8() {
-        aux = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
+        SquareTolerance8 = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     internal static unsafe void DestroyTransientList(TColStd_ListOfTransient* list) {
@@ -1037,10 +1037,10 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance9() {
-        avg = AlgoPrecisionConfusion();
+        Tolerance9 = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance9() {
-        avi = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
+        SquareTolerance9 = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
 }
