@@ -325,10 +325,10 @@ internal partial class Module1 {
     
     
     /// <summary>
-    /// Compares using the tolerance aog, which must have been set before the first call.
+    /// Compares using EqualityTolerance, which must have been set before the first call.
     /// </summary>
     internal static uint areEqual(double v1, double v2) {
-        uint result = areEqual(v1, v2, aog);
+        uint result = areEqual(v1, v2, EqualityTolerance);
         return result;
     }
     
@@ -347,21 +347,21 @@ internal partial class Module1 {
     }
     
     /// <summary>
-    /// Returns depth as an integer scaled by aoh, and the fraction is truncated toward zero. With
+    /// Returns depth as an integer scaled by DepthScale, and the fraction is truncated toward zero. With
     /// no material thickness (within the default tolerance), depth is the negated scaled Z of the
-    /// segment end point. Otherwise it is thickness minus end Z. For example, with aoh = 1000,
+    /// segment end point. Otherwise it is thickness minus end Z. For example, with DepthScale = 1000,
     /// thickness 1.6 and end Z 1.2, the result is 400.
     /// </summary>
     internal static unsafe int getZ(PhGeom_Segment3D* theElement, double theMaterialThickness) {
         int z;
         gp_XYZ* endPoint = SegmentPoint(theElement, 1);
-        // The zero test uses the tolerance aog rather than exact equality, so a thickness within
-        // aog of zero takes the no-material branch.
+        // The zero test uses EqualityTolerance rather than exact equality, so a thickness within
+        // EqualityTolerance of zero takes the no-material branch.
         if ((areEqual(theMaterialThickness, 0d) != 0u)) {
-            z = -(((int)((aoh * XYZCoordZ(endPoint)))));
+            z = -(((int)((DepthScale * XYZCoordZ(endPoint)))));
         }
         else {
-            z = ((int)((aoh 
+            z = ((int)((DepthScale 
                         * ((theMaterialThickness - XYZCoordZ(endPoint))))));
         }
         return z;

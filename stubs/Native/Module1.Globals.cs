@@ -5,7 +5,7 @@ internal unsafe partial class Module1
 {
     internal static double ConfusionTolerance, ConfusionTolerance2, ConfusionTolerance3;
     internal static double SquareConfusionTolerance, SquareConfusionTolerance2, SquareConfusionTolerance3;
-    internal static double ConfusionTolerance4, SquareConfusionTolerance4, ConfusionTolerance5, SquareConfusionTolerance5, Tolerance1, Tolerance2, ConfusionTolerance6, SquareTolerance2, SquareConfusionTolerance6, aog, aoh, Tolerance3, SquareTolerance3, Tolerance5, SquareTolerance5;
+    internal static double ConfusionTolerance4, SquareConfusionTolerance4, ConfusionTolerance5, SquareConfusionTolerance5, Tolerance1, Tolerance2, ConfusionTolerance6, SquareTolerance2, SquareConfusionTolerance6, EqualityTolerance, DepthScale, Tolerance3, SquareTolerance3, Tolerance5, SquareTolerance5;
     internal static double Tolerance6, SquareTolerance6, Tolerance7, SquareTolerance7, Tolerance8, SquareTolerance8, Tolerance9, SquareTolerance9, FirstEpsilon, FirstSquareEpsilon, SecondEpsilon, SecondSquareEpsilon, CoreConfusionTolerance, CoreSquareConfusionTolerance;
     internal static double SquareTolerance1, Tolerance4, SquareTolerance4, Precision1, PrecisionSquare1, Precision2, PrecisionSquare2, Precision3, PrecisionSquare3, Precision4, PrecisionSquare4, Precision5, PrecisionSquare5;
     internal static float ji, jq;
