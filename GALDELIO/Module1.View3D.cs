@@ -390,15 +390,15 @@ internal partial class Module1
 
     internal static void InitUnitScale()
     {
-        // Caches the scale returned by abr as a float. Precision beyond float is lost.
-        ji = (float)(double)abr();
+        // Caches the scale returned by ViewUnitScale as a float. Precision beyond float is lost.
+        UnitScale = (float)(double)ViewUnitScale();
     }
 
     internal static void InitSquaredUnitScale()
     {
-        // abr is called twice and the product is rounded to float. Example: a scale of 25.4 gives
+        // ViewUnitScale is called twice and the product is rounded to float. Example: a scale of 25.4 gives
         // 645.16.
-        jq = (float)(double)(abr() * abr());
+        SquaredUnitScale = (float)(double)(ViewUnitScale() * ViewUnitScale());
     }
 
     internal static unsafe Handle_PhGeom_Curve3D* AssignCurve3DHandle(Handle_PhGeom_Curve3D* handle, PhGeom_Curve3D* anItem)
