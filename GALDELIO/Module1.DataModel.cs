@@ -31,10 +31,10 @@ internal partial class Module1
 				CopyPnt(theStartPnt, Curve3DStartPoint(AccessPhGeomCurve3D(theCurve)));
 				CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(theCurve)));
 			} else {
-				ay* curves = Curve3DSubCurves(AccessPhGeomCurve3D(theCurve));
+				Curve3DList* curves = Curve3DSubCurves(AccessPhGeomCurve3D(theCurve));
 				if (BaseListIsEmpty((NCollection_BaseList*)(12 + ((nint)curves))) == 0u) {
-					CopyPnt(theStartPnt, Curve3DStartPoint(AccessPhGeomCurve3D(AyListFirst(curves))));
-					CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(AyListLast(curves))));
+					CopyPnt(theStartPnt, Curve3DStartPoint(AccessPhGeomCurve3D(Curve3DListFirst(curves))));
+					CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(Curve3DListLast(curves))));
 					result = true;
 				}
 			}
@@ -115,15 +115,15 @@ internal partial class Module1
 	/// <summary>
 	/// CurveSubCurves and CurveSubCurveList return the same list address at offset 20.
 	/// </summary>
-	internal static unsafe cm* CurveSubCurves(PhGeom_Curve* i)
+	internal static unsafe CurveList* CurveSubCurves(PhGeom_Curve* i)
 	{
-		cm* result = (cm*)(20 + ((nint)i));
+		CurveList* result = (CurveList*)(20 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe cm* CurveSubCurveList(PhGeom_Curve* i)
+	internal static unsafe CurveList* CurveSubCurveList(PhGeom_Curve* i)
 	{
-		cm* result = (cm*)(20 + ((nint)i));
+		CurveList* result = (CurveList*)(20 + ((nint)i));
 		return result;
 	}
 
@@ -135,7 +135,7 @@ internal partial class Module1
 
 	internal static unsafe Handle_PhGeom_Curve* AppendSubCurve(PhGeom_Curve* i, Handle_PhGeom_Curve* crv)
 	{
-		Handle_PhGeom_Curve* result = AppendCmListCurve((cm*)(20 + ((nint)i)), crv);
+		Handle_PhGeom_Curve* result = AppendCurveListCurve((CurveList*)(20 + ((nint)i)), crv);
 		return result;
 	}
 
@@ -194,10 +194,10 @@ internal partial class Module1
 				CopyPnt(theStartPnt, Curve3DStartPoint(AccessPhGeomCurve3D(theCurve)));
 				CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(theCurve)));
 			} else {
-				ay* curves = Curve3DSubCurves(AccessPhGeomCurve3D(theCurve));
+				Curve3DList* curves = Curve3DSubCurves(AccessPhGeomCurve3D(theCurve));
 				if (BaseListIsEmpty((NCollection_BaseList*)(12 + ((nint)curves))) == 0u) {
-					CopyPnt(theStartPnt, Curve3DStartPoint(AccessPhGeomCurve3D(AyListFirst(curves))));
-					CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(AyListLast(curves))));
+					CopyPnt(theStartPnt, Curve3DStartPoint(AccessPhGeomCurve3D(Curve3DListFirst(curves))));
+					CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(Curve3DListLast(curves))));
 					result = true;
 				}
 			}
@@ -220,11 +220,11 @@ internal partial class Module1
 				gp_XY* endPoint = CurveEndPoint(AccessPhGeomCurve(theCurve));
 				SetPntCoord(theEndPnt, XYXCoord(endPoint), XYYCoord(endPoint), 0.0);
 			} else {
-				cm* curves = CurveSubCurveList(AccessPhGeomCurve(theCurve));
+				CurveList* curves = CurveSubCurveList(AccessPhGeomCurve(theCurve));
 				if (BaseListIsEmpty((NCollection_BaseList*)(12 + ((nint)curves))) == 0u) {
-					gp_XY* startPoint = CurveStartPoint(AccessPhGeomCurve(CmListFirst(curves)));
+					gp_XY* startPoint = CurveStartPoint(AccessPhGeomCurve(CurveListFirst(curves)));
 					SetPntCoord(theStartPnt, XYXCoord(startPoint), XYYCoord(startPoint), 0.0);
-					gp_XY* endPoint = CurveEndPoint(AccessPhGeomCurve(CmListLast(curves)));
+					gp_XY* endPoint = CurveEndPoint(AccessPhGeomCurve(CurveListLast(curves)));
 					SetPntCoord(theEndPnt, XYXCoord(endPoint), XYYCoord(endPoint), 0.0);
 					result = true;
 				}
@@ -233,63 +233,63 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void DestroyCpIterator(cp* i)
+	internal static unsafe void DestroySubCurveListIterator(CurveListIterator* i)
 	{
-		DestroyCnIterator((cn.Iterator*)i);
+		DestroyCurveCollectionIterator((CurveCollection.Iterator*)i);
 	}
 
-	internal static unsafe int CmExtent(cm* i)
+	internal static unsafe int SubCurveListExtent(CurveList* i)
 	{
 		int result = BaseListExtent((NCollection_BaseList*)(12 + ((nint)i)));
 		return result;
 	}
 
 	/// <summary>
-	/// The 12-byte iterator is placed in memory from AllocateCpIterator, using the allocator that CnAllocator returns for
+	/// The 12-byte iterator is placed in memory from AllocateCurveListIterator, using the allocator that CurveCollectionAllocator returns for
 	/// the list. A failed allocation gives null, and a null list gives an iterator over null
 	/// instead of the address 12 bytes in.
 	/// </summary>
-	internal static unsafe cn.Iterator* CreateCmIterator(cm* i)
+	internal static unsafe CurveCollection.Iterator* CreateSubCurveListIterator(CurveList* i)
 	{
-		cp* iterator;
-		cp* memory = (cp*)AllocateCpIterator(12u, CnAllocator((cn*)i));
+		CurveListIterator* iterator;
+		CurveListIterator* memory = (CurveListIterator*)AllocateCurveListIterator(12u, CurveCollectionAllocator((CurveCollection*)i));
 		if (memory != null) {
-			cm* list;
+			CurveList* list;
 			if (i != null) {
-				list = (cm*)(12 + ((nint)i));
+				list = (CurveList*)(12 + ((nint)i));
 			} else {
 				list = null;
 			}
-			iterator = ConstructCpIterator(memory, (NCollection_BaseList*)list);
+			iterator = ConstructCurveListIterator(memory, (NCollection_BaseList*)list);
 		} else {
 			iterator = null;
 		}
-		cn.Iterator* result = (cn.Iterator*)iterator;
+		CurveCollection.Iterator* result = (CurveCollection.Iterator*)iterator;
 		return result;
 	}
 
-	internal static unsafe int AyExtent(ay* i)
+	internal static unsafe int Curve3DListExtent(Curve3DList* i)
 	{
 		int result = BaseListExtent((NCollection_BaseList*)(12 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe az.Iterator* CreateAyIterator(ay* i)
+	internal static unsafe Curve3DCollection.Iterator* CreateCurve3DListIterator(Curve3DList* i)
 	{
-		bb* iterator;
-		bb* memory = (bb*)AllocateBbIterator(12u, AzAllocator((az*)i));
+		Curve3DListIterator* iterator;
+		Curve3DListIterator* memory = (Curve3DListIterator*)AllocateCurve3DListIterator(12u, Curve3DCollectionAllocator((Curve3DCollection*)i));
 		if (memory != null) {
-			ay* list;
+			Curve3DList* list;
 			if (i != null) {
-				list = (ay*)(12 + ((nint)i));
+				list = (Curve3DList*)(12 + ((nint)i));
 			} else {
 				list = null;
 			}
-			iterator = ConstructBbIterator(memory, (NCollection_BaseList*)list);
+			iterator = ConstructCurve3DListIterator(memory, (NCollection_BaseList*)list);
 		} else {
 			iterator = null;
 		}
-		az.Iterator* result = (az.Iterator*)iterator;
+		Curve3DCollection.Iterator* result = (Curve3DCollection.Iterator*)iterator;
 		return result;
 	}
 
@@ -315,7 +315,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe uint CpIteratorMore(cp* i)
+	internal static unsafe uint SubCurveListIteratorMore(CurveListIterator* i)
 	{
 		uint result = (*(int*)(4 + ((nint)i)) != 0) ? 1u : 0u;
 		return result;
@@ -323,34 +323,34 @@ internal partial class Module1
 
 	/// <summary>
 	/// The current node is saved at offset 8 before advancing, so after the call the previous node
-	/// stays reachable while offset 4 holds its successor. A zero at offset 4 is what CpIteratorMore reports
+	/// stays reachable while offset 4 holds its successor. A zero at offset 4 is what SubCurveListIteratorMore reports
 	/// as the end.
 	/// </summary>
-	internal static unsafe void CpIteratorNext(cp* i)
+	internal static unsafe void SubCurveListIteratorNext(CurveListIterator* i)
 	{
 		*(int*)(8 + ((nint)i)) = *(int*)(4 + ((nint)i));
 		*(int*)(4 + ((nint)i)) = *(int*)ListNodeNextPointer((NCollection_ListNode*)*(int*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe Handle_PhGeom_Curve* CpIteratorValue(cp* i)
+	internal static unsafe Handle_PhGeom_Curve* SubCurveListIteratorValue(CurveListIterator* i)
 	{
-		Handle_PhGeom_Curve* result = CoNodeValue((co*)*(int*)(4 + ((nint)i)));
+		Handle_PhGeom_Curve* result = SubCurveListNodeValue((CurveListNode*)*(int*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe Handle_PhGeom_Curve* CpIteratorChangeValue(cp* i)
+	internal static unsafe Handle_PhGeom_Curve* SubCurveListIteratorChangeValue(CurveListIterator* i)
 	{
-		Handle_PhGeom_Curve* result = CoNodeChangeValue((co*)*(int*)(4 + ((nint)i)));
+		Handle_PhGeom_Curve* result = SubCurveListNodeChangeValue((CurveListNode*)*(int*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe Handle_PhGeom_Curve* CoNodeValue(co* i)
+	internal static unsafe Handle_PhGeom_Curve* SubCurveListNodeValue(CurveListNode* i)
 	{
 		Handle_PhGeom_Curve* result = (Handle_PhGeom_Curve*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe Handle_PhGeom_Curve* CoNodeChangeValue(co* i)
+	internal static unsafe Handle_PhGeom_Curve* SubCurveListNodeChangeValue(CurveListNode* i)
 	{
 		Handle_PhGeom_Curve* result = (Handle_PhGeom_Curve*)(4 + ((nint)i));
 		return result;

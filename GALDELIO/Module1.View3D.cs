@@ -881,7 +881,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void ReleaseDisplayObject(co* handle)
+    internal static unsafe void ReleaseDisplayObject(DisplayObjectHandle* handle)
     {
         FreeTransientHandle((Handle_Standard_Transient*)handle);
     }
@@ -944,7 +944,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe co* ClearDisplayObjectHandle(co* handle)
+    internal static unsafe DisplayObjectHandle* ClearDisplayObjectHandle(DisplayObjectHandle* handle)
     {
         SetupTransientHandle((Handle_Standard_Transient*)handle);
         return handle;

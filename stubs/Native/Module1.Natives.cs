@@ -188,7 +188,7 @@ internal unsafe partial class Module1
     internal static double* VectorDoubleAt(NCollection_BaseVector* p0, int p1) { return default; }
     internal static sbyte* AsciiStringToCString(TCollection_AsciiString* p0) { return default; }
     internal static void ReleaseAttributeHandle(Handle_TDF_Attribute* p0) { }
-    internal static ay* Curve3DSubCurves(void* p0) { return default; }
+    internal static Curve3DList* Curve3DSubCurves(void* p0) { return default; }
     internal static void DiscardBaseAllocatorHandle(Handle_NCollection_BaseAllocator* p0) { }
     internal static void ReleaseTransientObject(Standard_Transient* p0) { }
     internal static void DestroyPhGeomCurve3DHandle(Handle_PhGeom_Curve3D* p0) { }
@@ -202,7 +202,6 @@ internal unsafe partial class Module1
     internal static void ReleaseBaseContainerHandle(Handle_DataModel_BaseContainer* p0) { }
     internal static void InitIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
     internal static void DisposeIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
-    internal static bb* ConstructBbIterator(bb* p0, NCollection_BaseList* p1) { return p0; }
     internal static void FreeSizedMemory(void* p0, uint p1) { }
     internal static void DestroySharedObject(MMgt_TShared* p0) { }
     internal static int PartOfToolpathId(AISObject_PartOfToolpath* p0) { return default; }
@@ -301,8 +300,8 @@ internal unsafe partial class Module1
     internal static int Curve3DPointCount(void* p0) { return default; }
     internal static void* Curve3DStartPoint(void* p0) { return p0; }
     internal static void* Curve3DEndPoint(void* p0) { return p0; }
-    internal static void* AyListFirst(ay* p0) { return default; }
-    internal static void* AyListLast(ay* p0) { return default; }
+    internal static void* Curve3DListFirst(Curve3DList* p0) { return default; }
+    internal static void* Curve3DListLast(Curve3DList* p0) { return default; }
     internal static void ClearContext(AISObject_PrimitiveContext* p0) { }
     internal static void ClearContext(NIS_InteractiveContext* p0) { }
     internal static void ClearExtendedStringData(TCollection_ExtendedString* p0) { }
@@ -311,15 +310,9 @@ internal unsafe partial class Module1
     internal static void ClearShapeListItems(TopoDS_ListOfShape* p0) { }
     internal static void ClearSharedHandle(Handle_MMgt_TShared* p0) { }
     internal static void ClearTransientHandle(Handle_Standard_Transient* p0) { }
-    internal static void* CmListFirst(cm* p0) { return default; }
-    internal static void* CmListLast(cm* p0) { return default; }
-    internal static Handle_PhGeom_Curve* AppendCmListCurve(cm* p0, Handle_PhGeom_Curve* p1) { return default; }
-    internal static cp* ConstructCpIterator(cp* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void DestroyCnIterator(cn.Iterator* p0) { }
-    internal static void* CnAllocator(cn* p0) { return default; }
-    internal static void* AzAllocator(az* p0) { return default; }
-    internal static bb* AllocateBbIterator(uint p0, void* p1) { return default; }
-    internal static cp* AllocateCpIterator(uint p0, void* p1) { return default; }
+    internal static void* CurveListFirst(CurveList* p0) { return default; }
+    internal static void* CurveListLast(CurveList* p0) { return default; }
+    internal static Handle_PhGeom_Curve* AppendCurveListCurve(CurveList* p0, Handle_PhGeom_Curve* p1) { return default; }
     internal static void ReleaseStructureManagerHandle(Handle_Graphic3d_StructureManager* p0) { }
     internal static double* MatCell(gp_Mat* p0, int p1, int p2) { return default; }
     internal static double* Mat2dCell(gp_Mat2d* p0, int p1, int p2) { return default; }

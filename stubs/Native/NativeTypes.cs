@@ -372,10 +372,7 @@ public struct Visual3d_ViewManager { private int _; }
 public struct Visual3d_ViewMapping { private int _; }
 public struct WNT_Window { private int _; }
 public struct ViewListIterator { private int _; }
-public struct ay { private int _; }
-public struct az { private int _; public struct Iterator { private int _; } }
 public struct ViewCollection { private int _; public struct Iterator { private int _; } }
-public struct bb { private int _; }
 public struct ViewListNode { private int _; }
 public struct ErrorWithParamVector { private int _; public struct Iterator { private int _; } public struct MemBlock { private int _; } }
 public struct CurveListIterator { private int _; }
@@ -395,10 +392,7 @@ public struct ContainerListIterator { private int _; }
 public struct ContainerListNode { private int _; }
 public struct XYList { private int _; }
 public struct XYZVector { private int _; public struct Iterator { private int _; } public struct MemBlock { private int _; } }
-public struct cm { private int _; }
-public struct cn { private int _; public struct Iterator { private int _; } }
-public struct co { private int _; }
-public struct cp { private int _; }
+public struct DisplayObjectHandle { private int _; }
 public struct IntegerCollection { private int _; public struct Iterator { private int _; } }
 public struct XYZList { private int _; }
 public struct XYZCollection { private int _; public struct Iterator { private int _; } }
