@@ -86,7 +86,7 @@ internal partial class Module1
     
     internal static unsafe void VectorIteratorInitBase(global::IntegerVector.Iterator* e)
     {
-        DestroyBxIterator((global::bx.Iterator*) (e));
+        DestroyIntegerCollectionIterator((global::IntegerCollection.Iterator*) (e));
     }
     
     internal static unsafe int* MemBlockValue(global::IntegerVector.MemBlock* e, int theIndex)

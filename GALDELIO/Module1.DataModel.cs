@@ -730,7 +730,7 @@ internal partial class Module1
 			// An existing key keeps its node: only the item is overwritten, 0 is returned and MapIncrement
 			// is not called, so a duplicate insert leaves the size unchanged.
 			if (IsEqual(*IntegerToIntegerMapNodeKey(node), *theKey) != 0u) {
-				*FuNodeValue((fu*)node) = *theItem;
+				*IntegerNodeItem((IntegerNode*)node) = *theItem;
 				return 0u;
 			}
 			node = (IntegerToIntegerMap.DataMapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
@@ -758,7 +758,7 @@ internal partial class Module1
 
 	internal static unsafe IntegerToIntegerMap.DataMapNode* ConstructIntegerToIntegerMapNode(IntegerToIntegerMap.DataMapNode* i, int* theKey, int* theItem, NCollection_ListNode* theNext)
 	{
-		ConstructFuNode((fu*)i, theItem, theNext);
+		ConstructIntegerNode((IntegerNode*)i, theItem, theNext);
 		*(int*)(8 + ((nint)i)) = *theKey;
 		return i;
 	}
@@ -782,10 +782,10 @@ internal partial class Module1
 
 	internal static unsafe void DestroyIntegerToIntegerMapIterator(IntegerToIntegerMap.Iterator* i)
 	{
-		DestroyFtIterator((ft.Iterator*)i);
+		DestroyIntegerCollectionIterator((IntegerCollection.Iterator*)i);
 	}
 
-	internal static unsafe fu* ConstructFuNode(fu* i, int* theItem, NCollection_ListNode* theNext)
+	internal static unsafe IntegerNode* ConstructIntegerNode(IntegerNode* i, int* theItem, NCollection_ListNode* theNext)
 	{
 		ConstructListNode((NCollection_ListNode*)i, theNext);
 		*(int*)(4 + ((nint)i)) = *theItem;

@@ -262,7 +262,6 @@ internal unsafe partial class Module1
     internal static PhGeom_Curve* AccessPhGeomCurve(Handle_PhGeom_Curve* p0) { return default; }
     internal static PhGeom_Curve* AccessPhGeomCurve(void* p0) { return default; }
     internal static gp_XY* ElementPoint(PhGeom_Element* p0, int p1) { return default; }
-    internal static void DestroyBxIterator(bx.Iterator* p0) { }
     internal static void ReleaseExtendedString(TCollection_ExtendedString* p0) { }
     internal static void XYTimesScalar(gp_XY* p0, gp_XY* p1, double p2) { }
     internal static void DestroyModifyShape(BRepBuilderAPI_ModifyShape* p0) { }
@@ -291,11 +290,10 @@ internal unsafe partial class Module1
     internal static void DestroyDnIterator(dn.Iterator* p0) { }
     internal static void DestroyStringCollectionIterator(StringCollection.Iterator* p0) { }
     internal static int DtMapNodeKey(dt.MapNode* p0) { return default; }
-    internal static void DestroyFtIterator(ft.Iterator* p0) { }
     internal static TCollection_ExtendedString* StringNodeKey(StringNode* p0) { return default; }
     internal static int LayerMapNodeKey(StringToLayerMap.DataMapNode* p0) { return default; }
     internal static Handle_PenFormatData_Layer* LayerNodeValue(LayerNode* p0) { return default; }
-    internal static int* FuNodeValue(fu* p0) { return default; }
+    internal static int* IntegerNodeItem(IntegerNode* p0) { return default; }
     internal static void CopyPnt(gp_Pnt* p0, void* p1) { }
     internal static int Curve3DPointCount(void* p0) { return default; }
     internal static void* Curve3DStartPoint(void* p0) { return p0; }

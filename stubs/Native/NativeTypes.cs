@@ -382,7 +382,6 @@ public struct CurveList { private int _; }
 public struct CurveCollection { private int _; public struct Iterator { private int _; } }
 public struct OffsetTree { private int _; public struct Selector { private int _; } public struct TreeNode { private int _; } }
 public struct CurveElementTree { private int _; public struct Selector { private int _; } public struct TreeNode { private int _; } }
-public struct bx { private int _; public struct Iterator { private int _; } }
 public struct PointList { private int _; }
 public struct PointCollection { private int _; public struct Iterator { private int _; } }
 public struct IntegerVector { private int _; public struct Iterator { private int _; } public struct MemBlock { private int _; } }
@@ -426,8 +425,6 @@ public struct ex { private int _; public struct Iterator { private int _; } }
 public struct ey { private int _; public struct Iterator { private int _; } }
 public struct ez { private int _; public struct Iterator { private int _; } }
 public struct StringNode { private int _; }
-public struct ft { private int _; public struct Iterator { private int _; } }
-public struct fu { private int _; }
 public struct fv { private int _; public struct Iterator { private int _; } }
 public struct fw { private int _; public struct Iterator { private int _; } }
 public struct IntegerToIntegerMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
