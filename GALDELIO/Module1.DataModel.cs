@@ -298,18 +298,18 @@ internal partial class Module1
 	/// through IsEqual, not value comparison. The lookup is skipped and 0 returned when MapIsEmpty reports
 	/// nonzero.
 	/// </summary>
-	internal static unsafe uint ObjectWithSubPartMapContains(dt* i, DataModel_ObjectWithSubPart* K)
+	internal static unsafe uint ObjectWithSubPartMapContains(ObjectWithSubPartMap* i, DataModel_ObjectWithSubPart* K)
 	{
 		uint result = 0u;
 		if (MapIsEmpty((NCollection_BaseMap*)(12 + ((nint)i))) == 0u) {
-			dt.MapNode** buckets = (dt.MapNode**)*(int*)(12 + ((nint)i));
-			dt.MapNode* node = (dt.MapNode*)*(int*)((nint)buckets + HashCode(K, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i)))) * 4);
+			ObjectWithSubPartMap.MapNode** buckets = (ObjectWithSubPartMap.MapNode**)*(int*)(12 + ((nint)i));
+			ObjectWithSubPartMap.MapNode* node = (ObjectWithSubPartMap.MapNode*)*(int*)((nint)buckets + HashCode(K, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i)))) * 4);
 			while (node != null) {
-				if (IsEqual(DtMapNodeKey(node), K) != 0u) {
+				if (IsEqual(ObjectWithSubPartMapKey(node), K) != 0u) {
 					result = 1u;
 					break;
 				}
-				node = (dt.MapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
+				node = (ObjectWithSubPartMap.MapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
 			}
 		}
 		return result;

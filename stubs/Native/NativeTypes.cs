@@ -408,7 +408,6 @@ public struct Curve3DCollection { private int _; public struct Iterator { privat
 public struct dn { private int _; public struct Iterator { private int _; } }
 public struct dp { private int _; }
 public struct StringToLayerMap { private int _; public struct DataMapNode { private int _; } }
-public struct dt { private int _; public struct MapNode { private int _; } }
 public struct du { private int _; }
 public struct dv { private int _; }
 public struct dx { private int _; }
