@@ -352,9 +352,9 @@ internal partial class Module1
         PrecisionSquare3 = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
     }
     
-    internal static unsafe global::dv* ToolInfo(global::Mill2D_Tool* e)
+    internal static unsafe global::MillToolInfo* ToolInfo(global::Mill2D_Tool* e)
     {
-        var return_value = (global::dv*) ((byte*) e + 12);
+        var return_value = (global::MillToolInfo*) ((byte*) e + 12);
         return return_value;
     }
     

@@ -382,7 +382,7 @@ internal partial class Module1 {
         return result;
     }
 
-    internal static unsafe int CurveMapExtent(fv* map) {
+    internal static unsafe int CurveMapExtent(CurveMap* map) {
         int extent = MapSize(((NCollection_BaseMap*)(((byte*)map + 12))));
         return extent;
     }
@@ -440,12 +440,12 @@ internal partial class Module1 {
         return value;
     }
     
-    internal static unsafe uint CurveMapIteratorMore(fv.Iterator* iterator) {
+    internal static unsafe uint CurveMapIteratorMore(CurveMap.Iterator* iterator) {
         uint more = MapIteratorHasMore(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
         return more;
     }
     
-    internal static unsafe void CurveMapIteratorNext(fv.Iterator* iterator) {
+    internal static unsafe void CurveMapIteratorNext(CurveMap.Iterator* iterator) {
         MapIteratorAdvance(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
     }
     
@@ -459,8 +459,8 @@ internal partial class Module1 {
         return value;
     }
     
-    internal static unsafe void DestroyCurveMapIterator(fv.Iterator* iterator) {
-        DestroyFwIterator(((fw.Iterator*)(iterator)));
+    internal static unsafe void DestroyCurveMapIterator(CurveMap.Iterator* iterator) {
+        DestroyCurveMapBaseIterator(((CurveMapBase.Iterator*)(iterator)));
     }
     
     internal static unsafe MachData_Location* LocationNodeValue(LocationListNode* node) {
@@ -941,8 +941,8 @@ internal partial class Module1 {
         SquareTolerance7 = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
-    internal static unsafe hc* DocumentMap(DataModel_Document* document) {
-        hc* map = ((hc*)(((byte*)document + 296)));
+    internal static unsafe DocumentDataMap* DocumentMap(DataModel_Document* document) {
+        DocumentDataMap* map = ((DocumentDataMap*)(((byte*)document + 296)));
         return map;
     }
     
@@ -956,7 +956,7 @@ internal partial class Module1 {
         return document;
     }
     
-    internal static unsafe int* DocumentMapNodeValue(hc.DataMapNode* node) {
+    internal static unsafe int* DocumentMapNodeValue(DocumentDataMap.DataMapNode* node) {
         int* value = ((int*)(((byte*)node + 12)));
         return value;
     }

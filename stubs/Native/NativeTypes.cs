@@ -409,7 +409,7 @@ public struct dn { private int _; public struct Iterator { private int _; } }
 public struct dp { private int _; }
 public struct StringToLayerMap { private int _; public struct DataMapNode { private int _; } }
 public struct du { private int _; }
-public struct dv { private int _; }
+public struct MillToolInfo { private int _; }
 public struct dx { private int _; }
 public struct Curve3DListNode { private int _; }
 public struct Curve3DListIterator { private int _; }
@@ -424,8 +424,8 @@ public struct ex { private int _; public struct Iterator { private int _; } }
 public struct ey { private int _; public struct Iterator { private int _; } }
 public struct ez { private int _; public struct Iterator { private int _; } }
 public struct StringNode { private int _; }
-public struct fv { private int _; public struct Iterator { private int _; } }
-public struct fw { private int _; public struct Iterator { private int _; } }
+public struct CurveMap { private int _; public struct Iterator { private int _; } }
+public struct CurveMapBase { private int _; public struct Iterator { private int _; } }
 public struct IntegerToIntegerMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
 public struct SelectionListNode { private int _; }
 public struct LocationListNode { private int _; }
@@ -458,4 +458,4 @@ public struct gp_Vec { private int _; }
 public struct gp_Vec2d { private int _; }
 public struct gp_XY { private double x, y; }
 public struct gp_XYZ { private double x, y, z; public double GetX() { return x; } public double GetY() { return y; } public double GetZ() { return z; } public void SetCoord(double theX, double theY, double theZ) { x = theX; y = theY; z = theZ; } }
-public struct hc { private int _; public struct DataMapNode { private int _; } }
+public struct DocumentDataMap { private int _; public struct DataMapNode { private int _; } }
