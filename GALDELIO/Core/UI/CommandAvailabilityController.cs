@@ -97,13 +97,13 @@ namespace GALDELIO.Core.UI
 
          // Enabled when any solid, toolpath, layer, geometry or text is selected; other types
          // alone do not count.
-         setIsAvailable(41, anyObjectsSelected);
+         setIsAvailable((int)OperationID.Transform, anyObjectsSelected);
 
          // Only toolpaths or solids count for this operation.
          bool anyLayersSelected = selectedObjectByTypes.ContainsKey(ObjectType.ToolpathObject)
             || selectedObjectByTypes.ContainsKey(ObjectType.BRepObject);
 
-         setIsAvailable(21, anyLayersSelected);
+         setIsAvailable((int)OperationID.VisualProps, anyLayersSelected);
 
          // Requires at least one selected object of any type, and none of them a fiducial or the
          // workplane; an empty selection disables this operation.
@@ -111,7 +111,7 @@ namespace GALDELIO.Core.UI
             && !selectedObjectByTypes.ContainsKey(ObjectType.FiducialObject)
             && !selectedObjectByTypes.ContainsKey(ObjectType.Workplane);
 
-         setIsAvailable(20, noBoardOrMarkSelected);
+         setIsAvailable((int)OperationID.Delete, noBoardOrMarkSelected);
 
          // Undo/redo availability is refreshed after the selection-dependent operations, on every
          // selection change.

@@ -827,7 +827,7 @@ namespace GALDELIO.Core.UI
 					// A missing project is removed both from the list and from the stored recent
 					// files, so it does not reappear next time.
 					theSelectedItem.Remove();
-					UILogicController.OperationTracker.RemoveRecentFile(6, theProjectFile.ToString(), UILogicController.PreferencesController);
+					UILogicController.OperationTracker.RemoveRecentFile((int)OperationID.Load, theProjectFile.ToString(), UILogicController.PreferencesController);
 				}
 				else
 				{

@@ -12,7 +12,7 @@ namespace GALDELIO.Core.UI
         #region methods
 
         public OperationClearMessages()
-            : base(29) { }
+            : base((int)OperationID.ClearMessages) { }
 
         protected override void startOperation()
         {

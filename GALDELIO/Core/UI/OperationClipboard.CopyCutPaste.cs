@@ -116,8 +116,8 @@ namespace GALDELIO.Core.UI
 
             myModel.Copy(selected);
 
-            // Enables paste (ID 26) once something has been copied.
-            UIFactory.Instance.EnableCommand(26, true);
+            // Enables paste once something has been copied.
+            UIFactory.Instance.EnableCommand((int)OperationID.Paste, true);
         }
 
         void cut()
@@ -205,7 +205,7 @@ namespace GALDELIO.Core.UI
             }
 
             //enable paste
-            UIFactory.Instance.EnableOperationNodes(26, true);
+            UIFactory.Instance.EnableOperationNodes((int)OperationID.Paste, true);
         }
 
         void paste()
@@ -262,13 +262,13 @@ namespace GALDELIO.Core.UI
         {
             switch (ID)
             {
-                case 25:
+                case (int)OperationID.Copy:
                     copy();
                     break;
-                case 24:
+                case (int)OperationID.Cut:
                     cut();
                     break;
-                case 26:
+                case (int)OperationID.Paste:
                     paste();
                     break;
             }
@@ -277,11 +277,11 @@ namespace GALDELIO.Core.UI
         }
 
         /// <summary>
-        /// Only operation 20 may run alongside this one.
+        /// Only the delete operation may run alongside this one.
         /// </summary>
         public override bool IsValid(int theOtherOperationID)
         {
-            return (theOtherOperationID == 20);
+            return (theOtherOperationID == (int)OperationID.Delete);
         }
 
         #endregion

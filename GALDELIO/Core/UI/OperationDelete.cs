@@ -85,7 +85,7 @@ namespace GALDELIO.Core.UI
         private DeleteResult myLastDeleteResult;
 
         public OperationDelete()
-            : base(20)
+            : base((int)OperationID.Delete)
         {
             myObjectsToDelete = new List<int>();
             myComponentsToDelete = new List<ObjectWithComponents>();

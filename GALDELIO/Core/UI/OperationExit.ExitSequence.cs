@@ -32,7 +32,7 @@ namespace GALDELIO.Core.UI
     [Evolution()]
     [Watchdog()]
     public OperationExit()
-      : base( 1 )
+      : base( (int)OperationID.ApplicationExit )
     {
       // Quitting is not allowed until set otherwise.
       myCanQuit = false;
@@ -75,7 +75,7 @@ namespace GALDELIO.Core.UI
     public override
     Boolean IsValid( Int32 theOperationId )
     {
-      return ( theOperationId == 11 );
+      return ( theOperationId == (int)OperationID.Save );
     }
 
     [Evolution()]

@@ -40,7 +40,7 @@ namespace GALDELIO.Core.UI {
         /// Default ctor.
         /// </summary>
         public OperationLayers()
-            : base(38) {
+            : base((int)OperationID.Layers) {
             myModel = new LayerModel(UILogicController.Document as OccDocument);
             myPhaseModel = new PhaseModel(UILogicController.Document as OccDocument);
         }

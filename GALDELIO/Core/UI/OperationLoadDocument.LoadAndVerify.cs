@@ -50,7 +50,7 @@ namespace GALDELIO.Core.UI
 
         #region methods
         public OperationLoadDocument()
-            : base(6)
+            : base((int)OperationID.Load)
         {
             myFileNameContainer = new OperationParametersContainer();
             myDocument = null;
@@ -100,7 +100,7 @@ namespace GALDELIO.Core.UI
                     }
 
                     //Remove this file from the recent files if it was not found
-                    UILogicController.OperationTracker.RemoveRecentFile(6, fileName,
+                    UILogicController.OperationTracker.RemoveRecentFile((int)OperationID.Load, fileName,
                                                                         UILogicController.PreferencesController);
 
                     Abort();
@@ -202,7 +202,7 @@ namespace GALDELIO.Core.UI
                     raiseNewObjectsCreated();
                     UILogicController.Instance.DocumentJustLoaded = false;
                     //Save this file in the recent files
-                    UILogicController.OperationTracker.AddRecentFile(6, fileName,
+                    UILogicController.OperationTracker.AddRecentFile((int)OperationID.Load, fileName,
                                                                      UILogicController.PreferencesController, false);
                     Commit();
                 }
@@ -350,13 +350,13 @@ namespace GALDELIO.Core.UI
         }
 
         /// <summary>
-        /// Besides what the base allows, operations 20 and 39 may run alongside this one.
+        /// Besides what the base allows, the delete and assign-tool operations may run alongside this one.
         /// </summary>
         public override bool IsValid(int theOtherOperationID)
         {
             return (base.IsValid(theOtherOperationID) ||
-                theOtherOperationID == 20 ||
-                theOtherOperationID == 39);
+                theOtherOperationID == (int)OperationID.Delete ||
+                theOtherOperationID == (int)OperationID.AssignTool);
         }
 
         #endregion

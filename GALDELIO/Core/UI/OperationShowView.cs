@@ -138,7 +138,7 @@ namespace GALDELIO.Core.UI
         public static void SynchronizeViewMenuItems()
         {
             // Notifies all View to update the menu items according to the current visibility state.
-            UILogicController.OperationTracker.UpdateOperationModes(34);
+            UILogicController.OperationTracker.UpdateOperationModes((int)OperationID.ShowView);
         }
     }
 }

@@ -551,9 +551,9 @@ namespace GALDELIO.Core.UI
 		// -------------------------------------------------------------------
 		public override bool IsValid(int theOtherOperationID)
 		{
-			// Only operations 20 and 39, which this class starts itself, may run while this one is
+			// Only the delete and assign-tool operations, which this class starts itself, may run while this one is
 			// active.
-			return theOtherOperationID == 20 || theOtherOperationID == 39;
+			return theOtherOperationID == (int)OperationID.Delete || theOtherOperationID == (int)OperationID.AssignTool;
 		}
 
 		// -------------------------------------------------------------------

@@ -1574,9 +1574,9 @@ namespace GALDELIO.Core.UI
     public override bool IsValid(int theOtherOperationID)
     {
       // Only the operations with these ids may run while this operation is active.
-      return theOtherOperationID == 18 ||
-          theOtherOperationID == 19 ||
-          theOtherOperationID == 20;
+      return theOtherOperationID == (int)OperationID.Undo ||
+          theOtherOperationID == (int)OperationID.Redo ||
+          theOtherOperationID == (int)OperationID.Delete;
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ namespace GALDELIO.Core.UI.Print
         /// Default ctor.
         /// </summary>
         public OperationExportToImage(params ViewType[] theTypes)
-            : base(32, theTypes)
+            : base((int)OperationID.ExportToImage, theTypes)
         {
             myInitialDir = @"..\data";
         }

@@ -51,7 +51,7 @@ namespace GALDELIO.Core.UI.Print
         /// Типы активных видов.
         /// </param>
         public OperationPrint(params ViewType[] theTypes)
-            : base(30, theTypes)
+            : base((int)OperationID.Print, theTypes)
         {
             myDlg = new FormPrintDialog();
             myQuiteParams = null;
@@ -503,9 +503,9 @@ namespace GALDELIO.Core.UI.Print
         /// <inheritdoc/>
         public override bool IsValid(int theOtherOperationID)
         {
-            // Only operation 31 may start while this operation is active. Every other ID is
+            // Only the print preview operation may start while this operation is active. Every other ID is
             // refused.
-            return theOtherOperationID == 31;
+            return theOtherOperationID == (int)OperationID.PrintPreview;
         }
         #endregion IOperationController Members
 

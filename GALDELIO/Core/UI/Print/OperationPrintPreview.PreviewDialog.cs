@@ -37,11 +37,11 @@ namespace GALDELIO.Core.UI.Print
         }
 
         /// <summary>
-        /// 31 is this operation's id; 30 is the print operation it can hand over to (see
+        /// The print operation is the one this operation can hand over to (see
         /// CanBeReplaced).
         /// </summary>
         public OperationPrintPreview(params ViewType[] theTypes)
-			: base(31, theTypes)
+			: base((int)OperationID.PrintPreview, theTypes)
 		{
             myDlg = new FormPrintPreview();
             myDlg.Document = myDoc;
@@ -213,7 +213,7 @@ namespace GALDELIO.Core.UI.Print
 
         public override bool CanBeReplaced(int theOtherOperationID)
 		{
-			return (theOtherOperationID == 30);
+			return (theOtherOperationID == (int)OperationID.Print);
 		}
 	}
 }
