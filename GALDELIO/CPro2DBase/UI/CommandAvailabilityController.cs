@@ -188,14 +188,14 @@ namespace GALDELIO.CPro2DBase.UI
                           containsType(aSelectedObjectsMap, ObjectType.Layer, ObjectType.Toolpath) &&
                           (containsType(aSelectedGeomObjectsMap, ObjectsCount.Any, GeomObjectType.Polyline) ||
                            containsType(aSelectedToolpathsMap, ObjectsCount.Single, ToolpathEntityType.Milling));
-            setIsAvailable(1026, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CurveClose, isAvailable);
 
             // Same as above, except the polylines must be flagged as multiple.
             isAvailable = isViewOpen &&
                           containsType(aSelectedObjectsMap, ObjectType.Layer, ObjectType.Toolpath) &&
                           (containsType(aSelectedGeomObjectsMap, ObjectsCount.Multiple, GeomObjectType.Polyline) ||
                            containsType(aSelectedToolpathsMap, ObjectsCount.Single, ToolpathEntityType.Milling));
-            setIsAvailable(1027, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CurveCombine, isAvailable);
 
             isAvailable = isViewOpen &&
                           containsType(aSelectedObjectsMap, ObjectType.Layer) &&
@@ -206,7 +206,7 @@ namespace GALDELIO.CPro2DBase.UI
                                         GeomObjectType.Drill_Mark,
                                         GeomObjectType.StateMarker,
                                         GeomObjectType.Text);
-            setIsAvailable(1157, isAvailable);
+            setIsAvailable((int)OperationID2DBase.FilterCurve, isAvailable);
 
             isAvailable = isViewOpen &&
                           containsType(aSelectedObjectsMap, ObjectType.Layer, ObjectType.BoardOutline) &&
@@ -214,43 +214,43 @@ namespace GALDELIO.CPro2DBase.UI
                           !containsType(aSelectedGeomObjectsMap, ObjectsCount.Single, GeomObjectType.Ellipse) &&
                           !containsType(aSelectedGeomObjectsMap, ObjectsCount.Single, GeomObjectType.Drill_Mark) &&
                           !containsType(aSelectedGeomObjectsMap, ObjectsCount.Single, GeomObjectType.Circle);
-            setIsAvailable(1028, isAvailable);
+            setIsAvailable((int)OperationID2DBase.ConvertToPolygon, isAvailable);
 
             isAvailable = isViewOpen &&
                           containsType(aSelectedObjectsMap, ObjectType.Layer, ObjectType.BoardOutline) &&
                           !containsType(aSelectedGeomObjectsMap, ObjectsCount.Any, GeomObjectType.Segment, GeomObjectType.Rectangle);
-            setIsAvailable(1029, isAvailable);
+            setIsAvailable((int)OperationID2DBase.ConvertToPath, isAvailable);
 
             isAvailable = isViewOpen &&
                           containsType(aSelectedObjectsMap, ObjectType.Layer) &&
                           !containsType(aSelectedGeomObjectsMap, ObjectsCount.Single, GeomObjectType.StateMarker);
-            setIsAvailable(1031, isAvailable);
+            setIsAvailable((int)OperationID2DBase.DrawToFlash, isAvailable);
 
             isAvailable = isViewOpen &&
                           containsType(aSelectedObjectsMap, ObjectType.Layer) &&
                           !containsType(aSelectedGeomObjectsMap, ObjectsCount.Single, GeomObjectType.StateMarker);
-            setIsAvailable(1032, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CombineToFlash, isAvailable);
 
             // This is the opposite of the two rules above: the command needs exactly one state
             // marker.
             isAvailable = isViewOpen &&
                           containsType(aSelectedObjectsMap, ObjectType.Layer) &&
                           containsType(aSelectedGeomObjectsMap, ObjectsCount.Single, GeomObjectType.StateMarker);
-            setIsAvailable(1033, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CompareToFlash, isAvailable);
 
             isAvailable = isViewOpen &&
                           containsType(aSelectedObjectsMap, ObjectType.Layer) &&
                           containsType(aSelectedGeomObjectsMap, ObjectsCount.Any, GeomObjectType.StateMarker);
-            setIsAvailable(1132, isAvailable);
+            setIsAvailable((int)OperationID2DBase.FlashExplode, isAvailable);
 
             // A layer's geometry and an import's group are objects of their own kinds (the layer view selects them)
             isAvailable = isViewOpen &&
                           containsType(aSelectedObjectsMap, ObjectType.Layer, ObjectType.BoardOutline, ObjectType.Toolpath, ObjectType.Plot_Data, ObjectType.Model3D, ObjectType.Geometry, ObjectType.Group);
-            setIsAvailable(41, isAvailable);
+            setIsAvailable((int)OperationID.Transform, isAvailable);
 
             isAvailable = isViewOpen &&
                           containsType(aSelectedObjectsMap, ObjectType.Layer, ObjectType.Model3D, ObjectType.Toolpath, ObjectType.BoardOutline);
-            setIsAvailable(1035, isAvailable);
+            setIsAvailable((int)OperationID2DBase.StepAndRepeat, isAvailable);
 
             // Single geometry object of a layer or a single milling toolpath
             isAvailable = isViewOpen &&
@@ -264,9 +264,9 @@ namespace GALDELIO.CPro2DBase.UI
                              containsType(aSelectedGeomObjectsMap, ObjectsCount.Single, GeomObjectType.Rectangle))) ||
                            (containsType(aSelectedObjectsMap, ObjectType.Toolpath) &&
                             containsType(aSelectedToolpathsMap, ObjectsCount.Single, ToolpathEntityType.Milling)));
-            // The 1025 family is addressed by sub-index. Sub-item 1 accepts any single basic
+            // The geometry editor's modes are addressed by sub-index. Sub-item 1 accepts any single basic
             // shape, while sub-items 2 to 6 below accept only a single polyline, segment or arc.
-            setIsAvailable(1025, 1, isAvailable);
+            setIsAvailable((int)OperationID2DBase.EditGeometry, 1, isAvailable);
 
             bool isSingleEntityAvailable = isViewOpen &&
                           ((containsType(aSelectedObjectsMap, ObjectType.Layer) &&
@@ -275,11 +275,11 @@ namespace GALDELIO.CPro2DBase.UI
                              containsType(aSelectedGeomObjectsMap, ObjectsCount.Single, GeomObjectType.Arc))) ||
                            (containsType(aSelectedObjectsMap, ObjectType.Toolpath) &&
                             containsType(aSelectedToolpathsMap, ObjectsCount.Single, ToolpathEntityType.Milling)));
-            setIsAvailable(1025, 2, isSingleEntityAvailable);
-            setIsAvailable(1025, 3, isSingleEntityAvailable);
-            setIsAvailable(1025, 4, isSingleEntityAvailable);
-            setIsAvailable(1025, 5, isSingleEntityAvailable);
-            setIsAvailable(1025, 6, isSingleEntityAvailable);
+            setIsAvailable((int)OperationID2DBase.EditGeometry, 2, isSingleEntityAvailable);
+            setIsAvailable((int)OperationID2DBase.EditGeometry, 3, isSingleEntityAvailable);
+            setIsAvailable((int)OperationID2DBase.EditGeometry, 4, isSingleEntityAvailable);
+            setIsAvailable((int)OperationID2DBase.EditGeometry, 5, isSingleEntityAvailable);
+            setIsAvailable((int)OperationID2DBase.EditGeometry, 6, isSingleEntityAvailable);
 
             bool isToolpathAvailable = isViewOpen &&
                           containsType(aSelectedObjectsMap, ObjectType.Layer, ObjectType.Model3D, ObjectType.BoardOutline, ObjectType.Toolpath);
@@ -291,53 +291,53 @@ namespace GALDELIO.CPro2DBase.UI
                 // Any ignores the count flags. Only the entity kinds must be Milling or Drilling.
                 isToolpathAvailable = containsType(aSelectedToolpathsMap, ObjectsCount.Any, ToolpathEntityType.Milling, ToolpathEntityType.Drilling);
             }
-            setIsAvailable(1025, 7, isToolpathAvailable);
+            setIsAvailable((int)OperationID2DBase.EditGeometry, 7, isToolpathAvailable);
 
             // This rule and the next do not depend on the 2D view, so they stay live while it is
             // closed.
             isAvailable = containsType(aSelectedObjectsMap, ObjectType.Layer, ObjectType.BoardOutline);
-            setIsAvailable(1124, isAvailable);
+            setIsAvailable((int)OperationID2DBase.ConvertInto25D, isAvailable);
 
             isAvailable = containsType(aSelectedObjectsMap, ObjectType.Model3D);
-            setIsAvailable(1125, isAvailable);
+            setIsAvailable((int)OperationID2DBase.ChangeZValue25D, isAvailable);
 
             isAvailable = isViewOpen &&
                           containsType(aSelectedObjectsMap, ObjectType.Layer, ObjectType.Model3D, ObjectType.BoardOutline, ObjectType.Toolpath);
-            setIsAvailable(1071, isAvailable);
-            setIsAvailable(1072, isAvailable);
-            setIsAvailable(1073, isAvailable);
-            setIsAvailable(1074, isAvailable);
-            setIsAvailable(1075, isAvailable);
+            setIsAvailable((int)OperationID2DBase.RelativeRotate90, isAvailable);
+            setIsAvailable((int)OperationID2DBase.RelativeRotate180, isAvailable);
+            setIsAvailable((int)OperationID2DBase.RelativeRotate270, isAvailable);
+            setIsAvailable((int)OperationID2DBase.RelativeRotateX, isAvailable);
+            setIsAvailable((int)OperationID2DBase.RelativeRotateY, isAvailable);
 
             // Commands depending on the 2D view only
             isAvailable = isViewOpen;
-            setIsAvailable(1008, isAvailable);
-            setIsAvailable(1009, isAvailable);
-            setIsAvailable(1010, isAvailable);
-            setIsAvailable(1011, isAvailable);
-            setIsAvailable(1012, isAvailable);
-            setIsAvailable(1013, isAvailable);
-            setIsAvailable(1016, isAvailable);
-            setIsAvailable(1006, isAvailable);
-            setIsAvailable(1018, isAvailable);
-            setIsAvailable(1021, isAvailable);
-            setIsAvailable(1014, isAvailable);
-            setIsAvailable(1015, isAvailable);
-            setIsAvailable(1017, isAvailable);
-            setIsAvailable(1145, isAvailable);
-            setIsAvailable(1121, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreateOpenPath, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreateClosedPath, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreatePolygon, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreateRectangle, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreateCircle, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreateCirclePath, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreateFlash, isAvailable);
+            setIsAvailable((int)OperationID2DBase.DefineText, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreateDrillHole, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreateRubout, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreatePolygonWithCutouts, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreateCopperPouring, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreateFiducial, isAvailable);
+            setIsAvailable((int)OperationID2DBase.CreateMillingCurve, isAvailable);
+            setIsAvailable((int)OperationID2DBase.SetTopography, isAvailable);
 
-            // Command 1037 is always on, whatever the selection or view.
-            setIsAvailable(1037, true);
+            // The measure command is always on, whatever the selection or view.
+            setIsAvailable((int)OperationID2DBase.Measure, true);
 
             // 3D job dependent commands
             bool is3DJobAvailable = MachineProcessDatas.Is3DJob;
-            setIsAvailable(1149, is3DJobAvailable);
-            setIsAvailable(1150, is3DJobAvailable);
-            setIsAvailable(1059, !is3DJobAvailable);
-            // This must stay after the 2D-view block: command 1018 is set there from the view
-            // state alone, and this later call overrides it so 1018 is also off for a 3D job.
-            setIsAvailable(1018, !is3DJobAvailable && isViewOpen);
+            setIsAvailable((int)OperationID2DBase.MaterialProperties, is3DJobAvailable);
+            setIsAvailable((int)OperationID2DBase.MaterialPlacement, is3DJobAvailable);
+            setIsAvailable((int)OperationID2DBase.MaterialParameters, !is3DJobAvailable);
+            // This must stay after the 2D-view block: the drill-hole command is set there from the view
+            // state alone, and this later call overrides it so it is also off for a 3D job.
+            setIsAvailable((int)OperationID2DBase.CreateDrillHole, !is3DJobAvailable && isViewOpen);
         }
     }
 }

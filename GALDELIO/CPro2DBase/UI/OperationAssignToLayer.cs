@@ -146,7 +146,7 @@ namespace GALDELIO.CPro2DBase.UI
                 openTransaction();
                 // This operation ID is the copy variant: the objects are duplicated and the pasted
                 // copies replace aObjs, so the originals stay on their current layers.
-                if (ID == 1141)
+                if (ID == (int)OperationID2DBase.CopyToLayer)
                 {
                     myCopyModel.Copy(aObjs);
                     paste = myCopyModel.Paste(null, null, out aPastedObjs);

@@ -84,7 +84,7 @@ namespace GALDELIO.CPro2DBase.UI
                 return;
             }
 
-            progressable.Reset(UILogicController.OperationStack.OperationName(1046), progressSteps);
+            progressable.Reset(UILogicController.OperationStack.OperationName((int)OperationID2DBase.AssignToPhase), progressSteps);
             // With two steps, half (1) marks the checks as done before any toolpath changes, and
             // the full value (2) is set after the commit.
             progressable.SetValue(progressSteps / 2);

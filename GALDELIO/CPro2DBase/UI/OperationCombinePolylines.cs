@@ -145,6 +145,6 @@ public sealed partial class OperationCombinePolylines : OperationTransaction, IO
         return filteredObjs;
     }
 
-    public override bool IsValid(int theOtherOperationID) => theOtherOperationID == 20;
+    public override bool IsValid(int theOtherOperationID) => theOtherOperationID == (int)OperationID.Delete;
 }
 }

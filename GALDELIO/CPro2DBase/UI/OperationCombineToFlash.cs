@@ -203,7 +203,7 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public override bool IsValid(int theOtherOperationID)
     {
-      return theOtherOperationID == 20;
+      return theOtherOperationID == (int)OperationID.Delete;
     }
 
     #endregion

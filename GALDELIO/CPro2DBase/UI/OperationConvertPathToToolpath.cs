@@ -82,9 +82,9 @@ namespace GALDELIO.CPro2DBase.UI
         /// <param name="theOtherOperationID">The other operation id.</param>
         public override bool IsValid(int theOtherOperationID)
         {
-            // Only the operation with id 20 may run while this one is active; every other id is
+            // Only the delete operation may run while this one is active; every other id is
             // rejected.
-            return theOtherOperationID == 20;
+            return theOtherOperationID == (int)OperationID.Delete;
         }
 
         /// <summary>

@@ -69,9 +69,9 @@ namespace GALDELIO.CPro2DBase.UI
             // Preference 1037 supplies the tolerance used by both the validity check and the
             // conversion, so both see the same geometry rules.
             double tol = UILogicController.PreferencesController.GetDoubleValue(null, 1037);
-            // Command id 1028 converts into polygons; any other id converts into contours. The
+            // The ConvertToPolygon id converts into polygons; any other id converts into contours. The
             // flag also chooses the check rules and the warning text.
-            bool intoPolygon = ID == 1028;
+            bool intoPolygon = ID == (int)OperationID2DBase.ConvertToPolygon;
 
             // The check may shrink actSelectedContours by removing invalid ids, so the conversion
             // below sees only the objects that remain.

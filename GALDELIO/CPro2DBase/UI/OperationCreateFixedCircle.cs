@@ -38,13 +38,13 @@ namespace GALDELIO.CPro2DBase.UI
         QuiteInputParams cfcp = (QuiteInputParams)theParameter;
         myDiameter = cfcp.Diameter;
         int opID = cfcp.OperationID;
-        // Only operation IDs 1017 and 1121 change the caption key; any other ID keeps the current
+        // Only the fiducial and topography operations change the caption key; any other ID keeps the current
         // key but still relocalizes the view.
-        if (opID == 1017)
+        if (opID == (int)OperationID2DBase.CreateFiducial)
         {
           (OperationView as FormCreateCircle).LocKey = "string-view-operation-create-circle-3points";
         }
-        else if (opID == 1121)
+        else if (opID == (int)OperationID2DBase.SetTopography)
         {
           (OperationView as FormCreateCircle).LocKey = "string-view-operation-create-circle-fixed";
         }

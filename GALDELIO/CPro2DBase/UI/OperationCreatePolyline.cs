@@ -241,7 +241,7 @@ namespace GALDELIO.CPro2DBase.UI
 		/// <returns>The controller.</returns>
 		protected virtual FormCreatePolyline createForm(int theOperationID2DBase)
 		{
-			if (theOperationID2DBase == 1010)
+			if (theOperationID2DBase == (int)OperationID2DBase.CreatePolygon)
 			{
 				return new FormCreatePolygon();
 			}
@@ -255,11 +255,11 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			switch (this.ID)
 			{
-				case 1008:
+				case (int)OperationID2DBase.CreateOpenPath:
 					return TranslationController.tr(Resources.STR_DRILL_PATH_NAME, this);
-				case 1009:
+				case (int)OperationID2DBase.CreateClosedPath:
 					return TranslationController.tr(Resources.STR_MARK_PATH_NAME, this);
-				case 1010:
+				case (int)OperationID2DBase.CreatePolygon:
 					return TranslationController.tr(Resources.STR_POLYGON_NAME, this);
 				default:
 					return base.getObjectName(theObjectID);

@@ -166,8 +166,8 @@ namespace GALDELIO.CPro2DBase.UI
 
     public override bool IsValid(int theOtherOperationID)
     {
-      return theOtherOperationID == 1131 
-        || theOtherOperationID == 1023
+      return theOtherOperationID == (int)OperationID2DBase.SelectAll 
+        || theOtherOperationID == (int)OperationID2DBase.InvertSelection2D
         || base.IsValid(theOtherOperationID);
     }
 

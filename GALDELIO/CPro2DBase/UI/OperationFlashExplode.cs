@@ -115,11 +115,11 @@ namespace GALDELIO.CPro2DBase.UI
         }
 
         /// <summary>
-        /// This operation is valid alongside only the operation with ID 20.
+        /// This operation is valid alongside only the delete operation.
         /// </summary>
         public override bool IsValid(int theOtherOperationID)
         {
-            return theOtherOperationID == 20;
+            return theOtherOperationID == (int)OperationID.Delete;
         }
     }
 }

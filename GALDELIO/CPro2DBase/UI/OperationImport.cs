@@ -1111,8 +1111,8 @@ namespace GALDELIO.CPro2DBase.UI
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override bool IsValid(Int32 theOtherOperationID)
     {
-      // Only operation 20 may run alongside this one.
-      return theOtherOperationID == 20;
+      // Only the delete operation may run alongside this one.
+      return theOtherOperationID == (int)OperationID.Delete;
     }
 
     #endregion

@@ -43,7 +43,7 @@ namespace GALDELIO.CPro2DBase.UI {
     }
 
     public override bool IsValid(int theOtherOperationID) {
-      return theOtherOperationID == 20;
+      return theOtherOperationID == (int)OperationID.Delete;
     }
 
     protected override void startOperation() {

@@ -108,8 +108,8 @@ namespace GALDELIO.CPro2DBase.UI
         {
             switch (theOtherOperationID)
             {
-                // Operation 1051 may always run alongside this one.
-                case 1051:
+                // The tool magazine assignment may always run alongside this one.
+                case (int)OperationID2DBase.ToolMagazinAsignment:
                     return true;
 
                 default:

@@ -304,10 +304,10 @@ namespace GALDELIO.CPro2DBase.UI {
 		}
 
 		/// <summary>
-		/// This operation accepts only the other operation ID 20.
+		/// This operation accepts only the delete operation as the other operation.
 		/// </summary>
 		public override bool IsValid(int theOtherOperationID) {
-			return theOtherOperationID == 20;
+			return theOtherOperationID == (int)OperationID.Delete;
 		}
 
 		/// <summary>

@@ -47,7 +47,7 @@ namespace GALDELIO.CPro2DBase.UI {
         /// <returns><c>true</c> if this operation is valid for the other
         /// operation otherwise <c>false</c></returns>
         public override bool IsValid(int theOtherOperationID) {
-            return theOtherOperationID == 20;
+            return theOtherOperationID == (int)OperationID.Delete;
         }
         #endregion isValid
 
@@ -88,33 +88,33 @@ namespace GALDELIO.CPro2DBase.UI {
             opId = ID;
 
             switch (opId) {
-                case 1074:
+                case (int)OperationID2DBase.RelativeRotateX:
                     // The mirror axis runs through the anchor and the point one unit further along
                     // X, so it is the line parallel to X through the anchor; only the direction
                     // matters, not the unit length.
                     success = domainModel.Mirror(selectedObjects, anchorPoint.X, anchorPoint.Y, 0, anchorPoint.X + 1, anchorPoint.Y, 0);
                     break;
 
-                case 1075:
+                case (int)OperationID2DBase.RelativeRotateY:
                     // Same as above, but the second point is one unit along Y, so the axis is
                     // parallel to Y through the anchor.
                     success = domainModel.Mirror(selectedObjects, anchorPoint.X, anchorPoint.Y, 0, anchorPoint.X, anchorPoint.Y + 1, 0);
                     break;
 
-                case 1072:
+                case (int)OperationID2DBase.RelativeRotate180:
                     // The rotation axis is the Z direction through the anchor, so objects turn
                     // within the 2D plane; pi gives a half turn.
                     success = domainModel.Rotate(selectedObjects, anchorPoint.X, anchorPoint.Y, 0, 0, 0, 1, Math.PI);
                     break;
 
                 // for some reason we use this operator id for rotate minus 90
-                case 1073:
+                case (int)OperationID2DBase.RelativeRotate270:
                     // A turn of three half-pi about the positive Z axis ends where a quarter turn
                     // the other way would, so this case gives the minus 90 degree rotation.
                     success = domainModel.Rotate(selectedObjects, anchorPoint.X, anchorPoint.Y, 0, 0, 0, 1, Math.PI * 3 / 2);
                     break;
 
-                case 1071:
+                case (int)OperationID2DBase.RelativeRotate90:
                     success = domainModel.Rotate(selectedObjects, anchorPoint.X, anchorPoint.Y, 0, 0, 0, 1, Math.PI / 2);
                     break;
 

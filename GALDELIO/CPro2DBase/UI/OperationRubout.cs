@@ -23,7 +23,7 @@ namespace GALDELIO.CPro2DBase.UI
         #region public Interface
 
         public OperationRubout()
-            : base(1021)
+            : base((int)OperationID2DBase.CreateRubout)
         {
         }
 
@@ -66,11 +66,11 @@ namespace GALDELIO.CPro2DBase.UI
 
         protected override IList<int> GetCreateOperations()
         {
-            // Ids of the point, line and polygon drawing operations offered for the layer.
+            // Ids of the rectangle, polygon and circle drawing operations offered for the layer.
             return new List<int>(
-                new int[] { 1011,
-                            1010,
-                            1012 });
+                new int[] { (int)OperationID2DBase.CreateRectangle,
+                            (int)OperationID2DBase.CreatePolygon,
+                            (int)OperationID2DBase.CreateCircle });
         }
 
         protected override void startOperation()
@@ -83,13 +83,13 @@ namespace GALDELIO.CPro2DBase.UI
             {
                 OperationTracker _tracker = UILogicController.OperationTracker;
 
-                _tracker.SetAvailabilityOfOperation(false, 1008);
+                _tracker.SetAvailabilityOfOperation(false, (int)OperationID2DBase.CreateOpenPath);
 
-                _tracker.SetAvailabilityOfOperation(false, 1009);
+                _tracker.SetAvailabilityOfOperation(false, (int)OperationID2DBase.CreateClosedPath);
 
-                _tracker.SetAvailabilityOfOperation(false, 1013);
+                _tracker.SetAvailabilityOfOperation(false, (int)OperationID2DBase.CreateCirclePath);
 
-                _tracker.SetAvailabilityOfOperation(false, 1006);
+                _tracker.SetAvailabilityOfOperation(false, (int)OperationID2DBase.DefineText);
 
                 myStateChanged = true;
             }
@@ -105,13 +105,13 @@ namespace GALDELIO.CPro2DBase.UI
             {
                 OperationTracker _tracker = UILogicController.OperationTracker;
 
-                _tracker.SetAvailabilityOfOperation(true, 1008);
+                _tracker.SetAvailabilityOfOperation(true, (int)OperationID2DBase.CreateOpenPath);
 
-                _tracker.SetAvailabilityOfOperation(true, 1009);
+                _tracker.SetAvailabilityOfOperation(true, (int)OperationID2DBase.CreateClosedPath);
 
-                _tracker.SetAvailabilityOfOperation(true, 1013);
+                _tracker.SetAvailabilityOfOperation(true, (int)OperationID2DBase.CreateCirclePath);
 
-                _tracker.SetAvailabilityOfOperation(true, 1006);
+                _tracker.SetAvailabilityOfOperation(true, (int)OperationID2DBase.DefineText);
 
                 myStateChanged = false;
             }

@@ -14,7 +14,7 @@ namespace GALDELIO.CPro2DBase.UI
     public class OperationSetTopography : OperationCreateByLayer
     {
         public OperationSetTopography()
-            :base(1121)
+            :base((int)OperationID2DBase.SetTopography)
         { }
 
         public bool IsTopographyPhase( int thePhaseID)
@@ -113,11 +113,11 @@ namespace GALDELIO.CPro2DBase.UI
         protected override int GetLayerTechDescriptor() { return LayerModel.TD_TOPOGRAPHY; }
         protected override string GetPredefinedLayerName() { return "TOPO"; }
         protected override string GetPredefinedLayersToolTip() { return TranslationController.tr( "NAMING_CONVENTION_TOPO");}
-        protected override IList<int> GetCreateOperations() { return new List<int>() { 1020}; }
+        protected override IList<int> GetCreateOperations() { return new List<int>() { (int)OperationID2DBase.CreateFixedCircle}; }
         protected override object GetOperationParameter()
         {
             OperationCreateFixedCircle.QuiteInputParams param = new OperationCreateFixedCircle.QuiteInputParams();
-            param.OperationID = 1121;
+            param.OperationID = (int)OperationID2DBase.SetTopography;
             double diameter = GALDELIO.Core.UI.UILogicController.PreferencesController.GetDoubleValue( CPCommon.SETTINGS_FIDUCIAL_DIAMETER, SettingsDiverse.SETTINGS_ID);
             // The configured diameter is raised to at least 1.0 when it is smaller, so circles are
             // never created smaller than that, and a zero or negative setting becomes 1.0.

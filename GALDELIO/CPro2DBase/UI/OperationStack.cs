@@ -398,22 +398,22 @@ namespace GALDELIO.CPro2DBase.UI
                     operation = new OperationStepRepeat();
                     break;
                 case OperationID.CreatePolyline:
-                    // These numeric arguments are passed unchanged to the constructors. Each
+                    // These id arguments are passed unchanged to the constructors. Each
                     // operation keeps its own value, and CreatePolyline and LineTool differ only
                     // in this argument.
-                    operation = new OperationCreatePolyline(1008);
+                    operation = new OperationCreatePolyline((int)OperationID2DBase.CreateOpenPath);
                     break;
                 case OperationID.LineTool:
-                    operation = new OperationCreatePolyline(1010);
+                    operation = new OperationCreatePolyline((int)OperationID2DBase.CreatePolygon);
                     break;
                 case OperationID.CreateRect:
                     operation = new OperationCreateRect();
                     break;
                 case OperationID.CreateFlash:
-                    operation = new OperationCreateFlash(1016);
+                    operation = new OperationCreateFlash((int)OperationID2DBase.CreateFlash);
                     break;
                 case OperationID.CreateCircle:
-                    operation = new OperationCreateCircle(1012);
+                    operation = new OperationCreateCircle((int)OperationID2DBase.CreateCircle);
                     break;
                 case OperationID.CreateDrillHole:
                     operation = new OperationCreateDrillHole();
@@ -488,7 +488,7 @@ namespace GALDELIO.CPro2DBase.UI
                     operation = new OperationSelectByAperture();
                     break;
                 case OperationID.CombineToFlash:
-                    operation = new OperationCombineToFlash(1032);
+                    operation = new OperationCombineToFlash((int)OperationID2DBase.CombineToFlash);
                     break;
                 case OperationID.CompareToFlash:
                     operation = new OperationCompareToFlash();

@@ -588,7 +588,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// This operation is valid alongside whatever the base class allows, plus one further
 			// operation ID.
 			return isValid ||
-				theOtherOperationID == 1124;
+				theOtherOperationID == (int)OperationID2DBase.ConvertInto25D;
 		}
 
 		#endregion method IsValid

@@ -54,74 +54,74 @@ namespace GALDELIO.CPro2DBase.UI
             // -----------------
             GALDELIO.Core.UI.UILogicController.Instance.DocumentSet += new EventHandler<DocumentEventArgs>(onDocumentSet);
             // -----------------
-            createMenuItem(14, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(16, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(15, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(17, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(41, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Toolbar_TransformObjects, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(8, "@IDS_MM_3D_IMPORT", new System.Drawing.Icon(CoreResources.Icons.File_Import, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(47, "@IDS_MM_3D_REIMPORT", new System.Drawing.Icon(CoreResources.Icons.File_Reimport, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(20, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Edit_Delete, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(9, "@IDS_MM_3D_EXPORT", new System.Drawing.Icon(CoreResources.Icons.File_Export, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(27, "@IDS_TOOL_LIBRARY_SETUP", new System.Drawing.Icon(CoreResources.Icons.Edit_Toollibrary, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(1003, "@IDS_APERTURE_LIST", new System.Drawing.Icon(CoreResources.Icons.Edit_Aperturelibrary, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(24, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Edit_Cut, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(25, "@IDS_COPY", new System.Drawing.Icon(CoreResources.Icons.Edit_Copy, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(26, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Edit_Paste, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(39, "@IDS_EDIT_TOOL", null, theTracker, false);
-            createMenuItem(1027, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Modify_Curve_Combine, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(1026, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Modify_Curve_Close, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(1157, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(1028, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Modify_Convert_Polygon, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(1029, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Modify_Convert_Path, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(1050, "@IDS_RENAME_LAYER", null, theTracker, false);
-            createMenuItem(1053, "@IDS_CREATE_CUTTING_PROCESS", new System.Drawing.Icon(CoreResources.Icons.Operate_ProzessSelected, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(1045, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Process_Following, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(1008, "@IDS_INSERT_OPEN_PATH", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertPath, 24, 24).ToBitmap(), theTracker, true);
-            createMenuItem(1009, "@IDS_INSERT_CLOSED_PATH", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertClosedPath, 24, 24).ToBitmap(), theTracker, true);
-            createMenuItem(1010, "@IDS_INSERT_POLYGONAL_AREA", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertPolygon, 24, 24).ToBitmap(), theTracker, true);
-            createMenuItem(1011, "@IDS_INSERT_RECTANGLE", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertRectangle, 24, 24).ToBitmap(), theTracker, true);
-            createMenuItem(1012, "@IDS_INSERT_CIRCLE", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertCircle, 24, 24).ToBitmap(), theTracker, true);
-            createMenuItem(1013, "@IDS_INSERT_CIRCLE_PATH", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertCirclePath, 24, 24).ToBitmap(), theTracker, true);
-            createMenuItem(1006, "@IDS_INSERT_TEXT", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertTextObject, 24, 24).ToBitmap(), theTracker, true);
-            createMenuItem(1035, "@IDS_STEP_REPEAT", null, theTracker, false);
-            createMenuItem(1159, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(1052, "@IDS_CURVE", new System.Drawing.Icon(CoreResources.Icons.Placement, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(1149, "@IDS_MATERIAL_SIZE", new System.Drawing.Icon(CoreResources.Icons.Operate_Material_Size, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(1150, "@IDS_MATERIAL_SETTINGS", new System.Drawing.Icon(CoreResources.Icons.Material_Settings, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(1064, "@IDS_MACHINE_PROCESSING", new System.Drawing.Icon(CoreResources.Icons.Operate_ProzessAll, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(1037, "@IDS_MEASUREDISTANCE", new System.Drawing.Icon(CoreResources.Icons.MeasureDistancebetween2Points, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(28, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.File_Export, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(29, "@IDS_CLEAR_OOB", new System.Drawing.Icon(CoreResources.Icons.FaultMon_Clear, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItem(1131, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(1135, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(1136, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(1137, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(1138, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(1139, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(1140, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(1148, "@IDS_UNREADABLE", null, theTracker, false);
-            createMenuItem(1147, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID.Display2D, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID.Hide2D, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID.Display3D, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID.Hide3D, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID.Transform, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Toolbar_TransformObjects, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID.Import, "@IDS_MM_3D_IMPORT", new System.Drawing.Icon(CoreResources.Icons.File_Import, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID.Reimport, "@IDS_MM_3D_REIMPORT", new System.Drawing.Icon(CoreResources.Icons.File_Reimport, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID.Delete, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Edit_Delete, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID.Export, "@IDS_MM_3D_EXPORT", new System.Drawing.Icon(CoreResources.Icons.File_Export, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID.ToolLibrary, "@IDS_TOOL_LIBRARY_SETUP", new System.Drawing.Icon(CoreResources.Icons.Edit_Toollibrary, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID2DBase.ApertureLists, "@IDS_APERTURE_LIST", new System.Drawing.Icon(CoreResources.Icons.Edit_Aperturelibrary, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID.Cut, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Edit_Cut, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID.Copy, "@IDS_COPY", new System.Drawing.Icon(CoreResources.Icons.Edit_Copy, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID.Paste, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Edit_Paste, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID.AssignTool, "@IDS_EDIT_TOOL", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.CurveCombine, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Modify_Curve_Combine, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID2DBase.CurveClose, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Modify_Curve_Close, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID2DBase.FilterCurve, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.ConvertToPolygon, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Modify_Convert_Polygon, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID2DBase.ConvertToPath, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Modify_Convert_Path, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID2DBase.NewPhase, "@IDS_RENAME_LAYER", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.ProcessToolpath, "@IDS_CREATE_CUTTING_PROCESS", new System.Drawing.Icon(CoreResources.Icons.Operate_ProzessSelected, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID2DBase.ProcessAll, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.Process_Following, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID2DBase.CreateOpenPath, "@IDS_INSERT_OPEN_PATH", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertPath, 24, 24).ToBitmap(), theTracker, true);
+            createMenuItem((int)OperationID2DBase.CreateClosedPath, "@IDS_INSERT_CLOSED_PATH", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertClosedPath, 24, 24).ToBitmap(), theTracker, true);
+            createMenuItem((int)OperationID2DBase.CreatePolygon, "@IDS_INSERT_POLYGONAL_AREA", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertPolygon, 24, 24).ToBitmap(), theTracker, true);
+            createMenuItem((int)OperationID2DBase.CreateRectangle, "@IDS_INSERT_RECTANGLE", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertRectangle, 24, 24).ToBitmap(), theTracker, true);
+            createMenuItem((int)OperationID2DBase.CreateCircle, "@IDS_INSERT_CIRCLE", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertCircle, 24, 24).ToBitmap(), theTracker, true);
+            createMenuItem((int)OperationID2DBase.CreateCirclePath, "@IDS_INSERT_CIRCLE_PATH", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertCirclePath, 24, 24).ToBitmap(), theTracker, true);
+            createMenuItem((int)OperationID2DBase.DefineText, "@IDS_INSERT_TEXT", new System.Drawing.Icon(CoreResources.Icons.Insert_InsertTextObject, 24, 24).ToBitmap(), theTracker, true);
+            createMenuItem((int)OperationID2DBase.StepAndRepeat, "@IDS_STEP_REPEAT", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.ConvertTo2D, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.Placement, "@IDS_CURVE", new System.Drawing.Icon(CoreResources.Icons.Placement, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID2DBase.MaterialProperties, "@IDS_MATERIAL_SIZE", new System.Drawing.Icon(CoreResources.Icons.Operate_Material_Size, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID2DBase.MaterialPlacement, "@IDS_MATERIAL_SETTINGS", new System.Drawing.Icon(CoreResources.Icons.Material_Settings, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID2DBase.MachineConnect, "@IDS_MACHINE_PROCESSING", new System.Drawing.Icon(CoreResources.Icons.Operate_ProzessAll, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID2DBase.Measure, "@IDS_MEASUREDISTANCE", new System.Drawing.Icon(CoreResources.Icons.MeasureDistancebetween2Points, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID.SaveMessages, "@IDS_UNREADABLE", new System.Drawing.Icon(CoreResources.Icons.File_Export, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID.ClearMessages, "@IDS_CLEAR_OOB", new System.Drawing.Icon(CoreResources.Icons.FaultMon_Clear, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItem((int)OperationID2DBase.SelectAll, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.SelectedLayersVidible, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.SelectedLayersInvidible, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.SelectedLayersSelectable, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.SelectedLayersNotSelectable, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.OnlySelectedLayersVisible, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.SelectedLayersInvertSelection, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.MoveToolpathDown, "@IDS_UNREADABLE", null, theTracker, false);
+            createMenuItem((int)OperationID2DBase.MoveToolpathUp, "@IDS_UNREADABLE", null, theTracker, false);
             // -----------------
-            myMenuItems[1007] = new ToolStripMenuItem(TranslationController.tr("@IDS_UNREADABLE", this));
-            myMenuItemsStrKeys[1007] = "@IDS_UNREADABLE";
-            myMenuItems[1007].Click += new EventHandler(OnSelectByAperture);
-            myMenuItems[1046] = new ToolStripMenuItem(TranslationController.tr("@IDS_ASSIGN_TO_PHASE", this));
-            myMenuItemsStrKeys[1046] = "@IDS_ASSIGN_TO_PHASE";
-            myMenuItems[1127] = new ToolStripMenuItem(TranslationController.tr("@IDS_UNREADABLE", this));
-            myMenuItemsStrKeys[1127] = "@IDS_UNREADABLE";
-            myMenuItems[1141] = new ToolStripMenuItem(TranslationController.tr("@IDS_UNREADABLE", this));
-            myMenuItemsStrKeys[1141] = "@IDS_UNREADABLE";
-            myMenuItems[1144] = new ToolStripMenuItem(TranslationController.tr("@IDS_ASSIGN_TOOL", this));
-            myMenuItemsStrKeys[1144] = "@IDS_ASSIGN_TOOL";
-            myMenuItems[1159] = new ToolStripMenuItem(TranslationController.tr("@IDS_UNREADABLE", this));
-            myMenuItemsStrKeys[1159] = "@IDS_UNREADABLE";
-            myMenuItems[1060] = new ToolStripMenuItem(TranslationController.tr("@IDS_SELECT_TOOL", this), new System.Drawing.Icon(CoreResources.Icons.Select_SelectTool, 24, 24).ToBitmap());
-            myMenuItemsStrKeys[1060] = "@IDS_SELECT_TOOL";
+            myMenuItems[(int)OperationID2DBase.SelectByAperture] = new ToolStripMenuItem(TranslationController.tr("@IDS_UNREADABLE", this));
+            myMenuItemsStrKeys[(int)OperationID2DBase.SelectByAperture] = "@IDS_UNREADABLE";
+            myMenuItems[(int)OperationID2DBase.SelectByAperture].Click += new EventHandler(OnSelectByAperture);
+            myMenuItems[(int)OperationID2DBase.AssignToPhase] = new ToolStripMenuItem(TranslationController.tr("@IDS_ASSIGN_TO_PHASE", this));
+            myMenuItemsStrKeys[(int)OperationID2DBase.AssignToPhase] = "@IDS_ASSIGN_TO_PHASE";
+            myMenuItems[(int)OperationID2DBase.AssignToLayer] = new ToolStripMenuItem(TranslationController.tr("@IDS_UNREADABLE", this));
+            myMenuItemsStrKeys[(int)OperationID2DBase.AssignToLayer] = "@IDS_UNREADABLE";
+            myMenuItems[(int)OperationID2DBase.CopyToLayer] = new ToolStripMenuItem(TranslationController.tr("@IDS_UNREADABLE", this));
+            myMenuItemsStrKeys[(int)OperationID2DBase.CopyToLayer] = "@IDS_UNREADABLE";
+            myMenuItems[(int)OperationID2DBase.ConvertPathToToolpath] = new ToolStripMenuItem(TranslationController.tr("@IDS_ASSIGN_TOOL", this));
+            myMenuItemsStrKeys[(int)OperationID2DBase.ConvertPathToToolpath] = "@IDS_ASSIGN_TOOL";
+            myMenuItems[(int)OperationID2DBase.ConvertTo2D] = new ToolStripMenuItem(TranslationController.tr("@IDS_UNREADABLE", this));
+            myMenuItemsStrKeys[(int)OperationID2DBase.ConvertTo2D] = "@IDS_UNREADABLE";
+            myMenuItems[(int)OperationID2DBase.ToolAttachment] = new ToolStripMenuItem(TranslationController.tr("@IDS_SELECT_TOOL", this), new System.Drawing.Icon(CoreResources.Icons.Select_SelectTool, 24, 24).ToBitmap());
+            myMenuItemsStrKeys[(int)OperationID2DBase.ToolAttachment] = "@IDS_SELECT_TOOL";
             // -----------------
-            createMenuItemWithParameter(1154, "@IDS_UNREADABLE", new System.Drawing.Icon(GALDELIO.Core.UI.Common.CoreResources.Icons.PolygonSelection_Back, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItemWithParameter(1155, "@IDS_CREATE_POLYGON", new System.Drawing.Icon(GALDELIO.Core.UI.Common.CoreResources.Icons.PolygonSelection_Confirm, 24, 24).ToBitmap(), theTracker, false);
-            createMenuItemWithParameter(1156, "@IDS_UNREADABLE", new System.Drawing.Icon(GALDELIO.Core.UI.Common.CoreResources.Icons.PolygonSelection_Cancel, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItemWithParameter((int)OperationID2DBase.PolygonSelectionRollback, "@IDS_UNREADABLE", new System.Drawing.Icon(GALDELIO.Core.UI.Common.CoreResources.Icons.PolygonSelection_Back, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItemWithParameter((int)OperationID2DBase.PolygonSelectionConfirm, "@IDS_CREATE_POLYGON", new System.Drawing.Icon(GALDELIO.Core.UI.Common.CoreResources.Icons.PolygonSelection_Confirm, 24, 24).ToBitmap(), theTracker, false);
+            createMenuItemWithParameter((int)OperationID2DBase.PolygonSelectionCancel, "@IDS_UNREADABLE", new System.Drawing.Icon(GALDELIO.Core.UI.Common.CoreResources.Icons.PolygonSelection_Cancel, 24, 24).ToBitmap(), theTracker, false);
         }
     
         /// <summary>
@@ -162,17 +162,17 @@ namespace GALDELIO.CPro2DBase.UI
 
             if (theViewType == ViewType.FaultMonitorView)
             {
-                thePopup.Items.Add(myMenuItems[28]);
-                thePopup.Items.Add(myMenuItems[29]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID.SaveMessages]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID.ClearMessages]);
             }
             else if (theViewType == ViewType.SurfaceQualityView)
             {
-                thePopup.Items.Add(myMenuItems[1135]);
-                thePopup.Items.Add(myMenuItems[1136]);
-                thePopup.Items.Add(myMenuItems[1137]);
-                thePopup.Items.Add(myMenuItems[1138]);
-                thePopup.Items.Add(myMenuItems[1139]);
-                thePopup.Items.Add(myMenuItems[1140]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.SelectedLayersVidible]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.SelectedLayersInvidible]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.SelectedLayersSelectable]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.SelectedLayersNotSelectable]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.OnlySelectedLayersVisible]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.SelectedLayersInvertSelection]);
             }
             else
             {
@@ -183,21 +183,21 @@ namespace GALDELIO.CPro2DBase.UI
                 {
                     ViewController vc = viewControllers[0] as ViewController;
                     // While polygon selection is in progress, the popup offers only its three
-                    // entries (1154, 1155, 1156), and all selection-based entries are suppressed.
+                    // entries (back, confirm and cancel), and all selection-based entries are suppressed.
                     if (vc != null && vc.IsSupportPolygonSelection() && vc.IsPolygonSelectionActive())
                     {
                         int separatorIndex = 0;
                         // The view type is placed in the Tag. These items were connected with
                         // their parameter in the Tag, so the operation receives the view on which
                         // the popup was opened.
-                        myMenuItems[1154].Tag = theViewType;
-                        thePopup.Items.Add(myMenuItems[1154]);
+                        myMenuItems[(int)OperationID2DBase.PolygonSelectionRollback].Tag = theViewType;
+                        thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.PolygonSelectionRollback]);
                         thePopup.Items.Add(getSeparator(separatorIndex++));
-                        myMenuItems[1155].Tag = theViewType;
-                        thePopup.Items.Add(myMenuItems[1155]);
+                        myMenuItems[(int)OperationID2DBase.PolygonSelectionConfirm].Tag = theViewType;
+                        thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.PolygonSelectionConfirm]);
                         thePopup.Items.Add(getSeparator(separatorIndex++));
-                        myMenuItems[1156].Tag = theViewType;
-                        thePopup.Items.Add(myMenuItems[1156]);
+                        myMenuItems[(int)OperationID2DBase.PolygonSelectionCancel].Tag = theViewType;
+                        thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.PolygonSelectionCancel]);
                         return;
                     }
                 }
@@ -229,7 +229,7 @@ namespace GALDELIO.CPro2DBase.UI
                     return;
                 }
 
-                // An empty selection offers measure, paste and item 1131 in place of the object
+                // An empty selection offers measure, paste and select all in place of the object
                 // entries.
                 if (cnt > 0)
                 {
@@ -244,18 +244,18 @@ namespace GALDELIO.CPro2DBase.UI
                     if (isTransformAvailable(theSelected))
                     {
                         thePopup.Items.Add(getSeparator(sepCounter++));
-                        thePopup.Items.Add(myMenuItems[41]);
+                        thePopup.Items.Add(myMenuItems[(int)OperationID.Transform]);
                     }
                     if (isStepRepeatAvailable(theSelected))
                     {
-                         thePopup.Items.Add(myMenuItems[1035]);
+                         thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.StepAndRepeat]);
                     }
 
                     //export menu
                     if (isExportAvailable(theSelected))
                     {
                         thePopup.Items.Add(getSeparator(sepCounter++));
-                        thePopup.Items.Add(myMenuItems[9]);
+                        thePopup.Items.Add(myMenuItems[(int)OperationID.Export]);
                     }
                     if (isGeomSelection(theSelected))
                     { // check if only objecttype Geom is selected
@@ -272,7 +272,7 @@ namespace GALDELIO.CPro2DBase.UI
                     if (isGroupSelection(theSelected))
                     { //check if only groups are selected
                         thePopup.Items.Add(getSeparator(sepCounter++));
-                        thePopup.Items.Add(myMenuItems[47]);
+                        thePopup.Items.Add(myMenuItems[(int)OperationID.Reimport]);
                     }
                     //check if toolpaths are contained if yes add the CreateProcess operation
                     if (theSelected.ContainsKey(ObjectType.ToolpathGroup))
@@ -283,7 +283,7 @@ namespace GALDELIO.CPro2DBase.UI
                         if (controller.IsMachineConnected && !isMachineOperating())
                         {
                             thePopup.Items.Add(getSeparator(sepCounter++));
-                            thePopup.Items.Add(myMenuItems[1053]);
+                            thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.ProcessToolpath]);
                         }
                     }
 
@@ -291,16 +291,16 @@ namespace GALDELIO.CPro2DBase.UI
                     if (isDeleteAvailable(theSelected))
                     {
                         thePopup.Items.Add(getSeparator(sepCounter++));
-                        thePopup.Items.Add(myMenuItems[20]);
+                        thePopup.Items.Add(myMenuItems[(int)OperationID.Delete]);
                     }
                 }
                 else
                 { //if nothing is selected then the following menuentries will be available
-                    thePopup.Items.Add(myMenuItems[1037]);
+                    thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.Measure]);
                     thePopup.Items.Add(getSeparator(sepCounter++));
-                    thePopup.Items.Add(myMenuItems[26]);
+                    thePopup.Items.Add(myMenuItems[(int)OperationID.Paste]);
                     thePopup.Items.Add(getSeparator(sepCounter++));
-                    thePopup.Items.Add(myMenuItems[1131]);
+                    thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.SelectAll]);
                 }
 
                 // The material-size entry is appended in every view handled here, for both empty
@@ -308,7 +308,7 @@ namespace GALDELIO.CPro2DBase.UI
                 if (MachineProcessDatas.Is3DJob)
                 {
                     thePopup.Items.Add(getSeparator(sepCounter++));
-                    thePopup.Items.Add(myMenuItems[1149]);
+                    thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.MaterialProperties]);
                 }
             }
         }
@@ -350,48 +350,48 @@ namespace GALDELIO.CPro2DBase.UI
             // types. Only the first match contributes entries, and each branch returns at once.
             if (currDataView == UILogicController.Instance2DBase.GetDataViewRootObject(ObjectType.CurveGroup))
             {
-                thePopup.Items.Add(myMenuItems[8]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID.Import]);
                 thePopup.Items.Add(getSeparator(theSepCounter++));
-                thePopup.Items.Add(myMenuItems[1008]);
-                thePopup.Items.Add(myMenuItems[1009]);
-                thePopup.Items.Add(myMenuItems[1010]);
-                thePopup.Items.Add(myMenuItems[1011]);
-                thePopup.Items.Add(myMenuItems[1012]);
-                thePopup.Items.Add(myMenuItems[1013]);
-                // Item 1006 is shared between the curve-group root, where it reads as tiling with
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.CreateOpenPath]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.CreateClosedPath]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.CreatePolygon]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.CreateRectangle]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.CreateCircle]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.CreateCirclePath]);
+                // The define-text item is shared between the curve-group root, where it reads as tiling with
                 // an icon, and a single Ink, where it reads as edit ink without an icon. Text, key
                 // and image must be set again on every use, because the item keeps whatever the
                 // last branch assigned.
-                myMenuItems[1006].Text = TranslationController.tr("@IDS_TILING", this);
-                myMenuItemsStrKeys[1006] = "@IDS_TILING";
+                myMenuItems[(int)OperationID2DBase.DefineText].Text = TranslationController.tr("@IDS_TILING", this);
+                myMenuItemsStrKeys[(int)OperationID2DBase.DefineText] = "@IDS_TILING";
                 // The image is assigned here and cleared in the Ink branch. The item created in
                 // the constructor gets its icon only through this assignment.
-                myMenuItems[1006].Image = GALDELIO.Core.UI.Common.CoreResources.Icons.Insert_InsertTextObject.ToBitmap();
-                thePopup.Items.Add(myMenuItems[1006]);
+                myMenuItems[(int)OperationID2DBase.DefineText].Image = GALDELIO.Core.UI.Common.CoreResources.Icons.Insert_InsertTextObject.ToBitmap();
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.DefineText]);
                 return;
             }
             else if (currDataView == UILogicController.Instance2DBase.GetDataViewRootObject(ObjectType.ApertureTable))
             {
-                thePopup.Items.Add(myMenuItems[1003]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.ApertureLists]);
                 return;
             }
             else if (currDataView == UILogicController.Instance2DBase.GetDataViewRootObject(ObjectType.Layer))
             {
-                // The label and key are set again, which restores any text that item 1050 may
+                // The label and key are set again, which restores any text that the new-phase item may
                 // carry.
-                myMenuItems[1050].Text = TranslationController.tr("@IDS_RENAME_LAYER", this);
-                myMenuItemsStrKeys[1050] = "@IDS_RENAME_LAYER";
-                thePopup.Items.Add(myMenuItems[1050]);
+                myMenuItems[(int)OperationID2DBase.NewPhase].Text = TranslationController.tr("@IDS_RENAME_LAYER", this);
+                myMenuItemsStrKeys[(int)OperationID2DBase.NewPhase] = "@IDS_RENAME_LAYER";
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.NewPhase]);
                 return;
             }
             else if (currDataView == UILogicController.Instance2DBase.GetDataViewRootObject(ObjectType.Tool))
             {
-                thePopup.Items.Add(myMenuItems[27]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID.ToolLibrary]);
                 return;
             }
             else if (theSelected.ContainsKey(ObjectType.Aperture))
             {
-                thePopup.Items.Add(myMenuItems[1007]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.SelectByAperture]);
                 return;
             }
             else if (theSelected.ContainsKey(ObjectType.Tool))
@@ -399,35 +399,35 @@ namespace GALDELIO.CPro2DBase.UI
                 // The single selected tool id is read from the first element of its list.
                 if (myToolModel.IsPureVirtualTool(theSelected[ObjectType.Tool][0]))
                 {
-                    // Item 39 is relabelled on each popup depending on whether the selected tool
+                    // The assign-tool item is relabelled on each popup depending on whether the selected tool
                     // is pure virtual. Because the text persists on the shared item, both branches
                     // set it.
-                    myMenuItems[39].Text = TranslationController.tr("@IDS_EDIT_VIRTUAL_TOOL", this);
-                    myMenuItemsStrKeys[39] = "@IDS_EDIT_VIRTUAL_TOOL";
+                    myMenuItems[(int)OperationID.AssignTool].Text = TranslationController.tr("@IDS_EDIT_VIRTUAL_TOOL", this);
+                    myMenuItemsStrKeys[(int)OperationID.AssignTool] = "@IDS_EDIT_VIRTUAL_TOOL";
                 }
                 else
                 {
-                    myMenuItems[39].Text = TranslationController.tr("@IDS_EDIT_TOOL", this);
-                    myMenuItemsStrKeys[39] = "@IDS_EDIT_TOOL";
+                    myMenuItems[(int)OperationID.AssignTool].Text = TranslationController.tr("@IDS_EDIT_TOOL", this);
+                    myMenuItemsStrKeys[(int)OperationID.AssignTool] = "@IDS_EDIT_TOOL";
                 }
-                thePopup.Items.Add(myMenuItems[39]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID.AssignTool]);
                 thePopup.Items.Add(getSeparator(theSepCounter++));
                 return;
             }
             else if (theSelected.ContainsKey(ObjectType.Ink))
             {
-                myMenuItems[1006].Text = TranslationController.tr("@IDS_EDIT_INK", this);
-                myMenuItemsStrKeys[1006] = "@IDS_EDIT_INK";
-                myMenuItems[1006].Image = null;
-                thePopup.Items.Add(myMenuItems[1006]);
+                myMenuItems[(int)OperationID2DBase.DefineText].Text = TranslationController.tr("@IDS_EDIT_INK", this);
+                myMenuItemsStrKeys[(int)OperationID2DBase.DefineText] = "@IDS_EDIT_INK";
+                myMenuItems[(int)OperationID2DBase.DefineText].Image = null;
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.DefineText]);
                 thePopup.Items.Add(getSeparator(theSepCounter++));
                 return;
             }
             else if (theSelected.ContainsKey(ObjectType.Layer))
             {
-                myMenuItems[1050].Text = TranslationController.tr("@IDS_RENAME_LAYER", this);
-                myMenuItemsStrKeys[1050] = "@IDS_RENAME_LAYER";
-                thePopup.Items.Add(myMenuItems[1050]);
+                myMenuItems[(int)OperationID2DBase.NewPhase].Text = TranslationController.tr("@IDS_RENAME_LAYER", this);
+                myMenuItemsStrKeys[(int)OperationID2DBase.NewPhase] = "@IDS_RENAME_LAYER";
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.NewPhase]);
                 thePopup.Items.Add(getSeparator(theSepCounter++));
                 return;
             }
@@ -543,19 +543,19 @@ namespace GALDELIO.CPro2DBase.UI
                 // entries apart.
                 if (thePopup.Items.Count > 0)
                     thePopup.Items.Add(getSeparator(theSepCounter++));
-                // An invisible object offers the entry of 14, and a visible one offers 16. A mixed
+                // An invisible object offers the display entry, and a visible one the hide entry. A mixed
                 // selection gets both entries.
                 if (twodInvisible)
-                    thePopup.Items.Add(myMenuItems[14]);
+                    thePopup.Items.Add(myMenuItems[(int)OperationID.Display2D]);
                 if (twodVisible)
-                    thePopup.Items.Add(myMenuItems[16]);
+                    thePopup.Items.Add(myMenuItems[(int)OperationID.Hide2D]);
 
                 if (thePopup.Items.Count > 0)
                     thePopup.Items.Add(getSeparator(theSepCounter++));
                 if (threeDInvisible)
-                    thePopup.Items.Add(myMenuItems[15]);
+                    thePopup.Items.Add(myMenuItems[(int)OperationID.Display3D]);
                 if (threeDVisible)
-                    thePopup.Items.Add(myMenuItems[17]);
+                    thePopup.Items.Add(myMenuItems[(int)OperationID.Hide3D]);
             }
         }
 
@@ -586,8 +586,8 @@ namespace GALDELIO.CPro2DBase.UI
             if (canCopy)
             {
                 thePopup.Items.Add(getSeparator(theSepCounter++));
-                thePopup.Items.Add(myMenuItems[24]);
-                thePopup.Items.Add(myMenuItems[25]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID.Cut]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID.Copy]);
             }
         }
 
@@ -602,21 +602,21 @@ namespace GALDELIO.CPro2DBase.UI
             if (theSelected.Count == 1 && theSelected.ContainsKey(ObjectType.CurveGroup))
             { // only one object type selected
                 thePopup.Items.Add(getSeparator(theSepCounter++));
-                thePopup.Items.Add(myMenuItems[1026]);
-                thePopup.Items.Add(myMenuItems[1027]);
-                thePopup.Items.Add(myMenuItems[1157]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.CurveClose]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.CurveCombine]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.FilterCurve]);
                 thePopup.Items.Add(getSeparator(theSepCounter++));
-                thePopup.Items.Add(myMenuItems[1028]);
-                thePopup.Items.Add(myMenuItems[1029]);
-                insertMenuItemWithTools(thePopup, ref theSepCounter, 1144);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.ConvertToPolygon]);
+                thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.ConvertToPath]);
+                insertMenuItemWithTools(thePopup, ref theSepCounter, (int)OperationID2DBase.ConvertPathToToolpath);
             }
             /* insert layers popup menu*/
             thePopup.Items.Add(getSeparator(theSepCounter++));
             // The separator counter is passed by value here. Separators created inside these calls
             // do not advance the caller's counter, so the indices they use can repeat ones used
             // later.
-            insertMenuItemWithLayers(thePopup, theSepCounter, 1127);
-            insertMenuItemWithLayers(thePopup, theSepCounter, 1141);
+            insertMenuItemWithLayers(thePopup, theSepCounter, (int)OperationID2DBase.AssignToLayer);
+            insertMenuItemWithLayers(thePopup, theSepCounter, (int)OperationID2DBase.CopyToLayer);
         }
 
         /// <summary>
@@ -629,17 +629,17 @@ namespace GALDELIO.CPro2DBase.UI
         protected virtual void createToolpathMenu(ContextMenuStrip thePopup, ref int theSepCounter, IDictionary<ObjectType, IList<int>> theSelected)
         {
             // Phase and tool entries require that ToolpathGroup is the only selected type. The
-            // entries of 1147 and 1148 additionally require exactly one toolpath group.
+            // toolpath up and down entries additionally require exactly one toolpath group.
             if (theSelected.Count == 1 && theSelected.ContainsKey(ObjectType.ToolpathGroup))
             { //if only toolpaths are selected then the following operations are allowed
                 thePopup.Items.Add(getSeparator(theSepCounter++));
                 insertAssignToPhasesMenu(thePopup, ref theSepCounter, theSelected);
-                insertMenuItemWithTools(thePopup, ref theSepCounter, 1060);
+                insertMenuItemWithTools(thePopup, ref theSepCounter, (int)OperationID2DBase.ToolAttachment);
                 if (theSelected[ObjectType.ToolpathGroup].Count == 1)
                 {
                     thePopup.Items.Add(getSeparator(theSepCounter++));
-                    thePopup.Items.Add(myMenuItems[1147]);
-                    thePopup.Items.Add(myMenuItems[1148]);
+                    thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.MoveToolpathUp]);
+                    thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.MoveToolpathDown]);
                 }
             }
         }
@@ -686,7 +686,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             if (phases != null && phases.Count > 0)
             {// also check if phases are available
-                ToolStripMenuItem subItem = myMenuItems[1046];
+                ToolStripMenuItem subItem = myMenuItems[(int)OperationID2DBase.AssignToPhase];
                 // The connections of the previous entries are removed before the items are
                 // cleared, so that stale items do not stay registered with the OperationTracker.
                 // Each popup rebuild then starts from an empty submenu.
@@ -694,7 +694,7 @@ namespace GALDELIO.CPro2DBase.UI
                 {
                     if (item is ToolStripMenuItem)
                     {
-                        GALDELIO.Core.UI.UILogicController.OperationTracker.RemoveConnectionObjectToOperationID(1046, item);
+                        GALDELIO.Core.UI.UILogicController.OperationTracker.RemoveConnectionObjectToOperationID((int)OperationID2DBase.AssignToPhase, item);
                     }
                 }
                 subItem.DropDownItems.Clear();
@@ -703,7 +703,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // The phase ID -1 marks the entry that creates a new phase, as opposed to
                 // assigning to an existing phase ID.
                 mi.Tag = new OperationAssignToPhase.Parameters(-1, null);
-                GALDELIO.Core.UI.UILogicController.OperationTracker.ConnectObjectToOperationIDParameterInTag(1046, mi, false);
+                GALDELIO.Core.UI.UILogicController.OperationTracker.ConnectObjectToOperationIDParameterInTag((int)OperationID2DBase.AssignToPhase, mi, false);
                 subItem.DropDownItems.Add(mi);
                 // With a mix of 2D and 3D toolpaths only the new-phase entry is offered, because
                 // no existing phase can accept both kinds.
@@ -723,7 +723,7 @@ namespace GALDELIO.CPro2DBase.UI
                         {
                             ToolStripMenuItem smi = new ToolStripMenuItem(phase.Name);
                             smi.Tag = new OperationAssignToPhase.Parameters(phase.ID, null);
-                            GALDELIO.Core.UI.UILogicController.OperationTracker.ConnectObjectToOperationIDParameterInTag(1046, smi, false);
+                            GALDELIO.Core.UI.UILogicController.OperationTracker.ConnectObjectToOperationIDParameterInTag((int)OperationID2DBase.AssignToPhase, smi, false);
                             subItem.DropDownItems.Add(smi);
                         }
                     }
@@ -746,15 +746,15 @@ namespace GALDELIO.CPro2DBase.UI
             if (allTools == null || allTools.Count <= 0)
                 return theSepCounter;
 
-            removeSubMenus(1060);
+            removeSubMenus((int)OperationID2DBase.ToolAttachment);
             ToolStripMenuItem mi = new ToolStripMenuItem(TranslationController.tr("@IDS_TOOL_ATTACHMENT_OPERATION",
                                     this));
             // The tag -1 marks the entry that creates a new tool attachment, in contrast to
             // entries tagged with a tool ID.
             mi.Tag = -1;
-            GALDELIO.Core.UI.UILogicController.OperationTracker.ConnectObjectToOperationIDParameterInTag(1060, mi, false);
-            myMenuItems[1060].DropDownItems.Add(mi);
-            myMenuItems[1060].DropDownItems.Add(getSeparator(theSepCounter++));
+            GALDELIO.Core.UI.UILogicController.OperationTracker.ConnectObjectToOperationIDParameterInTag((int)OperationID2DBase.ToolAttachment, mi, false);
+            myMenuItems[(int)OperationID2DBase.ToolAttachment].DropDownItems.Add(mi);
+            myMenuItems[(int)OperationID2DBase.ToolAttachment].DropDownItems.Add(getSeparator(theSepCounter++));
             //Add submenus for all library tools
             IList<BaseDescriptorObject> subMenuStrings = new List<BaseDescriptorObject>();
             // The tools are copied into a list of the base descriptor type, because addSubMenus
@@ -763,8 +763,8 @@ namespace GALDELIO.CPro2DBase.UI
             {
                 subMenuStrings.Add(new BaseDescriptorObject(current.ID, current.Name));
             }
-            addSubMenus(1060, subMenuStrings);
-            thePopup.Items.Add(myMenuItems[1060]);
+            addSubMenus((int)OperationID2DBase.ToolAttachment, subMenuStrings);
+            thePopup.Items.Add(myMenuItems[(int)OperationID2DBase.ToolAttachment]);
 
             return theSepCounter;
         }
@@ -957,15 +957,15 @@ namespace GALDELIO.CPro2DBase.UI
 
             removeSubMenus(theOperationID);
             // Only the select-tool item gets a leading new-tool entry, tagged -1. The assign-tool
-            // item of 1144 lists library tools only.
-            if (theOperationID == 1060)
+            // item lists library tools only.
+            if (theOperationID == (int)OperationID2DBase.ToolAttachment)
             {
                 ToolStripMenuItem submi = new ToolStripMenuItem(TranslationController.tr("@IDS_NEW_TOOL",
                                     this));
                 submi.Tag = -1;
-                GALDELIO.Core.UI.UILogicController.OperationTracker.ConnectObjectToOperationIDParameterInTag(1060, submi, false);
-                myMenuItems[1060].DropDownItems.Add(submi);
-                myMenuItems[1060].DropDownItems.Add(getSeparator(theSepCounter++));
+                GALDELIO.Core.UI.UILogicController.OperationTracker.ConnectObjectToOperationIDParameterInTag((int)OperationID2DBase.ToolAttachment, submi, false);
+                myMenuItems[(int)OperationID2DBase.ToolAttachment].DropDownItems.Add(submi);
+                myMenuItems[(int)OperationID2DBase.ToolAttachment].DropDownItems.Add(getSeparator(theSepCounter++));
             }
 
             foreach (GALDELIO.Core.ToolLibrary.ToolClass tc in OperationTools.LibraryTools)
@@ -979,7 +979,7 @@ namespace GALDELIO.CPro2DBase.UI
                 myMenuItems[theOperationID].DropDownItems.Add(mi);
             }
 
-            // The item is added only when it has entries. For 1060 the new-tool entry and
+            // The item is added only when it has entries. For the select-tool item the new-tool entry and
             // separator are always present, so that item always shows.
             if (myMenuItems[theOperationID].DropDownItems.Count > 0)
             {

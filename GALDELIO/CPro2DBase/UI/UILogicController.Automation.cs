@@ -169,11 +169,11 @@ namespace GALDELIO.CPro2DBase.UI
                             // any other operation ID leaves it empty.
                             switch (UILogicController.OperationStack.CurrentOperation.ID)
                             {
-                                case 8:
-                                case 1068:
+                                case (int)OperationID.Import:
+                                case (int)OperationID2DBase.ToolpathImport:
                                     aperture = "SPECIAL TOOL";
                                     break;
-                                case 1144:
+                                case (int)OperationID2DBase.ConvertPathToToolpath:
                                     aperture = "TOOL";
                                     break;
                             }

@@ -247,7 +247,7 @@ namespace GALDELIO.CPro2DBase.UI
             base.Init(theMainFrame, theOperationTracker);
 
             mySelectionController.SelectionProvider = new SelectionWithReferences();
-            myOperationTracker.SetEnabledState(22, true);
+            myOperationTracker.SetEnabledState((int)OperationID.Options, true);
 
             GALDELIO.Core.UI.OperationClipboard copyOp = myOperationStack.GetOperation((int)OperationID.Copy) as GALDELIO.Core.UI.OperationClipboard;
             // The same all-false dictionary is handed to both the copy and the paste operation.
@@ -291,9 +291,9 @@ namespace GALDELIO.CPro2DBase.UI
 
             myWatchModeTimer.Tick += new EventHandler(autoWatch);
 
-            myOperationStack.AddOperation(1025, ControlResources.ToolbarSeparator);
-            myOperationStack.AddOperation(1058, ControlResources.ToolbarSeparator);
-            myOperationStack.RemoveOperation(1069);
+            myOperationStack.AddOperation((int)OperationID2DBase.EditGeometry, ControlResources.ToolbarSeparator);
+            myOperationStack.AddOperation((int)OperationID2DBase.AnchorPointProvider, ControlResources.ToolbarSeparator);
+            myOperationStack.RemoveOperation((int)OperationID2DBase.SelectionFilters);
 
 			// Tracking is started and aborted right away, so no tracking stays active after Init.
 			myOperationTracker.StartTracking(false, (int)OperationID.Help);

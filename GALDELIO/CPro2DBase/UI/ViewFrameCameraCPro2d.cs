@@ -28,7 +28,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // With no tracker available the request is silently dropped and nothing is
                 // switched.
                 if (operationTracker != null)
-                    SetOperationAvailability(operationTracker, value, 1092);
+                    SetOperationAvailability(operationTracker, value, (int)OperationID2DBase.CAM_ShowLightChangeDialog);
             }
         }
 
