@@ -267,7 +267,7 @@ namespace GALDELIO.Pritalio.UI
             if (theIsLocked == TripleState.False)                            //Umschalten auf Aus
             {
                 VirtualAccessController vac = new VirtualAccessController();
-                vac.SetOperationValid(1047, true);
+                vac.SetOperationValid((int)OperationID.ProcessStop, true);
                 vac.SetViewValid(ViewType.TableImage, true);
                 vac.SetViewValid(ViewType.TableView, true);
                 vac.SetViewValid(ViewType.ConsoleTerminalLock, true);

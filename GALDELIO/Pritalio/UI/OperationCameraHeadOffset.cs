@@ -127,7 +127,7 @@ namespace GALDELIO.Pritalio.UI
 		/// Initializes the display name of the operation
         /// and associates the operation with its matching view.
 		/// </summary>
-		public OperationCameraHeadOffset() : base(1133)
+		public OperationCameraHeadOffset() : base((int)OperationID.CameraHeadOffset)
 		{
 			OperationView = new FormCameraHeadOffset();
 			myMode = TeachCameraSettings.TeachCameraMode.Unknown;
@@ -550,10 +550,10 @@ namespace GALDELIO.Pritalio.UI
         /// <returns>(o) True, if this operation is valid in case it is executed after the other operation.</returns>
         public override bool IsValid(int theOtherOperationID)
         {
-            // This operation may run after operations 1051 and 1062, whatever the base class
+            // This operation may run after the tool magazine assignment and alignment operations, whatever the base class
             // decides for them.
-            if (theOtherOperationID == 1051 ||
-                theOtherOperationID == 1062)
+            if (theOtherOperationID == (int)OperationID.ToolMagazinAsignment ||
+                theOtherOperationID == (int)OperationID.Alignment)
             {
                 return true;
             }

@@ -50,7 +50,7 @@ namespace GALDELIO.Pritalio.UI
         private static readonly int MAX_NUM_ADD_LAYERS = -10;
 
         public OperationConvertTo25D()
-            : this(1124)
+            : this((int)OperationID.ConvertInto25D)
         {
         }
 
@@ -542,8 +542,8 @@ namespace GALDELIO.Pritalio.UI
         /// <returns></returns>
         public override bool IsValid(int theOtherOperationID)
         {
-            // Only operation id 20 can run alongside this operation.
-            return (theOtherOperationID == 20);
+            // Only the delete operation can run alongside this operation.
+            return (theOtherOperationID == (int)GALDELIO.Core.UI.OperationID.Delete);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace GALDELIO.Pritalio.UI
 		private ToolpathSelectionMode myPrevSelectionMode;
 		private GALDELIO.Core.OCC.Common.PhaseDescriptorObject myCurrentDispensePhase;
 
-		public OperationDispenseToolpath () : base(1129)
+		public OperationDispenseToolpath () : base((int)OperationID.DispenseToolpath)
 		{
 			myBackupOfPhaseStates = new Dictionary<GALDELIO.Core.OCC.Common.PhaseDescriptorObject, bool>();
 		}

@@ -50,7 +50,7 @@ namespace GALDELIO.Pritalio.UI
         /// Initializes the first subview.
         /// </summary>
         public OperationDrillReferenceHoles()
-            : base(1061)
+            : base((int)OperationID.DrillReferenceHoles)
         {
             initOperationView();
             //
@@ -75,10 +75,10 @@ namespace GALDELIO.Pritalio.UI
         /// <returns>true if this operation is valid to be started when the other operation ist running</returns>
         public override bool IsValid(int theOtherOperationID)
         {
-            // Only operations 1051 and 27 may run alongside this one; 27 is also the operation
+            // Only the tool magazine assignment and the tool library may run alongside this one; the library is also the operation
             // started from here when no reference hole tool class exists.
-            return ((theOtherOperationID == 1051) ||
-                    (theOtherOperationID == 27));
+            return ((theOtherOperationID == (int)OperationID.ToolMagazinAsignment) ||
+                    (theOtherOperationID == (int)GALDELIO.Core.UI.OperationID.ToolLibrary));
         }
 
         /// <summary>

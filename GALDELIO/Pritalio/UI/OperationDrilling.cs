@@ -42,7 +42,7 @@ namespace GALDELIO.Pritalio.UI
 		}
 
 		public OperationDrilling()
-			: base(1153)
+			: base((int)OperationID.ComputeDrillToolpath)
 		{
 			DrillingAlgo algoModel = new DrillingAlgo(UILogicController.Document as OccDocument);
 			this.AlgoModel = algoModel;

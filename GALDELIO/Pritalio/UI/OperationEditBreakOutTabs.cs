@@ -79,7 +79,7 @@ namespace GALDELIO.Pritalio.UI
         /// standard ctor
         /// </summary>
         public OperationEditBreakOutTabs()
-            : base(1076)
+            : base((int)OperationID.EditBreakOutTabs)
         {
             myEditObjID = BaseModel.InvalidID;
             myActivePointID = BaseModel.InvalidID;

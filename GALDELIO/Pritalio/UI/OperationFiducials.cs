@@ -157,8 +157,8 @@ namespace GALDELIO.Pritalio.UI
 		/// <returns>True, if this operation is a follower, otherwise false.</returns>
 		public override bool IsValid(int theOtherOperationID)
 		{
-			// Only the operation with ID 20 may precede this one.
-			return theOtherOperationID == 20;
+			// Only the delete operation may precede this one.
+			return theOtherOperationID == (int)GALDELIO.Core.UI.OperationID.Delete;
 		}
 
 		/// <summary>

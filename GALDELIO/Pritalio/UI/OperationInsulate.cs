@@ -83,7 +83,7 @@ namespace GALDELIO.Pritalio.UI
     /// Constructs the class.
     /// </summary>
     public OperationInsulate()
-            : base(1001)
+            : base((int)OperationID.InsulateMillDrill)
     {
       // The algorithm takes the document as an OccDocument. If the document is not one, it
       // receives null.

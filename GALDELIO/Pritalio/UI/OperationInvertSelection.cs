@@ -12,7 +12,7 @@ namespace GALDELIO.Pritalio.UI
         ViewType myViewType;
 
         public OperationInvertSelection(ViewType theViewType)
-            : base(1023, GALDELIO.Core.IContracts.TransactionSupport.None)
+            : base((int)OperationID.InvertSelection2D, GALDELIO.Core.IContracts.TransactionSupport.None)
         {
             myViewType = theViewType;
         }

@@ -1163,7 +1163,7 @@ namespace GALDELIO.Pritalio.UI
             myParameters.AddParameter(theParameter);
         }
 
-        public OperationMeasureMillingWidth() : base(1049)
+        public OperationMeasureMillingWidth() : base((int)OperationID.MeasureMillingWidth)
         {
             OperationView = new FormMeasureMillingWidth();
             myParameters = new OperationParametersContainer();

@@ -608,10 +608,10 @@ namespace GALDELIO.Pritalio.UI
 
             aStack = GALDELIO.Core.UI.UILogicController.OperationStack;
 
-            aOperationId = 1059;
+            aOperationId = (int)OperationID.MaterialParameters;
             if (MachineProcessDatas.Is3DJob)
             {
-                aOperationId = 1150;
+                aOperationId = (int)OperationID.MaterialPlacement;
             }
 
             // The running placement is stopped while another operation is started; its result
@@ -709,8 +709,8 @@ namespace GALDELIO.Pritalio.UI
         #region IOperationController implementation
         public override bool IsValid(int theOperationID)
         {
-            if (theOperationID == 1059 ||
-                theOperationID == 1150)
+            if (theOperationID == (int)OperationID.MaterialParameters ||
+                theOperationID == (int)OperationID.MaterialPlacement)
             { return true; }
             return base.IsValid(theOperationID);
         }
@@ -1345,13 +1345,13 @@ namespace GALDELIO.Pritalio.UI
         public override bool CanBeReplaced(int theOtherOperationID)
         {
             bool aResult;
-            if (theOtherOperationID == 18)
+            if (theOtherOperationID == (int)GALDELIO.Core.UI.OperationID.Undo)
             {
                 aResult = true;
             }
             else
             {
-                if (theOtherOperationID == 19)
+                if (theOtherOperationID == (int)GALDELIO.Core.UI.OperationID.Redo)
                 {
                     aResult = true;
                 }

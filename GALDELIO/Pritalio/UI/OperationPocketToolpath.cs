@@ -43,7 +43,7 @@ namespace GALDELIO.Pritalio.UI
         /// Constructor of OperationPocketToolpath.
         /// </summary>
         public OperationPocketToolpath()
-            : base(1152)
+            : base((int)OperationID.ComputePocketToolpath)
         {
         }
 

@@ -44,15 +44,15 @@ namespace GALDELIO.Pritalio.UI
       {
         // These operation ids may run in parallel with any process operation; every other id falls
         // through to the base class rule.
-        case 18:
-        case 19:
-        case 1049:
-        case 1051:
-        case 1052:
-        case 1059:
-        case 1062:
-        case 1150:
-        case 1158:
+        case (int)GALDELIO.Core.UI.OperationID.Undo:
+        case (int)GALDELIO.Core.UI.OperationID.Redo:
+        case (int)OperationID.MeasureMillingWidth:
+        case (int)OperationID.ToolMagazinAsignment:
+        case (int)OperationID.Placement:
+        case (int)OperationID.MaterialParameters:
+        case (int)OperationID.Alignment:
+        case (int)OperationID.MaterialPlacement:
+        case (int)OperationID2DBase.MaintenanceWizard:
           return true;
       }
       // Ids not listed above get the ordinary OperationController check, so adding an id to the

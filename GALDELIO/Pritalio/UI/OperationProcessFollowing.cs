@@ -14,7 +14,7 @@ namespace GALDELIO.Pritalio.UI
         /// <summary>Creates new instance of this type.</summary> 
         public OperationProcessFollowing()
             :
-            base(1077)
+            base((int)OperationID.ProcessFollowing)
         {
         }
 
@@ -25,9 +25,9 @@ namespace GALDELIO.Pritalio.UI
         /// <param name="theOtherOperationID"></param>
         public override bool IsValid(int theOtherOperationID)
         {
-            // Operation 1047 is accepted before the base rules are consulted, so it may precede
+            // The process stop operation is accepted before the base rules are consulted, so it may precede
             // this step even when the base check would reject it.
-            if (theOtherOperationID == 1047)
+            if (theOtherOperationID == (int)OperationID.ProcessStop)
             {
                 // processing started in external command and measurement needs to follow the same operation
                 return true;

@@ -20,7 +20,7 @@ namespace GALDELIO.Pritalio.UI
         /// Creates the process phase operation.
         /// </summary>
         public OperationProcessPhase()
-            : base(1045)
+            : base((int)OperationID.ProcessAll)
         {
         }
 
@@ -29,9 +29,9 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         public override bool IsValid(int theOtherOperationID)
         {
-            // Operation 1047 is always allowed alongside this one, before the base rules are
+            // The process stop operation is always allowed alongside this one, before the base rules are
             // consulted.
-            if (theOtherOperationID == 1047)
+            if (theOtherOperationID == (int)OperationID.ProcessStop)
             {
                 return true;
             }

@@ -63,9 +63,9 @@ namespace GALDELIO.Pritalio.UI
     protected override void startOperation()
     {
       object lastParameter = myParameters.GetLastParameter();
-      // Aperture selection happens only for operation ID 1007 and only when the last parameter
+      // Aperture selection happens only for the select-by-aperture operation and only when the last parameter
       // carries an ID; otherwise the operation commits without changing the selection.
-      if (ID == 1007 && lastParameter != null && lastParameter is IdEventArgs)
+      if (ID == (int)OperationID.SelectByAperture && lastParameter != null && lastParameter is IdEventArgs)
       {
         int apertureId = (lastParameter as IdEventArgs).ID;
         IList<int> objIds = myApertureModel.GetObjectsWithAperture(apertureId);

@@ -20,7 +20,7 @@ namespace GALDELIO.Pritalio.UI
     class OperationServiceArea : OperationDefineArea
     {
         public OperationServiceArea()
-           : base(1123)
+           : base((int)OperationID.ServiceArea)
         {
         }
 

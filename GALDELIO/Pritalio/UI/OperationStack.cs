@@ -46,19 +46,19 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Each key is only the ID after "operation_", so a translation entry named the same
                 // way has to exist for each of them.
-                case 22: return "operation_22";
-                case 1052: return "operation_1052";
-                case 1123: return "operation_1123";
-                case 1128: return "operation_1128";
-                case 1134: return "operation_1134";
-                case 1141: return "operation_1141";
-                case 1143: return "operation_1143";
-                case 1147: return "operation_1147";
-                case 1148: return "operation_1148";
-                case 1149: return "operation_1149";
-                case 1150: return "operation_1150";
-                case 1173: return "operation_1173";
-                case 1200: return "operation_1200";
+                case (int)GALDELIO.Core.UI.OperationID.Options: return "operation_22";
+                case (int)OperationID.Placement: return "operation_1052";
+                case (int)OperationID.ServiceArea: return "operation_1123";
+                case (int)OperationID.MeasureDispenserOffset: return "operation_1128";
+                case (int)OperationID.DefineArea: return "operation_1134";
+                case (int)OperationID.CopyToLayer: return "operation_1141";
+                case (int)OperationID.Fiducials: return "operation_1143";
+                case (int)OperationID.MoveToolpathUp: return "operation_1147";
+                case (int)OperationID.MoveToolpathDown: return "operation_1148";
+                case (int)OperationID.MaterialProperties: return "operation_1149";
+                case (int)OperationID.MaterialPlacement: return "operation_1150";
+                case (int)OperationID2DBase.SelectCameraType: return "operation_1173";
+                case (int)OperationID2DBase.LostStepCheckWizard: return "operation_1200";
             }
 
             // IDs not listed here fall back to the base class, so an ID added to both keeps the

@@ -21,7 +21,7 @@ namespace GALDELIO.Pritalio.UI
     // ReSharper disable once IdentifierTypo
     internal class OperationTeachToolHolder : OperationController
     {
-		public OperationTeachToolHolder () : base (1048)
+		public OperationTeachToolHolder () : base ((int)OperationID.TeachToolHolder)
 		{
 			myController = null;
 		}

@@ -39,7 +39,7 @@ namespace GALDELIO.Pritalio.UI
     /// Constructor of OperationTechDialog.
     /// </summary>
     public OperationTechDialog()
-      : base(1065)
+      : base((int)OperationID.TechDialog)
     {
       UILogicController.Instance.DocumentSet += onNewDocument;
     }
@@ -1520,15 +1520,15 @@ namespace GALDELIO.Pritalio.UI
     /// <param name="theOtherOperationID">The id of the other operation.</param>
     public override bool IsValid(int theOtherOperationID)
     {
-      // Operations 20, 30 and 31 may run together with this one. All other ids return false.
+      // The delete, print and print preview operations may run together with this one. All other ids return false.
       switch (theOtherOperationID)
       {
-        case 20:
-        case 31:
+        case (int)GALDELIO.Core.UI.OperationID.Delete:
+        case (int)GALDELIO.Core.UI.OperationID.PrintPreview:
           return true;
       }
 
-      return theOtherOperationID == 30;
+      return theOtherOperationID == (int)GALDELIO.Core.UI.OperationID.Print;
     }
 
     /// <summary>

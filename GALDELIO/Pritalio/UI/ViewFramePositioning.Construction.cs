@@ -143,10 +143,10 @@ namespace GALDELIO.Pritalio.UI
 			// OperationTracker.
 			OperationTracker aTracker = UILogicController.OperationTracker;
 
-			// The numbers are operation ids that the tracker ties to each button.
-			aTracker.RegisterControl(1045, myProcessAllButton, false);
-			aTracker.RegisterControl(1077, myProcessFollowingButton, false);
-			aTracker.RegisterControl(1047, myProcessStopButton, false);
+			// The tracker ties each button to the operation whose id is given.
+			aTracker.RegisterControl((int)OperationID.ProcessAll, myProcessAllButton, false);
+			aTracker.RegisterControl((int)OperationID.ProcessFollowing, myProcessFollowingButton, false);
+			aTracker.RegisterControl((int)OperationID.ProcessStop, myProcessStopButton, false);
 		}
 		#endregion
 

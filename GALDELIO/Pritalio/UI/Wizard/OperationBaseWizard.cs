@@ -73,17 +73,17 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
 			switch (theOtherOperationID)
 			{
-				case 20:
-				case 1049:
-				case 1051:
-				case 1052:
-				case 1059:
-				case 1062:
-				case 1120:
-				case 1123:
-				case 1128:
-				case 1129:
-				case 1150:
+				case (int)GALDELIO.Core.UI.OperationID.Delete:
+				case (int)OperationID.MeasureMillingWidth:
+				case (int)OperationID.ToolMagazinAsignment:
+				case (int)OperationID.Placement:
+				case (int)OperationID.MaterialParameters:
+				case (int)OperationID.Alignment:
+				case (int)OperationID.ReadTopography:
+				case (int)OperationID.ServiceArea:
+				case (int)OperationID.MeasureDispenserOffset:
+				case (int)OperationID.DispenseToolpath:
+				case (int)OperationID.MaterialPlacement:
 					return true;
 			}
 

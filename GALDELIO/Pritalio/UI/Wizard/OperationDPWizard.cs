@@ -63,7 +63,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         /// <summary>
         /// default constructor
         /// </summary>
-        public OperationDPWizard() : base(1044)
+        public OperationDPWizard() : base((int)OperationID.DispensePreparationWizard)
         {
             // intentionally left blank
         }

@@ -51,7 +51,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		/// Constructor
 		/// </summary>
 		public OperationECWizard()
-			: base(1040)
+			: base((int)OperationID.EquipmentConfigurationWizard)
 		{
 		}
 
@@ -106,9 +106,9 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
     public override bool IsValid(int theOtherOperationID)
     {
-      return theOtherOperationID == 39
-             || theOtherOperationID == 20
-             || theOtherOperationID == 1048;
+      return theOtherOperationID == (int)GALDELIO.Core.UI.OperationID.AssignTool
+             || theOtherOperationID == (int)GALDELIO.Core.UI.OperationID.Delete
+             || theOtherOperationID == (int)OperationID.TeachToolHolder;
     }
 
     public static PritalioTypes MachineSelected

@@ -12,7 +12,7 @@ internal class OperationMaintenanceWizard : OperationController
 		/// Default constructor
 		/// </summary>
 		public OperationMaintenanceWizard()
-			: base( 1158 )
+			: base( (int)GALDELIO.CPro2DBase.UI.OperationID2DBase.MaintenanceWizard )
 		{
 		}
 	protected override void startOperation()
@@ -32,10 +32,10 @@ internal class OperationMaintenanceWizard : OperationController
 	{
 		return theOtherOperationID switch
 		{
-			1043 or 
-			1045 or 
-			1047 or 
-			1077 => true, 
+			(int)OperationID.BoardProductionWizard or 
+			(int)OperationID.ProcessAll or 
+			(int)OperationID.ProcessStop or 
+			(int)OperationID.ProcessFollowing => true, 
 			_ => base.IsValid(theOtherOperationID), 
 		};
 	}

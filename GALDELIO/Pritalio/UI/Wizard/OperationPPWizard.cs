@@ -29,7 +29,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 			
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public OperationPPWizard()
-			:base(1041)
+			:base((int)OperationID.ProcessPlanningWizard)
 		{
 			myDisabledChapters = new List<int>();
 		}		
