@@ -388,17 +388,17 @@ internal partial class Module1
         return result;
     }
 
-    internal static void InitUnitScale()
+    internal static void InitViewConfusionTolerance()
     {
-        // Caches the scale returned by ViewUnitScale as a float. Precision beyond float is lost.
-        UnitScale = (float)(double)ViewUnitScale();
+        // Caches the confusion tolerance returned by ViewPrecisionConfusion as a float. Precision beyond float is lost.
+        ViewConfusionTolerance = (float)(double)ViewPrecisionConfusion();
     }
 
-    internal static void InitSquaredUnitScale()
+    internal static void InitViewSquareConfusionTolerance()
     {
-        // ViewUnitScale is called twice and the product is rounded to float. Example: a scale of 25.4 gives
-        // 645.16.
-        SquaredUnitScale = (float)(double)(ViewUnitScale() * ViewUnitScale());
+        // ViewPrecisionConfusion is called twice and the product, the square of the view's confusion tolerance, is
+        // rounded to float.
+        ViewSquareConfusionTolerance = (float)(double)(ViewPrecisionConfusion() * ViewPrecisionConfusion());
     }
 
     internal static unsafe Handle_PhGeom_Curve3D* AssignCurve3DHandle(Handle_PhGeom_Curve3D* handle, PhGeom_Curve3D* anItem)

@@ -8,13 +8,13 @@ internal unsafe partial class Module1
     internal static double ConfusionTolerance4, SquareConfusionTolerance4, ConfusionTolerance5, SquareConfusionTolerance5, Tolerance1, Tolerance2, ConfusionTolerance6, SquareTolerance2, SquareConfusionTolerance6, EqualityTolerance, DepthScale, Tolerance3, SquareTolerance3, Tolerance5, SquareTolerance5;
     internal static double Tolerance6, SquareTolerance6, Tolerance7, SquareTolerance7, Tolerance8, SquareTolerance8, Tolerance9, SquareTolerance9, FirstEpsilon, FirstSquareEpsilon, SecondEpsilon, SecondSquareEpsilon, CoreConfusionTolerance, CoreSquareConfusionTolerance;
     internal static double SquareTolerance1, Tolerance4, SquareTolerance4, Precision1, PrecisionSquare1, Precision2, PrecisionSquare2, Precision3, PrecisionSquare3, Precision4, PrecisionSquare4, Precision5, PrecisionSquare5;
-    internal static float UnitScale, SquaredUnitScale;
+    internal static float ViewConfusionTolerance, ViewSquareConfusionTolerance;
 
-    // Precision::Confusion(), under the names each module imports them by; the view's unit scale stands in with its value.
+    // Precision::Confusion(), under the names each module imports them by.
     internal static double PrecisionConfusion() { return 1e-7; }
     internal static double CorePrecisionConfusion() { return PrecisionConfusion(); }
     internal static double AlgoPrecisionConfusion() { return PrecisionConfusion(); }
-    internal static double ViewUnitScale() { return PrecisionConfusion(); }
+    internal static double ViewPrecisionConfusion() { return PrecisionConfusion(); }
 }
 
 // Handle assignment and release for the managed wrappers that keep a native handle slot.
