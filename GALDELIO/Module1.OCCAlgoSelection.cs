@@ -941,8 +941,8 @@ internal partial class Module1 {
         SquareTolerance7 = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
-    internal static unsafe DocumentDataMap* DocumentMap(DataModel_Document* document) {
-        DocumentDataMap* map = ((DocumentDataMap*)(((byte*)document + 296)));
+    internal static unsafe SelectedObjectsMap* DocumentMap(DataModel_Document* document) {
+        SelectedObjectsMap* map = ((SelectedObjectsMap*)(((byte*)document + 296)));
         return map;
     }
     
@@ -956,7 +956,7 @@ internal partial class Module1 {
         return document;
     }
     
-    internal static unsafe int* DocumentMapNodeValue(DocumentDataMap.DataMapNode* node) {
+    internal static unsafe int* DocumentMapNodeValue(SelectedObjectsMap.DataMapNode* node) {
         int* value = ((int*)(((byte*)node + 12)));
         return value;
     }

@@ -458,4 +458,3 @@ public struct gp_Vec { private int _; }
 public struct gp_Vec2d { private int _; }
 public struct gp_XY { private double x, y; }
 public struct gp_XYZ { private double x, y, z; public double GetX() { return x; } public double GetY() { return y; } public double GetZ() { return z; } public void SetCoord(double theX, double theY, double theZ) { x = theX; y = theY; z = theZ; } }
-public struct DocumentDataMap { private int _; public struct DataMapNode { private int _; } }
