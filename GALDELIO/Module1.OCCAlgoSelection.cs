@@ -460,7 +460,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyCurveMapIterator(CurveMap.Iterator* iterator) {
-        DestroyCurveMapBaseIterator(((CurveMapBase.Iterator*)(iterator)));
+        DestroyCurveMapItemCollectionIterator(((CurveMapItemCollection.Iterator*)(iterator)));
     }
     
     internal static unsafe MachData_Location* LocationNodeValue(LocationListNode* node) {

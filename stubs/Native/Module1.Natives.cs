@@ -337,7 +337,7 @@ internal unsafe partial class Module1
     internal static void ResizeIntegerToTypeMap(IntegerToTypeMap* p0, int p1) { }
     internal static Curve3DListIterator* AllocateCurve3DListIterator(uint p0, void* p1) { return default; }
     internal static void ResizePointerToObjectTypeMap(PointerToObjectTypeMap* p0, int p1) { }
-    internal static void DestroyCurveMapBaseIterator(CurveMapBase.Iterator* p0) { }
+    internal static void DestroyCurveMapItemCollectionIterator(CurveMapItemCollection.Iterator* p0) { }
     internal static IntegerToTypeMap.DataMapNode* ConstructIntegerToTypeMapNode(IntegerToTypeMap.DataMapNode* p0, int* p1, Handle_Standard_Type* p2, NCollection_ListNode* p3) { return p0; }
     internal static IntegerToTypeMap.DataMapNode* AllocateIntegerToTypeMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void DestroyTypeCollectionIterator(TypeCollection.Iterator* p0) { }

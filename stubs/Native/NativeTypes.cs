@@ -425,7 +425,7 @@ public struct ey { private int _; public struct Iterator { private int _; } }
 public struct ez { private int _; public struct Iterator { private int _; } }
 public struct StringNode { private int _; }
 public struct CurveMap { private int _; public struct Iterator { private int _; } }
-public struct CurveMapBase { private int _; public struct Iterator { private int _; } }
+public struct CurveMapItemCollection { private int _; public struct Iterator { private int _; } }
 public struct IntegerToIntegerMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
 public struct SelectionListNode { private int _; }
 public struct LocationListNode { private int _; }
