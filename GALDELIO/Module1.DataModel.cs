@@ -305,7 +305,7 @@ internal partial class Module1
 			ObjectWithSubPartMap.MapNode** buckets = (ObjectWithSubPartMap.MapNode**)*(int*)(12 + ((nint)i));
 			ObjectWithSubPartMap.MapNode* node = (ObjectWithSubPartMap.MapNode*)*(int*)((nint)buckets + HashCode(K, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i)))) * 4);
 			while (node != null) {
-				if (IsEqual(ObjectWithSubPartMapKey(node), K) != 0u) {
+				if (IsEqual(ObjectWithSubPartMapKeyAsInt(node), K) != 0u) {
 					result = 1u;
 					break;
 				}

@@ -289,7 +289,7 @@ internal unsafe partial class Module1
     internal static void AssignUnmanagedProgressableHandle(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
     internal static void DestroyDnIterator(dn.Iterator* p0) { }
     internal static void DestroyStringCollectionIterator(StringCollection.Iterator* p0) { }
-    internal static int ObjectWithSubPartMapKey(ObjectWithSubPartMap.MapNode* p0) { return default; }
+    internal static int ObjectWithSubPartMapKeyAsInt(ObjectWithSubPartMap.MapNode* p0) { return default; }
     internal static TCollection_ExtendedString* StringNodeKey(StringNode* p0) { return default; }
     internal static int LayerMapNodeKey(StringToLayerMap.DataMapNode* p0) { return default; }
     internal static Handle_PenFormatData_Layer* LayerNodeValue(LayerNode* p0) { return default; }
