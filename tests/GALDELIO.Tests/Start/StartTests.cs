@@ -1114,6 +1114,11 @@ namespace GALDELIO.Tests.Start
                         importByMenu(aFrame, aBoard, theEntry: "MNU_OPEN");
                         aFiles.Add(gerberImported(aFrame));
                         anAnswer.Start();
+                        // the opened board's objects reach the object list through the loading thread's Invoke, which the
+                        // window handles when it next pumps its messages, as it does while the user looks
+                        for (var aWait = System.Diagnostics.Stopwatch.StartNew(); aWait.ElapsedMilliseconds < 10000
+                            && !aFiles.All(f => listed(aFrame, ViewType.ObjectData).Contains(f)); )
+                            Application.DoEvents();
                         string[] aListed = listed(aFrame, ViewType.ObjectData);
                         IDocument anOpened = GALDELIO.Core.UI.UILogicController.Document;
                         if (anOpened != aSaved && anOpened.FileName == aBoard && anOpened.GetObjects(ObjectType.DataView).Count == aRoots
