@@ -244,6 +244,8 @@ namespace GALDELIO.Tests.Start
                 Form aTop = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                 if (aTop is GALDELIO.CPro2DBase.UI.FormImport)
                 {
+                    // the user clicks once the dialog lists the chosen file
+                    if (((DataGridView)aTop.Controls.Find("gridFiles", true)[0]).Rows.Count == 0) return;
                     aShown = aTop.Controls.Find("myTbxText", true)[0].Text;
                     theDialogJob?.Invoke(aTop);
                     // the user clicks the OK that the dialog shows

@@ -1114,15 +1114,18 @@ namespace GALDELIO.Tests.Start
                         importByMenu(aFrame, aBoard, theEntry: "MNU_OPEN");
                         aFiles.Add(gerberImported(aFrame));
                         anAnswer.Start();
-                        // the opened board's objects reach the object list through the loading thread's Invoke, which the
-                        // window handles when it next pumps its messages, as it does while the user looks
-                        for (var aWait = System.Diagnostics.Stopwatch.StartNew(); aWait.ElapsedMilliseconds < 10000
-                            && !aFiles.All(f => listed(aFrame, ViewType.ObjectData).Contains(f)); )
-                            Application.DoEvents();
-                        string[] aListed = listed(aFrame, ViewType.ObjectData);
+                        // the object list is read as the user sees it once the window has handled what it still has to
+                        // show (up to 10 s)
                         IDocument anOpened = GALDELIO.Core.UI.UILogicController.Document;
-                        if (anOpened != aSaved && anOpened.FileName == aBoard && anOpened.GetObjects(ObjectType.DataView).Count == aRoots
-                            && aFiles.All(f => aListed.Count(t => t == f) == 1) && aListed.Distinct().Count() == aListed.Length)
+                        Func<bool> isOpenedAgain = () =>
+                        {
+                            string[] aListed = listed(aFrame, ViewType.ObjectData);
+                            return anOpened != aSaved && anOpened.FileName == aBoard && anOpened.GetObjects(ObjectType.DataView).Count == aRoots
+                                && aFiles.All(f => aListed.Count(t => t == f) == 1) && aListed.Distinct().Count() == aListed.Length;
+                        };
+                        var aWait = System.Diagnostics.Stopwatch.StartNew();
+                        while (aWait.ElapsedMilliseconds < 10000 && !isOpenedAgain()) Application.DoEvents();
+                        if (isOpenedAgain())
                             aFindings += ", opened again with each file once in the object list";
                     }
                 }
