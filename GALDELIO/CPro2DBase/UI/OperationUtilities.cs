@@ -191,8 +191,7 @@ namespace GALDELIO.CPro2DBase.UI
 
     public static void ActivateView(GALDELIO.Core.IContracts.ViewType theViewType)
     {
-      // The cast throws if the main frame is not a FormMainFrame, and the lookup throws if no dock
-      // control is registered for the view type.
+      // The lookup throws if no dock control is registered for the view type.
       DockControl aFormMainView = UILogicController.MainFrame.Views[theViewType];
       if (!aFormMainView.IsOpen)
       {

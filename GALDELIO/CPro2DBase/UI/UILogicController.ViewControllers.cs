@@ -110,8 +110,6 @@ namespace GALDELIO.CPro2DBase.UI
          // eigenen PlacementController zur Verfuegung stellen
          myPlacementController = this.createPlacementController();
 
-         // The factory result is cast to MachineLogicController, so an override of
-         // createMachineLogicController must return that type or this cast throws.
          myMachineController = this.createMachineLogicController();
       }
 

@@ -41,8 +41,6 @@ namespace GALDELIO.Core.IPGYLPB1
       // log.
       if (m_Device != null)
       {
-        // m_Parent is cast to IpgYlpB1Laser on every call, so any other parent type throws
-        // InvalidCastException here.
         Client.IContracts.Enumerations.Result laserparresult = m_Parent.GetLatchedPower(out laserPower);
         // laserPower is always assigned by the out parameter, so its value is logged even when the
         // result reports a failure.

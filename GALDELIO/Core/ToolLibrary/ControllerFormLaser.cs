@@ -53,8 +53,6 @@ namespace GALDELIO.Core.ToolLibrary
                 // changed.
                 ToolDataHandler.UpdateToolTask(theTaskToUpdate);
 
-                // The cast assumes the task's tool is a ToolClass; any other type throws
-                // InvalidCastException.
                 ToolClass c = theTaskToUpdate.ToolClass;
                 // The tool's default diameter follows the current parameter set of the edited
                 // task, keeping new tasks in line with the existing ones.

@@ -304,8 +304,6 @@ namespace GALDELIO.Pritalio.UI
                 myErrorMessage = millingAlgo().ErrorMessage;
                 if (lRes == AlgoResult.OK)
                 {
-                    // The placement converter is cast directly, so a converter of another type
-                    // throws and is reported through the catch below as a failed algorithm.
                     PlacementModel lModel = UILogicController.InstanceRP.ProcessDatas.PlacementConverter;
                     double dBorderZ = 0;
                     // The configured Z thickness counts only when both X and Y material sizes are

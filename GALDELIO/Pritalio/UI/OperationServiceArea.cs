@@ -26,7 +26,7 @@ namespace GALDELIO.Pritalio.UI
 
         /// <summary>
         /// The machine and head checks run before any property that reads the controller, because
-        /// those properties cast and dereference it without null checks.
+        /// those properties dereference it without null checks.
         /// </summary>
         protected override void startOperation()
         {

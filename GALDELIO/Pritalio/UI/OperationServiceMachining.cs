@@ -87,8 +87,7 @@ namespace GALDELIO.Pritalio.UI
     /// <param name="theEventArgs"></param>
     private void ServieOperationCalledHandler(object theSender, ServiceOperationEventArgs theEventArgs)
     {
-      // This is a direct cast, so a Pritalio object of another type throws here; only a null
-      // Pritalio is quietly ignored below.
+      // A null Pritalio is quietly ignored.
       PritalioController pritalio = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
       if (pritalio == null)
@@ -105,8 +104,6 @@ namespace GALDELIO.Pritalio.UI
           if (pritalio.ToolController == null)
             break;
           {
-            // The "as" cast yields null when the tool controller is of another type, and reading
-            // MillingDepthAdjuster on it would then throw.
             MillingDepthAdjuster adjuster = pritalio.ToolController.MillingDepthAdjuster;
             if (adjuster != null)
               adjuster.ShowConfigDialog();
@@ -121,8 +118,6 @@ namespace GALDELIO.Pritalio.UI
         case ServiceOperationEventArgs.ServiceOperations.ShowToolHolderMagazineView:
           if (pritalio.ToolController == null)
             break;
-          // The form gets null when the tool controller is not a
-          // Machines.ToolControlling.ToolController.
           ToolExchangeForm form = new ToolExchangeForm(pritalio.ToolController);
 
           // Owned by the service dialog, so it stays above that dialog and is closed together with

@@ -68,8 +68,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private void clearCameraOverlay()
         {
-            // The cast throws if Pritalio holds another controller type; a null result skips
-            // clearing the overlay.
+            // A null controller skips clearing the overlay.
             PritalioController pritalioController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
             if ((pritalioController != null) &&
                 (pritalioController.Camera != null))

@@ -81,8 +81,6 @@ namespace GALDELIO.Pritalio.UI
 
             if (doUpdate)
             {
-                // The casts assume the machine exposes these concrete types; any other
-                // implementation throws InvalidCastException here.
                 ToolController toolController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController;
                 SpindleMotor spindle = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.SpindleMotor;
 

@@ -109,7 +109,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       PritalioSettings_AdjusterRamp adjusterRampSettings = null;
       if (this.Pritalio != null && this.Pritalio.PritalioSettings != null)
       {
-        // A direct cast, so a config of another type throws here instead of yielding null.
         adjusterRampSettings = this.Pritalio.PritalioSettings.MillingWidthAdjusterConfig;
       }
 

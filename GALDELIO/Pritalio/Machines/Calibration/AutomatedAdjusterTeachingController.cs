@@ -124,7 +124,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return;
             }
 
-            // The ramp settings are created on demand, so the cast below never sees null.
+            // The ramp settings are created on demand, so the code below never sees null.
             if (this.Pritalio.Settings.MillingWidthAdjusterConfig == null)
             {
                 this.Pritalio.Settings.MillingWidthAdjusterConfig = new PritalioSettings_AdjusterRamp();

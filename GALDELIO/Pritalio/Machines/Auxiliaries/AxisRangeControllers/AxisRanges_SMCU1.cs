@@ -41,7 +41,6 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
 			if (m_Pritalio == null || !m_Pritalio.IsConnected)
 				return Result.MachineNotReady;
 
-			// Throws InvalidCastException if the machine is not a PritalioController.
 			PritalioController pritalio = m_Pritalio;
 			SettingsManagement.Settings settings = pritalio.PritalioSettings;
 			if (settings == null || settings.ScaledResolution_mm == null)

@@ -187,8 +187,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
         private Result clearCustomOffsets()
         {
             ToolInstance aLoadedTool = this.m_Pritalio.ToolController.CurrentlyLoadedTool;
-            // A cast result that is not a ToolInstance leaves aLoadedTool null, and this
-            // dereference then throws.
+            // With no tool loaded, aLoadedTool is null, and this dereference then throws.
             ToolShapeType aCurrentToolType = aLoadedTool.ToolClass.ShapeAngle;
             PritalioToolType aPritalioToolType = PritalioToolType.UNKNOWN;
 
@@ -551,7 +550,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
             anUpwardValueForDepthAdjusting += theWantedDepth_mm;
 
-            // The cast result is dereferenced without a null check.
+            // The loaded tool is dereferenced without a null check.
             ToolInstance aCurrentTool = this.m_Pritalio.ToolController.CurrentlyLoadedTool;
 
             if (Math.Abs(aCurrentTool.OffsetOnRamp) < 0.001)

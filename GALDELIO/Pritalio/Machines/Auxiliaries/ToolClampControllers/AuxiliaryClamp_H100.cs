@@ -286,7 +286,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
                 return Result.ParameterConflict;
             }
 
-            // The magazine position is cast to Point2D. A null position is rejected below.
+            // A null magazine position is rejected below.
             thePosition = m_Pritalio.ToolController.ToolHolderMagazine[theActiveTool].Position;
             if (thePosition == null)
             {
