@@ -12,7 +12,7 @@ internal partial class Module1 {
     /// lands at offset 4, where BindLayer and BindContext later allocate their nodes.
     /// </summary>
     internal static unsafe void ConstructWithAllocator(er* collection, Handle_NCollection_BaseAllocator* theAllocator) {
-        DeleteEr(collection, ((uint)(1u)));
+        SetErFirstField(collection, ((uint)(1u)));
         Handle_NCollection_BaseAllocator* chosen;
         if ((HandleIsNull(((Handle_Standard_Transient*)(theAllocator))) == 0u)) {
             chosen = theAllocator;

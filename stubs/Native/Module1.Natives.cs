@@ -265,7 +265,7 @@ internal unsafe partial class Module1
     internal static void ReleaseExtendedString(TCollection_ExtendedString* p0) { }
     internal static void XYTimesScalar(gp_XY* p0, gp_XY* p1, double p2) { }
     internal static void DestroyModifyShape(BRepBuilderAPI_ModifyShape* p0) { }
-    internal static void DeleteEr(er* p0, uint p1) { }
+    internal static void SetErFirstField(er* p0, uint p1) { }
     internal static int BaseListExtent(NCollection_BaseList* p0) { return default; }
     internal static void DestroyPolyCurve2dHandle(Handle_Poly_PolyCurve2d* p0) { }
     internal static void MultipliedXYInto(gp_XY* p0, gp_XY* p1, gp_XY* p2) { }

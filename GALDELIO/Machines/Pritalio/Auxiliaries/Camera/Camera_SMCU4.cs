@@ -2480,7 +2480,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 				}
 			}
 			double focusDistance_mm = -1.0;
-			Point2D totalShift = new Point2D(0.0, 0.0);
+			Point2D passShift = new Point2D(0.0, 0.0);
 			// focusDistance_mm stays negative until the operator accepts a focus height, and a Yes answer is
 			// the only way to set it.
 			while (focusDistance_mm < 0.0)
@@ -2636,29 +2636,29 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 					}
 				}
 				// After a No, every search point shifts 3 mm on each axis, toward the working-area
-				// centre as seen from the first point's side. The shift adds up: a second No
-				// shifts the points by 6 mm from where they started.
+				// centre as seen from the first point's side. The shift of a pass adds up: a second
+				// No shifts the points 6 mm more, 9 mm from where they started.
 				if (list[0].X < m_Pritalio.PritalioSettings.WorkingArea_mm.Center.X)
 				{
-					totalShift.X += step_mm;
+					passShift.X += step_mm;
 				}
 				else
 				{
-					totalShift.X -= step_mm;
+					passShift.X -= step_mm;
 				}
 				if (list[0].Y < m_Pritalio.PritalioSettings.WorkingArea_mm.Center.Y)
 				{
-					totalShift.Y += step_mm;
+					passShift.Y += step_mm;
 				}
 				else
 				{
-					totalShift.Y -= step_mm;
+					passShift.Y -= step_mm;
 				}
 				m_Pritalio.Cover.SwitchFastStop(isFastStopActive);
 				for (int k = 0; k < list.Count; k++)
 				{
-					list[k].X += totalShift.X;
-					list[k].Y += totalShift.Y;
+					list[k].X += passShift.X;
+					list[k].Y += passShift.Y;
 				}
 			}
 			m_Pritalio.PritalioSettings.Camera.CurrentFocusDistanceToSurface_mm = focusDistance_mm;
