@@ -160,8 +160,6 @@ namespace GALDELIO.Core.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void UpdateInfoLine(String theName, String theVersion)
         {
-            // The view is cast to FormAbout, so this works only while the operation's view is an
-            // About form.
             FormAbout myView = myViewOperation;
             myView.UpdateAssemblyInfo(theName, theVersion);
         }

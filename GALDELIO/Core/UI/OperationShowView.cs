@@ -121,9 +121,8 @@ namespace GALDELIO.Core.UI
 
             // Natively supported Views...
             ViewType myType = (ViewType) Enum.ToObject(typeof (ViewType), theMode);
-            // The cast to FormMainFrame throws InvalidCastException if the main frame is any other
-            // form type; the mode number is converted to ViewType without a range check, so an
-            // undefined value still reaches GetView.
+            // The mode number is converted to ViewType without a range check, so an undefined value
+            // still reaches GetView.
             Control myView = (Control) UILogicController.MainFrame.GetView(myType);
 
             // Views that are not DockControl yield null, so callers treat them like a missing

@@ -203,7 +203,6 @@ namespace GALDELIO.Core.UI
                                                                            bool isNIS,
                                                                            bool isPritalio)
       {
-         // The view is already a TabWindow, so the cast changes nothing.
          ViewController aResult = new ViewController(theView.View.GetViewPort(), theViewType);
          aResult.IsPritalio = isPritalio;
 
@@ -221,10 +220,8 @@ namespace GALDELIO.Core.UI
                                                           bool isNIS, bool isSupportPolygonalSelection,
                                                           bool isPritalio)
       {
-         // The cast fails if an override of createGraphicViewControllerInternal returns a type
-         // that is not a ViewController.
          ViewController aResult = createGraphicViewControllerInternal(theView,
-                                                                                      theViewType, isNIS, isPritalio);
+                                                                      theViewType, isNIS, isPritalio);
 
          aResult.SupportPolygonSelection(theView.View, isSupportPolygonalSelection);
          aResult.SetRectangleColor(

@@ -24,8 +24,7 @@ namespace GALDELIO.Pritalio.UI
         private Button buttonLCLDO0;
         private Button buttonLaserCalib;
         /// <summary>
-        /// The field initializer runs before the constructor body. The cast throws
-        /// InvalidCastException if the controller is of another type.
+        /// The field initializer runs before the constructor body.
         /// </summary>
         private MachineLogicController myMachine = UILogicController.InstanceRP.MachineControllerPritalio;
         private static Regex digitsOnly;

@@ -543,8 +543,8 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void activateCameraView()
         {
-          // The cast requires MainFrame.Instance to be a FormMainFrame whose CameraView is a
-          // ViewFrameCamera; otherwise it throws InvalidCastException.
+          // The cast requires MainFrame.Instance to be a FormMainFrame; otherwise it throws
+          // InvalidCastException.
           var theFrame = ((FormMainFrame)UILogicController.MainFrame).CameraViewFrame;
 
           // Open is called only if the frame is closed, and Activate is called in both cases.

@@ -274,7 +274,7 @@ namespace GALDELIO.Pritalio.UI
 			GALDELIO.Pritalio.Machines.ToolControlling.ToolController theController;
 			if (this.Pritalio == null)
                 return;
-			// The cast throws if the controller is of another type; only a null result is handled.
+			// Only a null result is handled.
 			theController = this.Pritalio.ToolController;
             if (theController != null)
             {

@@ -172,8 +172,6 @@ namespace GALDELIO.Core.Utility.Xml
                 }
                 else
                 {
-                    // The driver must return an XmlSerializableObject. Any other type throws here
-                    // and ends up in ErrorMsg.
                     anObject = aDriver.CreateObjectInstance();
                 }
                 Dictionary<string, string> theValues = ParseAttributes(theNode);

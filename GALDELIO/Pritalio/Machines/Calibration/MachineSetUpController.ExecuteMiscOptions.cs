@@ -53,7 +53,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             liListOfOptions.Add(lsTestConnection);
             liListOfOptions.Add(lsPrintStatusInfo);
             // Flash tests are offered only when the machine reports flash memory. The branches
-            // below cast m_Pritalio.FlashMemory without checking for that themselves.
+            // below use m_Pritalio.FlashMemory without checking for that themselves.
             if (m_Pritalio.SupportsWritingToMachineMemory)
             {
                 liListOfOptions.Add(lsTestFlashStorage);
@@ -154,8 +154,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // dictionary handed over has no missing keys.
                     loSteps[loSetUpStep] = false;
                 }
-                // The concrete casts here and below throw InvalidCastException if the machine
-                // supplies a different implementation of the interface.
                 loResult = m_Pritalio.FlashMemory.WriteExecutedSetUpSteps(loSteps);
                 if (loResult != Result.OK)
                 {

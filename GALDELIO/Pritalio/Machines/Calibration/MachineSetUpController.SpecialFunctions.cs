@@ -158,9 +158,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 case MiscOptions.CleanDispenser:
                     {
-                        // The dispenser is cast to the concrete Dispenser type because cleaning
-                        // and shot measurement are called on that class, not on the TheDispenser
-                        // member's declared type.
                         theResult = m_Pritalio.Dispenser.CleanDispenser();
 
                         break;

@@ -213,8 +213,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             get
             {
                 // Each link is checked because the controller is null when built by the
-                // parameterless constructor, and reports false in that case. The cast throws if
-                // the dispenser is present but not of type Dispenser.
+                // parameterless constructor, and reports false in that case.
                 return m_Pritalio != null && m_Pritalio.Dispenser != null && m_Pritalio.Dispenser.IsDispenserMounted;
             }
             set

@@ -114,7 +114,6 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 			this.m_FocusRadius_mm = this.m_Pritalio.Settings.Laser.FocusRadius_mm;
 			this.m_PowerCalibrationInterval_s = this.m_Pritalio.Settings.Laser.PowerCalibrationInterval_s;
 			this.m_SVEOStandbyTimer_s = this.m_Pritalio.Settings.Laser.SVEOStandbyTimer_s;
-			// This cast throws if LaserSettings is not a PritalioSettings_Laser.
 			this.m_PowerMap = this.m_Pritalio.Settings.Laser.PowerMap;
 			this.m_LaserMillingTimes_ms = this.m_Pritalio.Settings.MillingTimesLaser_ms;
 			this.m_TimeToStabilize_ms = this.m_Pritalio.Settings.TimeToStabilize_ms;

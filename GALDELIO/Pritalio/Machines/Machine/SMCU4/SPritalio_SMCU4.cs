@@ -153,8 +153,8 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
                         && ToolController.ToolHolderMagazine.Count >= ToolController.ActiveToolId
                         && ToolController.ToolHolderMagazine[ToolController.ActiveToolId] != null)
                     {
-                        // The holder position is cast to a 2D point, so only X and Y are used and
-                        // Z is set to 0.
+                        // The holder position is a 2D point, so only X and Y are used and Z is
+                        // set to 0.
                         Point2D laPositionHolder = ToolController.ToolHolderMagazine[ToolController.ActiveToolId].Position;
 
                         if (laPositionHolder != null)
