@@ -144,9 +144,7 @@ namespace Infrastructure
       
         public virtual ValueType Read(ValueType defVal,ref bool ret)
         {
-            ValueType obDefVal=defVal;
-
-            obDefVal= m_pPersist.Load(m_strKeyName,obDefVal, GetDataLen(),ref ret);
+            ValueType obDefVal= m_pPersist.Load(m_strKeyName,defVal, GetDataLen(),ref ret);
          
             return obDefVal;
         }

@@ -1008,7 +1008,7 @@ namespace GALDELIO.Pritalio.UI
 					// not jump to the cursor while dragging.
 					myOffset.X = myPickPoint.X - x;
 					myOffset.Y = myPickPoint.Y - y;
-myView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
+					myView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
 				}
 			}
 

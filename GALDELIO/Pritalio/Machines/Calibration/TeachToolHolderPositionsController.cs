@@ -228,7 +228,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				// Check whether an offset is available for the tool holders...
 				Point2D theToolHolderOffsetForAutomaticPositioning = new Point2D();
 				bool theToolHolderPosIsValid;
- Pritalio.ToolController.ToolExchange.
+				Pritalio.ToolController.ToolExchange.
 					GetToolHolderOffsetForAutomaticPositioning(ref theToolHolderOffsetForAutomaticPositioning,
 															out theToolHolderPosIsValid);
 				// The stored circle offset is replaced only when the tool exchange reports a valid
@@ -1479,7 +1479,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			get
 			{
 				Point2D CameraOffsetFromToolHolder = null;
- Pritalio.Movement.GetCameraOffset(Pritalio.Movement.CurrentPosition_mm.ToPoint2D(),
+				Pritalio.Movement.GetCameraOffset(Pritalio.Movement.CurrentPosition_mm.ToPoint2D(),
 											ref CameraOffsetFromToolHolder);
 				// The camera offset is added to the head position to get the camera point, and
 				// then the circle offset is removed to get the holder.
@@ -1497,7 +1497,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			get
 			{
 				Point2D CameraOffsetFromToolHolder = null;
- Pritalio.Movement.GetCameraOffset(Pritalio.Movement.CurrentPosition_mm.ToPoint2D(), ref CameraOffsetFromToolHolder);
+				Pritalio.Movement.GetCameraOffset(Pritalio.Movement.CurrentPosition_mm.ToPoint2D(), ref CameraOffsetFromToolHolder);
 				// Same as calculatedToolHolderPosition but without removing the circle offset,
 				// which gives the ring centre under the camera.
 				Point2D TheNewToolHolderPosition = Pritalio.Movement.CurrentPosition_mm.ToPoint2D();
@@ -1532,7 +1532,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			Point2D theToolHolderPosOffset = new Point2D();
 			Boolean theToolHolderPosIsValid;
-Pritalio.ToolController.ToolExchange.
+			Pritalio.ToolController.ToolExchange.
 				GetToolHolderOffsetForAutomaticPositioning(ref theToolHolderPosOffset,
 															out theToolHolderPosIsValid);
 			// The offset returned by the tool exchange is overwritten here, so only its validity

@@ -245,7 +245,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
 			{
 				// If the set fails, wait for queued execution to finish and report the error; the
 				// failed set itself is not retried.
-m_Pritalio.MotionIO.WaitExecutionFinished(0);
+				m_Pritalio.MotionIO.WaitExecutionFinished(0);
 				return Result.MOTIONIO_ERROR;
 			}
 
