@@ -50,7 +50,7 @@ internal partial class Module1
     
     internal static unsafe int* VectorAppend(global::IntegerVector* e, int* theValue)
     {
-        int* return_value = (int*) VectorIntAt((global::NCollection_BaseVector*) ((byte*) e + 12), *(int*) ((byte*) e + 20));
+        int* return_value = (int*) BaseVectorExpand((global::NCollection_BaseVector*) ((byte*) e + 12), *(int*) ((byte*) e + 20));
         *return_value = *theValue;
         return return_value;
     }

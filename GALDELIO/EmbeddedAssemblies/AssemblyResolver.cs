@@ -54,11 +54,11 @@ internal partial class AssemblyResolver
                     // First looks for an already loaded assembly with the same simple name,
                     // compared case-insensitively, and returns it without caching. Any error here
                     // is ignored and the embedded lookup is tried next.
-                    string text = GetSimpleName(name);
+                    string simpleName = GetSimpleName(name);
                     Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
                     foreach (Assembly assembly in assemblies)
                     {
-                        if (assembly.GetName().Name.ToUpper() == text.ToUpper())
+                        if (assembly.GetName().Name.ToUpper() == simpleName.ToUpper())
                         {
                             return assembly;
                         }

@@ -396,7 +396,7 @@ internal unsafe partial class Module1
     internal static void DetachContextView(AISObject_PrimitiveContext* p0, Handle_NIS_View* p1) { }
     internal static void DetachView(AISObject_SurfaceContext* p0, Handle_NIS_View* p1) { }
     internal static int DetectObjects(AISObject_DisplayContext* p0, Handle_NIS_View* p1, int p2, int p3) { return default; }
-    internal static int* VectorIntAt(NCollection_BaseVector* p0, int p1) { return default; }
+    internal static int* BaseVectorExpand(NCollection_BaseVector* p0, int p1) { return default; }
     internal static void ClearIntegerRealMap(TColStd_DataMapOfIntegerReal* p0) { }
     internal static int DisplayContextPrimitive(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, double* p2, int p3, Quantity_Color* p4, int p5, double p6) { return default; }
     internal static void DisplayContextTemporary(AISObject_PrimitiveContext* p0, int p1, double* p2, int p3, Quantity_Color* p4, double p5, int p6) { }

@@ -179,10 +179,10 @@ namespace GALDELIO.Core.UI
 				this.DeleteAutoSaveFiles();
 				return;
 			}
-			int interval_ms = this.myPrefController.GetIntegerValue(null, 15);
+			int interval = this.myPrefController.GetIntegerValue(null, 15);
 			// The stored interval is in minutes; 5 becomes 300000 milliseconds.
-			interval_ms *= 60000;
-			this.myAutoSaveTimer.Interval = interval_ms;
+			interval *= 60000;
+			this.myAutoSaveTimer.Interval = interval;
 			// Enabling only when stopped keeps a running timer from being restarted by this call.
 			if (!this.myAutoSaveTimer.Enabled)
 			{
