@@ -27,12 +27,7 @@ namespace EvreBex
                 using (Bitmap bmp = new Bitmap((int)img.Width, (int)img.Height, format))
                 {
                     if (format == PixelFormat.Format8bppIndexed)
-                    {
-                        ColorPalette palette = bmp.Palette;
-                        for (int i = 0; i < 256; i++)
-                            palette.Entries[i] = Color.FromArgb(i, i, i);
-                        bmp.Palette = palette;
-                    }
+                        LANSATO.GALDELIODrawingFuncs.Set8BitGrayPalette(bmp);
                     CopyRows(bmp, img, true);
                     bmp.Save(Filename, FormatOf(Filename));
                 }
