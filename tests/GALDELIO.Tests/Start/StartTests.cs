@@ -1123,9 +1123,10 @@ namespace GALDELIO.Tests.Start
                             return anOpened != aSaved && anOpened.FileName == aBoard && anOpened.GetObjects(ObjectType.DataView).Count == aRoots
                                 && aFiles.All(f => aListed.Count(t => t == f) == 1) && aListed.Distinct().Count() == aListed.Length;
                         };
+                        bool isOpened;
                         var aWait = System.Diagnostics.Stopwatch.StartNew();
-                        while (aWait.ElapsedMilliseconds < 10000 && !isOpenedAgain()) Application.DoEvents();
-                        if (isOpenedAgain())
+                        while (!(isOpened = isOpenedAgain()) && aWait.ElapsedMilliseconds < 10000) Application.DoEvents();
+                        if (isOpened)
                             aFindings += ", opened again with each file once in the object list";
                     }
                 }
