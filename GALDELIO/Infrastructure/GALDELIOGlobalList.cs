@@ -187,8 +187,8 @@ namespace Infrastructure
             bool ok = false;
             // GetList and InsertList take the lock again inside this method. That works because
             // Monitor lets the owning thread re-enter.
-            pList = GetList(nID);
             Lock();
+            pList = GetList(nID);
             //if no list for the instance found, create one
             if (pList == null)
             {
