@@ -195,14 +195,10 @@ namespace GALDELIO.Core.ToolLibrary {
              
                 // Create the controller object.
                 m_ControllerFormMain = t_Factory.CreateControllerFormMain(m_ToolDataHandler);
+                if (m_ControllerFormMain == null) return false;
 
                 // forward the ok button request of the controller to the listeners of this object.
                 m_ControllerFormMain.OkBtnRequested += onOkBtnRequested;
-
-                // The controller is dereferenced by the OkBtnRequested subscription above before
-                // this null check runs, so a null controller throws instead of reaching this
-                // return.
-                if (m_ControllerFormMain == null) return false;
 
                 // The product catalog is read last, after loader, validator and controller exist;
                 // if it cannot be read the user is warned and Init fails.
