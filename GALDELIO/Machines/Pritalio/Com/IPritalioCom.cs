@@ -679,10 +679,10 @@ namespace GALDELIO.Machines.Pritalio.Com
 		Result SetProcessingMode(ProcessingMode theMode);
 
 		/// <summary>
-		/// Unlike the other getters, this one takes the mode by value and not by ref, so no mode is
-		/// handed back to the caller through the parameter.
+		/// Like the other getters, this one takes the mode by ref and hands the current mode back
+		/// through it.
 		/// </summary>
-		Result GetProcessingMode(ProcessingMode theMode);
+		Result GetProcessingMode(ref ProcessingMode theMode);
 
 		/// <summary>
 		/// All positions here are given in millimetres, and the X, Y, Z order matches

@@ -2055,7 +2055,7 @@ namespace GALDELIO.Machines.Pritalio.Com
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Result GetProcessingMode(ProcessingMode theMode)
+        public Result GetProcessingMode(ref ProcessingMode theMode)
         {
             if (this.m_Pritalio != null)
             {
