@@ -350,9 +350,9 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
 					return result;
 				}
 
-				// The home offset is added a second time here; e.g. height 13.5, depth 0.1 and
-				// offset 1.5 give 15.1.
-				double theMovementZ = referenceHeight_mm + theGetPosition_mm + homeOffset_mm;
+				// The reference height already holds the home offset; e.g. height 13.5 and depth 0.1
+				// give 13.6.
+				double theMovementZ = referenceHeight_mm + theGetPosition_mm;
 				result = m_Controller.Pritalio.ZAxis.MoveAbsZ(theMovementZ);
 				if (result != 0)
 				{
