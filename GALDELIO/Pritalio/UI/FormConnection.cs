@@ -277,7 +277,7 @@ namespace GALDELIO.Pritalio.UI
       }
       else
       {
-        ThreadSafeAccess.SetControlText(myApplyBtn, TranslationController.tr("ConnectionForm.ButtonConnect.Text", this));
+        ThreadSafeAccess.SetControlText(myApplyBtn, TranslationController.tr("ConnectionForm.ButtonDisconnect.Text", this));
       }
       return retValue;
     }

@@ -11,7 +11,7 @@ namespace GALDELIO.Tests.PritalioUI
     /// <summary>
     /// The product's machine connection: the connection operation handed the virtual machine type connects
     /// it through the machine controller and the motion library stand-in; its dialog then shows the machine
-    /// connected, and its disconnect button disconnects it.
+    /// connected, and its disconnect button, captioned so, disconnects it.
     /// </summary>
     public class MachineConnectionTests
     {
@@ -26,7 +26,10 @@ namespace GALDELIO.Tests.PritalioUI
                 CoreController.OperationStack.StartOperation((int)OperationID.MachineConnect);
                 FormConnection aDialog = Application.OpenForms.OfType<FormConnection>().Single();
                 Assert.True(aDialog.IsMachineConnected);
-                ((Button)aDialog.Controls.Find("myApplyBtn", true).Single()).PerformClick();
+                // the virtual machine has no standby: its apply button, which disconnects, says so
+                Button anApply = (Button)aDialog.Controls.Find("myApplyBtn", true).Single();
+                Assert.Equal(GALDELIO.Core.Utility.TranslationController.tr("ConnectionForm.ButtonDisconnect.Text", aDialog), anApply.Text);
+                anApply.PerformClick();
 
                 Assert.False(aMachine.IsMachineConnected);
                 Assert.False(aDialog.IsMachineConnected);
