@@ -339,6 +339,8 @@ namespace GALDELIO.Core.UI
       this.myBndRecKey = -1;
       this.myView = this.getGraphicView();
       (this.OperationView as FormTransform).Context = this.myView;
+      if (this.myView == null) return;
+
       // The primitive type and the array length must match the view type. The Rectangle takes four
       // values and the Box takes six, and SelectionChanged fills exactly that many.
       if (this.myView.Type() == ViewType.View2D)

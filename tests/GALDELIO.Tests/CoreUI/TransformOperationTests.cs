@@ -76,5 +76,20 @@ namespace GALDELIO.Tests.CoreUI
                 aDialog.Close();
             }
         }
+
+        [Fact]
+        public void TheTransformStartsWhileNoViewOfItsTypeIsOpenAndStopsAgain()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                new Shell(aDocument);
+                UILogicController.SelectionController.OnAfterSetNewDocument(null, new DocumentEventArgs(aDocument));
+                // no 2D view installed yet: the dialog opens without a view to draw the selection frame in
+                Assert.True(UILogicController.OperationStack.StartOperation((int)OperationID.Transform));
+                var anOperation = UILogicController.OperationStack.GetOperation((int)OperationID.Transform);
+                Assert.True(anOperation.IsRunning());
+                ((Form)((OperationTransform)anOperation).OperationView).Close();
+            }
+        }
     }
 }
