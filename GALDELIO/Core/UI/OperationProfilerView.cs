@@ -11,6 +11,8 @@ namespace GALDELIO.Core.UI
 	/// </summary>
 	public sealed class OperationProfilerView : OperationController
 	{
+		public OperationProfilerView() : base((int)OperationID.ProfilerView) => ProfilingController.Instance.ProfilingView.FormClosing += OnFormClosing;
+
 		/// <summary>
 		/// Commits the running operation when the profiling view's form closes, so closing the view
 		/// by hand ends the operation instead of leaving it running with no view.
