@@ -149,9 +149,6 @@ namespace GALDELIO.Core.UI
       if ( hasOpenTransaction() )
       {
         abortTransaction();
-        // abortTransaction has already raised TransactionAborted, so listeners receive it twice on
-        // this path.
-        raiseTransactionAborted();
       }
     }
 
