@@ -135,7 +135,7 @@ namespace GALDELIO.Core.UI.Print
 			try
 			{
 				ViewPort aViewPort;
-				if (ViewType == ViewType.View3D)
+				if (ViewType == ViewType.View2D)
 					aViewPort = new ViewPort2D();
 				else
 					aViewPort = new ViewPort();
