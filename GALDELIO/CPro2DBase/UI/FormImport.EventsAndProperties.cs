@@ -310,7 +310,7 @@ namespace GALDELIO.CPro2DBase.UI
 			{
 				// Write-only property. Nothing is stored in a field; only the cell's Value is set
 				// when a matching item is found.
-				DataGridViewComboBoxCell dataGridViewComboBoxCell = this.myTableView.CurrentRow.Cells[(int)Columns.ApertureList] as DataGridViewComboBoxCell;
+				DataGridViewComboBoxCell dataGridViewComboBoxCell = this.myTableView.CurrentRow.Cells[(int)Columns.Layer] as DataGridViewComboBoxCell;
 				if ((string)dataGridViewComboBoxCell.Value != value)
 				{
 					IEnumerator enumerator = dataGridViewComboBoxCell.Items.GetEnumerator();

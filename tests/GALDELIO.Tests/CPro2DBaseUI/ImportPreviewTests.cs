@@ -163,6 +163,31 @@ namespace GALDELIO.Tests.CPro2DBaseUI
             }
         }
 
+        /// <summary>The layer asked for a loaded file is chosen in that file's layer cell.</summary>
+        [Fact]
+        public void TheCurrentLayerIsChosenInTheFilesLayerCell()
+        {
+            inNewDirectory(aDir =>
+            {
+                string aGerber = Path.Combine(aDir, "top.gbr");
+                File.WriteAllText(aGerber, OneLineGerber);
+                using (var aDocument = new OccDocument())
+                using (var aForm = new FormImport())
+                {
+                    var aController = open(aDocument, aForm);
+                    Assert.Contains(aGerber, aController.LoadFiles(new[] { aGerber }));
+                    aForm.CurrentFile = aGerber;
+                    aForm.DisplayFileLayers(aGerber, new[] { "Top", "Bottom" }, "Top", false, true, false);
+                    // shown, as the import shows it
+                    aForm.Show();
+
+                    aForm.CurrentLayer = "Bottom";
+                    var aTable = (DataGridView)typeof(FormImport).GetField("myTableView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aForm);
+                    Assert.Equal("Bottom", aTable.Rows.Cast<DataGridViewRow>().Single(r => aGerber.Equals(r.Cells[2].Value)).Cells[6].Value);
+                }
+            });
+        }
+
         [Fact]
         public void TheToolConversionTableKeepsEveryFormatWrittenToIt()
         {
