@@ -45,10 +45,15 @@ namespace GALDELIO.CPro2DBase.UI
                 Resources.Images.Aperture_Macro,
             };
 
-            // Sized to match ApertureTypeImages so that both arrays can be indexed by the same
-            // aperture type. The entries are resource keys, looked up later with the current UI
-            // culture.
-            ApertureTypeNames = new string[ApertureTypeImages.Length];
+            // One name for each ApertureType value, in its order and as many as ApertureTypeImages
+            // holds, so that both arrays can be indexed by the same aperture type. The entries are
+            // resource keys, looked up later with the current UI culture.
+            ApertureTypeNames = new string[]
+            {
+                "IT_UNKNOWN", "IT_CIRCLE", "IT_SQUARE", "IT_RECTANGLE", "IT_OVAL", "IT_REGULAR_POLYGON",
+                "IT_OCTAGON", "IT_ROUND_RECTANGLE", "IT_BEVEL_RECTANGLE", "IT_CUSTOM", "IT_FIDUCIAL",
+                "IT_SEGMENT", "IT_COMPLEX",
+            };
             ApertureModeImages = new Image[4];
 
             ApertureModeImages[0] = Resources.Images.ApertureBias_Unchanged;

@@ -163,6 +163,28 @@ namespace GALDELIO.Tests.CPro2DBaseUI
             }
         }
 
+        /// <summary>A listed aperture is shown with its type's name and opens its page, and a change made there keeps that type.</summary>
+        [Fact]
+        public void AListedApertureOpensItsPageAndAChangeThereKeepsItsType()
+        {
+            using (var aForm = new FormImport())
+            {
+                var aAperture = new GALDELIO.CPro2DBase.OCC.Algo.ApertureDescriptorObject(1, "D10", GALDELIO.CPro2DBase.OCC.Algo.ApertureType.RECTANGLE,
+                    GALDELIO.CPro2DBase.OCC.Algo.ApertureMode.FLASH, false, 90.0, new System.Collections.Generic.List<double> { 2.0, 1.0 }, 1, null);
+                aForm.DisplayApertures(new[] { aAperture });
+
+                var aTabs = (TabControl)typeof(FormImport).GetField("myParameterTabs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aForm);
+                var aPage = (ApertureDefinitionPanel)typeof(FormImport).GetField("myAperturePage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aForm);
+                Assert.Contains(aPage, aTabs.TabPages.Cast<TabPage>());
+                Assert.Equal(90.0, aPage.Value.Rotate);
+
+                // the page reports a change of its value
+                typeof(FormImport).GetMethod("onApertureChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(aForm, new object[] { aPage, System.EventArgs.Empty });
+                Assert.Equal(GALDELIO.CPro2DBase.OCC.Algo.ApertureType.RECTANGLE, aAperture.Type);
+                Assert.Equal(new[] { 2.0, 1.0 }, aAperture.Dimension);
+            }
+        }
+
         /// <summary>The layer asked for a loaded file is chosen in that file's layer cell.</summary>
         [Fact]
         public void TheCurrentLayerIsChosenInTheFilesLayerCell()
