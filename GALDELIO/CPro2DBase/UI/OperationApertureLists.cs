@@ -221,9 +221,9 @@ namespace GALDELIO.CPro2DBase.UI {
 			// document goes away.
 			myLocalModel.Document = doc;
 
-			// While the operation is running the view is not rebuilt here; startOperation rebuilds
-			// it on the next start.
-			if (State == OperationState.LATENT || State == OperationState.STOPPED) {
+			// While the operation is running or suspended its view is open and is rebuilt here; when
+			// stopped, startOperation rebuilds it on the next start.
+			if (State == OperationState.ACTIVE || State == OperationState.SUSPENDED) {
 				updateApertureLists();
 			}
 		}

@@ -26,7 +26,7 @@ namespace GALDELIO.Core.IContracts
         View = Running,
         // Name under which the rubout operation (029) reads a successful start.
         Done = Running,
-        // Names under which the 2D base layer's aperture lists (029) read the same states.
+        // Names of the waiting and the stopped state; the operation stack sets STOPPED.
         LATENT = Waiting,
         STOPPED = Inactive,
         // States the UI layer (025) reads that no operation here enters.

@@ -145,5 +145,31 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 aForm.Close();
             }
         }
+
+        /// <summary>Edit > Aperture lists, left open while another document is set, shows that document's lists.</summary>
+        [Fact]
+        public void TheOpenApertureListsShowTheListsOfTheDocumentSetMeanwhile()
+        {
+            using (var aDocument = new OccDocument())
+            using (var aNext = new OccDocument())
+            {
+                var aStack = Host(aDocument);
+                new ApertureListModel(aDocument, string.Empty).CreateNewApertureList("First");
+                new ApertureListModel(aNext, string.Empty).CreateNewApertureList("Second");
+
+                Assert.True(aStack.StartOperation((int)OperationID2DBase.ApertureLists));
+                var aView = (Control)((GALDELIO.Core.UI.Common.OperationController)aStack.GetOperation((int)OperationID2DBase.ApertureLists)).OperationView;
+                var aLists = (ComboBox)aView.Controls.Find("myListsCombo", true)[0];
+                Assert.Contains("First", aLists.Items.Cast<ApertureListDescriptorObject>().Select(l => l.Name));
+
+                // the application sets another document and tells its listeners
+                var aSet = (System.MulticastDelegate)typeof(GALDELIO.Core.UI.UILogicController).GetField("DocumentSet", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GALDELIO.Core.UI.UILogicController.Instance);
+                aSet.DynamicInvoke(GALDELIO.Core.UI.UILogicController.Instance, new DocumentEventArgs(aNext));
+                var aShown = aLists.Items.Cast<ApertureListDescriptorObject>().Select(l => l.Name);
+                Assert.Contains("Second", aShown);
+                Assert.DoesNotContain("First", aShown);
+                ((Form)aView).Close();
+            }
+        }
     }
 }
