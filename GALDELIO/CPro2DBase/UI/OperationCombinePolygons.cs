@@ -108,9 +108,9 @@ namespace GALDELIO.CPro2DBase.UI
 
             // (B) Convert to Polygons
             IList<int> newPolygons = new List<int>();
-            // This reads the same preference key as the angle tolerance above, so both steps use
-            // one value.
-            double floatPrec = UILogicController.PreferencesController.GetDoubleValue(null, 1036);
+            // The conversion takes the curve precision (1037), as the polygon conversion of its own
+            // does, not the combine tolerance above.
+            double floatPrec = UILogicController.PreferencesController.GetDoubleValue(null, 1037);
             try {
                 succeeded = myConvertToPolygons.Convert(initialSelected, floatPrec, true,
                     newPolygons, allOriginals, deleteThese);
