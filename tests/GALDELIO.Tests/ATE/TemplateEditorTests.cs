@@ -75,5 +75,34 @@ namespace GALDELIO.Tests.ATE
                 Directory.Delete(aDir, true);
             }
         }
+
+        /// <summary>
+        /// The aperture list's line clicked and made the required one gets no tool; once the required string is cleared
+        /// (a template without one shown), the tools serve that line again, as a click on it would give.
+        /// </summary>
+        [Fact]
+        public void ToolsServeTheCurrentLineAgainOnceItsRequiredStringIsCleared()
+        {
+            using (Form aForm = new Form())
+            {
+                var anEditor = new GALDELIO.CPro2DBase.ATE.Controls.ApertureToolListEditor();
+                aForm.Controls.Add(anEditor);
+                aForm.Show();
+                var aText = field<RichTextBox>(anEditor, "myTextBox");
+                aText.Text = "APERTURE LIST\nD10 CIRCLE";
+                aText.SelectionStart = aText.GetFirstCharIndexFromLine(1);
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(aText, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                var aCircle = field<ToolStripItem>(anEditor, "myCircleBtn");
+                Assert.True(aCircle.Enabled);
+
+                field<ToolStripItem>(anEditor, "myRequiredBtn").PerformClick();
+                Assert.Equal("D10 CIRCLE", anEditor.RequiredString);
+                Assert.False(aCircle.Enabled);
+
+                anEditor.RequiredString = null;
+                Assert.True(aCircle.Enabled);
+            }
+        }
     }
 }

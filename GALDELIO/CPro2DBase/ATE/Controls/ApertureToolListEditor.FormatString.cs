@@ -93,15 +93,15 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 
                 myRequiredLineInd = myTextBox.FindLineIndex(value);
 
-                // Marking is allowed only on the required line or when none is set, so the tool
-                // menu is disabled in that case and enabled otherwise, and the checked tool is
-                // released first.
-                bool editingEnabled = myRequiredLineInd == myCurrentLineInd || myRequiredLineInd == UIController.InvalidInd;
+                // The required line gets no tool, as a click on it shows: the tool menu is disabled
+                // when the current line becomes the required one, its checked tool released first,
+                // and enabled on any other current line, also when no line is required any more.
+                bool editingEnabled = myRequiredLineInd != myCurrentLineInd;
 
-                if (editingEnabled && myCheckedToolBtn != null)
+                if (!editingEnabled && myCheckedToolBtn != null)
                     myCheckedToolBtn.Checked = false;
 
-                enableToolMenu(!editingEnabled);
+                enableToolMenu(editingEnabled);
 
                 myTextBox.ChangeLineBackground(myRequiredLineInd, RequiredStringColor);
 
