@@ -28,5 +28,26 @@ namespace GALDELIO.Tests.OCC
                 Assert.Empty(factory.GetProperties(new List<ObjectWithComponents> { new ObjectWithComponents(999, -1, -1) }));
             }
         }
+
+        /// <summary>A property shown with the phase converter, as the property view lists it.</summary>
+        private sealed class PhaseHolder
+        {
+            [System.ComponentModel.TypeConverter(typeof(GALDELIO.CPro2DBase.OCC.Algo.PhaseTypeConverter))]
+            public int Phase { get; set; }
+        }
+
+        [Fact]
+        public void APhaseValueTypedAsTextInThePropertyGridIsReadBack()
+        {
+            using (var aGrid = new System.Windows.Forms.PropertyGrid { SelectedObject = new PhaseHolder() })
+            {
+                // the row the user clicks: the property's entry under the grid's root and its category
+                var aRow = aGrid.SelectedGridItem;
+                while (aRow.Parent != null) aRow = aRow.Parent;
+                while (aRow.Label != "Phase") aRow = aRow.GridItems[0];
+                var aContext = (System.ComponentModel.ITypeDescriptorContext)aRow;
+                Assert.Equal(3, aRow.PropertyDescriptor.Converter.ConvertFromString(aContext, "3"));
+            }
+        }
     }
 }

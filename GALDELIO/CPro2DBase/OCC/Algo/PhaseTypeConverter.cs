@@ -25,7 +25,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         }
         /// <summary>
         /// Declares both directions of string conversion so the grid lets the value be edited as
-        /// text. The actual conversion is left to the base class.
+        /// text. The base class writes the text; ConvertFrom reads it back.
         /// </summary>
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
@@ -42,6 +42,17 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
                 return true;
             }
             return base.CanConvertFrom(context, destinationType);
+        }
+        /// <summary>
+        /// Text from the grid is read back by the converter of the edited property's own type.
+        /// </summary>
+        public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+        {
+            if (value is string && context != null && context.PropertyDescriptor != null)
+            {
+                return TypeDescriptor.GetConverter(context.PropertyDescriptor.PropertyType).ConvertFrom(context, culture, value);
+            }
+            return base.ConvertFrom(context, culture, value);
         }
     }
 }
