@@ -123,11 +123,11 @@ namespace GALDELIO.CPro2DBase.UI {
       items[ToolpathSelectionMode.AllCurves].LocKeyToolTip = "IDS_TB_ALL_CURVES";
 
       items[ToolpathSelectionMode.SingleCurve] = new CProToggleToolStripMenuItem();
-      items[ToolpathSelectionMode.SingleCurve].LocKey = "IDS_TB_ALL_CURVES";
+      items[ToolpathSelectionMode.SingleCurve].LocKey = "IDS_TB_SINGLE_CURVE";
       items[ToolpathSelectionMode.SingleCurve].Name = "UNREADABLE_STRING_2";
       items[ToolpathSelectionMode.SingleCurve].ImageChecked = GALDELIO.Core.UI.Common.CoreResources.Icons.Select_Toolpath_SingleCurve.ToBitmap();
       items[ToolpathSelectionMode.SingleCurve].ImageUnchecked = GALDELIO.Core.UI.Common.CoreResources.Icons.Select_Toolpath_SingleCurve.ToBitmap();
-      items[ToolpathSelectionMode.SingleCurve].LocKeyToolTip = "IDS_TB_ALL_CURVES";
+      items[ToolpathSelectionMode.SingleCurve].LocKeyToolTip = "IDS_TB_SINGLE_CURVE";
 
       items[ToolpathSelectionMode.Element] = new CProToggleToolStripMenuItem();
       items[ToolpathSelectionMode.Element].LocKey = "UNREADABLE_STRING_3";

@@ -103,5 +103,33 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 Assert.False(aFilters.IsModeOnOff(0x40));
             }
         }
+
+        /// <summary>
+        /// The CAM view's selection-mode button as a user takes it: All curves picked from its drop-down, then Single curve
+        /// (the mode without a stored choice); the button's tooltip names the mode picked each time.
+        /// </summary>
+        [Fact]
+        public void TheCamViewsSelectionModeButtonTakesTheTooltipOfTheModePicked()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                var aController = GALDELIO.Tests.PritalioUI.PritalioApp.Host(aDocument);
+                var aFrame = (GALDELIO.CPro2DBase.UI.FormMainFrame)GALDELIO.Core.UI.UILogicController.MainFrame;
+                // the CAM view's graphic controller, as the start makes it before the selection-mode buttons
+                typeof(GALDELIO.Core.UI.UILogicController).GetMethod("createGraphicViewController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(aController, new object[] { aFrame.ViewFrame2D, ViewType.cam, false, false, true });
+                new ToolpathSelectionController();
+                var aButton = ((GALDELIO.Core.UI.Common.IControlWithToolstrip)aFrame.ViewFrame2D.View).Toolstrip.Items
+                    .OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.Menu.CProStackedToggleButton>().Single();
+                System.Func<GALDELIO.Core.UI.View3D.ToolpathSelectionMode, System.Windows.Forms.ToolStripItem> anItem = theMode =>
+                    aButton.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>().Single(i => (GALDELIO.Core.UI.View3D.ToolpathSelectionMode)i.Tag == theMode);
+
+                anItem(GALDELIO.Core.UI.View3D.ToolpathSelectionMode.AllCurves).PerformClick();
+                string anAllCurves = aButton.LocKeyToolTip;
+                anItem(GALDELIO.Core.UI.View3D.ToolpathSelectionMode.SingleCurve).PerformClick();
+                Assert.NotNull(anAllCurves);
+                Assert.NotEqual(anAllCurves, aButton.LocKeyToolTip);
+            }
+        }
     }
 }
