@@ -1091,7 +1091,7 @@ namespace GALDELIO.Core.UI.Common
 
         /// <summary>
         /// Sets an Object. The Object has to fulfill all criteria to be serializable. 
-        /// For security reasons it is recommended to only allow instances of classes derived from SerializeableObject.
+        /// For security reasons the settings file gives back only instances of this program's classes and plain values.
         /// </summary>
         /// <param name="theSettingsName">Name of Settings</param>
         /// <param name="theSection">Name of Section</param>

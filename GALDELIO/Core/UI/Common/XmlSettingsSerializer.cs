@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Windows.Forms;
@@ -396,7 +397,7 @@ namespace GALDELIO.Core.UI.Common
                     {
                         byte[] aBytAry = Convert.FromBase64String(aValueString);
                         MemoryStream aSourceStream = new MemoryStream(aBytAry);
-                        BinaryFormatter aFormatter = new BinaryFormatter();
+                        BinaryFormatter aFormatter = new BinaryFormatter { Binder = new SettingsValueBinder() };
                         object aWert;
                         aWert = aFormatter.Deserialize(aSourceStream);
                         aSourceStream.Close();
@@ -758,6 +759,23 @@ namespace GALDELIO.Core.UI.Common
                 Directory.CreateDirectory(anFI.DirectoryName);
             File.Copy(theSourcePath, theTargetPath, true);
             File.SetAttributes(theTargetPath, File.GetAttributes(theTargetPath) & ~FileAttributes.ReadOnly);  // On CF it seems that files are copied read-only ..
+        }
+
+        /// <summary>
+        /// A value of an unlisted type is read back only as a type of this program or a plain value,
+        /// so an edited settings file cannot have other types built.
+        /// </summary>
+        private sealed class SettingsValueBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type aType = typeof(XmlSettingsSerializer).Assembly.GetType(typeName) ?? Type.GetType(typeName);
+                bool isAllowed = aType != null && (aType.Assembly == typeof(XmlSettingsSerializer).Assembly
+                    || aType.IsPrimitive || aType.IsEnum || aType == typeof(string) || aType == typeof(decimal) || aType == typeof(DateTime));
+                if (!isAllowed)
+                    throw new SerializationException("Unexpected settings value type: " + typeName);
+                return aType;
+            }
         }
     }
 }
