@@ -182,9 +182,6 @@ namespace GALDELIO.Core.UI.Common
         {
           throw new Exception("Unable to reset the global settings file");
         }
-        // Runs again after reading, so the ".bak" is overwritten with the file just read and the
-        // template is copied in once more.
-        copyTemplateFile();
       }
       catch (Exception exc)
       {
