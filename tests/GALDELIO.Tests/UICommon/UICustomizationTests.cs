@@ -43,5 +43,20 @@ namespace GALDELIO.Tests.UICommon
             Assert.False(aRestored.RenameToolbar("Standard", "Main", "Other"));
             Assert.True(aRestored.RenameToolbar("Standard", "Files", "Main"));
         }
+
+        [Fact]
+        public void AContainersCopyHasItsOwnItems()
+        {
+            var aContainer = GALDELIO.Core.UI.Common.Customization.DisplayItemContainer.Create("Files");
+            aContainer.MenuItems.Add(GALDELIO.Core.UI.Common.Customization.MenuItem.Create("MNU_OPEN"));
+            aContainer.ToolbarItems.Add(GALDELIO.Core.UI.Common.Customization.MenuItem.Create("TB_OPEN"));
+
+            var aCopy = (GALDELIO.Core.UI.Common.Customization.DisplayItemContainer)aContainer.Clone();
+            aCopy.EnableDisplayItems(false);
+
+            Assert.False(aCopy.MenuItems["MNU_OPEN"].Enabled);
+            Assert.True(aContainer.MenuItems["MNU_OPEN"].Enabled);
+            Assert.True(aContainer.ToolbarItems["TB_OPEN"].Enabled);
+        }
     }
 }

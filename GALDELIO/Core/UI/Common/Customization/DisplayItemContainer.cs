@@ -82,16 +82,16 @@ namespace GALDELIO.Core.UI.Common.Customization
         public object Clone()
         {
             // The private constructor gives the copy its own empty lists, which are filled below
-            // in the same order as this container's.
+            // with copies of this container's items, in the same order.
             DisplayItemContainer aContainer = new DisplayItemContainer();
             aContainer.Name = Name;
             foreach (DisplayItem anItem in MenuItems)
             {
-                aContainer.MenuItems.Add(anItem);
+                aContainer.MenuItems.Add((DisplayItem)anItem.Clone());
             }
             foreach (DisplayItem anItem in ToolbarItems)
             {
-                aContainer.ToolbarItems.Add(anItem);
+                aContainer.ToolbarItems.Add((DisplayItem)anItem.Clone());
             }
 
             aContainer.ShortCut = ShortCut;
