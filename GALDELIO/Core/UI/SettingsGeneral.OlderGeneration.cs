@@ -600,7 +600,7 @@ namespace GALDELIO.Core.UI {
                     if (thePreferencesController.IsValueFound(m_UserLevel, PreferencesController.PreferenceIndex.LAYOUT_SAND_DOCK)) {
                         layoutForNewUserLevel = thePreferencesController.GetStringValue(m_UserLevel, PreferencesController.PreferenceIndex.LAYOUT_SAND_DOCK);
                     } else if (thePreferencesController.IsValueFound(m_UserLevel, PreferencesController.PreferenceIndex.LAYOUT)) {
-                        layoutForNewUserLevel = thePreferencesController.GetStringValue(m_UserLevel, PreferencesController.PreferenceIndex.LAYOUT_SAND_DOCK);
+                        layoutForNewUserLevel = thePreferencesController.GetStringValue(m_UserLevel, PreferencesController.PreferenceIndex.LAYOUT);
                     }
 
                     // If no stored layout exists for the new level, the window arrangement stays
