@@ -57,6 +57,45 @@ namespace GALDELIO.Tests.UICommon
         }
 
         [Fact]
+        public void AtAStartWithATemplateTheReplacedSettingsFileIsKeptAsBackup()
+        {
+            var aPreferences = newPreferences();
+            aPreferences.SetValue(null, StartCount, 3);
+            aPreferences.SynchronizeToTransientValues(false);
+            string aGlobalFile = Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName);
+            string aSaved = File.ReadAllText(aGlobalFile);
+
+            string aTemplate = Path.Combine(SettingsConfiguration.GetDefaultConfigPath(), SettingsConfiguration.ATemplateFileName);
+            File.Copy(Path.Combine(SettingsConfiguration.GetDefaultConfigPath(), "DefaultSettingsCore.xml"), aTemplate, true);
+            try
+            {
+                Assert.False(newPreferences().IsValueFound(null, StartCount));
+                Assert.Equal(aSaved, File.ReadAllText(aGlobalFile + ".bak"));
+            }
+            finally
+            {
+                File.Delete(aTemplate);
+            }
+        }
+
+        [Fact]
+        public void AValueOfAForeignTypeInAnEditedSettingsFileIsNotBuilt()
+        {
+            var aStream = new MemoryStream();
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(aStream, new System.Collections.ArrayList { "Main" });
+            File.WriteAllText(Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName),
+                "<Settings><Setting Name=\"Global\" Version=\"1.0\" Options=\"SingleEnttity\"><Users /><Sections><Section Name=\"MainWindow\"><KeyValues>" +
+                "<KeyValue Key=\"Menus\" Value=\"" + Convert.ToBase64String(aStream.ToArray()) + "\" Type=\"System.Collections.ArrayList\" />" +
+                "</KeyValues></Section></Sections></Setting></Settings>");
+
+            var aModel = new PreferencesModel();
+            new XmlSettingsSerializer().Deserialize(aModel, new SettingsConfiguration());
+            object aValue;
+            aModel.GetVal("Global", "MainWindow", "Menus", out aValue);
+            Assert.Null(aValue);
+        }
+
+        [Fact]
         public void AStoredStringListIsReadBackWithItsItemsOnly()
         {
             var aPreferences = newPreferences();
