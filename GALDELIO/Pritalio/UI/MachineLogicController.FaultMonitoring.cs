@@ -151,8 +151,9 @@ namespace GALDELIO.Pritalio.UI
 
         /// <summary>
         /// Asks the user how to handle lost vacuum. Retry resets and, if a process was running,
-        /// repeats the current step. Any other answer ends a running process, or does nothing when
-        /// idle. The method always returns NoError.
+        /// repeats the current step once the reset succeeded, else ends the process. Any other
+        /// answer ends a running process, or does nothing when idle. The method always returns
+        /// NoError.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         Result insufficientVacuumErrorOccurred()
@@ -175,7 +176,12 @@ namespace GALDELIO.Pritalio.UI
                     // vacuum failure interrupted.
                     processChain.ResetCurrentStep();
                     Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Hide);
-                    continueActualProcess();
+                    // The step is repeated only on a machine that was reset; otherwise the
+                    // process ends as on cancel.
+                    if (continueAtError == Result.NoError)
+                        continueActualProcess();
+                    else
+                        endOfProcessActions();
                 }
                 else
                 {
