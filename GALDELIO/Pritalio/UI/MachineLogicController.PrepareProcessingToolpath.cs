@@ -99,16 +99,17 @@ namespace GALDELIO.Pritalio.UI
                 && lPhase != null
                 && !myAlignments.ContainsKey((PhaseID)lPhase.Technology))
             {
-                // A mandatory alignment that is still missing stops the job here instead of
-                // offering to read it.
-                if (GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "AlignmentMandatory"))
+                if (processReadFiducialPhase(lPhase) != DialogResult.OK)
                 {
                     bpwAbort();
                     endOfProcessActions();
                     return false;
                 }
 
-                if (processReadFiducialPhase(lPhase) != DialogResult.OK)
+                // A mandatory alignment that is still missing after the offer to read it (reading
+                // declined or not possible) stops the job here.
+                if (GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "AlignmentMandatory")
+                    && !myAlignments.ContainsKey((PhaseID)lPhase.Technology))
                 {
                     bpwAbort();
                     endOfProcessActions();
