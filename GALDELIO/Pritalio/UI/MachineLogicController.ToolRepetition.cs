@@ -112,8 +112,8 @@ namespace GALDELIO.Pritalio.UI
 						// until it is restored.
 						oTool.CurrentToolTask.FeedSpeed = oTool.CurrentToolTask.FeedSpeed * 10;
 						this.Pritalio.ToolController.SyncToolParameters(oTool);
-						return;
 					}
+					return;
 				}
 				else if (myContourSpeed > 0)
 				{
@@ -121,8 +121,8 @@ namespace GALDELIO.Pritalio.UI
 					this.Pritalio.ToolController.SyncToolParameters(oTool);
 				}
 			}
-			// Reached on every path except a fresh switch to fast speed, so the saved speed is
-			// always cleared after a restore or a no-op.
+			// Reached on every path except a fast-speed request, so the saved speed is cleared
+			// only after a restore or a no-op.
 			myContourSpeed = -1;
 		}
 
