@@ -43,7 +43,7 @@ namespace GALDELIO.Pritalio.UI
                     // The first instance seeds the choice, so any non-empty list gives a result.
                     if( t_Result == null )
                         t_Result = t_Instance;
-                    else if( Math.Abs( (double)t_Instance.ToolClass.Diameter - 0.26 ) < (double)t_Result.ToolClass.Diameter - 0.26 )
+                    else if( Math.Abs( (double)t_Instance.ToolClass.Diameter - 0.26 ) < Math.Abs( (double)t_Result.ToolClass.Diameter - 0.26 ) )
                         t_Result = t_Instance;
                 }
 
