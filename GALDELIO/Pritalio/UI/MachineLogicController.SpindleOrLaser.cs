@@ -242,8 +242,8 @@ namespace GALDELIO.Pritalio.UI
                 if (Pritalio.PritalioLaser.LaserStatus != GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio.LaserState.ON)
                 {
                     // lockNonProcessingOperations is called around the preparation only when
-                    // myIsLocked is not False. If preparation fails, the method returns before the
-                    // second call.
+                    // myIsLocked is not False. The second call runs before the result is checked,
+                    // so a failed preparation also restores the state.
                     bool locked = myIsLocked == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.False;
 
                     if (!locked)
@@ -257,14 +257,14 @@ namespace GALDELIO.Pritalio.UI
 
                     aPosFrame.IsOperating = false;
 
+                    if (!locked)
+                        lockNonProcessingOperations(GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.True);
+
                     // AlreadyActive counts as success, so an already prepared laser can still be
                     // switched on.
                     if (thePrepareResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.OK &&
                         thePrepareResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.AlreadyActive)
                         return thePrepareResult;
-
-                    if (!locked)
-                        lockNonProcessingOperations(GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.True);
                 }
 
                 //switch on laser
