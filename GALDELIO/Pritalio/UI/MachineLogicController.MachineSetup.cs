@@ -332,9 +332,9 @@ namespace GALDELIO.Pritalio.UI
                                     }
 
                                     // The Z-ATB position is moved only when IsZATBPositionChanged
-                                    // reports false for the reference angle of the active tool
+                                    // reports true for the reference angle of the active tool
                                     // filter.
-                                    if (!IsZATBPositionChanged(referenceAngle))
+                                    if (IsZATBPositionChanged(referenceAngle))
                                     {
                                         ChangeZATBPosition(referenceAngle);
                                     }
