@@ -1,5 +1,6 @@
 using System.IO;
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Pritalio.Machines.SettingsManagement;
 using Xunit;
 
 namespace GALDELIO.Tests.Machines
@@ -56,6 +57,26 @@ namespace GALDELIO.Tests.Machines
             var restarted = VirtualMachine.Create(config);
 
             Assert.Equal(34, restarted.PritalioSettings.ReferenceHole_LastDrilled1stHole_mm.Y);
+        }
+
+        [Fact]
+        public void SettingsAreSavedBeforeAMachineIsAttached()
+        {
+            // the shared profile folder exists, as the program's start leaves it
+            Directory.CreateDirectory(Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData),
+                GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
+            var settings = new Settings();
+            settings.SettingsFile = "NoMachine" + System.Guid.NewGuid().ToString("N") + ".ssd";
+            string file = Path.Combine(System.Windows.Forms.Application.StartupPath, settings.SettingsFile);
+            try
+            {
+                Assert.Equal(Result.Ok, SettingsReaderWriter.SaveSettings(settings));
+                Assert.Contains("<MillingTimes_ms>", File.ReadAllText(file));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }

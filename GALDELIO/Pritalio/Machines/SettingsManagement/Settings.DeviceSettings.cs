@@ -536,8 +536,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         /// </summary>
         public bool ShouldSerializeMillingTimes_ms()
         {
-            // This dereferences m_Pritalio without a null check.
-            return m_Pritalio.SystemType == MotionIOConstants.SystemType.eC70;
+            // Written only for eC70 systems, or always when no machine is attached.
+            return m_Pritalio == null || m_Pritalio.SystemType == MotionIOConstants.SystemType.eC70;
         }
         #endregion
 	}

@@ -62,8 +62,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         
         public bool ShouldSerializeDrillingTimes_ms()
         {
-            // These times are written only for SMCU4 systems.
-            return (m_Pritalio.SystemType == MotionIOConstants.SystemType.SMCU4);//SMCU3 already has a drilling profile
+            // These times are written only for SMCU4 systems, or always when no machine is attached.
+            return (m_Pritalio == null || m_Pritalio.SystemType == MotionIOConstants.SystemType.SMCU4);//SMCU3 already has a drilling profile
         }
 
         
