@@ -11,8 +11,8 @@ namespace Infrastructure
     public class PersistentParamSet : System.IDisposable
     {
         /// <summary>
-        /// m_persistXml is never assigned in this class; Save and Load need it to be set before
-        /// use.
+        /// m_persistXml is set by the constructor that takes the file name; the empty constructor
+        /// leaves it unset, so Save and Load need a set made by the former.
         /// </summary>
         private string m_strRoot;
         private object m_lock;
