@@ -49,6 +49,29 @@ namespace GALDELIO.Tests.Machines
         }
 
         [Fact]
+        public void TheLaserPanelOpenedAgainRunsAClickOnce()
+        {
+            var aMachine = connected(PritalioTypes.VIRTUALLASER);
+            var aController = new LaserPanelController(aMachine);
+            aController.StartPanel();
+            aController.StartPanel();
+            var aPanel = Application.OpenForms.OfType<LaserPanelForm>().Single();
+            try
+            {
+                ((Button)aPanel.Controls.Find("buttonEL", true).Single()).PerformClick();
+
+                string[] aConsole = aPanel.Controls.OfType<RichTextBox>().Single().Lines;
+                Assert.Equal(new[] { "1: EnableLaser: " + Result.Ok }, aConsole.Where(l => l.Length > 0));
+            }
+            finally
+            {
+                aMachine.PritalioLaser.EnableLaser(false, 0);
+                aPanel.Close();
+                aMachine.Connection.DisconnectDevice();
+            }
+        }
+
+        [Fact]
         public void AFirstFocusRunWithAnEmptyBoxLeavesTheLaserSwitchedOff()
         {
             var aMachine = connected(PritalioTypes.VIRTUALLASER);

@@ -68,10 +68,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             if (m_Dialog == null || m_Dialog.IsDisposed)
             {
                 m_Dialog = new LaserPanelForm();
+                m_Dialog.LPActionsSendCommandEvent += new EventHandler<MsgEventArgs>(LPActionsSendCommandEventHandler);
+                m_Dialog.LPActionsCommandEvent += new EventHandler<IdEventArgs>(LPActionsCommandEventHandler);
             }
 
-            m_Dialog.LPActionsSendCommandEvent += new EventHandler<MsgEventArgs>(LPActionsSendCommandEventHandler);
-            m_Dialog.LPActionsCommandEvent += new EventHandler<IdEventArgs>(LPActionsCommandEventHandler);
             m_Dialog.Show();
 
         }
