@@ -1109,14 +1109,20 @@ namespace GALDELIO.Machines.Pritalio.Calibration
 
 		private MillingDepthAdjustmentTeachingResult askForResult(bool isLineFound, double theMeasuredWidth_mm)
         {
-            // When called off the dialog's thread, the call re-dispatches itself through
-            // BeginInvoke and waits for the result.
+            // When called on the dialog's thread, the call re-dispatches itself through
+            // BeginInvoke and keeps processing messages until the result is there.
             if (mDialog.InvokeRequired == false)
             {
                 try
                 {
                     askForResultDelegate del = new askForResultDelegate(askForResult);
                     IAsyncResult res = del.BeginInvoke(isLineFound, theMeasuredWidth_mm, null, null);
+                    while (res.IsCompleted == false)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(250);
+                    }
+
                     MillingDepthAdjustmentTeachingResult theResult = del.EndInvoke(res);
 
                     return theResult;

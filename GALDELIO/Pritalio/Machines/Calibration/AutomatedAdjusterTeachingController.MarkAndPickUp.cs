@@ -166,13 +166,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       {
       MillingDepthAdjustmentTeachingResult result;
       // On the UI thread, this method calls itself through a delegate on a pool thread, so the
-      // polling loop below never blocks the form. EndInvoke waits for that call's result.
+      // polling loop below never blocks the form. This thread keeps pumping messages until that
+      // call has completed, as its Invoke calls need it, and only then collects the result.
       if (!m_Dialog.InvokeRequired)
         {
         try
           {
           var askForResultCall = new askForResultDelegate(askForResult);
           var asyncResult = askForResultCall.BeginInvoke(isLineFound, theMeasuredWidth_mm, null, null);
+          while (!asyncResult.IsCompleted)
+            {
+            Application.DoEvents();
+            Thread.Sleep(250);
+            }
+
           result = askForResultCall.EndInvoke(asyncResult);
           }
         catch (Exception exception)
