@@ -96,8 +96,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     System.Windows.Forms.MessageBox.Show(m_Pritalio.ApplicationMainForm, eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(175684), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(175730), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     // When the dialog could not be created, the controller reports itself done
-                    // right after the error message, yet the code below still runs.
+                    // right after the error message, and nothing below runs.
                     fireSetUpControllerDone();
+                    return;
                 }
                 updateView();
                 if (m_Pritalio.Host != HostApplication.CircuitPro && m_Pritalio.Host != HostApplication.BoardMaster)
@@ -106,8 +107,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // dialog for every host except CircuitPro and BoardMaster.
                     m_MainDialog.Invoke(new Action(() => m_Pritalio.Camera.ShowCameraDialog(m_MainDialog, true)));
                 }
-                // Added on every Show with isShown true, including the path where the dialog
-                // failed to open.
+                // Added on every Show with isShown true whose dialog opened.
                 m_Pritalio.ActiveOperations.Add(ActiveOperation.MachineSetUp);
             }
             else if (m_MainDialog != null && !m_MainDialog.IsDisposed && m_MainDialog.Visible)
