@@ -134,7 +134,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     {
                         if (m_Pritalio == null || m_Pritalio.Laser == null)
                         {
-                            PritalioTypes pritalioType = m_Pritalio.MachineType;
+                            break;
                         }
                         createAndShowLaserPanel();
                         break;
