@@ -1282,7 +1282,7 @@ namespace GALDELIO.Machines.Pritalio.Calibration
 
         if (aMeasuredPoint.X < m_Pritalio.PritalioSettings.WorkingArea_mm.XMin && !m_Pritalio.PritalioSettings.IsVacuumTableMounted && !m_Pritalio.PritalioSettings.MaterialSettings.IsMKHPPlateMounted)
         {
-          if (m_Pritalio.MirroringAxis == MirroringAxisType.XAxis && m_DoCircleTestMirrorForMilling)
+          if (m_Pritalio.MirroringAxis == MirroringAxisType.XAxis || !m_DoCircleTestMirrorForMilling)
           {
             anXVarStart = anXVarStart + 1;
           }
@@ -1293,7 +1293,7 @@ namespace GALDELIO.Machines.Pritalio.Calibration
         }
         else if (aMeasuredPoint.X > m_Pritalio.PritalioSettings.WorkingArea_mm.XMax && !m_Pritalio.PritalioSettings.IsVacuumTableMounted && !m_Pritalio.PritalioSettings.MaterialSettings.IsMKHPPlateMounted)
         {
-          if (m_Pritalio.MirroringAxis == MirroringAxisType.XAxis && m_DoCircleTestMirrorForMilling)
+          if (m_Pritalio.MirroringAxis == MirroringAxisType.XAxis || !m_DoCircleTestMirrorForMilling)
           {
             anXVarStart = anXVarStart - 1;
           }

@@ -220,9 +220,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 Point2D cameraPosition = Pritalio.Camera.MachineToCameraCoordinate(thePoint);
                 bool checkWorkingArea = !Pritalio.PritalioSettings.IsVacuumTableMounted && !Pritalio.PritalioSettings.Material.IsMKHPPlateMounted;
-                // When the point is mirrored for milling and the machine has no mirroring axis,
-                // the grid runs the other way relative to the table, so each inward step is
-                // reversed.
+                // When the point is mirrored for milling, the grid runs the other way relative to
+                // the table along the mirrored axis, so each inward step on that axis is reversed:
+                // Y with the X mirroring axis, X otherwise.
                 bool invertDirection = (Pritalio.MirroringAxis == MirroringAxisType.XAxis) && DoCircleTestMirrorForMilling;
 
                 // Only one axis is corrected per attempt; the point is taken once its camera
@@ -230,11 +230,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // off.
                 if (checkWorkingArea && (cameraPosition.X < Pritalio.PritalioSettings.WorkingArea_mm.XMin))
                 {
-                    indexX += invertDirection ? 1 : -1;
+                    indexX += (DoCircleTestMirrorForMilling && !invertDirection) ? -1 : 1;
                 }
                 else if (checkWorkingArea && (cameraPosition.X > Pritalio.PritalioSettings.WorkingArea_mm.XMax))
                 {
-                    indexX += invertDirection ? -1 : 1;
+                    indexX += (DoCircleTestMirrorForMilling && !invertDirection) ? 1 : -1;
                 }
                 else if (checkWorkingArea && (cameraPosition.Y > Pritalio.PritalioSettings.WorkingArea_mm.YMax))
                 {
