@@ -183,5 +183,29 @@ namespace GALDELIO.Tests.PritalioUI
                 Assert.Equal(GALDELIO.Core.IContracts.OperationState.Inactive, CoreController.OperationStack.GetOperation(anId).State);
             }
         }
+
+        [Fact]
+        public void TheAddAndDeleteListFormAndItsButtonsPaintWithoutFault()
+        {
+            var aFaults = new System.Collections.Generic.List<Exception>();
+            System.Threading.ThreadExceptionEventHandler aHandler = (s, e) => aFaults.Add(e.Exception);
+            Application.ThreadException += aHandler;
+            try
+            {
+                using (var aForm = new FormAddDel("Workflow"))
+                {
+                    aForm.Show();
+                    aForm.Refresh();
+                    Application.DoEvents();
+                    aForm.Close();
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= aHandler;
+            }
+            // the form's frame is drawn on the paint event's Graphics, which its buttons' backgrounds are painted on afterwards
+            Assert.Empty(aFaults);
+        }
     }
 }

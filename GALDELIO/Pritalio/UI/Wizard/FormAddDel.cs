@@ -313,7 +313,6 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
 			myDarkPen.Dispose();
 			myLightPen.Dispose();
-			myGraphics.Dispose();
 		}
 		//---------------------------------------------------------------------------
 		/// <summary>
