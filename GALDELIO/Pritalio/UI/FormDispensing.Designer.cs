@@ -204,7 +204,7 @@ namespace GALDELIO.Pritalio.UI
             label3.Name = "label3";
             label3.Size = new Size(145, 15);
             label3.TabIndex = 3;
-            label3.Text = Resources.LABEL_ACTIVE_PARAMS;
+            label3.Text = Resources.LABEL_FILL_STRATEGY;
             label3.TextRenderingMode = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             label3.CustomStyleFont = false;
             label3.Style = StyleTheme.Violett;

@@ -280,12 +280,6 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
-        internal static string LABEL_ACTIVE_PARAMS {
-            get {
-                return ResourceManager.GetString("LABEL_ACTIVE_PARAMS", resourceCulture);
-            }
-        }
-        
         internal static string LABEL_ACTIVE_TP {
             get {
                 return ResourceManager.GetString("LABEL_ACTIVE_TP", resourceCulture);
@@ -343,6 +337,12 @@ namespace GALDELIO.Pritalio.UI.Properties {
         internal static string LABEL_EDIT {
             get {
                 return ResourceManager.GetString("LABEL_EDIT", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_FILL_STRATEGY {
+            get {
+                return ResourceManager.GetString("LABEL_FILL_STRATEGY", resourceCulture);
             }
         }
         
