@@ -145,8 +145,8 @@ namespace GALDELIO.Pritalio.UI
         MachineLogicController.Camera.SetCrosshairState(true);
       
         //----------------- for S62 --------------------------
-        Point2D theMachineAreaLeftUpperCorner = new Point2D();
-        Point2D theMachineAreaRightLowerCorner = new Point2D();
+        Point2D theMachineAreaLeftUpperCorner = new Point2D(MachineLogicController.WorkingArea.XMin, MachineLogicController.WorkingArea.YMax);
+        Point2D theMachineAreaRightLowerCorner = new Point2D(MachineLogicController.WorkingArea.XMax, MachineLogicController.WorkingArea.YMin);
 
         if (MachineLogicController.Pritalio.MachineType == PritalioTypes.S62 && IsMarginViolated())
         {
@@ -176,8 +176,8 @@ namespace GALDELIO.Pritalio.UI
 
           MachineLogicController.DetermineMaterial(relAngle, lowerCornerMaterial, upperCornerMaterial, getMaterialDepth());
 
-          // The machine-area corners passed here are the default points built above; QueryUser
-          // takes them but does not change them.
+          // The machine-area corners passed here are the working-area corners built above;
+          // QueryUser takes them but does not change them.
           if (!IsInsideMachineArea(lowerCornerMaterial.Value, upperCornerMaterial.Value, theMachineAreaLeftUpperCorner, theMachineAreaRightLowerCorner))
           {
             // Only the Y coordinates are shifted; X is left as determined, so a board that
