@@ -299,9 +299,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
             double workingHeightMin_mm = 0d;
             Result res;
 
-            // FocusController is a Focus_Pritalio_None on machines without auto focus; "as" then
-            // yields null, and calling a method on null throws a NullReferenceException, not the
-            // InvalidCastException caught below.
+            // FocusController is a Focus_Pritalio_None on machines without auto focus; that class
+            // derives from Focus_Pritalio, so the cast holds on those machines as well.
             try
             {
                 res = (FocusController as Focus_Pritalio).getFocusHeightLevel(out workingHeightMin_mm);
