@@ -54,5 +54,23 @@ namespace GALDELIO.Tests.Machines
             Assert.Equal(Result.Success, myMachine.AbortExecution(AbortReason.AbortByUser));
             Assert.Equal(AbortReason.AbortByUser, aReason);
         }
+
+        [Fact]
+        public void ADotWhoseDispenseTimeChangedIsDispensedWhereTheHeadStoodAfterTheCleaning()
+        {
+            // The operator agrees to the cleaning the changed dispense time asks for.
+            myMachine.EventsAndMessages.MessageNeeded += (theSender, theArgs) => theArgs.MessageResult = System.Windows.Forms.DialogResult.OK;
+            myMachine.PritalioSettings.Dispenser.CleaningArea_mm = new GALDELIO.Core.Utility.Maths.Rect2D(200, 240, 10, 20);
+            myMachine.PritalioSettings.Dispenser.CleaningTimes_ms = new System.Collections.Generic.List<double> { 100, 100 };
+            Assert.Equal(Result.Ok, myMachine.Dispenser.SetActiveDispenseTool(
+                new GALDELIO.Pritalio.Machines.Common.DummyTools(GALDELIO.Pritalio.Machines.Common.DummyTools.DummyToolTypes.DummyDispenser, myMachine)));
+            myMachine.PritalioSettings.DispenseTime_ms = 150;
+
+            Assert.Equal(Result.Ok, myMachine.Head.MoveAbs(new Point2D(50, 60)));
+            Assert.Equal(Result.Ok, myMachine.Dispenser.ExecuteSetPenState(GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.Down));
+            Point2D anAt = myMachine.Movement.GetExpectedPosition();
+            Assert.Equal(50, anAt.X, 3);
+            Assert.Equal(60, anAt.Y, 3);
+        }
     }
 }

@@ -534,6 +534,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Dispensing
                     penRes = penDown(false);
 
                     m_Pritalio.PritalioSettings.DispenseTime_ms = dispenseTimeTemp;
+
+                    // up again so the head may move on
+                    if (penRes == Result.Ok)
+                        penRes = m_Pritalio.Pen.ExecutePenUp();
                 }
                 else
                 {
@@ -797,7 +801,17 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Dispensing
                 // drops the fractional milliseconds.
                 if (m_LastUsedDispenseTime_ms < 0 || Math.Abs(m_LastUsedDispenseTime_ms - m_Pritalio.PritalioSettings.DispenseTime_ms) > 0.05 * m_LastUsedDispenseTime_ms)
                 {
+                    // The cleaning moves the head to the cleaning area, so the head goes back to
+                    // the position the pen is to be lowered at.
+                    Point3D penDownPosition_mm;
+                    Result positionResult = m_Pritalio.Head.GetHeadPosition(CurrentPosition.Expected, out penDownPosition_mm);
                     AdaptToNewShotTime((int)m_Pritalio.PritalioSettings.DispenseTime_ms);
+                    if (positionResult == Result.Ok)
+                    {
+                        Result moveResult = m_Pritalio.Head.MoveAbs(new Point2D(penDownPosition_mm.X, penDownPosition_mm.Y));
+                        if (moveResult != Result.Ok)
+                            return moveResult;
+                    }
                 }
             }
 

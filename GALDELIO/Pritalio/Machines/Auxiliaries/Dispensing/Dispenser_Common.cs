@@ -764,11 +764,16 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing
 
                 if (isInside)
                 {
-                    // move head down and dispense with the cleaning time
+                    // move head down and dispense with the cleaning time, then up again so the
+                    // head may move on
                     double storedDispenseTime_ms = this.m_Pritalio.PritalioSettings.DispenseTime_ms;
                     this.m_Pritalio.PritalioSettings.DispenseTime_ms = dispenseTime_ms;
                     executionResultCleaning = this.penDown(false);
                     this.m_Pritalio.PritalioSettings.DispenseTime_ms = storedDispenseTime_ms;
+                    if (executionResultCleaning == Result.Ok)
+                    {
+                        executionResultCleaning = this.m_Pritalio.Pen.ExecutePenUp();
+                    }
                 }
                 else
                 {
@@ -1085,7 +1090,19 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing
                 if (this.m_LastUsedDispenseTime_ms < 0 ||
                     Math.Abs(this.m_LastUsedDispenseTime_ms - this.m_Pritalio.PritalioSettings.DispenseTime_ms) > 0.05 * this.m_LastUsedDispenseTime_ms)
                 {
+                    // The cleaning moves the head to the cleaning area, so the head goes back to
+                    // the position the pen is to be lowered at.
+                    Point3D penDownPosition_mm;
+                    Result positionResult = this.m_Pritalio.Head.GetHeadPosition(CurrentPosition.Expected, out penDownPosition_mm);
                     this.AdaptToNewShotTime((int)this.m_Pritalio.PritalioSettings.DispenseTime_ms);
+                    if (positionResult == Result.Ok)
+                    {
+                        Result moveResult = this.m_Pritalio.Head.MoveAbs(new Point2D(penDownPosition_mm.X, penDownPosition_mm.Y));
+                        if (moveResult != Result.Ok)
+                        {
+                            return moveResult;
+                        }
+                    }
                 }
             }
 
