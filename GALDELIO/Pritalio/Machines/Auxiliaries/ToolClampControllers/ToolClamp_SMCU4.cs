@@ -177,13 +177,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
                     return result;
                 }
 
-                // If the operator does not confirm with OK, the last synchronise result is
-                // returned, which here is always NoError, and the exchange state is not set to
-                // SAFE.
+                // If the operator does not confirm with OK, the exchange state is not set to SAFE
+                // and the cancel is returned.
                 dr = this.m_Pritalio.EventsAndMessages.ExecuteMessageNeeded(this, MessageEventType.ToolChangeFinished, InfoType.Question);
                 if (dr != DialogResult.OK)
                 {
-                    return result;
+                    return Result.OperationCanceled;
                 }
 
                 // The exchange state becomes SAFE only after the full sequence succeeded and the

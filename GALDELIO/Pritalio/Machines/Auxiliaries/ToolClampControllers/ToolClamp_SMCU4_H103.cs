@@ -79,11 +79,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
                     return result;
                 }
                 dialogResult = m_Pritalio.EventsAndMessages.ExecuteMessageNeeded(this, MessageEventType.CONTINUE_START, Type.InfoType.ManualToolExchange);
-                // On a declined dialog this returns the last sync result, usually OK, but
-                // ToolExchangeState is left unchanged.
+                // On a declined dialog the cancel is returned and ToolExchangeState is left
+                // unchanged.
                 if (dialogResult != DialogResult.OK)
                 {
-                    return result;
+                    return Result.CANCEL;
                 }
                 if (m_Pritalio.ToolController != null)
                 {
