@@ -81,5 +81,38 @@ namespace GALDELIO.Tests.Machines
                 }
             }
         }
+
+        [Fact]
+        public void TeachingTheToolSensorTwiceAndClosingGivesTheCopperThicknessBack()
+        {
+            // the H103's tool sensor; the machine itself is not connected here
+            var aMachine = VirtualMachine.Create(VirtualMachine.NewConfigPath(), PritalioTypes.H103);
+            aMachine.PritalioSettings.Material.SurfaceThickness_mm = 0.035;
+            new TeachToolSensorController(aMachine).StartStep(null, SetUpControllerMode.Advanced);
+            var aDialog = Application.OpenForms.OfType<TeachToolSensorDialog>().Single();
+            // the messages after each teaching are answered
+            using (Timer aCloser = new Timer { Interval = 100 })
+            {
+                aCloser.Tick += delegate
+                {
+                    foreach (Form aBox in Application.OpenForms.Cast<Form>().Where(aForm => aForm.GetType().Name.Contains("MessageBox") && aForm.Visible).ToList())
+                        aBox.Close();
+                };
+                aCloser.Start();
+                try
+                {
+                    Button aTeaching = aDialog.Controls[0].Controls.OfType<Button>().Single(b => b.Text == "MoveIntoSensor");
+                    aTeaching.PerformClick();
+                    aTeaching.PerformClick();
+                    aDialog.Controls[0].Controls.OfType<Button>().Single(b => b.Text == "Close").PerformClick();
+
+                    Assert.Equal(0.035, aMachine.PritalioSettings.Material.SurfaceThickness_mm, 6);
+                }
+                finally
+                {
+                    aDialog.Close();
+                }
+            }
+        }
     }
 }

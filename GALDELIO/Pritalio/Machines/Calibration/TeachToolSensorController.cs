@@ -244,10 +244,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         // The teach position is read only after the air cushion is back on, so the
                         // reference is taken in the same state as the later offset reading.
                         mTempOffset_mm = 0;
-                        mTempCopperThickness_mm = this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
+                        if (this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm != 0)
+                            mTempCopperThickness_mm = this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
                         // After teaching, the surface thickness is set to 0 so the reference
                         // position is read without a copper layer. The previous value is kept in
-                        // mTempCopperThickness_mm, and Close puts it back.
+                        // mTempCopperThickness_mm (a later run, which finds 0, keeps it), and Close
+                        // puts it back.
                         this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm = 0;
                         this.Pritalio.ZAxis1.ReadMachinePosition(ref mTempOffset_mm);
                     }
@@ -269,7 +271,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         m_Dialog.EnableCloseButton(true);
                         m_Dialog.EnableOffsetButton(true);
                         mTempOffset_mm = 0;
-                        mTempCopperThickness_mm = this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
+                        if (this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm != 0)
+                            mTempCopperThickness_mm = this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
                         this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm = 0;
                         this.Pritalio.ZAxis1.ReadMachinePosition(ref mTempOffset_mm);
                     }
@@ -291,7 +294,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         m_Dialog.EnableCloseButton(true);
                         m_Dialog.EnableOffsetButton(true);
                         mTempOffset_mm = 0;
-                        mTempCopperThickness_mm = this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
+                        if (this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm != 0)
+                            mTempCopperThickness_mm = this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
                         this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm = 0;
                         this.Pritalio.ZAxis1.ReadMachinePosition(ref mTempOffset_mm);
                     }
