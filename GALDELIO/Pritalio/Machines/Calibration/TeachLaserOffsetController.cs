@@ -241,7 +241,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			Pritalio.Pen.CurrentToolType = PritalioToolType.LASER;
 
 			lResult = Pritalio.Pen.SetPenState(GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.Up);
-			if (Result.Ok != lResult) return lResult;
+			if (Result.Ok != lResult) { Pritalio.PritalioLaser.EnableLaser(false, 0); return lResult; }
 
 			// Start point of the circle, read after the move; acceptCurrentPosition measures the
 			// offset from it, so it must be set before FindFiducial runs.
@@ -250,10 +250,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// Full 2*pi arc with the centre half a diameter away in +Y; with 1.5 mm this burns a
 			// 1.5 mm circle that starts and ends at the current point.
 			lResult = Pritalio.Movement.MoveArcRelative(0, myLaserCircleDiameter_mm / 2, 2 * Math.PI);
-			if (Result.Ok != lResult) return lResult;
-
-			// Laser is switched off only on success; an earlier return leaves it enabled.
+			// The laser is switched off whether the circle was completed or not.
 			Pritalio.PritalioLaser.EnableLaser(false, 0);
+			if (Result.Ok != lResult) return lResult;
 
 			lResult = Pritalio.Pen.SetPenState(GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.Down);
 			if (Result.Ok != lResult) return lResult;
