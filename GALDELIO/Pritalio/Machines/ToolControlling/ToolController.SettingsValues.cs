@@ -67,10 +67,6 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         /// </summary>
         private Result setPrecisionTimesLaser(Settings theSettingsToChange)
         {
-            // Milling times are pushed before the laser array is checked, so they are sent even
-            // when this method fails afterwards.
-            SettingSynchronization.setMillingTimes(Pritalio, theSettingsToChange);
-
             // Hack - null made from wrapper, not from cPro2DBase code
             if (null == theSettingsToChange.MillingTimesLaser_ms)
             {
@@ -91,6 +87,9 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 // multiplier of 8 gives back 2 ms.
                 theSettingsToChange.MillingTimes_ms[i] = theSettingsToChange.MillingTimesLaser_ms[i] / theSettingsToChange.DefaultSpeedPrecisionModeMultiplier;
             }
+
+            // The milling times are pushed once they are derived from the laser times.
+            SettingSynchronization.setMillingTimes(Pritalio, theSettingsToChange);
 
             if (Pritalio.SpindleMotor.SpindleState == SpindleState.MovingOut)
             {
