@@ -248,6 +248,10 @@ namespace GALDELIO.Tests.Start
                     if (((DataGridView)aTop.Controls.Find("gridFiles", true)[0]).Rows.Count == 0) return;
                     aShown = aTop.Controls.Find("myTbxText", true)[0].Text;
                     theDialogJob?.Invoke(aTop);
+                    // with no window manager, Mono places each new window further down and right, in time partly off the
+                    // screen: the user moves the dialog onto the screen, as a window manager keeps it there
+                    System.Drawing.Rectangle aScreen = Screen.PrimaryScreen.Bounds;
+                    aTop.Location = new System.Drawing.Point(Math.Max(0, Math.Min(aTop.Left, aScreen.Right - aTop.Width)), Math.Max(0, Math.Min(aTop.Top, aScreen.Bottom - aTop.Height)));
                     // the user clicks the OK that the dialog shows
                     var anOk = aTop.Controls.Find("myOkBtn", true)[0];
                     if (reachable(anOk)) ((Button)anOk).PerformClick();
