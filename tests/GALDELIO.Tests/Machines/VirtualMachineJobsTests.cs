@@ -24,11 +24,27 @@ namespace GALDELIO.Tests.Machines
             return aMachine;
         }
 
+        /// <summary>A started timer that closes each message box shown.</summary>
+        private static Timer boxesClosed()
+        {
+            var aCloser = new Timer { Interval = 100 };
+            aCloser.Tick += delegate
+            {
+                foreach (Form aBox in Application.OpenForms.Cast<Form>().Where(aForm => aForm.GetType().Name.Contains("MessageBox") && aForm.Visible).ToList())
+                    aBox.Close();
+            };
+            aCloser.Start();
+            return aCloser;
+        }
+
         [Fact]
-        public void TheLaserPanelSwitchesTheLaserOfTheVirtualLaserMachineOnAndOff()
+        public void TheLaserPanelSwitchesTheLaserOfTheVirtualLaserMachineOnAndOffAlsoOpenedTwice()
         {
             var aMachine = connected(PritalioTypes.VIRTUALLASER);
-            new LaserPanelController(aMachine).StartPanel();
+            var aController = new LaserPanelController(aMachine);
+            aController.StartPanel();
+            // opened again while it is shown: each click still runs once
+            aController.StartPanel();
             var aPanel = Application.OpenForms.OfType<LaserPanelForm>().Single();
             try
             {
@@ -49,29 +65,6 @@ namespace GALDELIO.Tests.Machines
         }
 
         [Fact]
-        public void TheLaserPanelOpenedAgainRunsAClickOnce()
-        {
-            var aMachine = connected(PritalioTypes.VIRTUALLASER);
-            var aController = new LaserPanelController(aMachine);
-            aController.StartPanel();
-            aController.StartPanel();
-            var aPanel = Application.OpenForms.OfType<LaserPanelForm>().Single();
-            try
-            {
-                ((Button)aPanel.Controls.Find("buttonEL", true).Single()).PerformClick();
-
-                string[] aConsole = aPanel.Controls.OfType<RichTextBox>().Single().Lines;
-                Assert.Equal(new[] { "1: EnableLaser: " + Result.Ok }, aConsole.Where(l => l.Length > 0));
-            }
-            finally
-            {
-                aMachine.PritalioLaser.EnableLaser(false, 0);
-                aPanel.Close();
-                aMachine.Connection.DisconnectDevice();
-            }
-        }
-
-        [Fact]
         public void AFirstFocusRunWithAnEmptyBoxLeavesTheLaserSwitchedOff()
         {
             var aMachine = connected(PritalioTypes.VIRTUALLASER);
@@ -80,14 +73,8 @@ namespace GALDELIO.Tests.Machines
             new TeachLaserFocusHeightController(aMachine).StartStep(null, SetUpControllerMode.Advanced);
             var aDialog = Application.OpenForms.OfType<TeachLaserFocusHeightForm>().Single();
             // the message on the empty box is answered
-            using (Timer aCloser = new Timer { Interval = 100 })
+            using (boxesClosed())
             {
-                aCloser.Tick += delegate
-                {
-                    foreach (Form aBox in Application.OpenForms.Cast<Form>().Where(aForm => aForm.GetType().Name.Contains("MessageBox") && aForm.Visible).ToList())
-                        aBox.Close();
-                };
-                aCloser.Start();
                 try
                 {
                     Button aCommand = aDialog.Controls[0].Controls.OfType<Button>().First();
@@ -114,14 +101,8 @@ namespace GALDELIO.Tests.Machines
             new TeachToolSensorController(aMachine).StartStep(null, SetUpControllerMode.Advanced);
             var aDialog = Application.OpenForms.OfType<TeachToolSensorDialog>().Single();
             // the messages after each teaching are answered
-            using (Timer aCloser = new Timer { Interval = 100 })
+            using (boxesClosed())
             {
-                aCloser.Tick += delegate
-                {
-                    foreach (Form aBox in Application.OpenForms.Cast<Form>().Where(aForm => aForm.GetType().Name.Contains("MessageBox") && aForm.Visible).ToList())
-                        aBox.Close();
-                };
-                aCloser.Start();
                 try
                 {
                     Button aTeaching = aDialog.Controls[0].Controls.OfType<Button>().Single(b => b.Text == "MoveIntoSensor");

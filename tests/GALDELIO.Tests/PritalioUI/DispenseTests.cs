@@ -10,7 +10,7 @@ using CoreController = GALDELIO.Core.UI.UILogicController;
 
 namespace GALDELIO.Tests.PritalioUI
 {
-    /// <summary>Dispensing: the solder paste layers are the dialog's first source; a run the kernel refuses leaves the document as it was; the options name their lists.</summary>
+    /// <summary>Dispensing: the solder paste layers are the dialog's first source; a run the kernel refuses leaves the document as it was.</summary>
     public class DispenseTests
     {
         [Fact]
@@ -36,24 +36,6 @@ namespace GALDELIO.Tests.PritalioUI
                 Assert.False(aDocument.HasUndos());
                 Assert.True(aForm.Visible);
                 aForm.Close();
-            }
-        }
-
-        [Fact]
-        public void TheFillStrategyListIsCaptionedWithTheFillStrategy()
-        {
-            int aCopper;
-            using (var aDocument = TechDialogTests.Board(out aCopper))
-            {
-                CoreController.OperationStack.StartOperation((int)OperationID.Dispense);
-                var aForm = Application.OpenForms.OfType<FormDispensing>().Single(f => f.Visible);
-                var aPanel = (TableLayoutPanel)aForm.Controls.Find("myOptionsPanel", true)[0];
-                // the label in the options row of the fill strategy list
-                string aCaption = aPanel.GetControlFromPosition(0, aPanel.GetRow(aForm.Controls.Find("myFillStrategy", true)[0])).Text;
-                aForm.Close();
-                // closing hides the operation's form; it goes, so that later cases find only their own
-                aForm.Dispose();
-                Assert.Equal("LABEL_FILL_STRATEGY", aCaption);
             }
         }
     }

@@ -190,6 +190,16 @@ namespace GALDELIO.Tests.Start
                     aFindings += ", fiducial step";
                 aFiducials.Close();
             }
+            // CAM > Dispense: the label in the row of its fill strategy list names the fill strategy
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_DISPENSE"].PerformClick();
+            Form aDispensing = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormDispensing>().SingleOrDefault(f => f.Visible);
+            if (aDispensing != null)
+            {
+                var anOptions = (TableLayoutPanel)aDispensing.Controls.Find("myOptionsPanel", true)[0];
+                if (anOptions.GetControlFromPosition(0, anOptions.GetRow(aDispensing.Controls.Find("myFillStrategy", true)[0])).Text == "LABEL_FILL_STRATEGY")
+                    aFindings += ", fill strategy captioned in dispensing";
+                aDispensing.Close();
+            }
             return aFindings;
         }
 

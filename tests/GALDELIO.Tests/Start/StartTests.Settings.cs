@@ -12,14 +12,14 @@ namespace GALDELIO.Tests.Start
     {
         /// <summary>
         /// On the connected machine, Machine > Service machining opens the service dialog, whose Machine setup shows the
-        /// machine's set-up dialog (it used to invoke on that dialog before its window existed); its step 2 teaches the
-        /// table height, on which the positioning view steps Z down and up, and with the dialog open the set-up's and the
-        /// positioning view's moves end (StartTests.Machine.cs).
+        /// machine's set-up dialog (it used to invoke on that dialog before its window existed), whose Laser Panel button opens
+        /// the machine's panel; its step 2 teaches the table height, on which the positioning view steps Z down and up, and
+        /// with the dialog open the set-up's and the positioning view's moves end (StartTests.Machine.cs).
         /// </summary>
         [Fact]
         public void ServiceMachiningsMachineSetupShowsTheSetUpDialog()
         {
-            Assert.Equal(Machine + "machine setup shown, table height taught, Z jogged down and up, homed and head moved with machine setup open, disconnected, exit", start(false, theMachineJob: "setup"));
+            Assert.Equal(Machine + "machine setup shown, laser panel shown, table height taught, Z jogged down and up, homed and head moved with machine setup open, disconnected, exit", start(false, theMachineJob: "setup"));
         }
 
         /// <summary>
@@ -54,7 +54,15 @@ namespace GALDELIO.Tests.Start
             string aFindings = "";
             Form aService;
             Form aSetUp = machineSetUpShown(theFrame, out aService);
-            if (aSetUp != null) { aFindings += ", machine setup shown"; aSetUp.Close(); }
+            if (aSetUp != null)
+            {
+                aFindings += ", machine setup shown";
+                // its Laser Panel button opens the machine's panel
+                ((Button)aSetUp.Controls.Find("buttonLaserPanel", true)[0]).PerformClick();
+                Form aPanel = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.PanelFormSX4>().SingleOrDefault(f => f.Visible);
+                if (aPanel != null) { aFindings += ", laser panel shown"; aPanel.Close(); }
+                aSetUp.Close();
+            }
             aService.Close();
             return aFindings;
         }

@@ -200,7 +200,7 @@ namespace GALDELIO.Tests.Start
         /// contour toolpath groups of the source layers and tools chosen in its panels (the insulation's shown by its
         /// details button; run twice, its contour routing runs use one phase), Create > Drill hole makes the hole's and its
         /// marking's toolpaths of the library's drill and end mill, which the toolpath list shows with the groups,
-        /// CAM > Fiducials the fiducial step of the library's drill; the positioning view offers the contour routing's
+        /// CAM > Fiducials the fiducial step of the library's drill, CAM > Dispense captions its fill strategy list; the positioning view offers the contour routing's
         /// phase with all phases chosen, and Machine > Process all ends in the preparation's box for a job with no machining
         /// time (the kernel's stand-in makes no toolpaths); every other CAM entry shows its window or ends its operation. A custom drill
         /// added in CAM > Tool library has its FR4 task and is chosen in the technology dialog (StartTests.Tools.cs).
@@ -208,7 +208,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void CamByHandMakesTheIsolationDrillingAndContourToolpathGroupsOfAnImportedBoardAndEveryOtherCamEntryDoesItsWork()
         {
-            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, one contour routing phase for two runs, break-out tab kept after a pause, drill hole drilled and marked, toolpath list shows them, fiducial step, phase offered, all phases chosen, process all ends with no machining time, following and selected elements end so too, every CAM entry does its work, custom drill with its material, custom drill chosen, disconnected, exit",
+            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, one contour routing phase for two runs, break-out tab kept after a pause, drill hole drilled and marked, toolpath list shows them, fiducial step, fill strategy captioned in dispensing, phase offered, all phases chosen, process all ends with no machining time, following and selected elements end so too, every CAM entry does its work, custom drill with its material, custom drill chosen, disconnected, exit",
                 start(false, theMachineJob: "technology"));
         }
 
