@@ -402,7 +402,10 @@ namespace GALDELIO.Core.Utility
 			// Fields are written only after a pattern matches, so a failed scheme attempt leaves
 			// the target untouched for the next one.
 			theMajor = Convert.ToInt32(aMatch.Groups["Major"].Value);
-			theMinor = Convert.ToInt32(aMatch.Groups["Minor"].Value);
+			if(!string.IsNullOrEmpty(aMatch.Groups["Minor"].Value))
+				theMinor = Convert.ToInt32(aMatch.Groups["Minor"].Value);
+			else
+				theMinor = 0;
 			if(!string.IsNullOrEmpty(aMatch.Groups["Maintainance"].Value))
 				theMaintainance = Convert.ToInt16(aMatch.Groups["Maintainance"].Value);
 			else
