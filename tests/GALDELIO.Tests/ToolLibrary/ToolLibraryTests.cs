@@ -119,6 +119,14 @@ namespace GALDELIO.Tests.ToolLibrary
         }
 
         [Fact]
+        public void VersionsOfTwoAndFourPartsAreWrittenWholeAndReadBack()
+        {
+            MaterialXmlDriver aDriver = new MaterialXmlDriver();
+            Assert.Equal("0.3", aDriver.ValueToString(new Version(0, 3)));
+            Assert.Equal(new Version(0, 2, 21, 4), aDriver.ParseVersionValue(aDriver.ValueToString(new Version(0, 2, 21, 4))));
+        }
+
+        [Fact]
         public void PastedTaskParametersKeepTheTargetsDiameter()
         {
             ToolDataHandler aData = Start(NewDirectory()).ToolDataHandler;

@@ -117,7 +117,7 @@ namespace GALDELIO.Core.Utility.Xml {
 				logResult = ColorTranslator.ToHtml ((Color)theValue);
 			} else if (theType == typeof (Version)) {
 				Version d = theValue as Version;
-				logResult = d.ToString (3);
+				logResult = d.ToString ();
 			} else if (theType == typeof (Bitmap) || theType == typeof (float) || theType == typeof (double)) {
 				logResult = Convert.ToString (theValue, myUsCulture);
 			} else if (theType == typeof (bool) || theType == typeof (string) || theType == typeof (int)) {
