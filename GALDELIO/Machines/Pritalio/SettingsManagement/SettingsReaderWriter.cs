@@ -672,7 +672,7 @@ namespace GALDELIO.Machines.Pritalio.SettingsManagement
           }
           else
           {
-            Directory.Move(defaultSettingsPath, defaultSettingsPath + @"before_" + PritalioUtility.GetCurrentDateTime_Short(PritalioUtility.DateTimeStringMode.DateHourMinute));
+            Directory.Move(defaultSettingsPath, defaultSettingsPath + @"before_" + PritalioUtility.GetCurrentDateTime_Short(PritalioUtility.DateTimeStringMode.FullDateAndTime));
           }
         }
         catch (Exception)

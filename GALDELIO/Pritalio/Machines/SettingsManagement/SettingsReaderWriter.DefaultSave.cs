@@ -48,9 +48,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                     // one is just deleted.
                     if (Directory.GetFiles(sourcePath).Length > 0)
                     {
-                        String backupDirectoryPath = sourcePath + "." + Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.Date);
-                        // Throws if a folder with the same date suffix exists, so a second export
-                        // on the same day fails with FAILED.
+                        String backupDirectoryPath = sourcePath + "." + Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime);
+                        // The suffix holds the time to the second, so a second export on the same
+                        // day keeps the earlier defaults in a folder of their own.
                         Directory.Move(sourcePath, backupDirectoryPath);
                     }
                     else
