@@ -156,10 +156,6 @@ namespace Infrastructure
                 }
                 el = doc.CreateElement(m_strSection);
 
-                // Opening the writer truncates the file at once, so a serializer failure after
-                // this point leaves it empty.
-                StreamWriter mfOut = new StreamWriter(m_strFileName, false);
-
                 /* serialize the new node and add it at the end */
                 StringWriter mem = new StringWriter();
                 XmlSerializer ser = new XmlSerializer(typeof(JallaNex.AF_Settings));
@@ -179,6 +175,9 @@ namespace Infrastructure
                 settings = new XmlWriterSettings();
                 settings.Indent = true;
                 settings.IndentChars = "\t";
+                // Opening the writer truncates the file at once, so it is opened only after the
+                // serializing has succeeded.
+                StreamWriter mfOut = new StreamWriter(m_strFileName, false);
                 xw = XmlWriter.Create(mfOut, settings);
 
                 // The StringWriter output declares utf-16, but only its root element is imported,
