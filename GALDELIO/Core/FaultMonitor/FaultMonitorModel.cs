@@ -1102,10 +1102,10 @@ namespace GALDELIO.Core.FaultMonitor
                         // Datensatz ins Archiv verschieben
                         aFaultList.Add(FaultData[e]);
                     }
-
-                    // Archivierte Daten speichern
-                    save(aFaultList, myArchiveBaseName);
                 }
+
+                // Archivierte Daten speichern
+                save(aFaultList, myArchiveBaseName);
             }
             catch (Exception)
             {

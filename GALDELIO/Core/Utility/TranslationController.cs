@@ -248,7 +248,7 @@ namespace GALDELIO.Core.Utility {
 		[ MethodImplAttribute( MethodImplOptions.NoInlining ) ]
 		public static string Translate( string theKey, string theContext ) {
 			string aResultStr = Plain( theKey );
-			if ( myTranslationsMaps != null && myTranslationsMaps.Count > 0 ) {
+			if ( myTranslationsMaps != null && myTranslationsMaps.ContainsKey( myCurrentLanguage ) ) {
 				if ( myTranslationsMaps[ myCurrentLanguage ].ContainsKey( theContext ) ) {
 					if ( myTranslationsMaps[ myCurrentLanguage ][ theContext ].ContainsKey( aResultStr ) ) {
 						return ( myTranslationsMaps[ myCurrentLanguage ][ theContext ][ aResultStr ] );

@@ -41,6 +41,26 @@ namespace GALDELIO.Tests.DataLogger
         }
 
         [Fact]
+        public void AStartAtTimeIsThePickedDayAtThePickedTime()
+        {
+            using (var form = new FormSyreDex())
+            {
+                Func<string, object> field = name => typeof(FormSyreDex).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                ((System.Windows.Forms.RadioButton)field("rbStartAt")).Checked = true;
+                ((System.Windows.Forms.CheckBox)field("checkBoxStopAt")).Checked = true;
+                // a day picked in the date picker keeps the picker's time of day
+                ((System.Windows.Forms.DateTimePicker)field("dtpStart")).Value = new DateTime(2026, 3, 5, 16, 0, 0);
+                ((System.Windows.Forms.DateTimePicker)field("dtpStartTime")).Value = new DateTime(2026, 1, 1, 14, 30, 0);
+                ((System.Windows.Forms.DateTimePicker)field("dtpStop")).Value = new DateTime(2026, 3, 6, 16, 0, 0);
+                ((System.Windows.Forms.DateTimePicker)field("dtpStopTime")).Value = new DateTime(2026, 1, 1, 9, 15, 0);
+
+                var options = form.StartOption;
+                Assert.Equal(new DateTime(2026, 3, 5, 14, 30, 0), options.StartTime);
+                Assert.Equal(new DateTime(2026, 3, 6, 9, 15, 0), options.StopTime);
+            }
+        }
+
+        [Fact]
         public void AMeasurementOfAllChannelsIsAddedOnce()
         {
             var start = new DateTime(2026, 1, 5, 8, 0, 0);

@@ -45,5 +45,26 @@ namespace GALDELIO.Tests.FaultMonitor
             Assert.Contains("Spindle", File.ReadAllText(Path.Combine(dir, "db", "Archive")));
             Directory.Delete(dir, true);
         }
+
+        [Fact]
+        public void AutoArchivingKeepsEveryFaultNewerThanTheArchive()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            var settings = SettingsFor(dir);
+            var model = new FaultMonitorModel(ref settings);
+            Assert.True(model.InitModel());
+            string archive = Path.Combine(dir, "db", "Archive");
+            File.SetLastWriteTime(archive, new System.DateTime(2020, 1, 1));
+
+            Assert.Equal(Result.Ok, model.AddFault(1, "Machine", 2, "Spindle", 10, InfoType.Error, "2021-01-02 10:00:00", Result.DEVICE_BUSY, "busy", false, "", true));
+            Assert.Equal(Result.Ok, model.AddFault(1, "Machine", 3, "Cover", 11, InfoType.Error, "2021-01-02 10:00:01", Result.DEVICE_TIMEOUT, "open", false, "", true));
+            Assert.True(model.AutoArchive());
+
+            string text = File.ReadAllText(archive);
+            Assert.Contains("Spindle", text);
+            Assert.Contains("Cover", text);
+            Directory.Delete(dir, true);
+        }
     }
 }

@@ -29,6 +29,18 @@ namespace GALDELIO.Tests.Utility
             Assert.False(TranslationController.IsTranslated("Nowhere", aMissing));
             Assert.Contains("Nowhere", aMissing);
             Assert.Equal("Open 2 of 3", TranslationController.format("Open {0} of {1}", "System.String", 2, 3).Replace("#!#", ""));
+
+            // a current language whose files were never loaded shows the keys untranslated
+            string aLoaded = TranslationController.GetCurentLanguage();
+            TranslationController.SetCurentLanguage("Klingon");
+            try
+            {
+                Assert.False(TranslationController.IsTranslated("Close", TranslationController.tr("Close")));
+            }
+            finally
+            {
+                TranslationController.SetCurentLanguage(aLoaded);
+            }
         }
     }
 }

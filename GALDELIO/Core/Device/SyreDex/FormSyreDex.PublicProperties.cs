@@ -29,13 +29,14 @@ namespace GALDELIO.Core.Device.SyreDex
 
                 if (rbStartAt.Checked)
                 {
-                    // The date picker gives the day and the time picker adds its time of day. For
-                    // example, a date of 5 March plus a time of 14:30 gives 5 March 14:30.
-                    DateTime startTime = dtpStart.Value.AddTicks(dtpStartTime.Value.TimeOfDay.Ticks);
+                    // The date picker gives the day (its own time of day is dropped) and the time
+                    // picker adds its time of day. For example, a date of 5 March plus a time of
+                    // 14:30 gives 5 March 14:30.
+                    DateTime startTime = dtpStart.Value.Date.AddTicks(dtpStartTime.Value.TimeOfDay.Ticks);
 
                     if (checkBoxStopAt.Checked)
                     {
-                        var stopTime = dtpStop.Value.AddTicks(dtpStopTime.Value.TimeOfDay.Ticks);
+                        var stopTime = dtpStop.Value.Date.AddTicks(dtpStopTime.Value.TimeOfDay.Ticks);
                         return new StartStopOptions(2, startTime, 2, stopTime, byteValue);
                     }
 

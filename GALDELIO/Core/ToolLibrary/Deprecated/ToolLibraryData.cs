@@ -79,22 +79,25 @@ namespace GALDELIO.Core.ToolLibrary.Deprecated
 
         public IEnumerable<Tool> GetAllTools()
         {
-                IEnumerable<Tool> customerTools =
-                    from Tool aTool in GetTools()
-                    select aTool;
+                List<Tool> customerTools = new List<Tool>();
+                foreach (Tool aTool in GetTools())
+                {
+                    Tool aCopy = new Tool();
+                    aTool.Copy(aCopy);
+                    customerTools.Add(aCopy);
+                }
 
                 foreach (Tool tool in customerTools)
                 {
-                    // The query yields the stored objects themselves, so this clears the tasks of
-                    // the library's own tools, not of copies.
+                    // Works on copies, so the tasks of the library's own tools are kept.
                     tool.TasksList.Clear();
                 }
 
                 var catalog = ToolDBHandler.Instance.PritalioTools;
 
                 // Catalogue tools whose ID matches a user tool under ToolIDComparer are left out,
-                // so the user's version wins. The result is lazy: the user list is enumerated
-                // again and the catalogue read only when the caller enumerates it.
+                // so the user's version wins. The result is lazy: the copied user list is
+                // enumerated again and the catalogue read only when the caller enumerates it.
                 var result = customerTools.Concat(catalog.Except(customerTools, new ToolIDComparer()));
 
                 return result;                
