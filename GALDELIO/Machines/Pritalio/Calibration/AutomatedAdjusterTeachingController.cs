@@ -1055,8 +1055,11 @@ namespace GALDELIO.Machines.Pritalio.Calibration
                     aResult = this.m_Pritalio.Camera.AutoFocusAround(theAutoFocusHeight);
                 }
 
-                // Overwrites the autofocus result, so a focus failure alone does not fail the
-                // measurement.
+                if (aResult != Result.OK)
+                {
+                    return aResult;
+                }
+
                 aResult = this.measureMarking(out isLineFound, out theCurrentWidth);
             }
             finally

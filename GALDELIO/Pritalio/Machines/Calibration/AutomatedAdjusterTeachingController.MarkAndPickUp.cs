@@ -79,6 +79,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         result = theAutoFocusHeight < 0
           ? Pritalio.Camera.FocusController.AutoFocus()
           : Pritalio.Camera.FocusController.AutoFocusAround(theAutoFocusHeight);
+        if (result != Result.Ok)
+          {
+          return result;
+          }
 
         #endregion
 
