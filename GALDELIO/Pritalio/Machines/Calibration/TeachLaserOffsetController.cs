@@ -300,7 +300,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 		private void acceptCurrentPosition()
 		{
-			Point2D aPoint = default(Point2D);
+			Point2D aPoint = new Point2D();
 			Result aResult = Pritalio.Movement.GetCameraOffset(Pritalio.Movement.CurrentPosition_mm.ToPoint2D(), ref aPoint);
 			// Offset = travel from the circle start point to the centred camera position, plus the
 			// camera offset, minus the circle radius in Y. Example: start (100,100), centred at
@@ -311,13 +311,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// The arc began at the start point and circled around a centre one radius away in +Y,
 			// so the radius is taken off to refer to the circle centre.
 			aOffset.Y = aOffset.Y - myLaserCircleDiameter_mm / 2;
-			// Writes into the laser settings object in place; the values are persisted only when
-			// SaveSettings runs on form close or at the End step.
-			Point2D.DeepCopyValues(aOffset, Pritalio.PritalioSettings.Laser.OffsetXY_mm);
+			// Writes into the laser settings object in place, only with a usable camera offset; the
+			// values are persisted only when SaveSettings runs on form close or at the End step.
+			if (aResult == Result.Ok && aPoint.DistanceTo(Point2D.Zero) < 9999)
+				Point2D.DeepCopyValues(aOffset, Pritalio.PritalioSettings.Laser.OffsetXY_mm);
 
 			string anInfo = "Achtung: es wurde an den aktuellen Laserinhalt addiert!!" + Environment.NewLine + "soll: " + aOffset.ToString();
 			// A failed call or a camera offset at least 9999 mm from zero is treated as no usable
-			// camera offset; the offset is still stored above and only the message changes.
+			// camera offset; the offset is then not stored above and the message says so.
 			if (aResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok || aPoint.DistanceTo(Point2D.Zero) >= 9999)
 			{
 				anInfo = anInfo + Environment.NewLine + "couldn't get camera offset!";
