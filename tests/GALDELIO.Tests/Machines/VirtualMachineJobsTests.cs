@@ -94,8 +94,11 @@ namespace GALDELIO.Tests.Machines
             }
         }
 
-        [Fact]
-        public void TeachingTheToolSensorTwiceAndClosingGivesTheCopperThicknessBack()
+        // closed with its Close action, or by the window's frame as its close button does
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void TeachingTheToolSensorTwiceAndClosingGivesTheCopperThicknessBack(bool isClosedByTheFrame)
         {
             // the H103's tool sensor; the machine itself is not connected here
             var aMachine = VirtualMachine.Create(VirtualMachine.NewConfigPath(), PritalioTypes.H103);
@@ -110,7 +113,10 @@ namespace GALDELIO.Tests.Machines
                     Button aTeaching = aDialog.Controls[0].Controls.OfType<Button>().Single(b => b.Text == "MoveIntoSensor");
                     aTeaching.PerformClick();
                     aTeaching.PerformClick();
-                    aDialog.Controls[0].Controls.OfType<Button>().Single(b => b.Text == "Close").PerformClick();
+                    if (isClosedByTheFrame)
+                        aDialog.Close();
+                    else
+                        aDialog.Controls[0].Controls.OfType<Button>().Single(b => b.Text == "Close").PerformClick();
 
                     Assert.Equal(0.035, aMachine.PritalioSettings.Material.SurfaceThickness_mm, 6);
                 }

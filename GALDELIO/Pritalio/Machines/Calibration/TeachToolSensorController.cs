@@ -88,8 +88,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         void m_Dialog_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
         {
-            // Every way of closing the dialog switches the air cushion off and saves the settings,
-            // not only the Close action.
+            // Every way of closing the dialog puts the copper thickness back, switches the air
+            // cushion off and saves the settings, not only the Close action.
+            if (mTempCopperThickness_mm != 0)
+                this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm = mTempCopperThickness_mm;
             Pritalio.Pressure.SwitchAirCushion(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.Off);
             Pritalio.PritalioSettings.SaveSettings();
         }
