@@ -1,7 +1,9 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
@@ -92,8 +94,11 @@ namespace GALDELIO.Tests.Machines
             }
         }
 
-        [Fact]
-        public void TeachingTheToolSensorTwiceAndClosingGivesTheCopperThicknessBack()
+        // closed with its Close action, or by the window's frame as its close button does
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void TeachingTheToolSensorTwiceAndClosingGivesTheCopperThicknessBack(bool isClosedByTheFrame)
         {
             // the H103's tool sensor; the machine itself is not connected here
             var aMachine = VirtualMachine.Create(VirtualMachine.NewConfigPath(), PritalioTypes.H103);
@@ -108,13 +113,48 @@ namespace GALDELIO.Tests.Machines
                     Button aTeaching = aDialog.Controls[0].Controls.OfType<Button>().Single(b => b.Text == "MoveIntoSensor");
                     aTeaching.PerformClick();
                     aTeaching.PerformClick();
-                    aDialog.Controls[0].Controls.OfType<Button>().Single(b => b.Text == "Close").PerformClick();
+                    if (isClosedByTheFrame)
+                        aDialog.Close();
+                    else
+                        aDialog.Controls[0].Controls.OfType<Button>().Single(b => b.Text == "Close").PerformClick();
 
                     Assert.Equal(0.035, aMachine.PritalioSettings.Material.SurfaceThickness_mm, 6);
                 }
                 finally
                 {
                     aDialog.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void ALaserOffsetIsNotTakenFromAnInvalidCameraOffset()
+        {
+            var aMachine = connected(PritalioTypes.VIRTUALLASER);
+            Assert.Equal(Result.Ok, aMachine.Startup.StartUp());
+            Assert.Equal(Result.Ok, aMachine.Head.SetActiveHead(HeadTypes.Laser, false));
+            aMachine.PritalioSettings.Camera.Offset_mm = new Point2D(-9999, -9999);
+            var aController = new TeachLaserOffsetController(aMachine);
+            aController.StartStep(null, SetUpControllerMode.Advanced);
+            var aDialog = Application.OpenForms.OfType<TeachLaserOffsetForm>().Single();
+            var aTaught = new Point2D(aMachine.PritalioSettings.Laser.OffsetXY_mm);
+            // the message with the offset is answered
+            using (boxesClosed())
+            {
+                try
+                {
+                    // the laser circle was burned where the head stands and is found there
+                    var aFlags = BindingFlags.NonPublic | BindingFlags.Instance;
+                    typeof(TeachLaserOffsetController).GetField("myPositionInit", aFlags).SetValue(aController, aMachine.Movement.CurrentPosition_mm.ToPoint2D());
+                    typeof(TeachLaserOffsetController).GetMethod("acceptCurrentPosition", aFlags).Invoke(aController, null);
+
+                    Assert.Equal(aTaught.X, aMachine.PritalioSettings.Laser.OffsetXY_mm.X, 6);
+                    Assert.Equal(aTaught.Y, aMachine.PritalioSettings.Laser.OffsetXY_mm.Y, 6);
+                }
+                finally
+                {
+                    aDialog.Close();
+                    aMachine.Connection.DisconnectDevice();
                 }
             }
         }
