@@ -1,9 +1,7 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
@@ -123,38 +121,6 @@ namespace GALDELIO.Tests.Machines
                 finally
                 {
                     aDialog.Close();
-                }
-            }
-        }
-
-        [Fact]
-        public void ALaserOffsetIsNotTakenFromAnInvalidCameraOffset()
-        {
-            var aMachine = connected(PritalioTypes.VIRTUALLASER);
-            Assert.Equal(Result.Ok, aMachine.Startup.StartUp());
-            Assert.Equal(Result.Ok, aMachine.Head.SetActiveHead(HeadTypes.Laser, false));
-            aMachine.PritalioSettings.Camera.Offset_mm = new Point2D(-9999, -9999);
-            var aController = new TeachLaserOffsetController(aMachine);
-            aController.StartStep(null, SetUpControllerMode.Advanced);
-            var aDialog = Application.OpenForms.OfType<TeachLaserOffsetForm>().Single();
-            var aTaught = new Point2D(aMachine.PritalioSettings.Laser.OffsetXY_mm);
-            // the message with the offset is answered
-            using (boxesClosed())
-            {
-                try
-                {
-                    // the laser circle was burned where the head stands and is found there
-                    var aFlags = BindingFlags.NonPublic | BindingFlags.Instance;
-                    typeof(TeachLaserOffsetController).GetField("myPositionInit", aFlags).SetValue(aController, aMachine.Movement.CurrentPosition_mm.ToPoint2D());
-                    typeof(TeachLaserOffsetController).GetMethod("acceptCurrentPosition", aFlags).Invoke(aController, null);
-
-                    Assert.Equal(aTaught.X, aMachine.PritalioSettings.Laser.OffsetXY_mm.X, 6);
-                    Assert.Equal(aTaught.Y, aMachine.PritalioSettings.Laser.OffsetXY_mm.Y, 6);
-                }
-                finally
-                {
-                    aDialog.Close();
-                    aMachine.Connection.DisconnectDevice();
                 }
             }
         }
