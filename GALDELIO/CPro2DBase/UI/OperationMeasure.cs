@@ -95,8 +95,7 @@ namespace GALDELIO.CPro2DBase.UI
         myActiveView.ActivateExternalPointClickedHandler(true);
         myActiveView.PointClicked += myPointClickedHandler;
         myActiveView.PointMoved += myPointMovedHandler;
-        // Keep the displayer's update mode so suspendOperation can put it back; it is restored
-        // only when a segment was created.
+        // Keep the displayer's update mode so suspendOperation can put it back.
         mySavedMode = myActiveView.DisplayerPrimitives.UpdateMode;
         myActiveView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.Draw;
         myActiveView.VPort.Render();
@@ -125,15 +124,15 @@ namespace GALDELIO.CPro2DBase.UI
         myActiveView.ActivateExternalPointClickedHandler(false);
         myActiveView.PointClicked -= myPointClickedHandler;
         myActiveView.PointMoved -= myPointMovedHandler;
-        // Without a created segment there is nothing temporary to remove, and the saved update
-        // mode is left as it is.
+        // Without a created segment there is nothing temporary to remove; the saved update mode
+        // is put back either way.
         if (myCurrentSegId != -1)
         {
           myActiveView.DisplayerPrimitives.RemoveTemporary(myCurrentSegId);
           myActiveView.DisplayerPrimitives.UpdateTemporaryContext();
           myCurrentSegId = -1;
-          myActiveView.DisplayerPrimitives.UpdateMode = mySavedMode;
         }
+        myActiveView.DisplayerPrimitives.UpdateMode = mySavedMode;
       }
 
       // Undo the RemoveSelectionView done in resumeOperation so the property view follows the

@@ -131,5 +131,31 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 Assert.NotEqual(anAllCurves, aButton.LocKeyToolTip);
             }
         }
+
+        /// <summary>
+        /// The measuring tool started on the CAM view and left with Escape before any point is clicked gives the
+        /// view's primitives back the update mode they had.
+        /// </summary>
+        [Fact]
+        public void MeasuringLeftBeforeAClickGivesTheViewItsUpdateModeBack()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                var aController = GALDELIO.Tests.PritalioUI.PritalioApp.Host(aDocument);
+                var aFrame = (GALDELIO.CPro2DBase.UI.FormMainFrame)GALDELIO.Core.UI.UILogicController.MainFrame;
+                var aView = (GALDELIO.Core.UI.View3D.ViewController)typeof(GALDELIO.Core.UI.UILogicController).GetMethod("createGraphicViewController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(aController, new object[] { aFrame.ViewFrame2D, ViewType.cam, false, false, true });
+                aFrame.Show();
+                Assert.True(aFrame.GetView(ViewType.View2D).Visible);
+                // the mode an operation underneath has set, as the placement sets it
+                aView.DisplayerPrimitives.UpdateMode = GALDELIO.Core.UI.View3D.ViewUpdateMode.NoUpdate;
+
+                Assert.True(GALDELIO.Core.UI.UILogicController.OperationStack.StartOperation((int)OperationID2DBase.Measure));
+                typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(aFrame, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Escape) });
+                Assert.Equal(GALDELIO.Core.IContracts.OperationState.Inactive, GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)OperationID2DBase.Measure).State);
+                Assert.Equal(GALDELIO.Core.UI.View3D.ViewUpdateMode.NoUpdate, aView.DisplayerPrimitives.UpdateMode);
+            }
+        }
     }
 }
