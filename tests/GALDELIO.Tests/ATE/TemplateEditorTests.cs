@@ -104,5 +104,39 @@ namespace GALDELIO.Tests.ATE
                 Assert.True(aCircle.Enabled);
             }
         }
+
+        /// <summary>
+        /// An argument and a description marked on the same text, both undone: the undo finds no entry left for the
+        /// argument, and a description marked afterwards on other text of the line is taken as a new mark.
+        /// </summary>
+        [Fact]
+        public void ADescriptionIsMarkedAfterUndoingAnArgumentAndADescriptionOnTheSameText()
+        {
+            using (Form aForm = new Form())
+            {
+                var anEditor = new GALDELIO.CPro2DBase.ATE.Controls.ApertureToolListEditor();
+                aForm.Controls.Add(anEditor);
+                aForm.Show();
+                var aText = field<RichTextBox>(anEditor, "myTextBox");
+                aText.Text = "APERTURE LIST\nD10 CIRCLE 0.25";
+                int aLine = aText.SelectionStart = aText.GetFirstCharIndexFromLine(1);
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(aText, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                field<ToolStripItem>(anEditor, "myCircleBtn").PerformClick();
+                var aMarks = field<System.Collections.IList>(anEditor, "myMarkedObjs");
+                // Mono reports a selection made at once with its old length, so it is made twice as a drag ends
+                Action<int, int> select = (theStart, theLength) => { aText.Select(aLine + theStart, theLength); aText.Select(aLine + theStart, theLength); };
+                Action<string> click = theName => { var aButton = field<ToolStripItem>(anEditor, theName); Assert.True(aButton.Enabled, theName); aButton.PerformClick(); };
+
+                select(11, 4);
+                click("myAArgumentBtn");
+                click("myTextBtn");
+                click("myUndoBtn");
+                click("myUndoBtn");
+                select(4, 6);
+                click("myTextBtn");
+                Assert.Equal(2, aMarks.Count);
+            }
+        }
     }
 }

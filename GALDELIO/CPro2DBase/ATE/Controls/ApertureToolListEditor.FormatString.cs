@@ -16,9 +16,8 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 
             if (myUndoInActive)
             {
-                // First throws when no entry matches, so the null check below never sees a missing
-                // entry.
-                MarkedEntry aMarked = myMarkedObjs.First(x => widthIn(x) || intendEnd(x));
+                // No matching entry gives null, and then nothing is taken back.
+                MarkedEntry aMarked = myMarkedObjs.FirstOrDefault(x => widthIn(x) || intendEnd(x));
 
                 if (aMarked != null)
                 {

@@ -228,7 +228,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 			} else {
 				myParamsCount++;
 				//get the one fitting checked type of the reset arg button
-				var outcome = myMarkedObjs.First(x => x.Type == GetArgumentType(checkedBtn));
+				var outcome = myMarkedObjs.FirstOrDefault(x => x.Type == GetArgumentType(checkedBtn));
 				if (outcome != null) {
 					SetBackgroundRange(myTextBox, outcome.StartIndex, GetEntryLength(outcome), EditableColor);
 					myMarkedObjs.Remove(outcome);
