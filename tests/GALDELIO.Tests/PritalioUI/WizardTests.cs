@@ -207,5 +207,22 @@ namespace GALDELIO.Tests.PritalioUI
             // the form's frame is drawn on the paint event's Graphics, which its buttons' backgrounds are painted on afterwards
             Assert.Empty(aFaults);
         }
+
+        /// <summary>An item added to the new list and deleted back is shown once in the actual list after Reset.</summary>
+        [Fact]
+        public void ResetShowsAnItemAddedAndDeletedBackOnce()
+        {
+            using (var aForm = new FormAddDel("Workflow"))
+            {
+                aForm.AddRightListChapter(1, "Milling");
+                aForm.AddRightListChapter(2, "Drilling");
+                aForm.Show();
+                foreach (string aButton in new[] { "myAddButton", "myDelButton", "myResetButton" })
+                    ((Button)aForm.Controls.Find(aButton, true)[0]).PerformClick();
+                Assert.Equal(2, aForm.Controls.Find("myRightListBox", true)[0].Controls.OfType<ListBox>().Single().Items.Count);
+                Assert.Empty(aForm.NewLeftList);
+                aForm.Close();
+            }
+        }
     }
 }

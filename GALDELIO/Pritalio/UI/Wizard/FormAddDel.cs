@@ -19,8 +19,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
 	{
 		/// <summary>
 		/// Left holds the new workflow and right the actual one. Each ArrayList mirrors its list
-		/// box entry for entry, so both must be changed together. myOrgList keeps every item ever
-		/// added to the right list, and Reset replays it.
+		/// box entry for entry, so both must be changed together. myOrgList keeps the items the
+		/// right list was filled with through AddRightListChapter, and Reset replays it.
 		/// </summary>
 		private  System.Collections.ArrayList  myOrgList, myLeftList, myRightList;
 		/// <summary>
@@ -161,9 +161,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
 				// The item is read before RemoveAt, because after removal the index points at the
 				// next entry.
 				sItems theItem = (sItems)myLeftList[myLeftListIndex];
-				// Moving an item back to the right list also appends it to myOrgList, because
-				// AddRightListChapter records every item there.
-				AddRightListChapter(theItem.ID,theItem.name);
+				// Moving an item back to the right list leaves myOrgList as it is, so Reset does not
+				// show it twice.
+				myRightListBox.ChapterAdd(theItem.ID,theItem.name);
+				myRightList.Add(theItem);
 				myLeftList.RemoveAt(myLeftListIndex);
 				this.myRightListBox.HighlightFirstSelection();
 				// ChapterRemove takes no index, so the list box must still have this item
