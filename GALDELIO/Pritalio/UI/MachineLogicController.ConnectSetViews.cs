@@ -121,11 +121,11 @@ namespace GALDELIO.Pritalio.UI
             if (machViewController != null)
             {
                 machViewController.ViewFitJobAndMachine();
-                // Removing the click handler before adding it keeps a single subscription across
-                // reconnects; the key handler is added without removal, so each successful connect
-                // adds one more.
+                // Removing the click and key handlers before adding them keeps a single
+                // subscription of each across reconnects.
                 machViewController.VPort.MouseClick -= new MouseEventHandler(onPointClick);
                 machViewController.VPort.MouseClick += new MouseEventHandler(onPointClick);
+                machViewController.VPort.KeyDown -= new KeyEventHandler(onMachineViewKeyDown);
                 machViewController.VPort.KeyDown += new KeyEventHandler(onMachineViewKeyDown);
             }
 
