@@ -30,7 +30,7 @@ namespace GALDELIO.Pritalio.UI
 			}
 
 			// Subscribers are raised only after the operator answers Yes.
-			if (MessageBox.Show(this, CoreTranslation.GetTranslation("UIResetToolLifeTimeCaption", this), CoreTranslation.GetTranslation("UIResetToolLifeTimeMessageText", this),
+			if (MessageBox.Show(this, CoreTranslation.GetTranslation("UIResetToolLifeTimeMessageText", this), CoreTranslation.GetTranslation("UIResetToolLifeTimeCaption", this),
 				MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
 			{
 				return;
