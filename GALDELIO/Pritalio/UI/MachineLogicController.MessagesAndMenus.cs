@@ -643,9 +643,8 @@ namespace GALDELIO.Pritalio.UI
 
             if (theToolTask == null)
             {
-              // Unlike the milling spindle, the engraving spindle's ToolInfo is checked only for null,
-              // not for IsValid.
-              if ((Pritalio.PritalioLaser != null) && (Pritalio.PritalioLaser.ActiveLaserTool != null))
+              // Like the milling spindle, the engraving spindle's ToolInfo is used only when valid.
+              if ((Pritalio.PritalioLaser != null) && (Pritalio.PritalioLaser.ActiveLaserTool != null) && ToolInstance.IsValid(Pritalio.PritalioLaser.ActiveLaserTool))
               {
                 theToolTask = Pritalio.PritalioLaser.ActiveLaserTool.CurrentToolTask;
               }

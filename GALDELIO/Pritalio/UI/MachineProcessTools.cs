@@ -937,10 +937,7 @@ namespace GALDELIO.Pritalio.UI
          if (toolInstance == null)
             return;
          ToolDataHandler toolDataHandler = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
-         // The instance is removed and then updated with the Insert parameter; the order of these
-         // two calls on the data handler is kept as it stands.
          toolDataHandler.RemoveToolInstance(toolInstance);
-         toolDataHandler.UpdateToolInstance(toolInstance, ToolInstanceParams.Insert);
       }
       /// <summary>
       /// Legt eine Instanz an, falls noch keine vorhanden ist.

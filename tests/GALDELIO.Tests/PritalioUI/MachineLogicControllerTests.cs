@@ -60,5 +60,60 @@ namespace GALDELIO.Tests.PritalioUI
             Assert.Equal(40, aCorner.X, 3);
             Assert.Equal(30, aCorner.Y, 3);
         }
+
+        // No tool in the spindle, an engraving tool info with an empty tool class but a task, and a tool in the clamp: the
+        // tool pane shows the clamped tool's task (before, the invalid engraving tool's task was shown).
+        [Fact]
+        public void TheToolPaneSkipsAnInvalidEngravingToolForTheClampedTool()
+        {
+            var aController = PritalioApp.Host(null);
+            var aMachine = GALDELIO.Tests.Machines.VirtualMachine.Create(GALDELIO.Tests.Machines.VirtualMachine.NewConfigPath(), GALDELIO.Pritalio.Machines.PritalioTypes.VIRTUALLASER);
+            Assert.Equal(Result.Ok, aMachine.Connection.ConnectDevice(true));
+            typeof(GALDELIO.CPro2DBase.UI.MachineLogicController).GetField("myMachine", Any).SetValue(aController.MachineControllerPritalio, aMachine);
+            try
+            {
+                var aData = aController.ToolLibrary.ToolDataHandler;
+                var anEndMill = aData.FindToolClass("StandardTool_EndMill_36mm_1mm_DisplayName");
+                var aDrill = aData.FindToolClass("StandardTool_SpiralDrill_38mm_1mm_DisplayName");
+                GALDELIO.Core.ToolLibrary.ToolInstance aClamped;
+                aData.CreateToolInstance(aDrill, out aClamped);
+                aClamped.CurrentToolTask = aData.FindTasks(aDrill).First();
+                aMachine.ToolController.SetCurrentlyLoadedTool(0, null);
+                setField(aMachine.PritalioLaser, "m_ActiveLaserTool", new GALDELIO.Core.ToolLibrary.ToolInstance { CurrentToolTask = aData.FindTasks(anEndMill).First() });
+                setField(aMachine.Dispenser, "m_ActiveDispenseTool", aClamped);
+
+                aController.MachineControllerPritalio.UpdateToolInfo();
+                Assert.Equal(aDrill.Name, ((Control)typeof(ViewFramePositioning).GetField("myToolNameLbl", Any).GetValue(((FormMainFrame)CoreController.MainFrame).PositioningViewFrame)).Text);
+            }
+            finally
+            {
+                aMachine.Connection.DisconnectDevice();
+            }
+        }
+
+        // The operator takes a new tool for a worn one: the oldest instance of the class leaves the library (before, it
+        // was removed and added again).
+        [Fact]
+        public void DeletingTheOldestToolInstanceRemovesItFromTheLibrary()
+        {
+            var aController = PritalioApp.Host(null);
+            var aData = aController.ToolLibrary.ToolDataHandler;
+            var aClass = aData.GetAvailableToolClasses().First(c => c.Name == "End mill 1.0 mm");
+            aController.ProcessTools.CreateToolInstanceIfNone(aClass);
+            int aCount = aData.FindToolInstancesByClass(aClass).Count;
+
+            aController.ProcessTools.DeleteOldestToolInstance(aClass);
+            Assert.Equal(aCount - 1, aData.FindToolInstancesByClass(aClass).Count);
+        }
+
+        private static void setField(object theObject, string theName, object theValue)
+        {
+            for (System.Type aType = theObject.GetType(); aType != null; aType = aType.BaseType)
+                if (aType.GetField(theName, Any) != null)
+                {
+                    aType.GetField(theName, Any).SetValue(theObject, theValue);
+                    return;
+                }
+        }
     }
 }
