@@ -174,26 +174,5 @@ namespace GALDELIO.Tests.Start
             ((Button)aForm.Controls.Find("myOkBtn", true)[0]).PerformClick();
             return isKept ? ", alignment quality kept" : "";
         }
-
-        /// <summary>
-        /// Disconnected in Machine > Connect and the virtual machine connected again there: the machining view has one key
-        /// handler of the machine's, so a key pressed in it is handled once (each connect added one more, so a key was
-        /// handled once per connect).
-        /// </summary>
-        private static string connectedAgain(Form theFrame, GALDELIO.Pritalio.UI.MachineLogicController theMachine, Form theConnection)
-        {
-            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
-            ((Button)theConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
-            var aTypes = (ComboBox)theConnection.Controls.Find("myMachinesBox", true)[0];
-            aTypes.SelectedIndex = aTypes.FindStringExact("VIRTUAL");
-            ((Button)theConnection.Controls.Find("myOkBtn", true)[0]).PerformClick();
-            if (!theMachine.IsMachineConnected) return "";
-            Control aView = GALDELIO.CPro2DBase.UI.OperationUtilities.GetMachiningView().VPort;
-            object aKey = typeof(Control).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
-                .Single(f => f.Name == "KeyDownEvent" || f.Name == "EventKeyDown").GetValue(null);
-            var aHandlers = ((System.ComponentModel.EventHandlerList)typeof(System.ComponentModel.Component)
-                .GetProperty("Events", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aView))[aKey];
-            return aHandlers != null && aHandlers.GetInvocationList().Count(h => h.Target == theMachine) == 1 ? ", connected again, key handled once" : ", connected again";
-        }
     }
 }

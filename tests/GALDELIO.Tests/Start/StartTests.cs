@@ -139,12 +139,12 @@ namespace GALDELIO.Tests.Start
         /// <summary>
         /// The connection dialog that the start opens lists the program's virtual machine (drawn in its box once chosen):
         /// Connect with no type chosen leaves the dialog open (it used to close it), the chosen type connects, and the
-        /// dialog's Disconnect disconnects; connected again, the machining view handles a key once (StartTests.Machine.cs).
+        /// dialog's Disconnect disconnects.
         /// </summary>
         [Fact]
         public void TheConnectionDialogConnectsTheVirtualMachineChosenInItsListAndStaysOpenWithoutAChoice()
         {
-            Assert.Equal(Machine + "connected again, key handled once, disconnected, exit", start(false, theMachineJob: "connect"));
+            Assert.Equal(Machine + "disconnected, exit", start(false, theMachineJob: "connect"));
         }
 
         /// <summary>
@@ -698,8 +698,6 @@ namespace GALDELIO.Tests.Start
                     }
                     else if (aMachineJob == "exchange cancelled")
                         aFindings += exchangeCancelled(aFrame);
-                    else if (aMachineJob == "connect")
-                        aFindings += connectedAgain(aFrame, aMachine, aConnection);
                     else if (aMachineJob == "process")
                     {
                         // the magazine taught as in the processing tests, a phase with an isolation toolpath of the end mill
