@@ -313,13 +313,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			aOffset.Y = aOffset.Y - myLaserCircleDiameter_mm / 2;
 			// Writes into the laser settings object in place, only with a usable camera offset; the
 			// values are persisted only when SaveSettings runs on form close or at the End step.
-			if (aResult == Result.Ok && aPoint.DistanceTo(Point2D.Zero) < 9999)
+			bool isCameraOffsetUsable = aResult == Result.Ok && aPoint.DistanceTo(Point2D.Zero) < 9999;
+			if (isCameraOffsetUsable)
 				Point2D.DeepCopyValues(aOffset, Pritalio.PritalioSettings.Laser.OffsetXY_mm);
 
 			string anInfo = "Achtung: es wurde an den aktuellen Laserinhalt addiert!!" + Environment.NewLine + "soll: " + aOffset.ToString();
 			// A failed call or a camera offset at least 9999 mm from zero is treated as no usable
 			// camera offset; the offset is then not stored above and the message says so.
-			if (aResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok || aPoint.DistanceTo(Point2D.Zero) >= 9999)
+			if (!isCameraOffsetUsable)
 			{
 				anInfo = anInfo + Environment.NewLine + "couldn't get camera offset!";
 				string anOld = anInfo;

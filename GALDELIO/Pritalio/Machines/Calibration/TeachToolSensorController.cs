@@ -89,7 +89,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         void m_Dialog_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
         {
             // Every way of closing the dialog puts the copper thickness back, switches the air
-            // cushion off and saves the settings, not only the Close action.
+            // cushion off and saves the settings, not only the Close action. The thickness is
+            // restored only when the saved value is non-zero: if teaching never ran, or the
+            // stored thickness was already 0, the setting is left as it is.
             if (mTempCopperThickness_mm != 0)
                 this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm = mTempCopperThickness_mm;
             Pritalio.Pressure.SwitchAirCushion(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.Off);
@@ -250,8 +252,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             mTempCopperThickness_mm = this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
                         // After teaching, the surface thickness is set to 0 so the reference
                         // position is read without a copper layer. The previous value is kept in
-                        // mTempCopperThickness_mm (a later run, which finds 0, keeps it), and Close
-                        // puts it back.
+                        // mTempCopperThickness_mm (a later run, which finds 0, keeps it), and closing the
+                        // dialog puts it back.
                         this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm = 0;
                         this.Pritalio.ZAxis1.ReadMachinePosition(ref mTempOffset_mm);
                     }
@@ -318,15 +320,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     break;
 
                 case TeachToolSensorDialog.Actions.Close:
-                    // The thickness is restored only when the saved value is non-zero. If teaching
-                    // never ran, or the stored thickness was already 0, the setting is left as it
-                    // is.
-                    if (mTempCopperThickness_mm != 0)
-                        this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm = mTempCopperThickness_mm;
-
                     // The result is set to Succeeded before the dialog closes. Closing runs
-                    // m_Dialog_FormClosed, which switches the cushion off and saves the settings,
-                    // and fireStepDone then reports the step.
+                    // m_Dialog_FormClosed, which puts the copper thickness back, switches the
+                    // cushion off and saves the settings, and fireStepDone then reports the step.
                     m_LastExecutionResult = SetUpStepController.ExecutionResult.Succeeded;
                     m_Dialog.Close();
                     this.Pritalio.Pressure.SwitchAirCushion(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.Off);
