@@ -1,6 +1,4 @@
 using System.IO;
-using System.Linq;
-using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using Xunit;
@@ -66,14 +64,8 @@ namespace GALDELIO.Tests.Machines
         {
             var machine = VirtualMachine.Create(VirtualMachine.NewConfigPath());
             // a failure's message box is closed, so the test does not wait on it
-            using (var closer = new Timer { Interval = 100 })
+            using (VirtualMachine.BoxesClosed())
             {
-                closer.Tick += delegate
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
-                        box.Close();
-                };
-                closer.Start();
                 // the first save makes the defaults, each further one keeps the earlier defaults aside
                 Assert.Equal(Result.SUCCESS, SettingsReaderWriter.SaveSettingsAsDefault(machine, machine.PritalioSettings));
                 Assert.Equal(Result.SUCCESS, SettingsReaderWriter.SaveSettingsAsDefault(machine, machine.PritalioSettings));

@@ -79,8 +79,8 @@ namespace GALDELIO.Tests.PritalioUI
                 aData.CreateToolInstance(aDrill, out aClamped);
                 aClamped.CurrentToolTask = aData.FindTasks(aDrill).First();
                 aMachine.ToolController.SetCurrentlyLoadedTool(0, null);
-                setField(aMachine.PritalioLaser, "m_ActiveLaserTool", new GALDELIO.Core.ToolLibrary.ToolInstance { CurrentToolTask = aData.FindTasks(anEndMill).First() });
-                setField(aMachine.Dispenser, "m_ActiveDispenseTool", aClamped);
+                typeof(GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio).GetField("m_ActiveLaserTool", Any).SetValue(aMachine.PritalioLaser, new GALDELIO.Core.ToolLibrary.ToolInstance { CurrentToolTask = aData.FindTasks(anEndMill).First() });
+                typeof(GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing.Dispenser).GetField("m_ActiveDispenseTool", Any).SetValue(aMachine.Dispenser, aClamped);
 
                 aController.MachineControllerPritalio.UpdateToolInfo();
                 Assert.Equal(aDrill.Name, ((Control)typeof(ViewFramePositioning).GetField("myToolNameLbl", Any).GetValue(((FormMainFrame)CoreController.MainFrame).PositioningViewFrame)).Text);
@@ -104,16 +104,6 @@ namespace GALDELIO.Tests.PritalioUI
 
             aController.ProcessTools.DeleteOldestToolInstance(aClass);
             Assert.Equal(aCount - 1, aData.FindToolInstancesByClass(aClass).Count);
-        }
-
-        private static void setField(object theObject, string theName, object theValue)
-        {
-            for (System.Type aType = theObject.GetType(); aType != null; aType = aType.BaseType)
-                if (aType.GetField(theName, Any) != null)
-                {
-                    aType.GetField(theName, Any).SetValue(theObject, theValue);
-                    return;
-                }
         }
     }
 }
