@@ -60,21 +60,6 @@ namespace GALDELIO.Tests.Machines
         }
 
         [Fact]
-        public void SettingsAreSavedAsDefaultsSeveralTimesOnTheSameDay()
-        {
-            var machine = VirtualMachine.Create(VirtualMachine.NewConfigPath());
-            // a failure's message box is closed, so the test does not wait on it
-            using (VirtualMachine.BoxesClosed())
-            {
-                // the first save makes the defaults, each further one keeps the earlier defaults aside
-                Assert.Equal(Result.SUCCESS, SettingsReaderWriter.SaveSettingsAsDefault(machine, machine.PritalioSettings));
-                Assert.Equal(Result.SUCCESS, SettingsReaderWriter.SaveSettingsAsDefault(machine, machine.PritalioSettings));
-                System.Threading.Thread.Sleep(1100);
-                Assert.Equal(Result.SUCCESS, SettingsReaderWriter.SaveSettingsAsDefault(machine, machine.PritalioSettings));
-            }
-        }
-
-        [Fact]
         public void SettingsAreSavedBeforeAMachineIsAttached()
         {
             // the shared profile folder exists, as the program's start leaves it

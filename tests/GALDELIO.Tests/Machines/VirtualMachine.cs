@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
@@ -37,19 +36,6 @@ namespace GALDELIO.Tests.Machines
             Assert.Equal(Result.Ok, aMachine.Connection.ConnectDevice(true));
             Assert.Equal(Result.Ok, aMachine.Startup.StartUp());
             return aMachine;
-        }
-
-        /// <summary>A started timer that closes each message box shown.</summary>
-        public static Timer BoxesClosed()
-        {
-            var aCloser = new Timer { Interval = 100 };
-            aCloser.Tick += delegate
-            {
-                foreach (Form aBox in Application.OpenForms.Cast<Form>().Where(aForm => aForm.GetType().Name.Contains("MessageBox") && aForm.Visible).ToList())
-                    aBox.Close();
-            };
-            aCloser.Start();
-            return aCloser;
         }
 
         public static string NewConfigPath()

@@ -24,6 +24,19 @@ namespace GALDELIO.Tests.Machines
             return aMachine;
         }
 
+        /// <summary>A started timer that closes each message box shown.</summary>
+        private static Timer boxesClosed()
+        {
+            var aCloser = new Timer { Interval = 100 };
+            aCloser.Tick += delegate
+            {
+                foreach (Form aBox in Application.OpenForms.Cast<Form>().Where(aForm => aForm.GetType().Name.Contains("MessageBox") && aForm.Visible).ToList())
+                    aBox.Close();
+            };
+            aCloser.Start();
+            return aCloser;
+        }
+
         [Fact]
         public void TheLaserPanelSwitchesTheLaserOfTheVirtualLaserMachineOnAndOffAlsoOpenedTwice()
         {
@@ -60,7 +73,7 @@ namespace GALDELIO.Tests.Machines
             new TeachLaserFocusHeightController(aMachine).StartStep(null, SetUpControllerMode.Advanced);
             var aDialog = Application.OpenForms.OfType<TeachLaserFocusHeightForm>().Single();
             // the message on the empty box is answered
-            using (VirtualMachine.BoxesClosed())
+            using (boxesClosed())
             {
                 try
                 {
@@ -91,7 +104,7 @@ namespace GALDELIO.Tests.Machines
             new TeachToolSensorController(aMachine).StartStep(null, SetUpControllerMode.Advanced);
             var aDialog = Application.OpenForms.OfType<TeachToolSensorDialog>().Single();
             // the messages after each teaching are answered
-            using (VirtualMachine.BoxesClosed())
+            using (boxesClosed())
             {
                 try
                 {

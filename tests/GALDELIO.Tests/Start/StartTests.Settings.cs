@@ -13,13 +13,13 @@ namespace GALDELIO.Tests.Start
         /// <summary>
         /// On the connected machine, Machine > Service machining opens the service dialog, whose Machine setup shows the
         /// machine's set-up dialog (it used to invoke on that dialog before its window existed), whose Laser Panel button opens
-        /// the machine's panel; its step 2 teaches the table height, on which the positioning view steps Z down and up, and
+        /// the machine's panel, and its misc option Save settings as default saves again on the same day; its step 2 teaches the table height, on which the positioning view steps Z down and up, and
         /// with the dialog open the set-up's and the positioning view's moves end (StartTests.Machine.cs).
         /// </summary>
         [Fact]
         public void ServiceMachiningsMachineSetupShowsTheSetUpDialog()
         {
-            Assert.Equal(Machine + "machine setup shown, laser panel shown, table height taught, Z jogged down and up, homed and head moved with machine setup open, disconnected, exit", start(false, theMachineJob: "setup"));
+            Assert.Equal(Machine + "machine setup shown, laser panel shown, saved as default three times, table height taught, Z jogged down and up, homed and head moved with machine setup open, disconnected, exit", start(false, theMachineJob: "setup"));
         }
 
         /// <summary>
@@ -61,6 +61,19 @@ namespace GALDELIO.Tests.Start
                 ((Button)aSetUp.Controls.Find("buttonLaserPanel", true)[0]).PerformClick();
                 Form aPanel = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.PanelFormSX4>().SingleOrDefault(f => f.Visible);
                 if (aPanel != null) { aFindings += ", laser panel shown"; aPanel.Close(); }
+                // its misc option Save settings as default executed three times on one day, the third a second later: each
+                // keeps the earlier defaults aside and reports as the first did (the third found the backup's name taken and failed)
+                var aStatus = aSetUp.Controls.Find("textBoxStatusOutput", true)[0];
+                ((ComboBox)aSetUp.Controls.Find("comboBoxMiscOptions", true)[0]).SelectedItem = GALDELIO.Pritalio.Machines.Calibration.MiscOptions.SaveSettingsAsDefault;
+                var aReports = new List<string>();
+                for (int aSave = 0; aSave < 3; aSave++)
+                {
+                    if (aSave == 2) System.Threading.Thread.Sleep(1100);
+                    string aBefore = aStatus.Text;
+                    ((Button)aSetUp.Controls.Find("buttonMiscOptions", true)[0]).PerformClick();
+                    aReports.Add(aStatus.Text.Substring(aBefore.Length));
+                }
+                if (aReports[0] != "" && aReports.Distinct().Count() == 1) aFindings += ", saved as default three times";
                 aSetUp.Close();
             }
             aService.Close();
