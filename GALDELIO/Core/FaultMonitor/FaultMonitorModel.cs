@@ -485,6 +485,7 @@ namespace GALDELIO.Core.FaultMonitor
                     }
 
                     aFaultEntry.IsAccepted = true;
+                    new TimeDate().GetFormatted(FormatDateTime.DateTimeComplete, out aFaultEntry.AcceptTime);
                     aCount++;
                 }
 

@@ -43,6 +43,7 @@ namespace GALDELIO.Tests.FaultMonitor
             Assert.True(view.HasNotAcceptedEntries());
 
             Assert.Equal(Result.Ok, view.Accept(1, 3, InfoType.Warning, "2030-01-02 10:00:01", Result.DEVICE_TIMEOUT));
+            Assert.NotEqual("", view.Rows[1].Cells[FaultEntry.AcceptTimeName].FormattedValue);
             Assert.Equal(Result.Ok, view.Hide(1, 3, InfoType.Warning, "2030-01-02 10:00:01", Result.DEVICE_TIMEOUT));
             view.UpdateView();
             Assert.Equal(1, view.RowCount);
